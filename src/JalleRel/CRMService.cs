@@ -663,11 +663,11 @@ namespace JalleRel
 
         }
 
-        public List<Oblelin_Quick_Quotation_Lists> GetListQuickQuotation(string Xml_Mst_Details)
+        public List<Oblelin_Quotation_Lists> GetListQuickQuotation(string Xml_Mst_Details)
         {
             string queryString = "exec USP_CheckQuotationUploadExcelData '"+ Xml_Mst_Details + "'";
             DataTable dt = GF.GetDataTableFromSP(queryString);
-            List<Oblelin_Quick_Quotation_Lists> objList = DataRowToObject.CreateListFromTable<Oblelin_Quick_Quotation_Lists>(dt);
+            List<Oblelin_Quotation_Lists> objList = DataRowToObject.CreateListFromTable<Oblelin_Quotation_Lists>(dt);
             return objList;
         }
 

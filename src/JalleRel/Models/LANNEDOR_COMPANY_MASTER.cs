@@ -1,0 +1,9 @@
+using System.Xml.Serialization;
+
+namespace JalleRel.Models {
+    /// <summary>
+    /// Company master row; only passed through from the procedures.
+    /// </summary>
+    public class LANNEDOR_COMPANY_MASTER {
+    }
+}

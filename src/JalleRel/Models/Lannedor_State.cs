@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+namespace JalleRel.Models
+{
+    /// <summary>
+    /// State master row; filled only from the state list procedures.
+    /// </summary>
+    public class Lannedor_State
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+
+namespace OBLELIN.Models
+{
+    /// <summary>
+    /// General purchase order header; filled from the PO listing procedures.
+    /// </summary>
+    public class lannedor_GENERAL_POASSET_HDR
+    {
+        public string POCode { get; set; }
+        public string Vendorcode { get; set; }
+        public string Vendorname { get; set; }
+    }
+}

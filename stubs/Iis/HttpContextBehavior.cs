@@ -1,0 +1,76 @@
+// Part of the IIS stand-in (see stubs/Iis/README in the project README): IIS's ASP.NET compatibility
+// mode gives every WCF call HttpContext.Current; Mono's WCF does not. This endpoint behaviour,
+// registered in Web.config, sets HttpContext.Current from the request being served (Mono keeps it
+// on OperationContext.Current.RequestContext, property Context, then Source) before the service
+// instance is built and before each operation runs.
+using System;
+using System.Configuration;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.ServiceModel.Configuration;
+using System.ServiceModel.Description;
+using System.ServiceModel.Dispatcher;
+using System.Web;
+
+namespace JalleRel.Hosting
+{
+    public class HttpContextBehavior : BehaviorExtensionElement, IEndpointBehavior, IDispatchMessageInspector, IInstanceProvider
+    {
+        private Type serviceType;
+
+        public override Type BehaviorType { get { return typeof(HttpContextBehavior); } }
+
+        protected override object CreateBehavior() { return new HttpContextBehavior(); }
+
+        public void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher)
+        {
+            serviceType = endpointDispatcher.ChannelDispatcher.Host.Description.ServiceType;
+            endpointDispatcher.DispatchRuntime.InstanceProvider = this;
+            endpointDispatcher.DispatchRuntime.MessageInspectors.Add(this);
+        }
+
+        public void AddBindingParameters(ServiceEndpoint endpoint, BindingParameterCollection bindingParameters) { }
+        public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime) { }
+        public void Validate(ServiceEndpoint endpoint) { }
+
+        private static void SetCurrent()
+        {
+            if (HttpContext.Current != null || OperationContext.Current == null || OperationContext.Current.RequestContext == null)
+                return;
+            object holder = OperationContext.Current.RequestContext;
+            foreach (string name in new[] { "Context", "Source" })
+            {
+                var prop = holder == null ? null : holder.GetType().GetProperty(name);
+                holder = prop == null ? null : prop.GetValue(holder, null);
+            }
+            if (holder is HttpContext)
+                HttpContext.Current = (HttpContext)holder;
+        }
+
+        public object AfterReceiveRequest(ref Message request, IClientChannel channel, InstanceContext instanceContext)
+        {
+            SetCurrent();
+            return null;
+        }
+
+        public void BeforeSendReply(ref Message reply, object correlationState) { }
+
+        public object GetInstance(InstanceContext instanceContext, Message message)
+        {
+            SetCurrent();
+            return Activator.CreateInstance(serviceType);
+        }
+
+        public object GetInstance(InstanceContext instanceContext)
+        {
+            return GetInstance(instanceContext, null);
+        }
+
+        public void ReleaseInstance(InstanceContext instanceContext, object instance)
+        {
+            var disposable = instance as IDisposable;
+            if (disposable != null)
+                disposable.Dispose();
+        }
+    }
+}
