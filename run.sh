@@ -26,6 +26,8 @@ wait_for() { # host port seconds name
 
 echo "== build"
 dotnet build "$ROOT/src/JalleRel/JalleRel.csproj" -nologo -v q
+# the tests are built now: rebuilding JalleRel.dll under the running host restarts (and may crash) it
+[ "$MODE" = "test" ] && dotnet build "$ROOT/tests/JalleRel.Tests/JalleRel.Tests.csproj" -nologo -v q
 dotnet build "$ROOT/stubs/SqlServer/SqlServer.csproj" -nologo -v q -c Release -o "$ROOT/stubs/SqlServer/bin/out"
 
 echo "== start"
@@ -33,7 +35,7 @@ dotnet "$ROOT/stubs/SqlServer/bin/out/SqlServer.dll" >"$RUN/sqlserver.log" 2>&1 
 wait_for 127.0.0.1 1433 30 "SQL Server stand-in"
 
 rm -f "$RUN/fastcgi.sock"
-fastcgi-mono-server4 /applications=/:"$ROOT/src/JalleRel" /socket=unix:"$RUN/fastcgi.sock" \
+fastcgi-mono-server4 /applications=/:"$ROOT/src/JalleRel" /socket=unix /filename="$RUN/fastcgi.sock" \
     /printlog=true /loglevels=Standard >"$RUN/fastcgi.log" 2>&1 & PIDS+=($!)
 for _ in $(seq 1 30); do [ -S "$RUN/fastcgi.sock" ] && break; sleep 1; done
 chmod 777 "$RUN/fastcgi.sock" 2>/dev/null || true
@@ -51,7 +53,7 @@ done
 
 if [ "$MODE" = "test" ]; then
     set +e
-    dotnet test "$ROOT/tests/JalleRel.Tests/JalleRel.Tests.csproj" -nologo
+    dotnet test "$ROOT/tests/JalleRel.Tests/JalleRel.Tests.csproj" -nologo --no-build
     status=$?
     exit $status
 fi
