@@ -53,8 +53,9 @@ done
 
 if [ "$MODE" = "test" ]; then
     set +e
-    dotnet test "$ROOT/tests/JalleRel.Tests/JalleRel.Tests.csproj" -nologo --no-build
-    status=$?
+    dotnet test "$ROOT/tests/JalleRel.Tests/JalleRel.Tests.csproj" -nologo --no-build | tee "$RUN/test.log"
+    status=${PIPESTATUS[0]}
+    sed -nE 's/.*Failed: +([0-9]+), Passed: +([0-9]+).*/\2 passed, \1 failed/p' "$RUN/test.log" | tail -n 1
     exit $status
 fi
 echo "Running; Ctrl-C stops."
