@@ -1,5 +1,4 @@
 using TorbeTra.Classes;
-using TorbeTra.Models;
 using TorbeTra.ViewModels;
 using JalleRel.Models;
 using JalleRel.ViewModels;
@@ -61,7 +60,7 @@ namespace JalleRel {
 			return Newcode;
 		}
 		public DataTable InsertUpdateAccount(decimal Srno, string DEPMETHOD, string DEPRATE, string dec, string GRPASSTCD, string unit, string category, string username, string prefix, string assetcd, string ExpiryDate) {
-			DataTable dt = new DataTable();
+			DataTable dt = new DataTable("Table");
 			try {
 				string sql = "";
 				// A positive Srno means an update keyed by assetcd, and Srno itself is not

@@ -102,6 +102,10 @@ sealed partial class Session
         (new Regex(@"\bGETDATE\s*\(\s*\)", RegexOptions.IgnoreCase), "datetime('now','localtime')"),
         (new Regex(@"\bLEN\s*\(", RegexOptions.IgnoreCase), "LENGTH("),
         (new Regex(@"\bSCOPE_IDENTITY\s*\(\s*\)|@@IDENTITY\b", RegexOptions.IgnoreCase), "last_insert_rowid()"),
+        // FixAssetService: WITH(ROWLOCK), CONVERT(int, expr), RIGHT(text, n)
+        (new Regex(@"\bWITH\s*\(\s*ROWLOCK\s*\)", RegexOptions.IgnoreCase), " "),
+        (new Regex(@"\bCONVERT\s*\(\s*INT\s*,((?>[^()]+|\((?<d>)|\)(?<-d>))*(?(d)(?!)))\)", RegexOptions.IgnoreCase), "CAST($1 AS INTEGER)"),
+        (new Regex(@"\bRIGHT\s*\(\s*([^(),]+?)\s*,\s*([^(),]+?)\s*\)", RegexOptions.IgnoreCase), "substr($1, -($2))"),
     };
 
     public static string Rewrite(string sql)

@@ -621,3 +621,139 @@ SELECT Id, Level, UserId, DiscPer
 FROM OBLELIN_Master_QuotationDiscountLayer
 ORDER BY Level, Id;
 GO
+
+-- FixAssetService
+-- Fixed-asset masters of one account (GRPASSTCD).
+CREATE PROCEDURE USP_Asset_Listing @AccountCode, @AccountGroup
+AS
+SELECT assetcd, assetname, DEPMETHOD, DEPRATE, GRPASSTCD, UNITS, CATEGORY, prefix, ExpiryDate
+FROM lannedor_assetmaster
+WHERE GRPASSTCD = @AccountCode
+ORDER BY assetcd;
+GO
+
+-- Asset purchase order: header XML (/*/vendorcode, vendorname, podate) and detail rows (/*/*[i]/assetcd, qty, rate, narration);
+-- the PO number is 'PO' + location + a five-digit serial.
+CREATE PROCEDURE USP_InsertPoListGST @XML_HDR, @XML_Det, @BaseUserName, @BaseLocationCode, @BaseFinYear
+AS
+INSERT INTO lannedor_POASSET_HDR (pocode, podate, vendorcode, vendorname, loccode, finyear, totalamt, POSTATUS, cancelled, ENTRYBY, ENTRYON)
+SELECT 'PO' || @BaseLocationCode || printf('%05d', (SELECT COUNT(*) FROM lannedor_POASSET_HDR) + 1),
+    COALESCE(datetime(NULLIF(xml_value(@XML_HDR, '/*/podate'), '')), datetime('now', 'localtime')),
+    xml_value(@XML_HDR, '/*/vendorcode'),
+    xml_value(@XML_HDR, '/*/vendorname'),
+    @BaseLocationCode, @BaseFinYear, 0, 'PO Generated', 'N', @BaseUserName, datetime('now', 'localtime');
+INSERT INTO lannedor_POASSET_det (pocode, srno, assetcd, qty, rate, total, narration, activeflag)
+SELECT (SELECT pocode FROM lannedor_POASSET_HDR ORDER BY rowid DESC LIMIT 1), x.i,
+    xml_value(@XML_Det, '/*/*[' || x.i || ']/assetcd'),
+    CAST(xml_value(@XML_Det, '/*/*[' || x.i || ']/qty') AS REAL),
+    CAST(xml_value(@XML_Det, '/*/*[' || x.i || ']/rate') AS REAL),
+    CAST(xml_value(@XML_Det, '/*/*[' || x.i || ']/qty') AS REAL) * CAST(xml_value(@XML_Det, '/*/*[' || x.i || ']/rate') AS REAL),
+    xml_value(@XML_Det, '/*/*[' || x.i || ']/narration'),
+    'N'
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML_Det, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML_Det, '/*/*');
+UPDATE lannedor_POASSET_HDR SET totalamt = (SELECT IFNULL(SUM(total), 0) FROM lannedor_POASSET_det d WHERE d.pocode = lannedor_POASSET_HDR.pocode)
+WHERE rowid = (SELECT MAX(rowid) FROM lannedor_POASSET_HDR);
+SELECT 'Done' AS TranXaction, pocode AS POCode FROM lannedor_POASSET_HDR ORDER BY rowid DESC LIMIT 1;
+GO
+
+-- Type '0': by vendor and PO date range; Type '1': by GRN number.
+CREATE PROCEDURE USP_PO_Listing_For_View_Print @Type, @VendorCode, @FromDate, @ToDate, @GRNCode
+AS
+SELECT pocode, podate, vendorcode, vendorname, loccode, totalamt, POSTATUS, GRNNO
+FROM lannedor_POASSET_HDR
+WHERE (@Type = '0' AND vendorcode = @VendorCode AND date(podate) BETWEEN date(@FromDate) AND date(@ToDate))
+   OR (@Type = '1' AND GRNNO = @GRNCode)
+ORDER BY pocode;
+GO
+
+-- Open asset POs (no GRN, not cancelled); empty filters select all.
+CREATE PROCEDURE usp_PO_Listing_For_Cancellation @BillNo, @VendorCode, @FromDate, @ToDate, @location
+AS
+SELECT pocode, podate, vendorcode, vendorname, loccode, totalamt, POSTATUS
+FROM lannedor_POASSET_HDR
+WHERE IFNULL(cancelled, 'N') <> 'Y' AND GRNNO IS NULL
+  AND (IFNULL(@BillNo, '') = '' OR pocode = @BillNo)
+  AND (IFNULL(@VendorCode, '') = '' OR vendorcode = @VendorCode)
+  AND (IFNULL(@FromDate, '') = '' OR date(podate) >= date(@FromDate))
+  AND (IFNULL(@ToDate, '') = '' OR date(podate) <= date(@ToDate))
+  AND (IFNULL(@location, '') = '' OR loccode = @location)
+ORDER BY pocode;
+GO
+
+-- The PO's state after a transaction (3: cancellation, whose header update runs before it).
+CREATE PROCEDURE usp_PO_Transaction @TranType, @pocode, @FinYear
+AS
+SELECT 'Done' AS TranXaction, pocode, POSTATUS FROM lannedor_POASSET_HDR WHERE pocode = @pocode;
+GO
+
+-- GRN view/print: one row a received unit, with its allotment code.
+CREATE PROCEDURE USP_Get_GrnViewPrintList @GRNNo, @FromDate, @ToDate, @VENCD
+AS
+SELECT a.FIXEDASSETCD, h.pocode, h.vendorcode, a.allotcd, a.assetcd, m.assetname, a.billamt, a.loccode
+FROM lannedor_FAALLOT_DET a
+LEFT JOIN lannedor_POASSET_HDR h ON h.GRNNO = a.FIXEDASSETCD
+LEFT JOIN lannedor_assetmaster m ON m.assetcd = a.assetcd
+WHERE (IFNULL(@GRNNo, '') = '' OR a.FIXEDASSETCD = @GRNNo)
+  AND (IFNULL(@VENCD, '') = '' OR h.vendorcode = @VENCD)
+  AND (IFNULL(@FromDate, '') = '' OR date(a.ENTRYON) >= date(@FromDate))
+  AND (IFNULL(@ToDate, '') = '' OR date(a.ENTRYON) <= date(@ToDate))
+ORDER BY a.FIXEDASSETCD, a.allotcd;
+GO
+
+-- Assign / reassign / dump of the units listed in @XML1 (/*/*[i]/allotcd, EmpCode): one document row a unit; the unit moves to
+-- @ReassignToLocation when given, takes the employee, and is active ('Y') or dumped ('D' when @IsDump = 'Y').
+CREATE PROCEDURE Usp_Insert_FixAssetType @XML1, @BaseLocationCode, @UserName, @BaseYearVal, @FIXEDASSETCD, @assetcd, @Dump, @IsDump, @ReassignToLocation, @Type
+AS
+INSERT INTO OBLELIN_FixAssetType (DocumentNo, DocumentDate, Type, allotcd, assetcd, FIXEDASSETCD, FromLocation, ToLocation, EmpCode, IsDump, Dump, FinYear, EntryBy)
+SELECT (SELECT 'FAT' || printf('%05d', COUNT(DISTINCT DocumentNo) + 1) FROM OBLELIN_FixAssetType),
+    datetime('now', 'localtime'), @Type, a.allotcd, a.assetcd, a.FIXEDASSETCD, a.loccode,
+    COALESCE(NULLIF(@ReassignToLocation, ''), a.loccode),
+    COALESCE(NULLIF(xml_value(@XML1, '/*/*[' || x.i || ']/EmpCode'), ''), a.EmpCode),
+    IFNULL(NULLIF(@IsDump, ''), 'N'), @Dump, @BaseYearVal, @UserName
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML1, '/*/*')) SELECT i FROM n) x
+JOIN lannedor_FAALLOT_DET a ON a.allotcd = xml_value(@XML1, '/*/*[' || x.i || ']/allotcd')
+WHERE x.i <= xml_count(@XML1, '/*/*');
+WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML1, '/*/*'))
+UPDATE lannedor_FAALLOT_DET
+SET loccode = (SELECT t.ToLocation FROM OBLELIN_FixAssetType t WHERE t.allotcd = lannedor_FAALLOT_DET.allotcd ORDER BY t.rowid DESC LIMIT 1),
+    EmpCode = (SELECT t.EmpCode FROM OBLELIN_FixAssetType t WHERE t.allotcd = lannedor_FAALLOT_DET.allotcd ORDER BY t.rowid DESC LIMIT 1),
+    activeflag = CASE WHEN @IsDump = 'Y' THEN 'D' ELSE 'Y' END
+WHERE allotcd IN (SELECT xml_value(@XML1, '/*/*[' || i || ']/allotcd') FROM n WHERE i <= xml_count(@XML1, '/*/*'));
+SELECT 'Done' AS TranXaction, (SELECT DocumentNo FROM OBLELIN_FixAssetType ORDER BY rowid DESC LIMIT 1) AS DocumentNo;
+GO
+
+-- Assign / reassign / dump documents by date, location (from or to) and type; empty filters select all.
+CREATE PROCEDURE Usp_GetFixAssetDetail @FromDate, @ToDate, @LocCode, @TYPE
+AS
+SELECT t.DocumentNo, t.DocumentDate, t.Type, t.allotcd, t.assetcd, m.assetname, t.FIXEDASSETCD, t.FromLocation, t.ToLocation, t.EmpCode, t.IsDump, t.Dump
+FROM OBLELIN_FixAssetType t
+LEFT JOIN lannedor_assetmaster m ON m.assetcd = t.assetcd
+WHERE date(t.DocumentDate) BETWEEN date(@FromDate) AND date(@ToDate)
+  AND (IFNULL(@LocCode, '') = '' OR @LocCode IN (t.FromLocation, t.ToLocation))
+  AND (IFNULL(@TYPE, '') = '' OR t.Type = @TYPE)
+ORDER BY t.DocumentNo, t.allotcd;
+GO
+
+-- Units in use (activeflag 'Y') of an item, location and employee, with their waive-off state; empty filters select all.
+CREATE PROCEDURE Usp_GetWaveOffDetail @ITEMCODE, @LocCode, @empcode
+AS
+SELECT allotcd, assetcd, loccode, EmpCode, FIXEDASSETCD, billamt, activeflag, IFNULL(WaveOff, 'N') AS WaveOff, WaveOffRemarks
+FROM lannedor_FAALLOT_DET
+WHERE activeflag = 'Y'
+  AND (IFNULL(@ITEMCODE, '') = '' OR assetcd = @ITEMCODE)
+  AND (IFNULL(@LocCode, '') = '' OR loccode = @LocCode)
+  AND (IFNULL(@empcode, '') = '' OR EmpCode = @empcode)
+ORDER BY allotcd;
+GO
+
+-- Waive-off of the units listed in @xml (/*/*[i]/allotcd, Remarks).
+CREATE PROCEDURE usp_Update_Wava_Change @xml
+AS
+WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@xml, '/*/*')),
+r AS (SELECT xml_value(@xml, '/*/*[' || i || ']/allotcd') AS allotcd, xml_value(@xml, '/*/*[' || i || ']/Remarks') AS Remarks FROM n WHERE i <= xml_count(@xml, '/*/*'))
+UPDATE lannedor_FAALLOT_DET
+SET WaveOff = 'Y', WaveOffRemarks = (SELECT Remarks FROM r WHERE r.allotcd = lannedor_FAALLOT_DET.allotcd), WaveOffDate = datetime('now', 'localtime')
+WHERE allotcd IN (SELECT allotcd FROM r);
+SELECT 'Done' AS TranXaction;
+GO

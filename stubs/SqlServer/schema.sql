@@ -283,3 +283,101 @@ CREATE TABLE OBLELIN_Master_QuotationDiscountLayer (
     EntryBy NVARCHAR(50),
     EntryDate DATETIME
 );
+
+-- FixAssetService
+CREATE TABLE lannedor_assetmaster (
+    assetcd NVARCHAR(20),
+    assetname NVARCHAR(200),
+    DEPMETHOD NVARCHAR(10),
+    DEPRATE DECIMAL(18,2),
+    GRPASSTCD NVARCHAR(20),
+    UNITS NVARCHAR(20),
+    CATEGORY NVARCHAR(50),
+    ENTRYBY NVARCHAR(50),
+    ENTRYON DATETIME,
+    updtBY NVARCHAR(50),
+    updtON DATETIME,
+    prefix NVARCHAR(10),
+    ExpiryDate DATETIME
+);
+INSERT INTO lannedor_assetmaster (assetcd, assetname, DEPMETHOD, DEPRATE, GRPASSTCD, UNITS, CATEGORY, ENTRYBY, ENTRYON, prefix)
+VALUES ('FA00001', 'LAPTOP', 'WDV', 40, 'FA0001', 'NOS', 'IT', 'admin', '2024-04-01 00:00:00', 'LAP');
+
+CREATE TABLE lannedor_POASSET_HDR (
+    pocode NVARCHAR(30),
+    podate DATETIME,
+    vendorcode NVARCHAR(20),
+    vendorname NVARCHAR(200),
+    loccode NVARCHAR(10),
+    finyear NVARCHAR(10),
+    totalamt DECIMAL(18,2),
+    POSTATUS NVARCHAR(50),
+    GRNNO NVARCHAR(30),
+    cancelled NVARCHAR(1),
+    cancelled_by NVARCHAR(50),
+    cancelled_dt DATETIME,
+    ENTRYBY NVARCHAR(50),
+    ENTRYON DATETIME
+);
+
+CREATE TABLE lannedor_POASSET_det (
+    pocode NVARCHAR(30),
+    srno INT,
+    assetcd NVARCHAR(20),
+    qty DECIMAL(18,2),
+    rate DECIMAL(18,2),
+    total DECIMAL(18,2),
+    narration NVARCHAR(500),
+    activeflag NVARCHAR(1)
+);
+
+CREATE TABLE lannedor_fixedassets_det (
+    FIXEDASSETCD NVARCHAR(30),
+    fixedassetdt DATETIME,
+    grpcd NVARCHAR(20),
+    qty DECIMAL(18,2),
+    rate DECIMAL(18,2),
+    OtherCharge DECIMAL(18,2),
+    billamt DECIMAL(18,2),
+    ENTRYBY NVARCHAR(50),
+    ENTRYdt DATETIME,
+    balanceqty DECIMAL(18,2),
+    location NVARCHAR(10),
+    assign NVARCHAR(1)
+);
+
+CREATE TABLE lannedor_FAALLOT_DET (
+    allotcd NVARCHAR(30),
+    assetcd NVARCHAR(20),
+    loccode NVARCHAR(10),
+    ENTRYBY NVARCHAR(50),
+    ENTRYON DATETIME,
+    FIXEDASSETCD NVARCHAR(30),
+    activeflag NVARCHAR(1),
+    billamt DECIMAL(18,2),
+    description_detail NVARCHAR(500),
+    grpcd NVARCHAR(20),
+    DEPRATE DECIMAL(18,2),
+    DEPmethod NVARCHAR(10),
+    EmpCode NVARCHAR(20),
+    WaveOff NVARCHAR(1),
+    WaveOffRemarks NVARCHAR(500),
+    WaveOffDate DATETIME
+);
+
+-- assign / reassign / dump documents, one row a unit
+CREATE TABLE OBLELIN_FixAssetType (
+    DocumentNo NVARCHAR(20),
+    DocumentDate DATETIME,
+    Type NVARCHAR(10),
+    allotcd NVARCHAR(30),
+    assetcd NVARCHAR(20),
+    FIXEDASSETCD NVARCHAR(30),
+    FromLocation NVARCHAR(10),
+    ToLocation NVARCHAR(10),
+    EmpCode NVARCHAR(20),
+    IsDump NVARCHAR(1),
+    Dump NVARCHAR(500),
+    FinYear NVARCHAR(10),
+    EntryBy NVARCHAR(50)
+);
