@@ -96,12 +96,15 @@ sealed partial class Session
     // SELECT [DISTINCT] TOP n / TOP (n) becomes ... LIMIT n (at the end of its statement or subquery).
     static readonly (Regex find, string replace)[] Rewrites =
     {
-        (new Regex(@"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", RegexOptions.IgnoreCase), " "),
+        (new Regex(@"\bWITH\s*\(\s*(?:NOLOCK|ROWLOCK)\s*\)|\(\s*NOLOCK\s*\)", RegexOptions.IgnoreCase), " "),
         (new Regex(@"(?:\b\w+\.|\[\w+\]\.)?(?:\bdbo|\[dbo\])\.", RegexOptions.IgnoreCase), ""),
         (new Regex(@"\bISNULL\s*\(", RegexOptions.IgnoreCase), "IFNULL("),
         (new Regex(@"\bGETDATE\s*\(\s*\)", RegexOptions.IgnoreCase), "datetime('now','localtime')"),
         (new Regex(@"\bLEN\s*\(", RegexOptions.IgnoreCase), "LENGTH("),
         (new Regex(@"\bSCOPE_IDENTITY\s*\(\s*\)|@@IDENTITY\b", RegexOptions.IgnoreCase), "last_insert_rowid()"),
+        // CONVERT(varchar(n), date, 103) -> dd/mm/yyyy; then SELECT alias = expr (a name or a call) -> expr AS alias
+        (new Regex(@"\bCONVERT\s*\(\s*N?VARCHAR\s*(?:\(\s*\d+\s*\))?\s*,\s*([\w.\[\]]+)\s*,\s*103\s*\)", RegexOptions.IgnoreCase), "strftime('%d/%m/%Y', $1)"),
+        (new Regex(@"(?<=\bSELECT\s(?:(?!\bFROM\b)[^;])*?)(?<=\bSELECT\s+|,\s*)(\w+)\s*=\s*([\w.]+(?:\s*\((?:[^()]|\([^()]*\))*\))?)(?=\s*(?:,|\bFROM\b|$))", RegexOptions.IgnoreCase), "$2 AS $1"),
     };
 
     public static string Rewrite(string sql)

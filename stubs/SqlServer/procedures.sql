@@ -621,3 +621,438 @@ SELECT Id, Level, UserId, DiscPer
 FROM OBLELIN_Master_QuotationDiscountLayer
 ORDER BY Level, Id;
 GO
+
+-- PaymentService
+-- XML arguments are lists <ArrayOfDocumentElement><DocumentElement>...</DocumentElement>...</ArrayOfDocumentElement>
+-- and single headers <DocumentElement>...</DocumentElement>. Dates come as yyyy-MM-dd (or dd MMM yyyy where the C# sends that).
+
+-- BA / franchise bill entry: dockets of the location (origin for booking, destination for delivery) not yet in a BA bill
+CREATE PROCEDURE Usp_BA_Docket_Listing @VendorCode, @Location, @BookingDelivery, @FromDate, @ToDate, @DocumentNo, @DATETYPE
+AS
+SELECT m.DOCKNO, m.DOCKDT, m.ORGNCD, m.DESTCD, m.PKGSNO, m.CHRGWT, m.DKTTOT
+FROM LanneDor_Master_Docket m
+WHERE m.Cancelled = 'N'
+  AND CASE WHEN @BookingDelivery = 'D' THEN m.DESTCD ELSE m.ORGNCD END = @Location
+  AND date(m.DOCKDT) BETWEEN COALESCE(date(@FromDate), printf('%s-%02d-%s', substr(@FromDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@FromDate, 4, 3)) + 2) / 3, substr(@FromDate, 1, 2))) AND COALESCE(date(@ToDate), printf('%s-%02d-%s', substr(@ToDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@ToDate, 4, 3)) + 2) / 3, substr(@ToDate, 1, 2)))
+  AND (IFNULL(@DocumentNo, '') = '' OR m.DOCKNO = @DocumentNo)
+  AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b JOIN lannedor_VENDORBILL_HDR h ON h.BILLNO = b.BILLNO
+                  WHERE h.BILLTYPE = 'BA' AND b.DOCNO = m.DOCKNO AND b.DOCTYPE = @BookingDelivery)
+ORDER BY m.DOCKDT, m.DOCKNO;
+GO
+
+-- franchise dockets are listed the same way
+CREATE PROCEDURE Usp_Franchise_Docket_Listing @VendorCode, @Location, @BookingDelivery, @FromDate, @ToDate, @DocumentNo, @DATETYPE
+AS
+SELECT m.DOCKNO, m.DOCKDT, m.ORGNCD, m.DESTCD, m.PKGSNO, m.CHRGWT, m.DKTTOT
+FROM LanneDor_Master_Docket m
+WHERE m.Cancelled = 'N'
+  AND CASE WHEN @BookingDelivery = 'D' THEN m.DESTCD ELSE m.ORGNCD END = @Location
+  AND date(m.DOCKDT) BETWEEN COALESCE(date(@FromDate), printf('%s-%02d-%s', substr(@FromDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@FromDate, 4, 3)) + 2) / 3, substr(@FromDate, 1, 2))) AND COALESCE(date(@ToDate), printf('%s-%02d-%s', substr(@ToDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@ToDate, 4, 3)) + 2) / 3, substr(@ToDate, 1, 2)))
+  AND (IFNULL(@DocumentNo, '') = '' OR m.DOCKNO = @DocumentNo)
+  AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b JOIN lannedor_VENDORBILL_HDR h ON h.BILLNO = b.BILLNO
+                  WHERE h.BILLTYPE = 'BA' AND b.DOCNO = m.DOCKNO AND b.DOCTYPE = @BookingDelivery)
+ORDER BY m.DOCKDT, m.DOCKNO;
+GO
+
+-- a BA bill: header from Xml_PAY_Mst (VendorCode, VendorBillNo, BillDate), dockets from Xml_PAY_Det (DockNo, BookingDelivery,
+-- Amount), GST lines from Xml_GSTCharges (Amount); net = dockets + GST
+CREATE PROCEDURE Usp_Doc_BA_BillEntry_NewPortalGST @Location, @Xml_PAY_Det, @Xml_PAY_Mst, @Xml_GSTCharges, @FinYear, @EntryBy
+AS
+INSERT INTO lannedor_VENDORBILL_HDR (BILLDT, BILLTYPE, VENDORCODE, VENDORBILLNO, BRCD, FINYEAR, GSTAMT, PAIDAMT, ENTRYBY, ENTRYDT)
+VALUES (COALESCE(datetime(xml_value(@Xml_PAY_Mst, '//BillDate')), datetime('now', 'localtime')), 'BA', xml_value(@Xml_PAY_Mst, '//VendorCode'),
+    xml_value(@Xml_PAY_Mst, '//VendorBillNo'), @Location, @FinYear, COALESCE(xml_value(@Xml_GSTCharges, 'sum(//DocumentElement/Amount)'), 0), 0, @EntryBy, datetime('now', 'localtime'));
+UPDATE lannedor_VENDORBILL_HDR SET BILLNO = 'VB' || printf('%06d', Id) WHERE BILLNO IS NULL;
+INSERT INTO lannedor_VENDORBILL_DET (BILLNO, SRNO, DOCNO, DOCTYPE, AMOUNT)
+SELECT (SELECT BILLNO FROM lannedor_VENDORBILL_HDR WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_HDR)), x.i, xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/DockNo'), xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/BookingDelivery'), xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/Amount')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_PAY_Det, '//DocumentElement')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml_PAY_Det, '//DocumentElement');
+UPDATE lannedor_VENDORBILL_HDR SET NETAMT = GSTAMT + COALESCE((SELECT SUM(AMOUNT) FROM lannedor_VENDORBILL_DET b WHERE b.BILLNO = lannedor_VENDORBILL_HDR.BILLNO), 0)
+WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_HDR);
+UPDATE lannedor_VENDORBILL_HDR SET PENDAMT = NETAMT - PAIDAMT, GeneratedVoucher = 'NA' WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_HDR);
+SELECT 'Done' AS TranXaction, BILLNO AS BillNo, NETAMT AS NetAmt FROM lannedor_VENDORBILL_HDR WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_HDR);
+GO
+
+-- THC advance and balance payment: THCs with advance (or balance) still to pay
+CREATE PROCEDURE LANNEDOR_Vendor_Payment_Listing @DocType, @Type, @FromDate, @ToDate, @VendorCode, @SDocNo, @MDocNo, @Blank1, @BaseLocation, @DocType2, @Blank2, @Blank3
+AS
+SELECT * FROM (
+    SELECT t.THCNO AS DocNo, t.THCDT AS DocDate, 'THC' AS DocType, t.VendorCode, v.VENDORNAME AS VendorName, t.VehicleNo, t.ContractAmt, t.AdvanceAmt,
+        COALESCE((SELECT SUM(f.Amount) FROM LANNEDOR_THC_PDC_FIN_DET f WHERE f.DOCNO = t.THCNO AND f.TransactionType = 'Advance Payment'), 0) AS AdvancePaid
+    FROM lannedor_THC_HDR t LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = t.VendorCode
+    WHERE date(t.THCDT) BETWEEN date(@FromDate) AND date(@ToDate)
+      AND (@VendorCode = '' OR t.VendorCode = @VendorCode) AND (@SDocNo = '' OR t.THCNO = @SDocNo) AND (@BaseLocation = '' OR t.BRCD = @BaseLocation))
+WHERE AdvanceAmt - AdvancePaid > 0;
+GO
+
+CREATE PROCEDURE LANNEDOR_Vendor_Payment_ListingGST @DocType, @Type, @FromDate, @ToDate, @VendorCode, @SDocNo, @MDocNo, @Blank1, @BaseLocation, @DocType2, @ContractSubtype, @Blank2, @GSTType, @StateCode
+AS
+SELECT DocNo, DocDate, DocType, VendorCode, VendorName, VehicleNo, ContractAmt, AdvancePaid, BalancePaid, ContractAmt - AdvancePaid - BalancePaid AS BalanceAmt FROM (
+    SELECT t.THCNO AS DocNo, t.THCDT AS DocDate, 'THC' AS DocType, t.VendorCode, v.VENDORNAME AS VendorName, t.VehicleNo, t.ContractAmt,
+        COALESCE((SELECT SUM(f.Amount) FROM LANNEDOR_THC_PDC_FIN_DET f WHERE f.DOCNO = t.THCNO AND f.TransactionType = 'Advance Payment'), 0) AS AdvancePaid,
+        COALESCE((SELECT SUM(f.Amount) FROM LANNEDOR_THC_PDC_FIN_DET f WHERE f.DOCNO = t.THCNO AND f.TransactionType = 'Balance Payment'), 0) AS BalancePaid
+    FROM lannedor_THC_HDR t LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = t.VendorCode
+    WHERE date(t.THCDT) BETWEEN date(@FromDate) AND date(@ToDate)
+      AND (@VendorCode = '' OR t.VendorCode = @VendorCode) AND (@SDocNo = '' OR t.THCNO = @SDocNo) AND (@BaseLocation = '' OR t.BRCD = @BaseLocation))
+WHERE ContractAmt - AdvancePaid - BalancePaid > 0;
+GO
+
+-- payments: one row a document (DocNo, DocType, Amount; KM-based: KM, RatePerKM) under one voucher
+CREATE PROCEDURE Usp_Doc_Advance_Payment @BRCD, @Xml_PAY_Det, @FinYear, @EntryBy
+AS
+INSERT INTO LANNEDOR_THC_PDC_FIN_DET (DOCNO, DOCTYPE, TransactionType, Amount, BRCD, FinYear, EntryBy, EntryDate)
+SELECT xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/DocNo'), COALESCE(xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/DocType'), 'THC'), 'Advance Payment', xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/Amount'), @BRCD, @FinYear, @EntryBy, datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_PAY_Det, '//DocumentElement')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml_PAY_Det, '//DocumentElement');
+UPDATE LANNEDOR_THC_PDC_FIN_DET SET VoucherNo = 'VR' || printf('%06d', (SELECT MIN(Id) FROM LANNEDOR_THC_PDC_FIN_DET WHERE VoucherNo IS NULL)) WHERE VoucherNo IS NULL;
+SELECT VoucherNo, 'Done' AS TranXaction FROM LANNEDOR_THC_PDC_FIN_DET WHERE Id = (SELECT MAX(Id) FROM LANNEDOR_THC_PDC_FIN_DET);
+GO
+
+CREATE PROCEDURE Usp_Doc_Balance_Payment @BRCD, @Xml_PAY_Det, @FinYear, @EntryBy
+AS
+INSERT INTO LANNEDOR_THC_PDC_FIN_DET (DOCNO, DOCTYPE, TransactionType, Amount, BRCD, FinYear, EntryBy, EntryDate)
+SELECT xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/DocNo'), COALESCE(xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/DocType'), 'THC'), 'Balance Payment', xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/Amount'), @BRCD, @FinYear, @EntryBy, datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_PAY_Det, '//DocumentElement')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml_PAY_Det, '//DocumentElement');
+UPDATE LANNEDOR_THC_PDC_FIN_DET SET VoucherNo = 'VR' || printf('%06d', (SELECT MIN(Id) FROM LANNEDOR_THC_PDC_FIN_DET WHERE VoucherNo IS NULL)) WHERE VoucherNo IS NULL;
+SELECT VoucherNo, 'Done' AS TranXaction FROM LANNEDOR_THC_PDC_FIN_DET WHERE Id = (SELECT MAX(Id) FROM LANNEDOR_THC_PDC_FIN_DET);
+GO
+
+CREATE PROCEDURE Usp_Doc_Balance_Payment_KM_Based @BRCD, @Xml_PAY_Det, @FinYear, @EntryBy
+AS
+INSERT INTO LANNEDOR_THC_PDC_FIN_DET (DOCNO, DOCTYPE, TransactionType, Amount, BRCD, FinYear, EntryBy, EntryDate)
+SELECT xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/DocNo'), COALESCE(xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/DocType'), 'THC'), 'Balance Payment',
+    CAST(xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/KM') AS REAL) * CAST(xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/RatePerKM') AS REAL), @BRCD, @FinYear, @EntryBy, datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_PAY_Det, '//DocumentElement')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml_PAY_Det, '//DocumentElement');
+UPDATE LANNEDOR_THC_PDC_FIN_DET SET VoucherNo = 'VR' || printf('%06d', (SELECT MIN(Id) FROM LANNEDOR_THC_PDC_FIN_DET WHERE VoucherNo IS NULL)) WHERE VoucherNo IS NULL;
+SELECT VoucherNo, 'Done' AS TranXaction FROM LANNEDOR_THC_PDC_FIN_DET WHERE Id = (SELECT MAX(Id) FROM LANNEDOR_THC_PDC_FIN_DET);
+GO
+
+-- THC bill entry: a vendor bill of the documents (DocNo, VendorCode, VendorBillNo, Amount) plus GST (Amount); what was paid
+-- as advance/balance counts as paid. A journal voucher is generated for the amount left to pay; none ('NA') when nothing is left.
+CREATE PROCEDURE Usp_Doc_BillEntry_NewPortalGST @BRCD, @Xml_PAY_Det, @xmlDocGSTCha, @FinYear, @EntryBy
+AS
+INSERT INTO lannedor_VENDORBILL_HDR (BILLDT, BILLTYPE, VENDORCODE, VENDORBILLNO, BRCD, FINYEAR, GSTAMT, ENTRYBY, ENTRYDT)
+VALUES (datetime('now', 'localtime'), 'THC', xml_value(@Xml_PAY_Det, '//DocumentElement[1]/VendorCode'), xml_value(@Xml_PAY_Det, '//DocumentElement[1]/VendorBillNo'),
+    @BRCD, @FinYear, COALESCE(xml_value(@xmlDocGSTCha, 'sum(//DocumentElement/Amount)'), 0), @EntryBy, datetime('now', 'localtime'));
+UPDATE lannedor_VENDORBILL_HDR SET BILLNO = 'VB' || printf('%06d', Id) WHERE BILLNO IS NULL;
+INSERT INTO lannedor_VENDORBILL_DET (BILLNO, SRNO, DOCNO, DOCTYPE, AMOUNT)
+SELECT (SELECT BILLNO FROM lannedor_VENDORBILL_HDR WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_HDR)), x.i, xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/DocNo'), COALESCE(xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/DocType'), 'THC'), xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/Amount')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_PAY_Det, '//DocumentElement')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml_PAY_Det, '//DocumentElement');
+UPDATE lannedor_VENDORBILL_HDR SET
+    NETAMT = GSTAMT + COALESCE((SELECT SUM(AMOUNT) FROM lannedor_VENDORBILL_DET b WHERE b.BILLNO = lannedor_VENDORBILL_HDR.BILLNO), 0),
+    PAIDAMT = COALESCE((SELECT SUM(f.Amount) FROM LANNEDOR_THC_PDC_FIN_DET f JOIN lannedor_VENDORBILL_DET b ON b.DOCNO = f.DOCNO
+                        WHERE b.BILLNO = lannedor_VENDORBILL_HDR.BILLNO AND f.TransactionType IN ('Advance Payment', 'Balance Payment')), 0)
+WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_HDR);
+UPDATE lannedor_VENDORBILL_HDR SET PENDAMT = NETAMT - PAIDAMT,
+    GeneratedVoucher = CASE WHEN NETAMT - PAIDAMT > 0 THEN 'JV' || printf('%06d', Id) ELSE 'NA' END
+WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_HDR);
+INSERT INTO LANNEDOR_THC_PDC_FIN_DET (DOCNO, DOCTYPE, TransactionType, VoucherNo, Amount, BRCD, FinYear, EntryBy, EntryDate)
+SELECT b.DOCNO, b.DOCTYPE, 'Bill Entry', h.BILLNO, b.AMOUNT, @BRCD, @FinYear, @EntryBy, datetime('now', 'localtime')
+FROM lannedor_VENDORBILL_DET b JOIN lannedor_VENDORBILL_HDR h ON h.BILLNO = b.BILLNO WHERE h.Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_HDR);
+SELECT BILLNO AS BillNo, 'Done' AS TranXaction, GeneratedVoucher FROM lannedor_VENDORBILL_HDR WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_HDR);
+GO
+
+-- KM-based THC bill entry: each document's amount is KM x RatePerKM; no GST
+CREATE PROCEDURE Usp_Doc_BillEntry_KM_Based @BRCD, @Xml_PAY_Det, @FinYear, @EntryBy
+AS
+INSERT INTO lannedor_VENDORBILL_HDR (BILLDT, BILLTYPE, VENDORCODE, VENDORBILLNO, BRCD, FINYEAR, GSTAMT, ENTRYBY, ENTRYDT)
+VALUES (datetime('now', 'localtime'), 'THC', xml_value(@Xml_PAY_Det, '//DocumentElement[1]/VendorCode'), xml_value(@Xml_PAY_Det, '//DocumentElement[1]/VendorBillNo'),
+    @BRCD, @FinYear, 0, @EntryBy, datetime('now', 'localtime'));
+UPDATE lannedor_VENDORBILL_HDR SET BILLNO = 'VB' || printf('%06d', Id) WHERE BILLNO IS NULL;
+INSERT INTO lannedor_VENDORBILL_DET (BILLNO, SRNO, DOCNO, DOCTYPE, AMOUNT)
+SELECT (SELECT BILLNO FROM lannedor_VENDORBILL_HDR WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_HDR)), x.i, xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/DocNo'), COALESCE(xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/DocType'), 'THC'),
+    CAST(xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/KM') AS REAL) * CAST(xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/RatePerKM') AS REAL)
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_PAY_Det, '//DocumentElement')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml_PAY_Det, '//DocumentElement');
+UPDATE lannedor_VENDORBILL_HDR SET
+    NETAMT = COALESCE((SELECT SUM(AMOUNT) FROM lannedor_VENDORBILL_DET b WHERE b.BILLNO = lannedor_VENDORBILL_HDR.BILLNO), 0),
+    PAIDAMT = COALESCE((SELECT SUM(f.Amount) FROM LANNEDOR_THC_PDC_FIN_DET f JOIN lannedor_VENDORBILL_DET b ON b.DOCNO = f.DOCNO
+                        WHERE b.BILLNO = lannedor_VENDORBILL_HDR.BILLNO AND f.TransactionType IN ('Advance Payment', 'Balance Payment')), 0)
+WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_HDR);
+UPDATE lannedor_VENDORBILL_HDR SET PENDAMT = NETAMT - PAIDAMT WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_HDR);
+INSERT INTO LANNEDOR_THC_PDC_FIN_DET (DOCNO, DOCTYPE, TransactionType, VoucherNo, Amount, BRCD, FinYear, EntryBy, EntryDate)
+SELECT b.DOCNO, b.DOCTYPE, 'Bill Entry', h.BILLNO, b.AMOUNT, @BRCD, @FinYear, @EntryBy, datetime('now', 'localtime')
+FROM lannedor_VENDORBILL_DET b JOIN lannedor_VENDORBILL_HDR h ON h.BILLNO = b.BILLNO WHERE h.Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_HDR);
+SELECT BILLNO AS BillNo, 'Done' AS TranXaction FROM lannedor_VENDORBILL_HDR WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_HDR);
+GO
+
+-- other vendor bill entry (EntryType: expense, fuel slip, PO, job order, GRN, load/unload, connectivity, PRS/DRS):
+-- header Xml_PAY_Mst (VendorCode, VendorBillNo, BillDate), lines Xml_PAY_Det (DocNo, DocType, AccCode, Amount, Narration),
+-- GST lines Xml_GST_Det (Amount)
+CREATE PROCEDURE Usp_BillEntryGST @Location, @Xml_PAY_Det, @Xml_PAY_Mst, @Xml_GST_Det, @FinYear, @BaseYearVal, @EntryBy, @EntryType
+AS
+INSERT INTO lannedor_VENDORBILL_HDR (BILLDT, BILLTYPE, VENDORCODE, VENDORBILLNO, BRCD, FINYEAR, GSTAMT, PAIDAMT, ENTRYBY, ENTRYDT)
+VALUES (COALESCE(datetime(xml_value(@Xml_PAY_Mst, '//BillDate')), datetime('now', 'localtime')), @EntryType, xml_value(@Xml_PAY_Mst, '//VendorCode'),
+    xml_value(@Xml_PAY_Mst, '//VendorBillNo'), @Location, @FinYear, COALESCE(xml_value(@Xml_GST_Det, 'sum(//DocumentElement/Amount)'), 0), 0, @EntryBy, datetime('now', 'localtime'));
+UPDATE lannedor_VENDORBILL_HDR SET BILLNO = 'VB' || printf('%06d', Id) WHERE BILLNO IS NULL;
+INSERT INTO lannedor_VENDORBILL_DET (BILLNO, SRNO, DOCNO, DOCTYPE, ACCCODE, AMOUNT, NARRATION)
+SELECT (SELECT BILLNO FROM lannedor_VENDORBILL_HDR WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_HDR)), x.i, xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/DocNo'), xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/DocType'),
+    xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/AccCode'), xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/Amount'), xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/Narration')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_PAY_Det, '//DocumentElement')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml_PAY_Det, '//DocumentElement');
+UPDATE lannedor_VENDORBILL_HDR SET NETAMT = GSTAMT + COALESCE((SELECT SUM(AMOUNT) FROM lannedor_VENDORBILL_DET b WHERE b.BILLNO = lannedor_VENDORBILL_HDR.BILLNO), 0)
+WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_HDR);
+UPDATE lannedor_VENDORBILL_HDR SET PENDAMT = NETAMT - PAIDAMT, GeneratedVoucher = 'NA' WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_HDR);
+SELECT 'Done' AS TranXaction, BILLNO AS BillNo, NETAMT AS NetAmt FROM lannedor_VENDORBILL_HDR WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_HDR);
+GO
+
+CREATE PROCEDURE usp_next_vendorbillentry_code @Brcd, @date
+AS
+SELECT 'VB' || printf('%06d', COALESCE(MAX(Id), 0) + 1) AS BillNo FROM lannedor_VENDORBILL_HDR;
+GO
+
+-- fuel slips of the vendor not yet in a vendor bill
+CREATE PROCEDURE USP_FLEET_FUELSLIP_BILLENTRY @FromDate, @ToDate, @VendorCode, @VendorService, @VehicleNo
+AS
+SELECT s.SlipNo, s.SlipDate, s.VehicleNo, s.TripSheetNo, s.VendorCode, s.Qty, s.Rate, s.Amount
+FROM LANNEDOR_FLEET_FUEL_SLIP s
+WHERE s.VendorCode = @VendorCode AND date(s.SlipDate) BETWEEN date(@FromDate) AND date(@ToDate) AND (@VehicleNo = '' OR s.VehicleNo = @VehicleNo)
+  AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = s.SlipNo)
+ORDER BY s.SlipDate, s.SlipNo;
+GO
+
+-- vendor bills with an amount still to pay
+CREATE PROCEDURE usp_Bill_Listing @BillNo, @VendorCode, @FromDate, @ToDate, @Location, @VBillNo, @BillType
+AS
+SELECT h.BILLNO AS BillNo, h.BILLDT AS BillDate, h.BILLTYPE AS BillType, h.VENDORCODE AS VendorCode, v.VENDORNAME AS VendorName,
+    h.VENDORBILLNO AS VendorBillNo, h.NETAMT AS NetAmt, h.PAIDAMT AS PaidAmt, h.PENDAMT AS PendingAmt
+FROM lannedor_VENDORBILL_HDR h LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = h.VENDORCODE
+WHERE h.PENDAMT > 0 AND (@BillNo = '' OR h.BILLNO = @BillNo) AND (@VendorCode = '' OR h.VENDORCODE = @VendorCode)
+  AND (@Location = '' OR h.BRCD = @Location) AND (@VBillNo = '' OR h.VENDORBILLNO = @VBillNo) AND (@BillType = '' OR h.BILLTYPE = @BillType)
+  AND (@FromDate = '' OR date(h.BILLDT) >= date(@FromDate)) AND (@ToDate = '' OR date(h.BILLDT) <= date(@ToDate))
+ORDER BY h.Id;
+GO
+
+CREATE PROCEDURE Usp_DebitNote_Listing @VendorCode
+AS
+SELECT DNNo, DNDate, VendorCode, Amount, AdjustedAmt, Amount - AdjustedAmt AS PendingAmt
+FROM OBLELIN_DebitNote WHERE VendorCode = @VendorCode AND Cancelled = 'N' AND Amount - AdjustedAmt > 0 ORDER BY DNNo;
+GO
+
+CREATE PROCEDURE USP_GetVendorOutStanding @VendorCode, @FinYear
+AS
+SELECT @VendorCode AS VendorCode, COALESCE(SUM(PENDAMT), 0) AS OutStanding FROM lannedor_VENDORBILL_HDR WHERE VENDORCODE = @VendorCode;
+GO
+
+-- bill payment: header Xml_PAY_MST (VoucherDate, PaymentMode, ChqNo, ChqDate), bills Xml_PAY_Det (BillNo, PayAmt), debit notes
+-- adjusted against them Xml_DebitNote (DNNo, BillNo, Amount); a bill is settled by what is paid plus the debit notes adjusted
+CREATE PROCEDURE Usp_BillEntry_PaymentGST @BRCD, @Xml_PAY_Det, @Xml_PAY_MST, @FinYear, @UserName, @Xml_DebitNote
+AS
+INSERT INTO lannedor_VENDORBILL_PAYMENT (VoucherDate, BILLNO, PayAmt, DNAdjAmt, PaymentMode, ChqNo, ChqDate, BRCD, FinYear, EntryBy, EntryDate)
+SELECT COALESCE(datetime(xml_value(@Xml_PAY_MST, '//VoucherDate')), datetime('now', 'localtime')), b.BillNo, b.PayAmt,
+    COALESCE(xml_value(@Xml_DebitNote, 'sum(//DocumentElement[BillNo="' || b.BillNo || '"]/Amount)'), 0),
+    xml_value(@Xml_PAY_MST, '//PaymentMode'), xml_value(@Xml_PAY_MST, '//ChqNo'), datetime(xml_value(@Xml_PAY_MST, '//ChqDate')), @BRCD, @FinYear, @UserName, datetime('now', 'localtime')
+FROM (SELECT xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/BillNo') AS BillNo, COALESCE(xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/PayAmt'), 0) AS PayAmt
+      FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_PAY_Det, '//DocumentElement')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml_PAY_Det, '//DocumentElement')) b;
+UPDATE lannedor_VENDORBILL_PAYMENT SET VoucherNo = 'VP' || printf('%06d', (SELECT MIN(Id) FROM lannedor_VENDORBILL_PAYMENT WHERE VoucherNo IS NULL)) WHERE VoucherNo IS NULL;
+UPDATE lannedor_VENDORBILL_HDR SET PAIDAMT = PAIDAMT + (SELECT SUM(p.PayAmt + p.DNAdjAmt) FROM lannedor_VENDORBILL_PAYMENT p
+        WHERE p.BILLNO = lannedor_VENDORBILL_HDR.BILLNO AND p.VoucherNo = (SELECT VoucherNo FROM lannedor_VENDORBILL_PAYMENT WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_PAYMENT)))
+WHERE BILLNO IN (SELECT BILLNO FROM lannedor_VENDORBILL_PAYMENT WHERE VoucherNo = (SELECT VoucherNo FROM lannedor_VENDORBILL_PAYMENT WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_PAYMENT)));
+UPDATE lannedor_VENDORBILL_HDR SET PENDAMT = NETAMT - PAIDAMT
+WHERE BILLNO IN (SELECT BILLNO FROM lannedor_VENDORBILL_PAYMENT WHERE VoucherNo = (SELECT VoucherNo FROM lannedor_VENDORBILL_PAYMENT WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_PAYMENT)));
+UPDATE OBLELIN_DebitNote SET AdjustedAmt = AdjustedAmt + xml_value(@Xml_DebitNote, 'sum(//DocumentElement[DNNo="' || DNNo || '"]/Amount)')
+WHERE xml_count(@Xml_DebitNote, '//DocumentElement[DNNo="' || DNNo || '"]') > 0;
+SELECT VoucherNo, 'Done' AS TranXaction FROM lannedor_VENDORBILL_PAYMENT WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_PAYMENT);
+GO
+
+CREATE PROCEDURE LANNEDOR_Chq_Duplicate_Check @Chqno, @ChqDate
+AS
+SELECT COUNT(DISTINCT VoucherNo) AS Cnt FROM lannedor_VENDORBILL_PAYMENT WHERE ChqNo = @Chqno AND date(ChqDate) = COALESCE(date(@ChqDate), printf('%s-%02d-%s', substr(@ChqDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@ChqDate, 4, 3)) + 2) / 3, substr(@ChqDate, 1, 2)));
+GO
+
+-- debit voucher halt: the branch's cash balance in the financial year @fin_year (yy_yy) from @FIN_Start (dd MMM yy) to
+-- @Trn_date; Halt is Y when it does not cover @Netamt
+CREATE PROCEDURE LANNEDOR_DR_VR_Trn_Halt @Brcd, @Trn_date, @FIN_Start, @fin_year, @Netamt
+AS
+SELECT CASE WHEN COALESCE(SUM(debit - credit), 0) < CAST(@Netamt AS REAL) THEN 'Y' ELSE 'N' END AS Halt, COALESCE(SUM(debit - credit), 0) AS CashBalance
+FROM lannedor_acctrans
+WHERE brcd = @Brcd AND finyear = @fin_year AND acccode = 'CASH' AND IFNULL(voucher_cancel, 'N') <> 'Y'
+  AND date(transdate) >= printf('20%s-%02d-%s', substr(@FIN_Start, 8, 2), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@FIN_Start, 4, 3)) + 2) / 3, substr(@FIN_Start, 1, 2))
+  AND date(transdate) <= COALESCE(date(@Trn_date), printf('%s-%02d-%s', substr(@Trn_date, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@Trn_date, 4, 3)) + 2) / 3, substr(@Trn_date, 1, 2)));
+GO
+
+-- octroi agent bill: validation, the docket's financial year, its octroi details
+CREATE PROCEDURE USP_Oct_Docket_Validation @DockNo, @Type, @Blank1, @Blank2
+AS
+SELECT CASE WHEN m.DOCKNO IS NULL OR m.Cancelled = 'Y' THEN 'F' ELSE 'T' END AS Status,
+    CASE WHEN m.DOCKNO IS NULL THEN 'Docket not found' WHEN m.Cancelled = 'Y' THEN 'Docket is cancelled' ELSE '' END AS Message
+FROM (SELECT @DockNo AS DockNo) k LEFT JOIN LanneDor_Master_Docket m ON m.DOCKNO = k.DockNo;
+GO
+
+CREATE PROCEDURE USP_Get_Oct_Docket_FinYear @DockNo
+AS
+SELECT FinYear AS Finyear FROM LanneDor_Master_Docket WHERE DOCKNO = @DockNo;
+GO
+
+CREATE PROCEDURE usp_get_AgentBill_GridDetails_NewPortal @DockNo
+AS
+SELECT d.octamt AS OCTAMT, d.recptno AS RECPTNO, strftime('%d/%m/%Y', d.recptdt) AS RECPTDT, strftime('%d/%m/%Y', m.DOCKDT) AS DOCKDT,
+    CASE WHEN h.ocbillno IS NULL THEN 'N' ELSE 'Y' END AS STATUS
+FROM lannedor_oct_det d JOIN LanneDor_Master_Docket m ON m.DOCKNO = d.dockno
+LEFT JOIN lannedor_oct_hdr h ON h.ocbillno = d.ocbillno AND h.cancel_yn = 'N'
+WHERE d.dockno = @DockNo;
+GO
+
+CREATE PROCEDURE USP_GETOctroi_Vendor @Prefix
+AS
+SELECT VENDORCODE AS CodeId, VENDORNAME AS CodeDesc FROM lannedor_VENDOR_HDR WHERE Vendor_Type = 'OCTROI' AND VENDORNAME LIKE @Prefix || '%';
+GO
+
+-- the bill: header (AgentCode, BillDate), dockets (DockNo, OctAmt, ReceiptNo, ReceiptDate, DeclaredValue); a docket's earlier
+-- octroi details are replaced
+CREATE PROCEDURE usp_Prepare_Agent_Bill_Entry @BaseLocationCode, @Xml_OctBillHeader, @Xml_OctBillDetail, @BaseFinYear, @Businesstype
+AS
+INSERT INTO lannedor_oct_hdr (ocbilldt, ocagcd, brcd, finyear, billamt, cancel_yn, entrydt)
+VALUES (COALESCE(datetime(xml_value(@Xml_OctBillHeader, '//BillDate')), datetime('now', 'localtime')), xml_value(@Xml_OctBillHeader, '//AgentCode'), @BaseLocationCode, @BaseFinYear,
+    COALESCE(xml_value(@Xml_OctBillDetail, 'sum(//DocumentElement/OctAmt)'), 0), 'N', datetime('now', 'localtime'));
+UPDATE lannedor_oct_hdr SET ocbillno = 'OCB' || printf('%06d', Id) WHERE ocbillno IS NULL;
+DELETE FROM lannedor_oct_det WHERE xml_count(@Xml_OctBillDetail, '//DocumentElement[DockNo="' || dockno || '"]') > 0;
+INSERT INTO lannedor_oct_det (ocbillno, dockno, octamt, recptno, recptdt, DOCKSF, DECLVAL, oct_vendorcd, oct_vendornm, vendor_paiddt)
+SELECT h.ocbillno, xml_value(@Xml_OctBillDetail, '//DocumentElement[' || x.i || ']/DockNo'), xml_value(@Xml_OctBillDetail, '//DocumentElement[' || x.i || ']/OctAmt'), xml_value(@Xml_OctBillDetail, '//DocumentElement[' || x.i || ']/ReceiptNo'),
+    datetime(xml_value(@Xml_OctBillDetail, '//DocumentElement[' || x.i || ']/ReceiptDate')), '.', xml_value(@Xml_OctBillDetail, '//DocumentElement[' || x.i || ']/DeclaredValue'), h.ocagcd, v.VENDORNAME, h.ocbilldt
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_OctBillDetail, '//DocumentElement')) SELECT i FROM n) x
+JOIN lannedor_oct_hdr h ON h.Id = (SELECT MAX(Id) FROM lannedor_oct_hdr) LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = h.ocagcd
+WHERE x.i <= xml_count(@Xml_OctBillDetail, '//DocumentElement');
+INSERT OR REPLACE INTO lannedor_trans_docket_status (DOCKNO, OCTROI) SELECT dockno, 'Y' FROM lannedor_oct_det WHERE ocbillno = (SELECT ocbillno FROM lannedor_oct_hdr WHERE Id = (SELECT MAX(Id) FROM lannedor_oct_hdr));
+SELECT 'Done' AS TranXaction, ocbillno AS BillNo FROM lannedor_oct_hdr WHERE Id = (SELECT MAX(Id) FROM lannedor_oct_hdr);
+GO
+
+-- PO/WO approval (POcodeList: PO codes separated by commas; POorWo: PO or WO) and view/print
+CREATE PROCEDURE USP_PO_Listing_For_Approval_NewPortal @FilterType, @VendorCode, @FromDate, @ToDate, @POCode, @ManualPO, @BaseLocationCode, @Flag
+AS
+SELECT h.POCode, h.PODate, h.ManualPOCode, h.POType, h.Vendorcode, h.Vendorname, h.Location, h.POAmount, h.Approved, h.ApprovedBy
+FROM lannedor_GENERAL_POASSET_HDR h
+WHERE h.POType = 'PO' AND h.Approved = 'N' AND (@VendorCode = '' OR h.Vendorcode = @VendorCode) AND (@POCode = '' OR h.POCode = @POCode)
+  AND (@ManualPO = '' OR h.ManualPOCode = @ManualPO) AND (@BaseLocationCode IN ('', 'All') OR h.Location = @BaseLocationCode)
+  AND (@FromDate = '' OR date(h.PODate) >= COALESCE(date(@FromDate), printf('%s-%02d-%s', substr(@FromDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@FromDate, 4, 3)) + 2) / 3, substr(@FromDate, 1, 2)))) AND (@ToDate = '' OR date(h.PODate) <= COALESCE(date(@ToDate), printf('%s-%02d-%s', substr(@ToDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@ToDate, 4, 3)) + 2) / 3, substr(@ToDate, 1, 2))))
+ORDER BY h.POCode;
+GO
+
+CREATE PROCEDURE usp_POApprove_NewPortal @POcodeList, @UserName, @approveDate, @POorWo
+AS
+UPDATE lannedor_GENERAL_POASSET_HDR SET Approved = 'Y', ApprovedBy = @UserName, ApprovedDate = COALESCE(datetime(COALESCE(date(@approveDate), printf('%s-%02d-%s', substr(@approveDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@approveDate, 4, 3)) + 2) / 3, substr(@approveDate, 1, 2)))), datetime('now', 'localtime'))
+WHERE instr(',' || @POcodeList || ',', ',' || POCode || ',') > 0 AND POType = @POorWo AND Approved = 'N';
+SELECT 'Done' AS TranXaction, changes() AS Approved;
+GO
+
+-- Type 0: by vendor and PO dates; Type 1: by PO code; Location 'All' = every location
+CREATE PROCEDURE USP_GPO_Listing_For_View_Print @Type, @VendorCode, @FromDate, @ToDate, @POCode, @Location
+AS
+SELECT h.POCode, h.PODate, h.ManualPOCode, h.POType, h.Vendorcode, h.Vendorname, h.Location, h.POAmount, h.Approved, h.ApprovedBy
+FROM lannedor_GENERAL_POASSET_HDR h
+WHERE (@Location = 'All' OR h.Location = @Location)
+  AND ((@Type = '0' AND h.Vendorcode = @VendorCode AND date(h.PODate) BETWEEN COALESCE(date(@FromDate), printf('%s-%02d-%s', substr(@FromDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@FromDate, 4, 3)) + 2) / 3, substr(@FromDate, 1, 2))) AND COALESCE(date(@ToDate), printf('%s-%02d-%s', substr(@ToDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@ToDate, 4, 3)) + 2) / 3, substr(@ToDate, 1, 2)))) OR (@Type = '1' AND h.POCode = @POCode))
+ORDER BY h.POCode;
+GO
+
+-- GRN against approved POs: POs with quantity still to receive, their lines, the GRN (header Xml_ReqMST: POCode, GRNDate,
+-- VendorCode, Remarks; lines Xml_ReqDET: assetcd, Qty, narration; serial numbers Xml_StkDET: assetcd, SerialNo)
+CREATE PROCEDURE USP_GETPO_For_GRN_GENERATION_SRNO @Blank, @FromDate, @ToDate, @POCode, @ManualPOCode, @VendCd, @POType, @Approval_YN, @BranchCode, @CompanyCode
+AS
+SELECT h.POCode, h.PODate, h.ManualPOCode, h.POType, h.Vendorcode, h.Vendorname, h.Location, h.POAmount, h.Approved, h.ApprovedBy,
+    SUM(d.qty - d.ReceivedQty) AS PendingQty
+FROM lannedor_GENERAL_POASSET_HDR h JOIN lannedor_GENERAL_POASSET_det d ON d.pocode = h.POCode
+WHERE (@Approval_YN = '' OR h.Approved = @Approval_YN) AND (@POType = '' OR h.POType = @POType) AND (@POCode = '' OR h.POCode = @POCode)
+  AND (@ManualPOCode = '' OR h.ManualPOCode = @ManualPOCode) AND (@VendCd = '' OR h.Vendorcode = @VendCd) AND (@BranchCode = '' OR h.Location = @BranchCode)
+  AND (@FromDate = '' OR date(h.PODate) >= COALESCE(date(@FromDate), printf('%s-%02d-%s', substr(@FromDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@FromDate, 4, 3)) + 2) / 3, substr(@FromDate, 1, 2)))) AND (@ToDate = '' OR date(h.PODate) <= COALESCE(date(@ToDate), printf('%s-%02d-%s', substr(@ToDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@ToDate, 4, 3)) + 2) / 3, substr(@ToDate, 1, 2))))
+GROUP BY h.POCode
+HAVING SUM(d.qty - d.ReceivedQty) > 0
+ORDER BY h.POCode;
+GO
+
+CREATE PROCEDURE USP_GENERAL_PO_LIST_FOR_GRN_NewPortal @pocode
+AS
+SELECT pocode, srno, assetcd, qty, rate, total, narration, ReceivedQty, qty - ReceivedQty AS PendingQty
+FROM lannedor_GENERAL_POASSET_det WHERE pocode = @pocode ORDER BY srno;
+GO
+
+CREATE PROCEDURE Usp_InsertSrNoGRN @Xml_ReqMST, @Xml_ReqDET, @Xml_StkDET, @LocationCode, @finYear, @type
+AS
+INSERT INTO lannedor_GRN_HDR (GRNDate, POCode, VendorCode, BRCD, FinYear, GRNType, Remarks, EntryDate)
+VALUES (COALESCE(datetime(xml_value(@Xml_ReqMST, '//GRNDate')), datetime('now', 'localtime')), xml_value(@Xml_ReqMST, '//POCode'), xml_value(@Xml_ReqMST, '//VendorCode'),
+    @LocationCode, @finYear, @type, xml_value(@Xml_ReqMST, '//Remarks'), datetime('now', 'localtime'));
+UPDATE lannedor_GRN_HDR SET GRNNo = 'GRN' || printf('%06d', Id) WHERE GRNNo IS NULL;
+INSERT INTO lannedor_GRN_DET (GRNNo, POCode, assetcd, Qty, narration)
+SELECT h.GRNNo, h.POCode, xml_value(@Xml_ReqDET, '//DocumentElement[' || x.i || ']/assetcd'), xml_value(@Xml_ReqDET, '//DocumentElement[' || x.i || ']/Qty'), xml_value(@Xml_ReqDET, '//DocumentElement[' || x.i || ']/narration')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_ReqDET, '//DocumentElement')) SELECT i FROM n) x
+JOIN lannedor_GRN_HDR h ON h.Id = (SELECT MAX(Id) FROM lannedor_GRN_HDR)
+WHERE x.i <= xml_count(@Xml_ReqDET, '//DocumentElement');
+INSERT INTO lannedor_GRN_STOCK (GRNNo, assetcd, SerialNo)
+SELECT (SELECT GRNNo FROM lannedor_GRN_HDR WHERE Id = (SELECT MAX(Id) FROM lannedor_GRN_HDR)), xml_value(@Xml_StkDET, '//DocumentElement[' || x.i || ']/assetcd'), xml_value(@Xml_StkDET, '//DocumentElement[' || x.i || ']/SerialNo')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_StkDET, '//DocumentElement')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml_StkDET, '//DocumentElement');
+UPDATE lannedor_GENERAL_POASSET_det SET ReceivedQty = ReceivedQty + (SELECT SUM(g.Qty) FROM lannedor_GRN_DET g
+        WHERE g.GRNNo = (SELECT GRNNo FROM lannedor_GRN_HDR WHERE Id = (SELECT MAX(Id) FROM lannedor_GRN_HDR)) AND g.assetcd = lannedor_GENERAL_POASSET_det.assetcd)
+WHERE pocode = (SELECT POCode FROM lannedor_GRN_HDR WHERE Id = (SELECT MAX(Id) FROM lannedor_GRN_HDR))
+  AND assetcd IN (SELECT assetcd FROM lannedor_GRN_DET WHERE GRNNo = (SELECT GRNNo FROM lannedor_GRN_HDR WHERE Id = (SELECT MAX(Id) FROM lannedor_GRN_HDR)));
+SELECT 'Done' AS TranXaction, GRNNo FROM lannedor_GRN_HDR WHERE Id = (SELECT MAX(Id) FROM lannedor_GRN_HDR);
+GO
+
+-- SKU item master (XML: one <DocumentElement> with the SKU columns)
+CREATE PROCEDURE Usp_GetSKU_ID_Newportal
+AS
+SELECT 'SKU' || printf('%05d', COUNT(*) + 1) AS SKU_ID FROM Lannedor_PO_SKU_Master;
+GO
+
+CREATE PROCEDURE Usp_Insert_SKUMASTERADD_NewPortal @XML, @EntryBy, @SKUID
+AS
+INSERT INTO Lannedor_PO_SKU_Master (SKU_ID, MatCat_Id, SKU_Desc, Mfg_Desc, SKU_Type, SKU_Size, UOM_ID, Sku_Prefix, SKU_Remark, ActiveFlag,
+    SKU_UDF1, SKU_UDF2, SKU_UDF3, SKU_UDF4, SKU_UDF5, EntryBy, EntryDate)
+VALUES (@SKUID, xml_value(@XML, '//MatCat_Id'), xml_value(@XML, '//SKU_Desc'), xml_value(@XML, '//Mfg_Desc'), xml_value(@XML, '//SKU_Type'),
+    xml_value(@XML, '//SKU_Size'), xml_value(@XML, '//UOM_ID'), xml_value(@XML, '//Sku_Prefix'), xml_value(@XML, '//SKU_Remark'),
+    COALESCE(xml_value(@XML, '//ActiveFlag'), 'Y'), xml_value(@XML, '//SKU_UDF1'), xml_value(@XML, '//SKU_UDF2'), xml_value(@XML, '//SKU_UDF3'),
+    xml_value(@XML, '//SKU_UDF4'), xml_value(@XML, '//SKU_UDF5'), @EntryBy, datetime('now', 'localtime'));
+SELECT 'Done' AS TranXaction, @SKUID AS SKU_ID;
+GO
+
+CREATE PROCEDURE Usp_Update_SKUMASTERADD_NewPortal @XML, @EntryBy
+AS
+UPDATE Lannedor_PO_SKU_Master SET MatCat_Id = xml_value(@XML, '//MatCat_Id'), SKU_Desc = xml_value(@XML, '//SKU_Desc'), Mfg_Desc = xml_value(@XML, '//Mfg_Desc'),
+    SKU_Type = xml_value(@XML, '//SKU_Type'), SKU_Size = xml_value(@XML, '//SKU_Size'), UOM_ID = xml_value(@XML, '//UOM_ID'),
+    Sku_Prefix = xml_value(@XML, '//Sku_Prefix'), SKU_Remark = xml_value(@XML, '//SKU_Remark'), ActiveFlag = COALESCE(xml_value(@XML, '//ActiveFlag'), ActiveFlag),
+    UpdateBy = @EntryBy, UpdateDate = datetime('now', 'localtime')
+WHERE SKU_ID = xml_value(@XML, '//SKU_ID');
+SELECT 'Done' AS TranXaction, xml_value(@XML, '//SKU_ID') AS SKU_ID;
+GO
+
+CREATE PROCEDURE USP_GetSKUItemListFromChar @Search, @Blank
+AS
+SELECT SKU_ID, MatCat_Id, SKU_Desc, Mfg_Desc, SKU_Type, SKU_Size, UOM_ID, Sku_Prefix, SKU_Remark, ActiveFlag
+FROM Lannedor_PO_SKU_Master WHERE ActiveFlag = 'Y' AND (SKU_Desc LIKE '%' || @Search || '%' OR SKU_ID LIKE @Search || '%') ORDER BY SKU_Desc;
+GO
+
+-- money receipt approval (XML: <DocumentElement><MRSNO>...</MRSNO></DocumentElement> a receipt)
+CREATE PROCEDURE USP_MRApprovalList @FromDate, @ToDate, @MRNo, @FinYear, @BRCD, @CustomerCode
+AS
+SELECT MRSNO, MRSDT, MRSBR, PTCD, PTNAME, MRSAMT FROM lannedor_MRSHDR
+WHERE MRStatus = 'P' AND (@MRNo = '' OR MRSNO = @MRNo) AND (@BRCD = '' OR MRSBR = @BRCD) AND (@CustomerCode = '' OR PTCD = @CustomerCode)
+  AND (@FromDate = '' OR date(MRSDT) >= COALESCE(date(@FromDate), printf('%s-%02d-%s', substr(@FromDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@FromDate, 4, 3)) + 2) / 3, substr(@FromDate, 1, 2)))) AND (@ToDate = '' OR date(MRSDT) <= COALESCE(date(@ToDate), printf('%s-%02d-%s', substr(@ToDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@ToDate, 4, 3)) + 2) / 3, substr(@ToDate, 1, 2))))
+ORDER BY MRSNO;
+GO
+
+CREATE PROCEDURE USP_MRApproval @XML, @BRCD, @UserName, @FinYear
+AS
+UPDATE lannedor_MRSHDR SET MRStatus = 'A', ApprovedBy = @UserName, ApprovedDate = datetime('now', 'localtime')
+WHERE MRStatus = 'P' AND xml_count(@XML, '//DocumentElement[MRSNO="' || MRSNO || '"]') > 0;
+SELECT 'Done' AS TranXaction, changes() AS Approved;
+GO
+
+CREATE PROCEDURE USP_MRRejection @XML, @BRCD, @UserName, @FinYear
+AS
+UPDATE lannedor_MRSHDR SET MRStatus = 'R', ApprovedBy = @UserName, ApprovedDate = datetime('now', 'localtime')
+WHERE MRStatus = 'P' AND xml_count(@XML, '//DocumentElement[MRSNO="' || MRSNO || '"]') > 0;
+SELECT 'Done' AS TranXaction, changes() AS Rejected;
+GO
+
+-- customer bills that are submitted and can be un-submitted (VendorName: the customer's name)
+CREATE PROCEDURE lannedor_BillUnSubmission @BillNo, @VendorName, @BillType, @FromDate, @ToDate, @BaseLocationCode, @VBillNo
+AS
+SELECT BillNO AS BillNo, BGNDT AS BillDate, BBRCD, PTMSCD, PTMSNM, BILLAMT, BSBDT, BILLSUBTO, BillStatus FROM lannedor_BILLMST
+WHERE BillStatus = 'Bill Submitted' AND (@BillNo = '' OR BillNO = @BillNo) AND (@VendorName = '' OR PTMSNM LIKE '%' || @VendorName || '%')
+  AND (@BaseLocationCode = '' OR BBRCD = @BaseLocationCode)
+  AND (@FromDate = '' OR date(BGNDT) >= COALESCE(date(@FromDate), printf('%s-%02d-%s', substr(@FromDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@FromDate, 4, 3)) + 2) / 3, substr(@FromDate, 1, 2)))) AND (@ToDate = '' OR date(BGNDT) <= COALESCE(date(@ToDate), printf('%s-%02d-%s', substr(@ToDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@ToDate, 4, 3)) + 2) / 3, substr(@ToDate, 1, 2))))
+ORDER BY BillNO;
+GO

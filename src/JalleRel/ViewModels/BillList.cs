@@ -8,5 +8,14 @@ namespace JalleRel.ViewModels
     /// </summary>
     public class BillList
     {
+        public string BillNo { get; set; }
+        public DateTime BillDate { get; set; }
+        public string BillType { get; set; }
+        public string VendorCode { get; set; }
+        public string VendorName { get; set; }
+        public string VendorBillNo { get; set; }
+        public decimal NetAmt { get; set; }
+        public decimal PaidAmt { get; set; }
+        public decimal PendingAmt { get; set; }
     }
 }

@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+namespace JalleRel.ViewModels
+{
+    /// <summary>
+    /// Trip sheet row of the trip sheet search; filled only from USP_AUTO_ManualTSNumber.
+    /// </summary>
+    public class BABillEntyTripSheet
+    {
+    }
+}

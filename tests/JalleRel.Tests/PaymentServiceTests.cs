@@ -1,0 +1,188 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Text.RegularExpressions;
+using JalleRel.Models;
+using JalleRel.ViewModels;
+using Xunit;
+
+namespace JalleRel.Tests
+{
+    // Each test works on seed rows of its own (stubs/SqlServer/schema.sql, section PaymentService).
+    public class PaymentServiceTests
+    {
+        private readonly IPaymentService pay = Service.Soap<IPaymentService>("PaymentService");
+
+        private static string Rows(params string[] rows)
+        {
+            return "<ArrayOfDocumentElement>" + string.Concat(rows.Select(r => "<DocumentElement>" + r + "</DocumentElement>")) + "</ArrayOfDocumentElement>";
+        }
+
+        private static string Thc(string no, string more)
+        {
+            return Rows("<DocNo>" + no + "</DocNo><DocType>THC</DocType><VendorCode>VMK01</VendorCode>" + more);
+        }
+
+        private VW_THC_BalancePayment Balance(string thcNo)
+        {
+            return pay.BalancePaymentList(new AdvancePaymentFilter { FromDate = new DateTime(2024, 5, 1), ToDate = new DateTime(2024, 5, 31), SDocNo = thcNo, BaseLocation = "DEL" }).SingleOrDefault();
+        }
+
+        private string Pay(string thcXml, string entryType, string gst = null)
+        {
+            return pay.Insert_Advance_Balance_BillEntry_Data(thcXml, entryType, gst, "DEL", "2024", "admin");
+        }
+
+        [Fact]
+        public void BaBillTakesItsDocketOffTheList()
+        {
+            var query = new BABillEntyQuery { billType = "B", VendorCode = "VBA01", Location = "DEL", BookingDelivery = "B", FromDate = new DateTime(2024, 5, 1), ToDate = new DateTime(2024, 5, 31), DocumentNo = "DKTBA1" };
+            Assert.Equal(5000m, pay.GetDocketList(query).Single().DKTTOT);
+            DataRow bill = pay.Insert_BA_BillEntry_Data("<DocumentElement><VendorCode>VBA01</VendorCode><VendorBillNo>" + Service.Key("BA") + "</VendorBillNo></DocumentElement>",
+                Rows("<DockNo>DKTBA1</DockNo><BookingDelivery>B</BookingDelivery><Amount>1000</Amount>"), Rows("<ChargeCode>IGST</ChargeCode><Amount>180</Amount>"), "BA_Bill", "DEL", "2024", "admin").Rows[0];
+            Assert.Equal("Done", bill["TranXaction"]);
+            Assert.Equal(1180m, Convert.ToDecimal(bill["NetAmt"]));
+            Assert.Empty(pay.GetDocketList(query));
+        }
+
+        [Fact]
+        public void AdvancePaymentIsListedAgainstItsThc()
+        {
+            Assert.Matches(@"^VR\d{6}~DONE$", Pay(Thc("THC01", "<Amount>4000</Amount>"), "ADV"));
+            var thc = Balance("THC01");
+            Assert.Equal(4000m, thc.AdvancePaid);
+            Assert.Equal(6000m, thc.BalanceAmt);
+        }
+
+        [Fact]
+        public void BalancePaymentsGoToTheirOwnProcedure()
+        {
+            Pay(Thc("THC02", "<Amount>1000</Amount>"), "BAL");
+            Assert.Matches(@"^VR\d{6}~DONE$", Pay(Thc("THC02", "<KM>100</KM><RatePerKM>20</RatePerKM>"), "BAL_KM"));
+            var thc = Balance("THC02");
+            Assert.Equal(0m, thc.AdvancePaid);
+            Assert.Equal(3000m, thc.BalancePaid);
+        }
+
+        [Fact]
+        public void ThcBillEntryAnswersWithItsVoucher()
+        {
+            // THC03 is paid in full before its bill: the bill generates no voucher and the answer carries the bill number
+            Pay(Thc("THC03", "<Amount>10000</Amount>"), "BAL");
+            Assert.Null(Balance("THC03"));
+            Assert.True(pay.IsValidDocument("THC03"));
+            Assert.Matches(@"^VB\d{6}~DONE~BE~NA$", Pay(Thc("THC03", "<Amount>10000</Amount>"), "BE", "<ArrayOfDocumentElement />"));
+            Assert.False(pay.IsValidDocument("THC03"));
+
+            Match voucher = Regex.Match(Pay(Thc("THC04", "<Amount>10000</Amount>"), "BE", Rows("<Amount>1800</Amount>")), @"^(JV\d{6})~DONE~BE~(JV\d{6})$");
+            Assert.True(voucher.Success);
+            Assert.Equal(voucher.Groups[1].Value, voucher.Groups[2].Value);
+
+            Assert.Matches(@"^VB\d{6}~DONE$", Pay(Thc("THC05", "<KM>100</KM><RatePerKM>20</RatePerKM>"), "BE_KM"));
+            Assert.False(pay.IsValidDocument("THC05"));
+        }
+
+        [Fact]
+        public void FuelSlipBillEntryTakesTheSlipOffTheList()
+        {
+            var query = new FuelBillEntyQuery { FromDate = new DateTime(2024, 5, 1), ToDate = new DateTime(2024, 5, 31), VendorCode = "VFU01" };
+            Assert.Equal(5000m, pay.GetFuelSlipTripSheet(query).Single(s => s.SlipNo == "FS0001").Amount);
+            DataRow bill = pay.Insert_BillEntry("<DocumentElement><VendorCode>VFU01</VendorCode><VendorBillNo>" + Service.Key("F") + "</VendorBillNo></DocumentElement>",
+                Rows("<DocNo>FS0001</DocNo><DocType>FUEL</DocType><AccCode>FUEL01</AccCode><Amount>5000</Amount>"), "<ArrayOfDocumentElement />", "FUEL", "DEL", "2024", "2024", "admin").Rows[0];
+            Assert.Equal("Done", bill["TranXaction"]);
+            Assert.DoesNotContain(pay.GetFuelSlipTripSheet(query), s => s.SlipNo == "FS0001");
+        }
+
+        [Fact]
+        public void BillIsSettledByPaymentAndDebitNote()
+        {
+            string billNo = (string)pay.Insert_BillEntry("<DocumentElement><VendorCode>VSU01</VendorCode><VendorBillNo>" + Service.Key("S") + "</VendorBillNo></DocumentElement>",
+                Rows("<DocType>EXP</DocType><AccCode>EXP001</AccCode><Amount>1000</Amount><Narration>Stationery</Narration>"), "<ArrayOfDocumentElement />", "EXPENSE", "DEL", "2024", "2024", "admin").Rows[0]["BillNo"];
+            var bills = new BillEntryPaymentFilter { BillNo = billNo };
+            var notes = new BillEntryPaymentFilter { VendorCode = "VSU01" };
+            Assert.Equal(1000m, pay.BillEntryList(bills, "", "", "").Single().PendingAmt);
+            Assert.Equal(200m, pay.DebitNoteEntryList(notes).Single(n => n.DNNo == "DN0001").PendingAmt);
+            string cheque = Service.Key("C");
+            DataRow paid = pay.Insert_BillEntry_Payment_Data("<DocumentElement><VoucherDate>2024-05-20</VoucherDate><PaymentMode>Cheque</PaymentMode><ChqNo>" + cheque + "</ChqNo><ChqDate>2024-05-20</ChqDate></DocumentElement>",
+                Rows("<BillNo>" + billNo + "</BillNo><PayAmt>800</PayAmt>"), "", "DEL", "admin", "2024", Rows("<DNNo>DN0001</DNNo><BillNo>" + billNo + "</BillNo><Amount>200</Amount>")).Rows[0];
+            Assert.Equal("Done", paid["TranXaction"]);
+            Assert.Empty(pay.BillEntryList(bills, "", "", ""));
+            Assert.DoesNotContain(pay.DebitNoteEntryList(notes), n => n.DNNo == "DN0001");
+            Assert.Equal("1", pay.Duplicate_ChqNO(cheque, "2024-05-20"));
+        }
+
+        [Fact]
+        public void DebitVoucherHaltReadsTheCashOfTheFinancialYear()
+        {
+            // BOM cash: 5000 in 24_25 (from 01 Apr 24), 1000 in 23_24 (from 01 Apr 23)
+            Assert.Equal("N", pay.DR_VR_Trn_Halt(4000, "2024-06-30", "2024", "BOM"));
+            Assert.Equal("Y", pay.DR_VR_Trn_Halt(6000, "2024-06-30", "2024", "BOM"));
+            Assert.Equal("Y", pay.DR_VR_Trn_Halt(4000, "2023-06-30", "2023", "BOM"));
+            Assert.Equal("N", pay.DR_VR_Trn_Halt(1000, "2023-06-30", "2023", "BOM"));
+        }
+
+        [Fact]
+        public void OctroiAgentBillFillsTheDocketsOctroi()
+        {
+            Assert.Equal("false|02/05/2024|N|", pay.checkDocketNo("DKTOC1", "2024-2025", "2024"));
+            DataTable bill = pay.InsertOctroiBillPayment("DEL", "<DocumentElement><AgentCode>VOC01</AgentCode><BillDate>2024-05-12</BillDate></DocumentElement>",
+                Rows("<DockNo>DKTOC1</DockNo><OctAmt>500</OctAmt><ReceiptNo>R1</ReceiptNo><ReceiptDate>2024-05-05</ReceiptDate><DeclaredValue>20000</DeclaredValue>"), "2024", "N");
+            Assert.Equal("Done", bill.Rows[0]["TranXaction"]);
+            Assert.Equal("true|500.00|R1|05/05/2024|02/05/2024|Y|", pay.checkDocketNo("DKTOC1", "2024-2025", "2024"));
+        }
+
+        [Fact]
+        public void CheckDocketNoRejectsBadDockets()
+        {
+            Assert.Equal("InValidDocket|Docket not found|", pay.checkDocketNo("NOSUCH", "2024-2025", "2024"));
+            Assert.Equal("InValidDocket|Docket is cancelled|", pay.checkDocketNo("DKTOC3", "2024-2025", "2024"));
+            Assert.Equal("InValidFinYear|", pay.checkDocketNo("DKTOC2", "2024-2025", "2024"));
+        }
+
+        [Fact]
+        public void ApprovedPoLeavesTheApprovalListAndIsSeenFromHeadOffice()
+        {
+            Assert.Single(pay.GetPOData("", "", "", "", "PO0001", "", "DEL"));
+            Assert.Equal("Done", pay.ApprovePO("PO0001", "approver", "2024-05-08", "PO").Rows[0]["TranXaction"]);
+            Assert.Empty(pay.GetPOData("", "", "", "", "PO0001", "", "DEL"));
+            Assert.Equal("approver", pay.Get_POViewList("1", "", "", "", "PO0001", "HQTR").Single().ApprovedBy);
+            Assert.Empty(pay.Get_POViewList("1", "", "", "", "PO0001", "BOM"));
+        }
+
+        [Fact]
+        public void GrnReceivesWhatThePoOrdered()
+        {
+            Assert.Equal(5m, pay.GETPOForGRNGENERATION("", "", "PO0002", "", "", "", "Y", "DEL", "C001").Single().PendingQty);
+            DataRow grn = pay.InsertGRN("<DocumentElement><POCode>PO0002</POCode><GRNDate>2024-05-15</GRNDate><VendorCode>VSU01</VendorCode><Remarks>Delhi's store</Remarks></DocumentElement>",
+                Rows("<assetcd>SKU00001</assetcd><Qty>5</Qty><narration>5 boxes, vendor's packing</narration>"), Rows("<assetcd>SKU00001</assetcd><SerialNo>SN1</SerialNo>"), "DEL", "2024", "PO").Rows[0];
+            Assert.Equal("Done", grn["TranXaction"]);
+            Assert.Empty(pay.GETPOForGRNGENERATION("", "", "PO0002", "", "", "", "Y", "DEL", "C001"));
+        }
+
+        [Fact]
+        public void SkuIsSavedAndRead()
+        {
+            string id = Service.Key("SKU");
+            Assert.Equal("Done", pay.InsertSKUMASTERADD("<DocumentElement><MatCat_Id>STAT</MatCat_Id><SKU_Desc>Stapler</SKU_Desc><SKU_Type>CONSUMABLE</SKU_Type><UOM_ID>NOS</UOM_ID></DocumentElement>", "admin", id).Rows[0]["TranXaction"]);
+            DataRow sku = pay.GetSKUItemDetails(id).Rows[0];
+            Assert.Equal("Stapler", sku["SKU_Desc"]);
+            Assert.Equal("NOS", sku["UOM_ID"]);
+        }
+
+        [Fact]
+        public void ApprovedMoneyReceiptLeavesTheApprovalList()
+        {
+            Assert.Equal(1500m, Convert.ToDecimal(pay.GetMRApprovalDT("", "", "MR0001", "2024", "DEL", "").Rows.Cast<DataRow>().Single()["MRSAMT"]));
+            Assert.Equal("Done", pay.MRApproval(Rows("<MRSNO>MR0001</MRSNO>"), "DEL", "approver", "2024").Rows[0]["TranXaction"]);
+            Assert.Empty(pay.GetMRApprovalDT("", "", "MR0001", "2024", "DEL", "").Rows);
+        }
+
+        [Fact]
+        public void UnsubmittedBillLeavesTheSubmittedList()
+        {
+            Assert.Equal("Bill Submitted", pay.Get_BillUnSubmissionList("BL0001", "", "", "", "", "DEL", "").Single().BillStatus);
+            pay.BillUnSubmissionSubmit("BL0001", "admin", "2024-05-20");
+            Assert.Empty(pay.Get_BillUnSubmissionList("BL0001", "", "", "", "", "DEL", ""));
+        }
+    }
+}
