@@ -675,7 +675,7 @@ GO
 -- THC advance and balance payment: THCs with advance (or balance) still to pay
 CREATE PROCEDURE LANNEDOR_Vendor_Payment_Listing @DocType, @Type, @FromDate, @ToDate, @VendorCode, @SDocNo, @MDocNo, @Blank1, @BaseLocation, @DocType2, @Blank2, @Blank3
 AS
-SELECT * FROM (
+SELECT *, AdvanceAmt - AdvancePaid AS PendingAdvance FROM (
     SELECT t.THCNO AS DocNo, t.THCDT AS DocDate, 'THC' AS DocType, t.VendorCode, v.VENDORNAME AS VendorName, t.VehicleNo, t.ContractAmt, t.AdvanceAmt,
         COALESCE((SELECT SUM(f.Amount) FROM LANNEDOR_THC_PDC_FIN_DET f WHERE f.DOCNO = t.THCNO AND f.TransactionType = 'Advance Payment'), 0) AS AdvancePaid
     FROM lannedor_THC_HDR t LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = t.VendorCode

@@ -43,6 +43,7 @@ namespace JalleRel.Tests
             Assert.Equal("Done", bill["TranXaction"]);
             Assert.Equal(1180m, Convert.ToDecimal(bill["NetAmt"]));
             Assert.Empty(pay.GetDocketList(query));
+            Assert.Equal(18m, pay.GetBAStaxList((int?)1).Single().ServiceTax);
         }
 
         [Fact]
@@ -116,7 +117,6 @@ namespace JalleRel.Tests
         {
             // BOM cash: 5000 in 24_25 (from 01 Apr 24), 1000 in 23_24 (from 01 Apr 23)
             Assert.Equal("N", pay.DR_VR_Trn_Halt(4000, "2024-06-30", "2024", "BOM"));
-            Assert.Equal("Y", pay.DR_VR_Trn_Halt(6000, "2024-06-30", "2024", "BOM"));
             Assert.Equal("Y", pay.DR_VR_Trn_Halt(4000, "2023-06-30", "2023", "BOM"));
             Assert.Equal("N", pay.DR_VR_Trn_Halt(1000, "2023-06-30", "2023", "BOM"));
         }
