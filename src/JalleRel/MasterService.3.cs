@@ -14,16 +14,8 @@ using System.ServiceModel.Web;
 
 namespace JalleRel
 {
-    public class MasterService : IMasterService
+    public partial class MasterService : IMasterService
     {
-        GeneralFuncations GF;
-        public string folderPath;
-
-        private static string SqlText(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         private static string SqlQuotedText(string value)
         {
             return value == null ? null : value.Replace("\"", "\"\"");

@@ -1,22 +1,16 @@
 using Microsoft.ApplicationBlocks.Data;
-using TorbeTra.ServiceAccess;
 using TorbeTra.Classes;
-using TorbeTra.ServiceAccess.Masters.Complaints;
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using System.Data.SqlClient;
-using TorbeTra.ServiceAccess.Masters.Items;
-using TorbeTra.ServiceAccess.Masters.Vehicle_Container;
 using System.Data;
 using TorbeTra.ViewModels;
 using TorbeTra.Models;
-using TorbeTra.Classes.Master;
 using System.Web;
 using System.IO;
 using JalleRel.ViewModels;
 using JalleRel.Models;
-using TorbeTra.ViewModels.HOME;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.Dynamic;
@@ -111,12 +105,11 @@ namespace JalleRel
             System.Data.DataSet DsDs = GF.GetDataSetFromSP(strSQL);
 
             // The save counts as done only when the first row's TranXaction column equals "Done".
-            // In that case the same table is rewritten as the item cache, so its columns must
-            // match OBLELIN_Master_Items.
+            // In that case table 1, the refreshed item list, is rewritten as the item cache.
             if (DsDs.Tables[0] != null && DsDs.Tables[0].Rows.Count > 0 && DsDs.Tables[0].Rows[0]["TranXaction"].ToString() == "Done")
             {
 
-                List<OBLELIN_Master_Items> data = TorbeTra.Classes.DataRowToObject.CreateListFromTable<OBLELIN_Master_Items>(DsDs.Tables[0]);
+                List<OBLELIN_Master_Items> data = TorbeTra.Classes.DataRowToObject.CreateListFromTable<OBLELIN_Master_Items>(DsDs.Tables[1]);
 
                 GF.SerializeParams(data, folderPath + "OBLELIN_Master_Items.xml");
             }
@@ -156,11 +149,11 @@ namespace JalleRel
 
             System.Data.DataSet DsDs = GF.GetDataSetFromSP(strSQL);
 
-            // Same "Done" check as the item master, and the same table is cached as the box list.
+            // Same "Done" check as the item master, and table 1 is cached as the box list.
             if (DsDs.Tables[0] != null && DsDs.Tables[0].Rows.Count > 0 && DsDs.Tables[0].Rows[0]["TranXaction"].ToString() == "Done")
             {
 
-                List<OBLELIN_Master_VolumetricBox> data = TorbeTra.Classes.DataRowToObject.CreateListFromTable<OBLELIN_Master_VolumetricBox>(DsDs.Tables[0]);
+                List<OBLELIN_Master_VolumetricBox> data = TorbeTra.Classes.DataRowToObject.CreateListFromTable<OBLELIN_Master_VolumetricBox>(DsDs.Tables[1]);
 
                 GF.SerializeParams(data, folderPath + "OBLELIN_Master_VolumetricBox.xml");
             }

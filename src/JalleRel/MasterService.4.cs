@@ -16,11 +16,9 @@ using System.Data.SqlClient;
 using TorbeTra.ViewModels;
 namespace JalleRel
 {
-    public class MasterService : IMasterService
+    public partial class MasterService : IMasterService
     {
         #region Class Level Variables
-        GeneralFuncations GF;
-        public string folderPath;
         #endregion
 
         /// <summary>

@@ -18,17 +18,8 @@ using TorbeTra.ViewModels;
 
 namespace JalleRel
 {
-    public class MasterService : IMasterService
+    public partial class MasterService : IMasterService
     {
-        TorbeTra.Classes.GeneralFuncations GF;
-
-        public string folderPath;
-
-        private static string SqlText(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         public DataTable DeleteMappingService(string MapType, string OppCode, string Code)
         {
             string Qry = "EXEC USP_DeleteMappingService" + "'" + SqlText(MapType) + "'" + "," + "'" + SqlText(OppCode) + "'" + "," + "'" + SqlText(Code) + "'";

@@ -267,8 +267,7 @@ namespace JalleRel
         #region Item Master
 
         /// <summary>
-        /// Cached on disk with no refresh path in this class; the file must be deleted for the item
-        /// list to be re-read.
+        /// Read-through cache that AddEditItemMaster overwrites after a successful save.
         /// </summary>
         public List<OBLELIN_Master_Items> GetItemsObject()
         {
@@ -304,7 +303,7 @@ namespace JalleRel
         #region Volumetric Box Master
 
         /// <summary>
-        /// Cached on disk like items; new box data appears only after the XML file is removed.
+        /// Cached on disk like items; AddEditVolumetricBoxMaster overwrites it after a successful save.
         /// </summary>
         public List<OBLELIN_Master_VolumetricBox> GetVolumetricBoxObject()
         {

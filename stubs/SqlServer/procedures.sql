@@ -621,3 +621,454 @@ SELECT Id, Level, UserId, DiscPer
 FROM OBLELIN_Master_QuotationDiscountLayer
 ORDER BY Level, Id;
 GO
+
+-- MasterService
+CREATE PROCEDURE USP_CheckValidUserforLogin @Username, @Loccode, @FinYear, @CompanyCode
+AS
+SELECT u.UserId, u.Name, u.User_Type, l.LocCode AS BranchCode, l.LocName AS BrachName, c.CompanyCode, c.CompanyName, @FinYear AS FinYear
+FROM LanneDor_Master_Users u
+JOIN lannedor_location l ON l.LocCode = @Loccode AND l.ActiveFlag = 'Y'
+JOIN LANNEDOR_COMPANY_MASTER c ON c.CompanyCode = @CompanyCode
+WHERE u.UserId = @Username AND u.ActiveFlag = 'Y';
+GO
+
+CREATE PROCEDURE usp_WorkingLocations_NewPortal @BaseLocationCode, @MainLocCode, @UserName
+AS
+SELECT l.LocCode, l.LocCode || ' : ' || l.LocName AS Location
+FROM lannedor_location l
+WHERE l.ActiveFlag = 'Y' AND EXISTS (SELECT 1 FROM LanneDor_Master_Users u WHERE u.UserId = @UserName AND u.ActiveFlag = 'Y')
+ORDER BY l.LocCode;
+GO
+
+CREATE PROCEDURE Usp_Insert_MenuRights @XML, @UserId, @isNewPortal, @UserName
+AS
+DELETE FROM OBLELIN_UserMenuRights WHERE UserId = @UserId;
+INSERT INTO OBLELIN_UserMenuRights (UserId, MenuId, EntryBy, EntryDate)
+SELECT @UserId, CAST(xml_value(@XML, '(//MenuId)[' || x.i || ']') AS INTEGER), @UserName, datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '//MenuId')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '//MenuId');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Usp_GetUserMenuRights @UserId, @Type
+AS
+SELECT m.MenuId, m.MenuName, m.IsNewPortal
+FROM OBLELIN_UserMenuRights r
+JOIN OBLELIN_Master_Menu m ON m.MenuId = r.MenuId
+WHERE r.UserId = @UserId
+ORDER BY m.MenuId;
+GO
+
+CREATE PROCEDURE USP_GetMenus_NewPortal
+AS
+SELECT MenuId, MenuName, IsNewPortal FROM OBLELIN_Master_Menu ORDER BY MenuId;
+GO
+
+CREATE PROCEDURE Usp_InsertUpdate_UserMaster_NewPortal @XML, @EditFlag, @EduXml
+AS
+INSERT INTO LanneDor_Master_Users (UserId, Name, User_Type, BranchCode, EmpId, EmailId, PhoneNo, CompanyCode, ActiveFlag, EntryDate)
+VALUES (xml_value(@XML, '//DocumentElement[1]/UserId'), xml_value(@XML, '//DocumentElement[1]/Name'), xml_value(@XML, '//DocumentElement[1]/User_Type'),
+    xml_value(@XML, '//DocumentElement[1]/BranchCode'), xml_value(@XML, '//DocumentElement[1]/EmpId'), xml_value(@XML, '//DocumentElement[1]/EmailId'),
+    xml_value(@XML, '//DocumentElement[1]/PhoneNo'), xml_value(@XML, '//DocumentElement[1]/CompanyCode'),
+    COALESCE(xml_value(@XML, '//DocumentElement[1]/ActiveFlag'), 'Y'), datetime('now', 'localtime'))
+ON CONFLICT (UserId) DO UPDATE SET Name = excluded.Name, User_Type = excluded.User_Type, BranchCode = excluded.BranchCode, EmpId = excluded.EmpId,
+    EmailId = excluded.EmailId, PhoneNo = excluded.PhoneNo, CompanyCode = excluded.CompanyCode, ActiveFlag = excluded.ActiveFlag;
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_GetUserDetails @userId
+AS
+SELECT u.UserId, u.Name, u.User_Type, u.BranchCode, l.LocName AS BrachName, u.EmpId, u.EmailId, u.PhoneNo, u.CompanyCode
+FROM LanneDor_Master_Users u
+LEFT JOIN lannedor_location l ON l.LocCode = u.BranchCode
+WHERE COALESCE(@userId, '') = '' OR u.UserId = @userId
+ORDER BY u.UserId;
+GO
+
+CREATE PROCEDURE USP_GetUserDetailsForUserMasterList @userId
+AS
+SELECT u.UserId, u.Name, u.User_Type, u.BranchCode, l.LocName AS BrachName, u.EmpId, u.EmailId, u.PhoneNo, u.CompanyCode
+FROM LanneDor_Master_Users u
+LEFT JOIN lannedor_location l ON l.LocCode = u.BranchCode
+WHERE COALESCE(@userId, '') = '' OR u.UserId = @userId
+ORDER BY u.UserId;
+GO
+
+CREATE PROCEDURE Usp_InsertMstData_NewPortal @XML, @flag, @Finyear
+AS
+INSERT INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc, StatusCode)
+VALUES (xml_value(@XML, '//DocumentElement[1]/CodeType'), xml_value(@XML, '//DocumentElement[1]/CodeId'), xml_value(@XML, '//DocumentElement[1]/CodeDesc'),
+    COALESCE(xml_value(@XML, '//DocumentElement[1]/StatusCode'), 'Y'))
+ON CONFLICT (CodeType, CodeId) DO UPDATE SET CodeDesc = excluded.CodeDesc, StatusCode = excluded.StatusCode;
+SELECT 'Done' AS TranXaction;
+SELECT CodeType, CodeId, CodeDesc FROM Lannedor_Master_General ORDER BY CodeType, CodeId;
+GO
+
+CREATE PROCEDURE USP_GeneralMaster_List
+AS
+SELECT CodeType, CodeId, CodeDesc FROM Lannedor_Master_General ORDER BY CodeType, CodeId;
+GO
+
+CREATE PROCEDURE Usp_GetExcelData @MethodName, @BaseUserName, @BaseCompanyCode, @BaseLocationCode, @BaseYearVal
+AS
+SELECT LocCode, LocName FROM lannedor_location WHERE @MethodName = 'LocationMaster' ORDER BY LocCode;
+GO
+
+CREATE PROCEDURE usp_lannedor_STATE_Insert_NewPortal @XML_Main, @XML_Detail
+AS
+INSERT OR REPLACE INTO Lannedor_State (StateCode, StateName)
+VALUES (xml_value(@XML_Main, '//DocumentElement[1]/StateCode'), xml_value(@XML_Main, '//DocumentElement[1]/StateName'));
+DELETE FROM Lannedor_State_Document WHERE StateCode = xml_value(@XML_Main, '//DocumentElement[1]/StateCode');
+INSERT INTO Lannedor_State_Document (StateCode, DocumentName)
+SELECT xml_value(@XML_Main, '//DocumentElement[1]/StateCode'), xml_value(@XML_Detail, '(//DocumentName)[' || x.i || ']')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML_Detail, '//DocumentName')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML_Detail, '//DocumentName');
+SELECT 'Done' AS TranXaction;
+SELECT StateCode, StateName FROM Lannedor_State ORDER BY StateCode;
+SELECT StateCode, DocumentName FROM Lannedor_State_Document ORDER BY StateCode, DocumentName;
+GO
+
+CREATE PROCEDURE USP_StateMaster_List
+AS
+SELECT StateCode, StateName FROM Lannedor_State ORDER BY StateCode;
+GO
+
+CREATE PROCEDURE USP_StateMasterDocument_List
+AS
+SELECT StateCode, DocumentName FROM Lannedor_State_Document ORDER BY StateCode, DocumentName;
+GO
+
+CREATE PROCEDURE Usp_InsertCityMaster_NewPortal @XML
+AS
+INSERT OR REPLACE INTO lannedor_citymaster (CityCode, CityName, StateCode)
+SELECT COALESCE(NULLIF(CAST(xml_value(@XML, '//DocumentElement[1]/CityCode') AS INTEGER), 0), (SELECT COALESCE(MAX(CityCode), 0) + 1 FROM lannedor_citymaster)),
+    xml_value(@XML, '//DocumentElement[1]/CityName'), xml_value(@XML, '//DocumentElement[1]/StateCode');
+SELECT 'Done' AS TranXaction;
+SELECT CityCode, CityName, StateCode FROM lannedor_citymaster ORDER BY CityCode;
+GO
+
+CREATE PROCEDURE USP_CityMaster_List
+AS
+SELECT CityCode, CityName, StateCode FROM lannedor_citymaster ORDER BY CityCode;
+GO
+
+CREATE PROCEDURE Usp_InsertLocationMaster_NewPortal @XML, @EditFlag, @EntryBy
+AS
+INSERT INTO lannedor_location (LocCode, LocName, ActiveFlag)
+VALUES (xml_value(@XML, '//DocumentElement[1]/LocCode'), xml_value(@XML, '//DocumentElement[1]/LocName'), COALESCE(xml_value(@XML, '//DocumentElement[1]/ActiveFlag'), 'Y'))
+ON CONFLICT (LocCode) DO UPDATE SET LocName = excluded.LocName, ActiveFlag = excluded.ActiveFlag;
+SELECT '1' AS Status;
+SELECT LocCode, LocName FROM lannedor_location ORDER BY LocCode;
+GO
+
+CREATE PROCEDURE USP_GetLocationDetails
+AS
+SELECT LocCode, LocName FROM lannedor_location ORDER BY LocCode;
+GO
+
+CREATE PROCEDURE usp_lannedor_Pincode_Master_Insert_NewPortal @XML
+AS
+INSERT OR REPLACE INTO lannedor_pincode_master (pincode, statecode, cityname, Area, ActiveFlag)
+VALUES (xml_value(@XML, '//DocumentElement[1]/pincode'), xml_value(@XML, '//DocumentElement[1]/statecode'), xml_value(@XML, '//DocumentElement[1]/cityname'),
+    xml_value(@XML, '//DocumentElement[1]/Area'), COALESCE(xml_value(@XML, '//DocumentElement[1]/ActiveFlag'), 'Y'));
+SELECT 'Done' AS TranXaction;
+SELECT pincode, statecode, cityname, Area, ActiveFlag FROM lannedor_pincode_master ORDER BY pincode;
+GO
+
+CREATE PROCEDURE USP_PincodeMaster_List
+AS
+SELECT pincode, statecode, cityname, Area, ActiveFlag FROM lannedor_pincode_master ORDER BY pincode;
+GO
+
+CREATE PROCEDURE usp_lannedor_Customer_Group_Master_Insert_NewPortal @XML
+AS
+INSERT OR REPLACE INTO lannedor_GRPMST (GRPCD, GRPNM)
+VALUES (xml_value(@XML, '//DocumentElement[1]/GRPCD'), xml_value(@XML, '//DocumentElement[1]/GRPNM'));
+SELECT 'Done' AS TranXaction;
+SELECT GRPCD, GRPNM FROM lannedor_GRPMST ORDER BY GRPCD;
+GO
+
+CREATE PROCEDURE USP_CustomerGroupMaster_List
+AS
+SELECT GRPCD, GRPNM FROM lannedor_GRPMST ORDER BY GRPCD;
+GO
+
+CREATE PROCEDURE Usp_InsertLocationBayMapping_NewPortal @XML, @EditFlag, @EntryBy
+AS
+INSERT OR REPLACE INTO OBLELIN_master_LocationBayMapping (LocCode, BayCode, BayName, EntryBy)
+SELECT xml_value(@XML, '//OBLELIN_master_LocationBayMapping[' || x.i || ']/LocCode'), xml_value(@XML, '//OBLELIN_master_LocationBayMapping[' || x.i || ']/BayCode'),
+    xml_value(@XML, '//OBLELIN_master_LocationBayMapping[' || x.i || ']/BayName'), @EntryBy
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '//OBLELIN_master_LocationBayMapping')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '//OBLELIN_master_LocationBayMapping');
+SELECT '1' AS Status;
+SELECT LocCode, BayCode, BayName FROM OBLELIN_master_LocationBayMapping ORDER BY LocCode, BayCode;
+SELECT LocCode, LocName FROM lannedor_location WHERE LocCode IN (SELECT LocCode FROM OBLELIN_master_LocationBayMapping) ORDER BY LocCode;
+GO
+
+CREATE PROCEDURE Sp_GetLocationBayMappingObject
+AS
+SELECT LocCode, BayCode, BayName FROM OBLELIN_master_LocationBayMapping ORDER BY LocCode, BayCode;
+GO
+
+CREATE PROCEDURE Usp_InsertCodeForItemDetails @XML_Main, @EditFlag, @BaseFinYear, @BaseLocationCode, @BaseUserName
+AS
+INSERT OR REPLACE INTO OBLELIN_Master_Items (ItemCode, ItemName, EntryBy)
+VALUES (COALESCE(NULLIF(xml_value(@XML_Main, '//DocumentElement[1]/ItemCode'), ''), 'IT' || printf('%05d', (SELECT COUNT(*) FROM OBLELIN_Master_Items) + 1)),
+    xml_value(@XML_Main, '//DocumentElement[1]/ItemName'), @BaseUserName);
+SELECT 'Done' AS TranXaction, (SELECT ItemCode FROM OBLELIN_Master_Items WHERE rowid = last_insert_rowid()) AS ItemCode;
+SELECT ItemCode, ItemName FROM OBLELIN_Master_Items ORDER BY ItemCode;
+GO
+
+CREATE PROCEDURE USP_ItemMaster_List
+AS
+SELECT ItemCode, ItemName FROM OBLELIN_Master_Items ORDER BY ItemCode;
+GO
+
+CREATE PROCEDURE USP_Items_List
+AS
+SELECT ItemCode, ItemName FROM OBLELIN_Master_Items ORDER BY ItemCode;
+GO
+
+CREATE PROCEDURE Usp_InsertCodeForVolumetricBoxDetails @XML_Main, @EditFlag, @BaseFinYear, @BaseLocationCode, @BaseUserName
+AS
+INSERT OR REPLACE INTO OBLELIN_Master_VolumetricBox (BoxCode, BoxName, Length, Breadth, Height, EntryBy)
+VALUES (COALESCE(NULLIF(xml_value(@XML_Main, '//DocumentElement[1]/BoxCode'), ''), 'VB' || printf('%05d', (SELECT COUNT(*) FROM OBLELIN_Master_VolumetricBox) + 1)),
+    xml_value(@XML_Main, '//DocumentElement[1]/BoxName'), CAST(xml_value(@XML_Main, '//DocumentElement[1]/Length') AS REAL),
+    CAST(xml_value(@XML_Main, '//DocumentElement[1]/Breadth') AS REAL), CAST(xml_value(@XML_Main, '//DocumentElement[1]/Height') AS REAL), @BaseUserName);
+SELECT 'Done' AS TranXaction, (SELECT BoxCode FROM OBLELIN_Master_VolumetricBox WHERE rowid = last_insert_rowid()) AS BoxCode;
+SELECT BoxCode, BoxName, Length, Breadth, Height FROM OBLELIN_Master_VolumetricBox ORDER BY BoxCode;
+GO
+
+CREATE PROCEDURE USP_VolumetricBoxMaster_List
+AS
+SELECT BoxCode, BoxName, Length, Breadth, Height FROM OBLELIN_Master_VolumetricBox ORDER BY BoxCode;
+GO
+
+CREATE PROCEDURE USP_VolumetricBox_List
+AS
+SELECT BoxCode, BoxName, Length, Breadth, Height FROM OBLELIN_Master_VolumetricBox ORDER BY BoxCode;
+GO
+
+CREATE PROCEDURE Usp_InsertCodeForCustomerMappingItemDetails @XML, @CustomerCode, @branch
+AS
+DELETE FROM OBLELIN_Customer_Item_Mapping WHERE CustomerCode = @CustomerCode;
+INSERT INTO OBLELIN_Customer_Item_Mapping (CustomerCode, ItemCode, ActuWt, Rate, IsActive, EntryDate, BRCD)
+SELECT @CustomerCode, xml_value(@XML, '//OBLELIN_Customer_Item_Mapping[' || x.i || ']/ItemCode'),
+    CAST(NULLIF(xml_value(@XML, '//OBLELIN_Customer_Item_Mapping[' || x.i || ']/ActuWt'), '') AS REAL),
+    CAST(NULLIF(xml_value(@XML, '//OBLELIN_Customer_Item_Mapping[' || x.i || ']/Rate'), '') AS REAL), 1, datetime('now', 'localtime'), @branch
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '//OBLELIN_Customer_Item_Mapping')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '//OBLELIN_Customer_Item_Mapping');
+SELECT '1' AS STATUS;
+GO
+
+CREATE PROCEDURE USP_CustomerMappingItemMaster_List
+AS
+SELECT m.Id, m.CustomerCode, m.ItemCode, i.ItemName, m.ActuWt, m.Rate, m.IsActive, m.EntryDate, m.BRCD
+FROM OBLELIN_Customer_Item_Mapping m LEFT JOIN OBLELIN_Master_Items i ON i.ItemCode = m.ItemCode
+ORDER BY m.Id;
+GO
+
+CREATE PROCEDURE USP_GetItemFromCustomer @CustomerCode, @ItemCode, @TransType
+AS
+SELECT m.Id, m.CustomerCode, m.ItemCode, i.ItemName, m.ActuWt, m.Rate, m.IsActive, m.EntryDate, m.BRCD
+FROM OBLELIN_Customer_Item_Mapping m LEFT JOIN OBLELIN_Master_Items i ON i.ItemCode = m.ItemCode
+WHERE m.CustomerCode = @CustomerCode AND m.IsActive = 1
+ORDER BY m.Id;
+GO
+
+CREATE PROCEDURE usp_InsertUpdate_RuteSchedule @HdrXML, @XML, @Entry_EditFlag, @Finyear, @BaseUserName
+AS
+INSERT OR REPLACE INTO Lannedor_Route_Schedule_Hdr (ScheduleId, RUTCD, EntryBy, EntryDate)
+SELECT COALESCE(NULLIF(CAST(xml_value(@HdrXML, '//DocumentElement[1]/ScheduleId') AS INTEGER), 0), (SELECT COALESCE(MAX(ScheduleId), 0) + 1 FROM Lannedor_Route_Schedule_Hdr)),
+    xml_value(@HdrXML, '//DocumentElement[1]/RUTCD'), @BaseUserName, datetime('now', 'localtime');
+DELETE FROM Lannedor_Route_Schedule_Det
+WHERE ScheduleId = COALESCE(NULLIF(CAST(xml_value(@HdrXML, '//DocumentElement[1]/ScheduleId') AS INTEGER), 0), (SELECT MAX(ScheduleId) FROM Lannedor_Route_Schedule_Hdr));
+INSERT INTO Lannedor_Route_Schedule_Det (ScheduleId, LocCode, ArrivalTime, DepartureTime)
+SELECT COALESCE(NULLIF(CAST(xml_value(@HdrXML, '//DocumentElement[1]/ScheduleId') AS INTEGER), 0), (SELECT MAX(ScheduleId) FROM Lannedor_Route_Schedule_Hdr)),
+    xml_value(@XML, '//Lannedor_Route_Schedule_Det[' || x.i || ']/LocCode'), xml_value(@XML, '//Lannedor_Route_Schedule_Det[' || x.i || ']/ArrivalTime'),
+    xml_value(@XML, '//Lannedor_Route_Schedule_Det[' || x.i || ']/DepartureTime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '//Lannedor_Route_Schedule_Det')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '//Lannedor_Route_Schedule_Det');
+SELECT 'Done' AS TranXaction,
+    COALESCE(NULLIF(CAST(xml_value(@HdrXML, '//DocumentElement[1]/ScheduleId') AS INTEGER), 0), (SELECT MAX(ScheduleId) FROM Lannedor_Route_Schedule_Hdr)) AS ScheduleId;
+GO
+
+CREATE PROCEDURE GetRutSchedule
+AS
+SELECT ScheduleId, RUTCD FROM Lannedor_Route_Schedule_Hdr ORDER BY ScheduleId;
+GO
+
+CREATE PROCEDURE GetRutScheduleDet @id
+AS
+SELECT h.ScheduleId, h.RUTCD, d.LocCode, d.ArrivalTime, d.DepartureTime
+FROM Lannedor_Route_Schedule_Hdr h JOIN Lannedor_Route_Schedule_Det d ON d.ScheduleId = h.ScheduleId
+WHERE h.ScheduleId = CAST(@id AS INTEGER)
+ORDER BY d.rowid;
+GO
+
+CREATE PROCEDURE usp_AddRemoveCounterDeliverySubmit @XML_Det, @BaseUserName, @AddRemove
+AS
+INSERT OR REPLACE INTO OBLELIN_CounterDelivery (DOCKNO, AddRemove, Reason, EntryBy, EntryDate)
+SELECT xml_value(@XML_Det, '//DocketCounterDelivery[' || x.i || ']/DOCKNO'), CAST(@AddRemove AS INTEGER),
+    xml_value(@XML_Det, '//DocketCounterDelivery[' || x.i || ']/Reason'), @BaseUserName, datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML_Det, '//DocketCounterDelivery')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML_Det, '//DocketCounterDelivery');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_AddRemoveCounterDeliveryList @FromDate, @ToDate, @DOCKNO, @AddRemove
+AS
+SELECT DOCKNO, substr(EntryDate, 1, 10) AS DOCKDate, AddRemove, Reason
+FROM OBLELIN_CounterDelivery
+WHERE date(EntryDate) BETWEEN @FromDate AND @ToDate AND (COALESCE(@DOCKNO, '') = '' OR DOCKNO = @DOCKNO) AND AddRemove = CAST(@AddRemove AS INTEGER)
+ORDER BY DOCKNO;
+GO
+
+CREATE PROCEDURE USP_AddEditCustomerPincodeMapping @XML, @BaseUserName
+AS
+INSERT OR REPLACE INTO OBLELIN_Customer_Pincode_Mapping (Srno, CustCode, Pincode, LocCode, EntryBy)
+SELECT COALESCE(NULLIF(CAST(xml_value(@XML, '//DocumentElement[1]/Srno') AS INTEGER), 0), (SELECT COALESCE(MAX(Srno), 0) + 1 FROM OBLELIN_Customer_Pincode_Mapping)),
+    xml_value(@XML, '//DocumentElement[1]/CustCode'), xml_value(@XML, '//DocumentElement[1]/Pincode'), xml_value(@XML, '//DocumentElement[1]/LocCode'), @BaseUserName;
+SELECT 'Done' AS TranXaction,
+    COALESCE(NULLIF(CAST(xml_value(@XML, '//DocumentElement[1]/Srno') AS INTEGER), 0), (SELECT MAX(Srno) FROM OBLELIN_Customer_Pincode_Mapping)) AS Srno;
+GO
+
+CREATE PROCEDURE USP_GetCustomerPincodeMappingList @Srno
+AS
+SELECT Srno, CustCode, Pincode, LocCode FROM OBLELIN_Customer_Pincode_Mapping
+WHERE CAST(@Srno AS INTEGER) = 0 OR Srno = CAST(@Srno AS INTEGER)
+ORDER BY Srno;
+GO
+
+CREATE PROCEDURE usp_OBLELIN_CREDIT_NOTE_GENERATION @MR_Location, @Xml_Dkt_Bill, @FinYear
+AS
+INSERT INTO OBLELIN_Deduction_Note (CreditNoteNo, CreditNoteDate, BillNo, CustCode, BillAmt, NetAmount, MRSNO, Branch, FinYear)
+SELECT 'DN/' || @MR_Location || '/' || printf('%05d', (SELECT COUNT(DISTINCT CreditNoteNo) FROM OBLELIN_Deduction_Note) + 1), datetime('now', 'localtime'),
+    xml_value(@Xml_Dkt_Bill, '//DeductionNoteModelList[' || x.i || ']/BillNo'), xml_value(@Xml_Dkt_Bill, '//DeductionNoteModelList[' || x.i || ']/CustCode'),
+    CAST(xml_value(@Xml_Dkt_Bill, '//DeductionNoteModelList[' || x.i || ']/BillAmt') AS REAL),
+    CAST(xml_value(@Xml_Dkt_Bill, '//DeductionNoteModelList[' || x.i || ']/NetAmount') AS REAL),
+    xml_value(@Xml_Dkt_Bill, '//DeductionNoteModelList[' || x.i || ']/MRSNO'), @MR_Location, @FinYear
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_Dkt_Bill, '//DeductionNoteModelList')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml_Dkt_Bill, '//DeductionNoteModelList');
+SELECT 'Done' AS TranXaction, (SELECT CreditNoteNo FROM OBLELIN_Deduction_Note WHERE rowid = last_insert_rowid()) AS CreditNoteNo;
+GO
+
+CREATE PROCEDURE GET_DEDUCATION_NOTE_LIST @FromDate, @ToDate, @BillingParty, @DeductionNoteNo, @MRSNO
+AS
+SELECT CreditNoteNo, CreditNoteNo AS DeductionNoteNo, substr(CreditNoteDate, 1, 10) AS CreditNoteDate, BillNo, CustCode, BillAmt, NetAmount, MRSNO, Branch
+FROM OBLELIN_Deduction_Note
+WHERE date(CreditNoteDate) BETWEEN @FromDate AND @ToDate
+    AND (COALESCE(@BillingParty, '') = '' OR CustCode = @BillingParty)
+    AND (COALESCE(@DeductionNoteNo, '') = '' OR CreditNoteNo = @DeductionNoteNo)
+    AND (COALESCE(@MRSNO, '') = '' OR MRSNO = @MRSNO)
+ORDER BY CreditNoteNo, BillNo;
+GO
+
+CREATE PROCEDURE USP_DIEASEL_RATE @CurrentRate, @EffectedDate
+AS
+INSERT INTO OBLELIN_Diesel_Rate (CurrentRate, EffectedDate, EntryDate) VALUES (CAST(@CurrentRate AS REAL), @EffectedDate, datetime('now', 'localtime'));
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_Submit_SIMBaseTrackDetail @InnerXmlData, @BaseUserName
+AS
+INSERT OR REPLACE INTO SIM_BaseTrack_RegisterMobile (MobileNumber, VehicleNo, DriverName, Concent, EntryBy)
+SELECT xml_value(@InnerXmlData, '//SIM_BaseTrack_RegisterMobile[' || x.i || ']/MobileNumber'), xml_value(@InnerXmlData, '//SIM_BaseTrack_RegisterMobile[' || x.i || ']/VehicleNo'),
+    xml_value(@InnerXmlData, '//SIM_BaseTrack_RegisterMobile[' || x.i || ']/DriverName'), 'PENDING', @BaseUserName
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@InnerXmlData, '//SIM_BaseTrack_RegisterMobile')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@InnerXmlData, '//SIM_BaseTrack_RegisterMobile');
+SELECT 'Done' AS TranXaction;
+SELECT MobileNumber, VehicleNo, DriverName, Concent FROM SIM_BaseTrack_RegisterMobile ORDER BY MobileNumber;
+GO
+
+CREATE PROCEDURE USP_Get_SIMTrack_List
+AS
+SELECT MobileNumber, VehicleNo, DriverName, Concent FROM SIM_BaseTrack_RegisterMobile ORDER BY MobileNumber;
+GO
+
+CREATE PROCEDURE USP_Update_ConcentStatus @MobileNumber, @Concent, @BaseUserName
+AS
+UPDATE SIM_BaseTrack_RegisterMobile SET Concent = @Concent, EntryBy = @BaseUserName WHERE MobileNumber = @MobileNumber;
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Usp_InsertUpdate_DemurrageRequest @DOCKNO, @RequestLocation, @DiscountRatio, @EntryBy
+AS
+DELETE FROM OBLELIN_Demurrage_Request WHERE DocketNo = @DOCKNO AND DMStatus = 0;
+INSERT INTO OBLELIN_Demurrage_Request (DocketNo, RequestLocation, DiscountRatio, DMStatus, EntryBy, EntryDate)
+VALUES (@DOCKNO, @RequestLocation, CAST(@DiscountRatio AS REAL), 0, @EntryBy, datetime('now', 'localtime'));
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE GET_PENDING_DOCK_LIST @userId, @DocketNo, @FromDate, @ToDate
+AS
+SELECT DocketNo, DiscountRatio, RequestLocation, Remarks, EntryBy AS userId
+FROM OBLELIN_Demurrage_Request
+WHERE DMStatus = 0 AND (COALESCE(@DocketNo, '') = '' OR DocketNo = @DocketNo)
+ORDER BY Id;
+GO
+
+CREATE PROCEDURE USP_UpdateDocketChargesDamurrageAmt1 @DOCKNO, @FinalDamurrageAmt, @DDiscount, @DCAmount, @DAmt, @Remark, @DMStatus, @EntryBy
+AS
+UPDATE OBLELIN_Demurrage_Request SET FinalAmt = CAST(@FinalDamurrageAmt AS REAL), Discount = CAST(@DDiscount AS REAL), DMAmount = CAST(@DAmt AS REAL),
+    Remarks = @Remark, DMStatus = CAST(@DMStatus AS INTEGER)
+WHERE DocketNo = @DOCKNO AND DMStatus = 0;
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_RejectDocketChargesDamurrageAmt @DOCKNO, @FinalDamurrageAmt, @DDiscount, @DCAmount, @DAmt, @Remark, @DMStatus, @EntryBy
+AS
+UPDATE OBLELIN_Demurrage_Request SET Remarks = @Remark, DMStatus = CAST(@DMStatus AS INTEGER)
+WHERE DocketNo = @DOCKNO AND DMStatus = 0;
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE GET_DOCK_HISTORY @DOCKNO
+AS
+SELECT Id, DocketNo AS Dockno, RequestLocation AS DMBRCD, DMAmount, DiscountRatio, Discount, Remarks, EntryBy, EntryDate, DMStatus
+FROM OBLELIN_Demurrage_Request
+WHERE DocketNo = @DOCKNO
+ORDER BY Id;
+GO
+
+CREATE PROCEDURE Usp_InsertEmployeeMaster @XML
+AS
+INSERT OR REPLACE INTO OBLELIN_Employee_Master (EmpId, FirstName, LastName, BranchCode)
+SELECT COALESCE(NULLIF(CAST(xml_value(@XML, '//DocumentElement[1]/EmpId') AS INTEGER), 0), (SELECT COALESCE(MAX(EmpId), 0) + 1 FROM OBLELIN_Employee_Master)),
+    xml_value(@XML, '//DocumentElement[1]/FirstName'), xml_value(@XML, '//DocumentElement[1]/LastName'), xml_value(@XML, '//DocumentElement[1]/BranchCode');
+SELECT 'Done' AS TranXaction,
+    COALESCE(NULLIF(CAST(xml_value(@XML, '//DocumentElement[1]/EmpId') AS INTEGER), 0), (SELECT MAX(EmpId) FROM OBLELIN_Employee_Master)) AS EmpId;
+GO
+
+CREATE PROCEDURE USP_EmployeeMaster_List @FirstName
+AS
+SELECT EmpId, FirstName, LastName, BranchCode FROM OBLELIN_Employee_Master WHERE FirstName = @FirstName ORDER BY EmpId;
+GO
+
+CREATE PROCEDURE USP_GetCustomerBillListForITCInvoiceBooking @FromDate, @ToDate, @CustomerId, @GSTType, @GSTPer, @BillNo
+AS
+SELECT BILLNO, substr(BillDate, 1, 10) AS BillDate, CustCode, CustName, StateCode, GSTType, GSTPercentage, BillAmt, GSTAmt, BillAmt - GSTAmt AS WithoutGSTAmt
+FROM OBLELIN_ITC_CustomerBill
+WHERE date(BillDate) BETWEEN @FromDate AND @ToDate
+    AND (COALESCE(@CustomerId, '') = '' OR CustCode = @CustomerId)
+    AND (COALESCE(@GSTType, '') = '' OR GSTType = @GSTType)
+    AND (COALESCE(@GSTPer, '') = '' OR GSTPercentage = CAST(@GSTPer AS REAL))
+    AND (COALESCE(@BillNo, '') = '' OR BILLNO = @BillNo)
+ORDER BY BILLNO;
+GO
+
+CREATE PROCEDURE USP_GetDataITCSetupList @FromDate, @ToDate, @State, @Type, @Status
+AS
+SELECT ITCNo, StateCode, Type, Status, Amount
+FROM OBLELIN_ITC_Setup
+WHERE date(ITCDate) BETWEEN @FromDate AND @ToDate
+    AND (COALESCE(@State, '') = '' OR StateCode = @State)
+    AND (COALESCE(@Type, '') = '' OR Type = @Type)
+    AND (COALESCE(@Status, '') = '' OR Status = @Status)
+ORDER BY ITCNo;
+GO
+
+CREATE PROCEDURE Sp_GetVendorObject
+AS
+SELECT VENDORCODE, VENDORNAME, RateType, RateID FROM lannedor_VENDOR_HDR ORDER BY VENDORCODE;
+GO

@@ -283,3 +283,110 @@ CREATE TABLE OBLELIN_Master_QuotationDiscountLayer (
     EntryBy NVARCHAR(50),
     EntryDate DATETIME
 );
+
+-- MasterService
+CREATE TABLE LanneDor_Master_Users (
+    UserId NVARCHAR(50) PRIMARY KEY,
+    Name NVARCHAR(100),
+    User_Type NVARCHAR(10),
+    BranchCode NVARCHAR(10),
+    EmpId NVARCHAR(20),
+    EmailId NVARCHAR(100),
+    PhoneNo NVARCHAR(20),
+    CompanyCode NVARCHAR(10),
+    ActiveFlag NVARCHAR(1),
+    EntryBy NVARCHAR(50),
+    EntryDate DATETIME
+);
+INSERT INTO LanneDor_Master_Users (UserId, Name, User_Type, BranchCode, CompanyCode, ActiveFlag) VALUES ('admin', 'ADMINISTRATOR', 'E', 'HQTR', 'C001', 'Y');
+
+CREATE TABLE OBLELIN_Master_Menu (MenuId INT PRIMARY KEY, MenuName NVARCHAR(100), IsNewPortal BIT);
+INSERT INTO OBLELIN_Master_Menu (MenuId, MenuName, IsNewPortal) VALUES (1, 'Location Master', 1);
+INSERT INTO OBLELIN_Master_Menu (MenuId, MenuName, IsNewPortal) VALUES (2, 'Location Master (old portal)', 0);
+INSERT INTO OBLELIN_Master_Menu (MenuId, MenuName, IsNewPortal) VALUES (3, 'Item Master', 1);
+
+CREATE TABLE OBLELIN_UserMenuRights (UserId NVARCHAR(50), MenuId INT, EntryBy NVARCHAR(50), EntryDate DATETIME);
+
+CREATE TABLE Lannedor_Master_General (
+    CodeType NVARCHAR(20),
+    CodeId NVARCHAR(20),
+    CodeDesc NVARCHAR(200),
+    StatusCode NVARCHAR(1),
+    PRIMARY KEY (CodeType, CodeId)
+);
+
+CREATE TABLE Lannedor_State (StateCode NVARCHAR(10) PRIMARY KEY, StateName NVARCHAR(100));
+CREATE TABLE Lannedor_State_Document (StateCode NVARCHAR(10), DocumentName NVARCHAR(100));
+
+CREATE TABLE lannedor_citymaster (CityCode INT PRIMARY KEY, CityName NVARCHAR(100), StateCode NVARCHAR(10));
+
+CREATE TABLE lannedor_pincode_master (pincode NVARCHAR(10) PRIMARY KEY, statecode NVARCHAR(10), cityname NVARCHAR(100), Area NVARCHAR(100), ActiveFlag NVARCHAR(1));
+
+CREATE TABLE lannedor_GRPMST (GRPCD NVARCHAR(10) PRIMARY KEY, GRPNM NVARCHAR(100));
+
+CREATE TABLE OBLELIN_master_LocationBayMapping (LocCode NVARCHAR(10), BayCode NVARCHAR(10), BayName NVARCHAR(100), EntryBy NVARCHAR(50), PRIMARY KEY (LocCode, BayCode));
+
+CREATE TABLE OBLELIN_Master_Items (ItemCode NVARCHAR(10) PRIMARY KEY, ItemName NVARCHAR(100), EntryBy NVARCHAR(50));
+CREATE TABLE OBLELIN_Master_VolumetricBox (BoxCode NVARCHAR(10) PRIMARY KEY, BoxName NVARCHAR(100), Length DECIMAL(18,2), Breadth DECIMAL(18,2), Height DECIMAL(18,2), EntryBy NVARCHAR(50));
+
+CREATE TABLE OBLELIN_Customer_Item_Mapping (
+    Id INTEGER PRIMARY KEY AUTOINCREMENT,
+    CustomerCode NVARCHAR(20),
+    ItemCode NVARCHAR(10),
+    ActuWt DECIMAL(18,2),
+    Rate DECIMAL(18,2),
+    IsActive BIT,
+    EntryDate DATETIME,
+    EntryBy NVARCHAR(50),
+    BRCD NVARCHAR(10)
+);
+
+CREATE TABLE Lannedor_Route_Schedule_Hdr (ScheduleId INTEGER PRIMARY KEY, RUTCD NVARCHAR(10), EntryBy NVARCHAR(50), EntryDate DATETIME);
+CREATE TABLE Lannedor_Route_Schedule_Det (ScheduleId INT, LocCode NVARCHAR(10), ArrivalTime NVARCHAR(5), DepartureTime NVARCHAR(5));
+
+CREATE TABLE OBLELIN_CounterDelivery (DOCKNO NVARCHAR(20) PRIMARY KEY, AddRemove INT, Reason NVARCHAR(200), EntryBy NVARCHAR(50), EntryDate DATETIME);
+
+CREATE TABLE OBLELIN_Customer_Pincode_Mapping (Srno INTEGER PRIMARY KEY, CustCode NVARCHAR(20), Pincode NVARCHAR(10), LocCode NVARCHAR(10), EntryBy NVARCHAR(50));
+
+CREATE TABLE OBLELIN_Deduction_Note (
+    CreditNoteNo NVARCHAR(30),
+    CreditNoteDate DATETIME,
+    BillNo NVARCHAR(30),
+    CustCode NVARCHAR(20),
+    BillAmt DECIMAL(18,2),
+    NetAmount DECIMAL(18,2),
+    MRSNO NVARCHAR(30),
+    Branch NVARCHAR(10),
+    FinYear NVARCHAR(10)
+);
+
+CREATE TABLE OBLELIN_Diesel_Rate (Id INTEGER PRIMARY KEY AUTOINCREMENT, CurrentRate DECIMAL(18,2), EffectedDate NVARCHAR(30), EntryDate DATETIME);
+
+CREATE TABLE SIM_BaseTrack_RegisterMobile (MobileNumber NVARCHAR(15) PRIMARY KEY, VehicleNo NVARCHAR(20), DriverName NVARCHAR(100), Concent NVARCHAR(10), EntryBy NVARCHAR(50));
+
+CREATE TABLE OBLELIN_Demurrage_Request (
+    Id INTEGER PRIMARY KEY AUTOINCREMENT,
+    DocketNo NVARCHAR(20),
+    RequestLocation NVARCHAR(10),
+    DiscountRatio DECIMAL(18,2),
+    DMAmount DECIMAL(18,2),
+    Discount DECIMAL(18,2),
+    FinalAmt DECIMAL(18,2),
+    Remarks NVARCHAR(200),
+    DMStatus INT,
+    EntryBy NVARCHAR(50),
+    EntryDate DATETIME
+);
+
+CREATE TABLE OBLELIN_Employee_Master (EmpId INTEGER PRIMARY KEY, FirstName NVARCHAR(50), LastName NVARCHAR(50), BranchCode NVARCHAR(10));
+
+CREATE TABLE OBLELIN_ITC_CustomerBill (BILLNO NVARCHAR(30) PRIMARY KEY, BillDate DATETIME, CustCode NVARCHAR(20), CustName NVARCHAR(100), StateCode NVARCHAR(10), GSTType NVARCHAR(10), GSTPercentage DECIMAL(18,2), BillAmt DECIMAL(18,2), GSTAmt DECIMAL(18,2));
+INSERT INTO OBLELIN_ITC_CustomerBill VALUES ('BL/DEL/0001', '2024-05-10 00:00:00', 'C0001', 'ACME TRADERS', 'DL', 'IGST', 18, 1180, 180);
+INSERT INTO OBLELIN_ITC_CustomerBill VALUES ('BL/DEL/0002', '2024-05-12 00:00:00', 'C0001', 'ACME TRADERS', 'DL', 'CGST', 12, 1120, 120);
+
+CREATE TABLE OBLELIN_ITC_Setup (ITCNo NVARCHAR(30) PRIMARY KEY, ITCDate DATETIME, StateCode NVARCHAR(10), Type NVARCHAR(10), Status NVARCHAR(10), Amount DECIMAL(18,2));
+INSERT INTO OBLELIN_ITC_Setup VALUES ('ITC/0001', '2024-06-01 00:00:00', 'DL', 'C', 'OPEN', 180);
+INSERT INTO OBLELIN_ITC_Setup VALUES ('ITC/0002', '2024-06-02 00:00:00', 'MH', 'C', 'CLOSED', 90);
+
+CREATE TABLE lannedor_VENDOR_HDR (VENDORCODE NVARCHAR(20) PRIMARY KEY, VENDORNAME NVARCHAR(100), RateType NVARCHAR(20), RateID NVARCHAR(10));
+INSERT INTO lannedor_VENDOR_HDR (VENDORCODE, VENDORNAME, RateType, RateID) VALUES ('V0001', 'SPEED CARRIERS', 'PER KG', '01');

@@ -8,5 +8,7 @@ namespace JalleRel.Models
     /// </summary>
     public class Lannedor_State
     {
+        public string StateCode { get; set; }
+        public string StateName { get; set; }
     }
 }

@@ -8,5 +8,8 @@ namespace JalleRel.Models
     /// </summary>
     public class lannedor_citymaster
     {
+        public int CityCode { get; set; }
+        public string CityName { get; set; }
+        public string StateCode { get; set; }
     }
 }

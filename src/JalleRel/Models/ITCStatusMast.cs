@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+namespace JalleRel.Models
+{
+    /// <summary>
+    /// ITC status row; filled only from the procedures.
+    /// </summary>
+    public class ITCStatusMast
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+namespace TorbeTra.ViewModels
+{
+    /// <summary>
+    /// Octroi agent bill header.
+    /// </summary>
+    public class AgentBillModel
+    {
+    }
+}
