@@ -18,7 +18,9 @@ namespace TorbeTra.Classes
             var map = new List<KeyValuePair<DataColumn, PropertyInfo>>();
             foreach (DataColumn column in table.Columns)
             {
-                PropertyInfo prop = typeof(T).GetProperty(column.ColumnName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+                // exact name first: some models hold properties that differ only in case (BillNo, BIllNO)
+                PropertyInfo prop = typeof(T).GetProperty(column.ColumnName, BindingFlags.Public | BindingFlags.Instance)
+                    ?? Array.Find(typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance), p => string.Equals(p.Name, column.ColumnName, StringComparison.OrdinalIgnoreCase));
                 if (prop != null && prop.CanWrite && prop.GetIndexParameters().Length == 0)
                     map.Add(new KeyValuePair<DataColumn, PropertyInfo>(column, prop));
             }
