@@ -102,6 +102,13 @@ sealed partial class Session
         (new Regex(@"\bGETDATE\s*\(\s*\)", RegexOptions.IgnoreCase), "datetime('now','localtime')"),
         (new Regex(@"\bLEN\s*\(", RegexOptions.IgnoreCase), "LENGTH("),
         (new Regex(@"\bSCOPE_IDENTITY\s*\(\s*\)|@@IDENTITY\b", RegexOptions.IgnoreCase), "last_insert_rowid()"),
+        // ContractService: PATINDEX('%x%', s) > 0 as like('%x%', s) (1 or 0, not the position); CONVERT(INT, col);
+        // CONVERT(VARCHAR, col, 106) as 'dd Mon yyyy'; SELECT MAX(col) FROM: no column name, as on SQL Server (ADO.NET's Column1)
+        (new Regex(@"\bPATINDEX\s*\(", RegexOptions.IgnoreCase), "like("),
+        (new Regex(@"\bCONVERT\s*\(\s*(INT|BIGINT|FLOAT)\s*,\s*([\w.]+)\s*\)", RegexOptions.IgnoreCase), "CAST($2 AS $1)"),
+        (new Regex(@"\bCONVERT\s*\(\s*N?VARCHAR\s*(?:\(\s*\w+\s*\))?\s*,\s*([\w.]+)\s*,\s*106\s*\)", RegexOptions.IgnoreCase),
+            "(strftime('%d',$1)||' '||substr('JanFebMarAprMayJunJulAugSepOctNovDec',strftime('%m',$1)*3-2,3)||' '||strftime('%Y',$1))"),
+        (new Regex(@"(?<=\bSELECT\s+)(MAX|MIN|SUM|COUNT|AVG)\s*\(([^()]*)\)(?=\s+FROM\b)", RegexOptions.IgnoreCase), "$1($2) AS \"\""),
     };
 
     public static string Rewrite(string sql)
@@ -110,14 +117,26 @@ sealed partial class Session
         var parts = new List<(string text, bool code)>();
         var limits = new Dictionary<int, string>();
         int depth = 0;
-        Tok Sig(int k, int step) { for (k += step; k >= 0 && k < toks.Count; k += step) if (toks[k].K != TK.WS && toks[k].K != TK.Comment) return toks[k]; return null; }
+        int SigAt(int k, int step) { for (k += step; k >= 0 && k < toks.Count; k += step) if (toks[k].K != TK.WS && toks[k].K != TK.Comment) return k; return -1; }
+        Tok Sig(int k, int step) { int x = SigAt(k, step); return x < 0 ? null : toks[x]; }
+        // ContractService: `alias = expr` in a SELECT list becomes `expr AS alias`; FROM [dbo.]Split(list, sep) becomes a subquery
+        // over json_each giving the list's items
+        var inSelect = new HashSet<int>(); var aliases = new Dictionary<int, string>(); var splits = new HashSet<int>();
+        string[] listEnd = { "FROM", "INTO", "WHERE", "UNION", "EXCEPT", "INTERSECT", "GROUP", "ORDER", "HAVING", "SET", "VALUES", "UPDATE", "DELETE", "INSERT", "ON" };
         for (int k = 0; k < toks.Count; k++)
         {
             var t = toks[k];
             if (t.K == TK.Str) { parts.Add((t.N ? t.Text.Substring(1) : t.Text, false)); continue; }
             if (t.K == TK.Comment) { parts.Add((t.Text, false)); continue; }
             if (t.IsSym('+') && (Sig(k, -1)?.K == TK.Str || Sig(k, 1)?.K == TK.Str)) { parts.Add(("||", true)); continue; }
-            if (t.IsSym('(')) depth++;
+            bool ends = t.K == TK.Ident && listEnd.Any(w => t.Is(w));
+            if ((ends || t.IsSym(',') || t.IsSym(')')) && aliases.Remove(depth, out var al)) parts.Add((" AS " + al + " ", true));
+            if (t.Is("SELECT")) inSelect.Add(depth); else if (ends) inSelect.Remove(depth);
+            if (t.K == TK.Ident && inSelect.Contains(depth) && (Sig(k, -1) is Tok pv) && (pv.IsSym(',') || pv.Is("SELECT") || pv.Is("DISTINCT")) && Sig(k, 1)?.IsSym('=') == true)
+            { aliases[depth] = t.Text; k = SigAt(k, 1); continue; }
+            if (t.Is("Split") && Sig(k, 1)?.IsSym('(') == true) { parts.Add(("(SELECT value FROM json_each('[\"'||replace", false)); splits.Add(depth + 1); continue; }
+            if (t.IsSym(')') && splits.Remove(depth)) { parts.Add((",'\",\"')||'\"]'))", false)); depth--; continue; }
+            if (t.IsSym('(')) { depth++; inSelect.Remove(depth); }
             if (t.IsSym(')') && limits.Remove(depth, out var lim)) parts.Add((" LIMIT " + lim + " ", true));
             if (t.IsSym(')')) depth--;
             parts.Add((t.Text, true));
@@ -138,6 +157,7 @@ sealed partial class Session
                 k = end;
             }
         }
+        if (aliases.TryGetValue(0, out var lastAlias)) parts.Add((" AS " + lastAlias, true));
         if (limits.TryGetValue(0, out var last)) parts.Add((" LIMIT " + last, true));
         var sb = new StringBuilder();
         for (int p = 0; p < parts.Count;)

@@ -621,3 +621,198 @@ SELECT Id, Level, UserId, DiscPer
 FROM OBLELIN_Master_QuotationDiscountLayer
 ORDER BY Level, Id;
 GO
+
+-- ContractService
+-- XML arguments: one element per row under the root (any names), the row's fields as child elements named like the table columns.
+CREATE PROCEDURE USP_INSERT_CCMSERVICES @Contractid, @XML, @Username
+AS
+INSERT OR REPLACE INTO lannedor_custcontract_charge (contractid, Custcode, trans_type, matrix_type, rate_type, service_type, IsPerPieceRate, ODA1Applied, ODA2Applied)
+SELECT @Contractid, (SELECT custcode FROM lannedor_custcontract_hdr WHERE contractid = @Contractid),
+    xml_value(@XML, '/*/*[1]/trans_type'), xml_value(@XML, '/*/*[1]/matrix_type'), xml_value(@XML, '/*/*[1]/rate_type'), xml_value(@XML, '/*/*[1]/service_type'),
+    COALESCE(lower(xml_value(@XML, '/*/*[1]/IsPerPieceRate')) IN ('1', 'true', 'y'), 0),
+    COALESCE(lower(xml_value(@XML, '/*/*[1]/ODA1Applied')) IN ('1', 'true', 'y'), 0),
+    COALESCE(lower(xml_value(@XML, '/*/*[1]/ODA2Applied')) IN ('1', 'true', 'y'), 0)
+WHERE xml_count(@XML, '/*/*') > 0;
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_INSERT_CCMMODEWISE_SERVICECHARGES_NewPortal @strXMLCriteria, @ODA1BaseDetails, @ODA2BaseDetails, @ODA3BaseDetails, @strXMLOutPut
+AS
+INSERT OR REPLACE INTO lannedor_custcontract_servicecharges (contractid, trans_type, gstpaidby, cutoff_trdays, cutoff_hrs, cutoff_min, isNewZoneContractApplied)
+SELECT xml_value(@strXMLCriteria, '/*/*[' || x.i || ']/contractid'), xml_value(@strXMLCriteria, '/*/*[' || x.i || ']/trans_type'),
+    xml_value(@strXMLCriteria, '/*/*[' || x.i || ']/gstpaidby'), NULLIF(xml_value(@strXMLCriteria, '/*/*[' || x.i || ']/cutoff_trdays'), ''),
+    NULLIF(xml_value(@strXMLCriteria, '/*/*[' || x.i || ']/cutoff_hrs'), ''), NULLIF(xml_value(@strXMLCriteria, '/*/*[' || x.i || ']/cutoff_min'), ''),
+    xml_value(@strXMLCriteria, '/*/*[' || x.i || ']/isNewZoneContractApplied')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@strXMLCriteria, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@strXMLCriteria, '/*/*');
+DELETE FROM OBLELIN_ODA_CHARGES_RATE WHERE contractid = xml_value(@strXMLCriteria, '/*/*[1]/contractid');
+INSERT INTO OBLELIN_ODA_CHARGES_RATE (contractid, ODAType, trans_type, ratetype, rate)
+SELECT xml_value(@strXMLCriteria, '/*/*[1]/contractid'), o.t, xml_value(o.x, '/*/*[' || n.i || ']/trans_type'),
+    xml_value(o.x, '/*/*[' || n.i || ']/ratetype'), NULLIF(xml_value(o.x, '/*/*[' || n.i || ']/rate'), '')
+FROM (SELECT 'ODA1' AS t, @ODA1BaseDetails AS x UNION ALL SELECT 'ODA2', @ODA2BaseDetails UNION ALL SELECT 'ODA3', @ODA3BaseDetails) o
+JOIN (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n
+      WHERE i < max(xml_count(@ODA1BaseDetails, '/*/*'), xml_count(@ODA2BaseDetails, '/*/*'), xml_count(@ODA3BaseDetails, '/*/*'))) SELECT i FROM n) n
+  ON n.i <= xml_count(o.x, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_SECOND_STEP_Contract @ContractID, @TransMode
+AS
+SELECT contractid, trans_type, gstpaidby, cutoff_trdays, cutoff_hrs, cutoff_min, isNewZoneContractApplied
+FROM lannedor_custcontract_servicecharges
+WHERE contractid = @ContractID AND (trans_type = @TransMode OR @TransMode = 'A')
+ORDER BY trans_type;
+GO
+
+CREATE PROCEDURE USP_GetODAChargesList @ContractID, @ODAType, @TransType
+AS
+SELECT contractid, ODAType, trans_type, ratetype, rate FROM OBLELIN_ODA_CHARGES_RATE
+WHERE contractid = @ContractID AND ODAType = @ODAType AND trans_type = @TransType;
+GO
+
+CREATE PROCEDURE Usp_ChargeMatrix_Entry @XML, @SavingBy, @OutPut
+AS
+INSERT OR REPLACE INTO lannedor_custcontract_charge_constraint (contractid, chargetype, chargecode, use_from, use_to, use_trans_type, use_rate_type, basedon, slab_type)
+SELECT xml_value(@XML, '/*/*[' || x.i || ']/contractid'), xml_value(@XML, '/*/*[' || x.i || ']/chargetype'), xml_value(@XML, '/*/*[' || x.i || ']/chargecode'),
+    COALESCE(xml_value(@XML, '/*/*[' || x.i || ']/use_from'), 'N'), COALESCE(xml_value(@XML, '/*/*[' || x.i || ']/use_to'), 'N'),
+    COALESCE(xml_value(@XML, '/*/*[' || x.i || ']/use_trans_type'), 'N'), COALESCE(xml_value(@XML, '/*/*[' || x.i || ']/use_rate_type'), 'N'),
+    COALESCE(xml_value(@XML, '/*/*[' || x.i || ']/basedon'), 'NONE'), COALESCE(xml_value(@XML, '/*/*[' || x.i || ']/slab_type'), 'N')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+-- a flat rate (not varying by location: from/to 8888) goes to the other-charges matrix
+INSERT OR REPLACE INTO lannedor_custcontract_othercharges (contractid, chargecode, basedon1, basecode1, basedon2, basecode2, fromloc, toloc, rate)
+SELECT xml_value(@XML, '/*/*[' || x.i || ']/contractid'), xml_value(@XML, '/*/*[' || x.i || ']/chargecode'), 'NONE',
+    xml_value(@XML, '/*/*[' || x.i || ']/chargetype'), '', 'NONE', '8888', '8888', xml_value(@XML, '/*/*[' || x.i || ']/chargerate')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*') AND NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/chargerate'), '') IS NOT NULL;
+SELECT 'Done' AS TranXaction;
+GO
+
+-- the rows are the whole grid of one contract, charge, basis and matrix type: it replaces the grid saved before
+CREATE PROCEDURE USP_CCM_Validate_MatrixCombination @XML
+AS
+DELETE FROM Lannedor_CustContract_FRTMatrix_SingleSlab
+WHERE contractid = xml_value(@XML, '/*/*[1]/contractid') AND basedon1 = xml_value(@XML, '/*/*[1]/basedon1') AND basecode1 = xml_value(@XML, '/*/*[1]/basecode1')
+  AND basedon2 = xml_value(@XML, '/*/*[1]/basedon2') AND basecode2 = xml_value(@XML, '/*/*[1]/basecode2') AND chargetype = xml_value(@XML, '/*/*[1]/chargetype')
+  AND chargecode = xml_value(@XML, '/*/*[1]/chargecode') AND loc_reg = xml_value(@XML, '/*/*[1]/loc_reg');
+INSERT INTO Lannedor_CustContract_FRTMatrix_SingleSlab (srno, contractid, basedon1, basecode1, basedon2, basecode2, chargetype, chargecode, loc_reg, fromloc, toloc, billloc,
+    trans_type, ratetype, rate, trdays, PinCode, ItemCode, ChargesWight, MinFreightCharges, ODAType)
+SELECT x.i, xml_value(@XML, '/*/*[' || x.i || ']/contractid'), xml_value(@XML, '/*/*[' || x.i || ']/basedon1'), xml_value(@XML, '/*/*[' || x.i || ']/basecode1'),
+    xml_value(@XML, '/*/*[' || x.i || ']/basedon2'), xml_value(@XML, '/*/*[' || x.i || ']/basecode2'), xml_value(@XML, '/*/*[' || x.i || ']/chargetype'),
+    xml_value(@XML, '/*/*[' || x.i || ']/chargecode'), xml_value(@XML, '/*/*[' || x.i || ']/loc_reg'), xml_value(@XML, '/*/*[' || x.i || ']/fromloc'),
+    xml_value(@XML, '/*/*[' || x.i || ']/toloc'), xml_value(@XML, '/*/*[' || x.i || ']/billloc'), xml_value(@XML, '/*/*[' || x.i || ']/trans_type'),
+    xml_value(@XML, '/*/*[' || x.i || ']/ratetype'), NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/rate'), ''), NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/trdays'), ''),
+    xml_value(@XML, '/*/*[' || x.i || ']/PinCode'), xml_value(@XML, '/*/*[' || x.i || ']/ItemCode'), NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/ChargesWight'), ''),
+    NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/MinFreightCharges'), ''), xml_value(@XML, '/*/*[' || x.i || ']/ODAType')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Insert_custcontract_frtmatrix_slabhdr @contractid, @slab_from, @slab_to, @rate_type, @slab_code, @Trans_Type
+AS
+UPDATE lannedor_custcontract_frtmatrix_slabhdr SET slab_from = @slab_from, slab_to = @slab_to, rate_type = @rate_type
+WHERE contractid = @contractid AND trans_type = @Trans_Type AND slab_code = @slab_code;
+INSERT INTO lannedor_custcontract_frtmatrix_slabhdr (contractid, trans_type, srno, slab_code, slab_from, slab_to, rate_type)
+SELECT @contractid, @Trans_Type, (SELECT COUNT(*) + 1 FROM lannedor_custcontract_frtmatrix_slabhdr WHERE contractid = @contractid AND trans_type = @Trans_Type),
+    @slab_code, @slab_from, @slab_to, @rate_type
+WHERE NOT EXISTS (SELECT 1 FROM lannedor_custcontract_frtmatrix_slabhdr WHERE contractid = @contractid AND trans_type = @Trans_Type AND slab_code = @slab_code);
+SELECT 'Done' AS TranXaction;
+GO
+
+-- one row per lane with its rates Slab1..Slab6, kept as one row per lane and slab; replaces the grid of that contract, basis, matrix type and mode
+CREATE PROCEDURE USP_INSERT_CUSTCONTRACT_SUNDRY_MULTISLAB_DETAILS @XML
+AS
+DELETE FROM lannedor_custcontract_frtmatrix_slabdet
+WHERE contractid = xml_value(@XML, '/*/*[1]/contractid') AND basedon1 = xml_value(@XML, '/*/*[1]/basedon1') AND basecode1 = xml_value(@XML, '/*/*[1]/basecode1')
+  AND basedon2 = xml_value(@XML, '/*/*[1]/basedon2') AND basecode2 = xml_value(@XML, '/*/*[1]/basecode2') AND loc_reg = xml_value(@XML, '/*/*[1]/loc_reg')
+  AND trans_type = xml_value(@XML, '/*/*[1]/trans_type');
+INSERT INTO lannedor_custcontract_frtmatrix_slabdet (contractid, basedon1, basecode1, basedon2, basecode2, loc_reg, from_loccode, to_loccode, trans_type, srno, slab_code, rate, trdays)
+SELECT xml_value(@XML, '/*/*[' || x.i || ']/contractid'), xml_value(@XML, '/*/*[' || x.i || ']/basedon1'), xml_value(@XML, '/*/*[' || x.i || ']/basecode1'),
+    xml_value(@XML, '/*/*[' || x.i || ']/basedon2'), xml_value(@XML, '/*/*[' || x.i || ']/basecode2'), xml_value(@XML, '/*/*[' || x.i || ']/loc_reg'),
+    xml_value(@XML, '/*/*[' || x.i || ']/from_loccode'), xml_value(@XML, '/*/*[' || x.i || ']/to_loccode'), xml_value(@XML, '/*/*[' || x.i || ']/trans_type'),
+    x.i, 'SLAB' || s.j, xml_value(@XML, '/*/*[' || x.i || ']/Slab' || s.j), NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/trdays'), '')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x,
+    (SELECT 1 AS j UNION ALL SELECT 2 UNION ALL SELECT 3 UNION ALL SELECT 4 UNION ALL SELECT 5 UNION ALL SELECT 6) s
+WHERE x.i <= xml_count(@XML, '/*/*') AND NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/Slab' || s.j), '') IS NOT NULL;
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_INSERT_CCM_FTLFREIGHT_RATE_NewPortal @XML, @UserName
+AS
+INSERT OR REPLACE INTO lannedor_custcontract_frtmatrix_ftlslabhdr (contractid, loc_reg, from_loccode, to_loccode, trans_type, ftltype, ftl1_trip_rate,
+    ftl1_trip_ratetype, ftl1_trdays, BillingState, EntryBy)
+SELECT xml_value(@XML, '/*/*[' || x.i || ']/contractid'), xml_value(@XML, '/*/*[' || x.i || ']/loc_reg'), xml_value(@XML, '/*/*[' || x.i || ']/from_loccode'),
+    xml_value(@XML, '/*/*[' || x.i || ']/to_loccode'), xml_value(@XML, '/*/*[' || x.i || ']/trans_type'), xml_value(@XML, '/*/*[' || x.i || ']/ftltype'),
+    NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/ftl1_trip_rate'), ''), xml_value(@XML, '/*/*[' || x.i || ']/ftl1_trip_ratetype'),
+    NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/ftl1_trdays'), ''), xml_value(@XML, '/*/*[' || x.i || ']/BillingState'), @UserName
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+-- the rows (TransMode, ZoneCode) of one location (the branch); they replace its rows
+CREATE PROCEDURE USP_InsertCustconzonelocationtransmodewisemaster @XML, @branch
+AS
+DELETE FROM Oblelin_Custcontract_locaton_zone_transmode_wise_master WHERE LocCode = @branch AND xml_count(@XML, '/*/*') > 0;
+INSERT INTO Oblelin_Custcontract_locaton_zone_transmode_wise_master (LocCode, TransMode, ZoneCode)
+SELECT @branch, xml_value(@XML, '/*/*[' || x.i || ']/TransMode'), xml_value(@XML, '/*/*[' || x.i || ']/ZoneCode')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT CASE WHEN xml_count(@XML, '/*/*') > 0 THEN '1' ELSE '0' END AS STATUS;
+GO
+
+CREATE PROCEDURE USP_Custconzonelocationtransmodewisemaster @Loccode
+AS
+SELECT LocCode, TransMode, ZoneCode FROM Oblelin_Custcontract_locaton_zone_transmode_wise_master WHERE LocCode = @Loccode ORDER BY TransMode;
+GO
+
+-- XML: the template's lane rates (ContractTemplateRates); the customer is the CustCode of the contract terms
+CREATE PROCEDURE Usp_Insert_CustomerContractTemplate @XML, @CustChargesXML, @ContractTermsXML, @BaseUserName, @BaseLocationCode
+AS
+DELETE FROM OBLELIN_Customer_Contract_Template_Rates WHERE CustCode = xml_value(@ContractTermsXML, '/*/*[1]/CustCode');
+INSERT INTO OBLELIN_Customer_Contract_Template_Rates (CustCode, fromloc, toloc, ratetype, loc_reg, Air_rate, Air_trdays, Express_rate, Express_trdays,
+    Train_rate, Train_trdays, EntryBy, EntryLocation)
+SELECT xml_value(@ContractTermsXML, '/*/*[1]/CustCode'), xml_value(@XML, '/*/*[' || x.i || ']/fromloc'), xml_value(@XML, '/*/*[' || x.i || ']/toloc'),
+    xml_value(@XML, '/*/*[' || x.i || ']/ratetype'), xml_value(@XML, '/*/*[' || x.i || ']/loc_reg'),
+    NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/Air_rate'), ''), NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/Air_trdays'), ''),
+    NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/Express_rate'), ''), NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/Express_trdays'), ''),
+    NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/Train_rate'), ''), NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/Train_trdays'), ''),
+    @BaseUserName, @BaseLocationCode
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+-- every mode's rate and transit days come side by side in one row
+CREATE PROCEDURE USP_GetContractRates @CustCD, @TransitMode, @Matrix, @RateType
+AS
+SELECT fromloc, toloc, ratetype, loc_reg, Air_rate, Air_trdays, Express_rate, Express_trdays, Train_rate, Train_trdays
+FROM OBLELIN_Customer_Contract_Template_Rates
+WHERE CustCode = @CustCD AND loc_reg = @Matrix AND ratetype = @RateType
+ORDER BY fromloc, toloc;
+GO
+
+-- XML: OBLELIN_Contract_DieselHike_HDR rows
+CREATE PROCEDURE Usp_Insert_CustomerContractDieselHikeProcess @XML
+AS
+INSERT INTO OBLELIN_Contract_DieselHike_HDR (CustCode, ContractId, NewContractId, EffectiveDate, IncreaseType, IncreaseRate, RateApplied, EntryBy, EntryDate)
+SELECT xml_value(@XML, '/*/*[' || x.i || ']/CustCode'), xml_value(@XML, '/*/*[' || x.i || ']/ContractId'), xml_value(@XML, '/*/*[' || x.i || ']/NewContractId'),
+    replace(substr(xml_value(@XML, '/*/*[' || x.i || ']/EffectiveDate'), 1, 19), 'T', ' '), xml_value(@XML, '/*/*[' || x.i || ']/IncreaseType'),
+    NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/IncreaseRate'), ''), COALESCE(lower(xml_value(@XML, '/*/*[' || x.i || ']/RateApplied')) IN ('1', 'true'), 0),
+    xml_value(@XML, '/*/*[' || x.i || ']/EntryBy'), datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+-- the services of the customer's active contracts that have no diesel hike waiting to be applied
+CREATE PROCEDURE USP_CheckCustomerForDieselHikeProcess @CustCode
+AS
+SELECT c.contractid, c.Custcode, c.trans_type, c.matrix_type, c.rate_type, c.service_type, c.IsPerPieceRate, c.ODA1Applied, c.ODA2Applied
+FROM lannedor_custcontract_charge c
+JOIN lannedor_custcontract_hdr h ON h.contractid = c.contractid
+WHERE h.custcode = @CustCode AND h.activeflag = 'Y'
+  AND NOT EXISTS (SELECT 1 FROM OBLELIN_Contract_DieselHike_HDR d WHERE d.ContractId = c.contractid AND d.RateApplied = 0)
+ORDER BY h.Contract_Stdate DESC;
+GO
