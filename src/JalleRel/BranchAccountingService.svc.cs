@@ -546,7 +546,7 @@ namespace JalleRel
         public DataTable Office_Other_Expenses_Reject(string Brcd, string UserName, string BillNo, int ExpenceType, string XML)
         {
             string S = "exec Usp_Insert_Officer_Other_Expenses_Reject '" + SqlValue(Brcd) + "','" + SqlValue(UserName) + "','" + SqlValue(BillNo) + "','" + ExpenceType + "','" + SqlValue(XML) + "'";
-            int OK = GF.SaveRequestServices(S.Replace("'", "''"), "Office_Fixed_Expenses_Reject", "", "");
+            int OK = GF.SaveRequestServices(S.Replace("'", "''"), "Office_Other_Expenses_Reject", "", "");
             DataTable dt = GF.GetDataTableFromSP(S);
             return dt;
         }
@@ -1315,9 +1315,8 @@ namespace JalleRel
         }
         public List<JalleRel.Models.OBLELIN_Rent_Expense_HDR> Get_Rent_List(string FromDate, string ToDate, string BaseLocationCode)
         {
-            // Calls USP_RentList with three arguments instead of four, and the third slot carries
-            // the location code.
-            string SQLQuery = "exec USP_RentList '" + SqlValue(FromDate) + "','" + SqlValue(ToDate) + "','" + SqlValue(BaseLocationCode) + "'";
+            // No vendor filter: the vendor slot is empty and the location goes in the fourth slot.
+            string SQLQuery = "exec USP_RentList '" + SqlValue(FromDate) + "','" + SqlValue(ToDate) + "','','" + SqlValue(BaseLocationCode) + "'";
             DataTable dt = GF.GetDataTableFromSP(SQLQuery);
             List<JalleRel.Models.OBLELIN_Rent_Expense_HDR> lst = TorbeTra.Classes.DataRowToObject.CreateListFromTable<JalleRel.Models.OBLELIN_Rent_Expense_HDR>(dt);
             return lst;

@@ -283,3 +283,262 @@ CREATE TABLE OBLELIN_Master_QuotationDiscountLayer (
     EntryBy NVARCHAR(50),
     EntryDate DATETIME
 );
+
+-- BranchAccountingService
+-- Expense types (the int ExpenceType the service sends) and bill statuses.
+CREATE TABLE OBLELIN_Branch_Expense_Type (ExpenseType INT PRIMARY KEY, ExpenseName NVARCHAR(100));
+INSERT INTO OBLELIN_Branch_Expense_Type (ExpenseType, ExpenseName) VALUES
+    (1, 'Electricity'), (2, 'Conveyance'), (3, 'Travelling Tour'), (4, 'Porter'), (5, 'Office Fixed'), (6, 'Office Other'),
+    (7, 'Food'), (8, 'Detention'), (9, 'Market Vehicle Charges'), (10, 'Tripsheet Disputed Amount'), (11, 'Handling Loading Unloading'),
+    (12, 'Driver Incentive TSP'), (13, 'Travelling Expense'), (14, 'Branch Advance'), (15, 'Office Expenses');
+CREATE TABLE OBLELIN_Branch_Bill_Status (Bill_Status_ID INT PRIMARY KEY, Bill_Status NVARCHAR(50));
+INSERT INTO OBLELIN_Branch_Bill_Status (Bill_Status_ID, Bill_Status) VALUES (1, 'Pending For Approval'), (2, 'Approved'), (3, 'Rejected'), (4, 'Accounted');
+
+-- Which expense heads apply to a branch, with the limit and the ledger they post to.
+CREATE TABLE OBLELIN_Branch_Accounting_Master (
+    ID INTEGER PRIMARY KEY,
+    BRCD NVARCHAR(10),
+    ExpenseType INT,
+    MaxLimit DECIMAL(18,2),
+    Acccode NVARCHAR(20),
+    ActiveFlag NVARCHAR(1),
+    EntryBy NVARCHAR(50),
+    EntryDate DATETIME,
+    UNIQUE (BRCD, ExpenseType)
+);
+
+-- Office/godown premises and their electric equipment.
+CREATE TABLE OBLELIN_Elect_Office_Godown_Details (
+    ID INTEGER PRIMARY KEY,
+    BRCD NVARCHAR(10),
+    Category NVARCHAR(20),
+    Address NVARCHAR(500),
+    MeterNo NVARCHAR(50),
+    LandLordName NVARCHAR(100),
+    LandLordMobile NVARCHAR(20),
+    ActiveFlag NVARCHAR(1),
+    EntryBy NVARCHAR(50),
+    EntryDate DATETIME
+);
+CREATE TABLE OBLELIN_Electric_Equipments_Gadgets (
+    ID INTEGER PRIMARY KEY,
+    BRCD NVARCHAR(10),
+    Address NVARCHAR(500),
+    EquipmentName NVARCHAR(100),
+    Quantity INT,
+    Wattage DECIMAL(18,2),
+    EntryBy NVARCHAR(50),
+    EntryDate DATETIME
+);
+
+-- Expense bills of every type: one header, its lines. A row in OBLELIN_Branch_Expense_Request is one entry call;
+-- its trigger (procedures.sql) writes the bill, whose ID is the request's.
+CREATE TABLE OBLELIN_Branch_Expense_Request (
+    ID INTEGER PRIMARY KEY,
+    ExpenseType INT,
+    XML1 NVARCHAR,
+    XML2 NVARCHAR,
+    BRCD NVARCHAR(10),
+    UserName NVARCHAR(50),
+    FinYear NVARCHAR(10)
+);
+CREATE TABLE OBLELIN_Branch_Expenses_EntryHDR (
+    ID INTEGER PRIMARY KEY,
+    BillNo NVARCHAR(30) UNIQUE,
+    BRCD NVARCHAR(10),
+    ExpenseType INT,
+    BillDate DATETIME,
+    Month INT,
+    Year INT,
+    EmpCode NVARCHAR(20),
+    EmpName NVARCHAR(100),
+    Remarks NVARCHAR(500),
+    TotalAmount DECIMAL(18,2),
+    ApprovedAmount DECIMAL(18,2),
+    Bill_Status_ID INT,
+    FinYear NVARCHAR(10),
+    EntryBy NVARCHAR(50),
+    EntryDate DATETIME,
+    ApprovedBy NVARCHAR(50),
+    ApprovedDate DATETIME,
+    RejectedBy NVARCHAR(50),
+    RejectedDate DATETIME,
+    RejectRemarks NVARCHAR(500),
+    VoucherNo NVARCHAR(30)
+);
+CREATE TABLE OBLELIN_Branch_Expenses_EntryDET (
+    ID INTEGER PRIMARY KEY,
+    BillNo NVARCHAR(30),
+    SrNo INT,
+    ChargeID INT,
+    Particular NVARCHAR(200),
+    DocumentNo NVARCHAR(50),
+    EmpCode NVARCHAR(20),
+    EmpName NVARCHAR(100),
+    FromDate DATETIME,
+    ToDate DATETIME,
+    Address NVARCHAR(500),
+    MeterNo NVARCHAR(50),
+    PreviousReading DECIMAL(18,2),
+    CurrentReading DECIMAL(18,2),
+    Qty DECIMAL(18,2),
+    Rate DECIMAL(18,2),
+    Amount DECIMAL(18,2),
+    ApprovedAmount DECIMAL(18,2),
+    Remarks NVARCHAR(500)
+);
+-- Branch vouchers posted from approved bills.
+CREATE TABLE OBLELIN_Branch_Voucher (
+    ID INTEGER PRIMARY KEY,
+    VoucherNo NVARCHAR(30),
+    VoucherDate DATETIME,
+    BRCD NVARCHAR(10),
+    FinYear NVARCHAR(10),
+    ExpenseType INT,
+    Acccode NVARCHAR(20),
+    Debit DECIMAL(18,2),
+    Credit DECIMAL(18,2),
+    Narration NVARCHAR(500),
+    EntryBy NVARCHAR(50),
+    EntryDate DATETIME
+);
+
+-- Expense-type masters.
+CREATE TABLE OBLELIN_Conveyance_Expance_Master (
+    ID INTEGER PRIMARY KEY,
+    BRCD NVARCHAR(10),
+    Mode NVARCHAR(50),
+    RatePerKM DECIMAL(18,2),
+    MonthlyLimit DECIMAL(18,2),
+    ActiveFlag NVARCHAR(1),
+    EntryBy NVARCHAR(50),
+    EntryDate DATETIME
+);
+CREATE TABLE OBLELIN_Master_Office_Other_Expenses (
+    ID INTEGER PRIMARY KEY,
+    BRCD NVARCHAR(10),
+    ExpenseName NVARCHAR(100),
+    Acccode NVARCHAR(20),
+    MaxLimit DECIMAL(18,2),
+    ActiveFlag NVARCHAR(1),
+    EntryBy NVARCHAR(50),
+    EntryDate DATETIME
+);
+CREATE TABLE OBLELIN_Master_Office_Fixed_Expenses (
+    ID INTEGER PRIMARY KEY,
+    BRCD NVARCHAR(10),
+    ExpenseName NVARCHAR(100),
+    Acccode NVARCHAR(20),
+    Amount DECIMAL(18,2),
+    ActiveFlag NVARCHAR(1),
+    EntryBy NVARCHAR(50),
+    EntryDate DATETIME
+);
+CREATE TABLE OBLELIN_Tea_Expense_Master (
+    ID INTEGER PRIMARY KEY,
+    BRCD NVARCHAR(10),
+    UserId NVARCHAR(50),
+    Name NVARCHAR(100),
+    Amount DECIMAL(18,2),
+    EntryBy NVARCHAR(50),
+    EntryDate DATETIME
+);
+CREATE TABLE OBLELIN_Porter_Expense (
+    ID INTEGER PRIMARY KEY,
+    BRCD NVARCHAR(10),
+    Location NVARCHAR(10),
+    Porter_Type NVARCHAR(50),
+    NameOfStation NVARCHAR(100),
+    RateType NVARCHAR(20),
+    Rate DECIMAL(18,2),
+    ActiveFlag NVARCHAR(1),
+    EntryBy NVARCHAR(50),
+    EntryDate DATETIME
+);
+CREATE TABLE OBLELIN_DriverIncentiveTSP_Expense (
+    ID INTEGER PRIMARY KEY,
+    BRCD NVARCHAR(10),
+    Particular NVARCHAR(100),
+    Amount DECIMAL(18,2),
+    ActiveFlag NVARCHAR(1),
+    EntryBy NVARCHAR(50),
+    EntryDate DATETIME
+);
+
+-- Rent: premises master, monthly rent expense, the landlord's bill and its payments.
+CREATE TABLE OBLELIN_Rent_Expense_Master (
+    ID INTEGER PRIMARY KEY,
+    BRCD NVARCHAR(10),
+    VendorCode NVARCHAR(20),
+    VendorName NVARCHAR(100),
+    Address NVARCHAR(500),
+    MonthlyRent DECIMAL(18,2),
+    AgreementFrom DATETIME,
+    AgreementTo DATETIME,
+    ActiveFlag NVARCHAR(1),
+    FinYear NVARCHAR(10),
+    EntryBy NVARCHAR(50),
+    EntryDate DATETIME
+);
+CREATE TABLE OBLELIN_Rent_Expense_HDR (
+    ID INTEGER PRIMARY KEY,
+    RentNo NVARCHAR(30),
+    BRCD NVARCHAR(10),
+    VendorCode NVARCHAR(20),
+    VendorName NVARCHAR(100),
+    RentDate DATETIME,
+    Amount DECIMAL(18,2),
+    Remarks NVARCHAR(500),
+    BillNo NVARCHAR(30),
+    FinYear NVARCHAR(10),
+    EntryBy NVARCHAR(50),
+    EntryDate DATETIME
+);
+CREATE TABLE OBLELIN_Rent_BillMST (
+    ID INTEGER PRIMARY KEY,
+    BillNo NVARCHAR(30),
+    BillDate DATETIME,
+    BRCD NVARCHAR(10),
+    VendorCode NVARCHAR(20),
+    VendorName NVARCHAR(100),
+    VendorBillNo NVARCHAR(50),
+    BillAmount DECIMAL(18,2),
+    TDSAmount DECIMAL(18,2),
+    NetAmount DECIMAL(18,2),
+    FinYear NVARCHAR(10),
+    EntryBy NVARCHAR(50),
+    EntryDate DATETIME
+);
+CREATE TABLE OBLELIN_Rent_Bill_Payment (
+    ID INTEGER PRIMARY KEY,
+    VoucherNo NVARCHAR(30),
+    VoucherDate DATETIME,
+    BillNo NVARCHAR(30),
+    PayAmount DECIMAL(18,2),
+    PayMode NVARCHAR(20),
+    ChequeNo NVARCHAR(30),
+    BRCD NVARCHAR(10),
+    FinYear NVARCHAR(10),
+    EntryBy NVARCHAR(50),
+    EntryDate DATETIME
+);
+
+-- Masters the pickers read (other services read them too: created only if not there yet).
+CREATE TABLE IF NOT EXISTS LanneDor_Master_Users (UserId NVARCHAR(50) PRIMARY KEY, Name NVARCHAR(100), BranchCode NVARCHAR(10), EmpId NVARCHAR(20));
+INSERT OR IGNORE INTO LanneDor_Master_Users (UserId, Name, BranchCode, EmpId) VALUES ('E1001', 'RAVI SHARMA', 'DEL', 'E1001'), ('E1002', 'ANIL MEHTA', 'DEL', 'E1002');
+CREATE TABLE IF NOT EXISTS lannedor_VENDOR_HDR (VENDORCODE NVARCHAR(20) PRIMARY KEY, VENDORNAME NVARCHAR(100), Vendor_Type NVARCHAR(20), VENDORBRCD NVARCHAR(10), ActiveFlag NVARCHAR(1));
+INSERT OR IGNORE INTO lannedor_VENDOR_HDR (VENDORCODE, VENDORNAME, Vendor_Type, VENDORBRCD, ActiveFlag) VALUES ('V0001', 'SHREE PROPERTIES', 'Rent', 'DEL', 'Y'), ('V0002', 'CITY PORTERS', 'Porter', 'DEL', 'Y');
+CREATE TABLE IF NOT EXISTS LANNEDOR_FLEET_DRIVERMST (Driver_Id INTEGER PRIMARY KEY, Driver_Name NVARCHAR(100), Manual_Driver_Code NVARCHAR(20), Driver_Location NVARCHAR(10), ActiveFlag NVARCHAR(1));
+INSERT OR IGNORE INTO LANNEDOR_FLEET_DRIVERMST (Driver_Id, Driver_Name, Manual_Driver_Code, Driver_Location, ActiveFlag) VALUES (501, 'SURESH YADAV', 'DRV501', 'DEL', 'Y');
+CREATE TABLE IF NOT EXISTS lannedor_CUSTHDR (CUSTCD NVARCHAR(20) PRIMARY KEY, CUSTNM NVARCHAR(100), custcat NVARCHAR(20), CUSTLOC NVARCHAR(10));
+INSERT OR IGNORE INTO lannedor_CUSTHDR (CUSTCD, CUSTNM, custcat, CUSTLOC) VALUES ('C0001', 'ACME TRADERS', 'Regular', 'DEL');
+CREATE TABLE IF NOT EXISTS lannedor_rutmas (RUTCD NVARCHAR(20) PRIMARY KEY, RUTNM NVARCHAR(100));
+INSERT OR IGNORE INTO lannedor_rutmas (RUTCD, RUTNM) VALUES ('R001', 'DEL-BOM');
+
+-- A bill header with its type and status names (the shape of the bill lists).
+CREATE VIEW OBLELIN_Branch_Expenses_Bill AS
+SELECT h.ID, h.BillNo, h.BRCD, h.ExpenseType, t.ExpenseName, h.BillDate, h.Month, h.Year, h.EmpCode, h.EmpName, h.Remarks,
+    h.TotalAmount, h.ApprovedAmount, h.Bill_Status_ID, s.Bill_Status, h.RejectRemarks, h.VoucherNo, h.EntryBy
+FROM OBLELIN_Branch_Expenses_EntryHDR h
+LEFT JOIN OBLELIN_Branch_Expense_Type t ON t.ExpenseType = h.ExpenseType
+LEFT JOIN OBLELIN_Branch_Bill_Status s ON s.Bill_Status_ID = h.Bill_Status_ID;

@@ -8,5 +8,12 @@ namespace JalleRel.ViewModels
     /// </summary>
     public class BillList
     {
+        public string BillNo { get; set; }
+        public DateTime BillDate { get; set; }
+        public string VendorCode { get; set; }
+        public string VendorName { get; set; }
+        public decimal NetAmount { get; set; }
+        public decimal PaidAmount { get; set; }
+        public decimal PendingAmount { get; set; }
     }
 }
