@@ -53,6 +53,7 @@ namespace JalleRel.Tests
             Assert.Equal(new[] { "Electricity", "Conveyance" }, heads.Select(h => h.ExpenseName));
             Assert.Equal(1500m, heads[1].MaxLimit);
             Assert.Equal(1500m, Convert.ToDecimal(ba.GetCharge_Max_Limit(a, 2, "admin").Rows[0]["MaxLimit"]));
+            Assert.Equal(new[] { 1, 2 }, ba.GetBRCDAccList("admin", a).Select(h => h.ExpenseType));
         }
 
         [Fact]
@@ -158,11 +159,13 @@ namespace JalleRel.Tests
             Done(ba.Insert_Office_Expense_Fixed(List("<ID>0</ID><ExpenseName>Internet</ExpenseName><Acccode>EXP101</Acccode><Amount>999</Amount>"), br, "admin"));
             Assert.Equal("Internet", ba.List_Fixed_Office_Expense(br, "admin").Single().ExpenseName);
             Assert.Equal(999m, ba.GetBRCD_ACCT_FixedExp_Det_Detail(br, "admin").Single().Amount);
+            Assert.Contains(ba.GetSubHeadExpense("Internet"), h => h.ExpenseName == "Internet");
             Done(ba.Insert_Office_Expense_Other(List("<ID>0</ID><ExpenseName>Stationery</ExpenseName><Acccode>EXP102</Acccode><MaxLimit>500</MaxLimit>"), br, "admin"));
             Assert.Equal(500m, ba.List_Other_Office_Expense(br, "admin").Single().MaxLimit);
             Assert.Equal("Stationery", ba.GetBRCD_ACCT_OtherExp_Det_Detail(br, "admin").Single().ChargeName);
             Done(ba.InsertTeaExpenseBranchUserWise("<ArrayOfDocumentElement />", br, "admin", List("<BRCD>" + br + "</BRCD>"), List("<UserId>E1001</UserId><Name>RAVI SHARMA</Name>"), 12.5m));
             Assert.Equal(12.5m, ba.GetBranchWiseUserEdit(br).Single().Amount);
+            Assert.Contains(ba.GetBranchWiseUser("DEL"), u => u.UserId == "E1001" && u.Name == "RAVI SHARMA");
             Done(ba.Porter_Master_Expense(List("<ID>0</ID><Porter_Type>Loading</Porter_Type><NameOfStation>Azadpur</NameOfStation><RateType>Per Package</RateType><Rate>4</Rate>"), "admin", "HQTR", br));
             Assert.Equal("Azadpur", ba.GetPorterExpenseMasterDetails(br).Single().NameOfStation);
             Assert.Equal(4m, Convert.ToDecimal(ba.Get_PorterData_Details("Loading", "Azadpur", "admin", br).Rows[0]["Rate"]));
