@@ -29,6 +29,27 @@ sealed class Engine
     /// <summary>Set by the running request: true when the client has sent something (an attention) meanwhile.</summary>
     public Func<bool> Cancelled;
 
+    /// <summary>schema.sql may define one table in several sections (each service its own): the first
+    /// CREATE TABLE gets the columns the later ones add, and the later ones are dropped.</summary>
+    static string MergeTables(string sql)
+    {
+        var create = new Regex(@"CREATE\s+TABLE\s+(?:IF\s+NOT\s+EXISTS\s+)?([\w\[\]""]+)\s*\(((?>[^()]+|\((?<d>)|\)(?<-d>))*)\)\s*;", RegexOptions.IgnoreCase);
+        var first = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
+        foreach (Match m in create.Matches(sql))
+        {
+            var parts = Regex.Split(Regex.Replace(m.Groups[2].Value, "--[^\n]*", ""), @",(?![^()]*\))").Select(c => c.Trim()).Where(c => c != "").ToList();
+            if (!first.TryGetValue(m.Groups[1].Value, out var cols)) { first[m.Groups[1].Value] = parts; continue; }
+            string Name(string c) => c.Split(' ')[0].Trim('[', ']', '"').ToUpperInvariant();
+            var constraint = new Regex(@"^(PRIMARY|UNIQUE|FOREIGN|CHECK|CONSTRAINT)\b", RegexOptions.IgnoreCase);
+            foreach (var c in parts)
+                if (!constraint.IsMatch(c) && !cols.Any(o => Name(o) == Name(c)))
+                    cols.Insert(cols.FindLastIndex(o => !constraint.IsMatch(o)) + 1, Regex.Replace(c, @"\s+PRIMARY\s+KEY\b.*", "", RegexOptions.IgnoreCase));
+        }
+        var done = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+        return create.Replace(sql, m => done.Add(m.Groups[1].Value)
+            ? $"CREATE TABLE {m.Groups[1].Value} ({string.Join(", ", first[m.Groups[1].Value])});" : "");
+    }
+
     public Engine(string dir)
     {
         conn = new SqliteConnection("Data Source=:memory:");
@@ -39,7 +60,7 @@ sealed class Engine
         progress = _ => Cancelled != null && Cancelled() ? 1 : 0;
         raw.sqlite3_progress_handler(handle, 100000, progress, null);
         var schema = Path.Combine(dir, "schema.sql");
-        try { Exec(File.ReadAllText(schema)); }
+        try { Exec(MergeTables(File.ReadAllText(schema))); }
         catch (SqlError e) { throw new Exception($"{schema}: {e.Message}"); }
         LoadProcedures(Path.Combine(dir, "procedures.sql"));
     }
