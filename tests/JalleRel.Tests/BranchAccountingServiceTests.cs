@@ -177,13 +177,13 @@ namespace JalleRel.Tests
         public void RentGoesFromMasterToPayment()
         {
             string br = Service.Key("RN");
-            Done(ba.InserRentExpenseDetailsMaster(List("<ID>0</ID><VendorCode>V0001</VendorCode><Address>Shop 4 Lajpat Nagar</Address><MonthlyRent>25000</MonthlyRent><AgreementFrom>2024-04-01</AgreementFrom><AgreementTo>2025-03-31</AgreementTo>"), "N", FinYear, br, "admin"));
+            Done(ba.InserRentExpenseDetailsMaster(List("<ID>0</ID><VendorCode>V0101</VendorCode><Address>Shop 4 Lajpat Nagar</Address><MonthlyRent>25000</MonthlyRent><AgreementFrom>2024-04-01</AgreementFrom><AgreementTo>2025-03-31</AgreementTo>"), "N", FinYear, br, "admin"));
             Assert.Equal("SHREE PROPERTIES", ba.GetRentExpenseDetails(br).Single().VendorName);
-            Done(ba.Insert_Rent_Expence(List("<VendorCode>V0001</VendorCode><RentDate>2024-05-01</RentDate><Amount>25000</Amount>", "<VendorCode>V0001</VendorCode><RentDate>2024-06-01</RentDate><Amount>25000</Amount>"), br, "admin", FinYear));
-            var rents = ba.Get_Rent_List("2024-05-01", "2024-06-30", "V0001", br);
+            Done(ba.Insert_Rent_Expence(List("<VendorCode>V0101</VendorCode><RentDate>2024-05-01</RentDate><Amount>25000</Amount>", "<VendorCode>V0101</VendorCode><RentDate>2024-06-01</RentDate><Amount>25000</Amount>"), br, "admin", FinYear));
+            var rents = ba.Get_Rent_List("2024-05-01", "2024-06-30", "V0101", br);
             Assert.Equal(rents.Select(r => r.RentNo), ba.Get_Rent_List("2024-05-01", "2024-06-30", br).Select(r => r.RentNo));
             Assert.Equal(2, rents.Count);
-            string bill = Done(ba.Insert_Rent_BillEntry_Data("<DocumentElement><VendorCode>V0001</VendorCode><VendorBillNo>SP/24/17</VendorBillNo><BillDate>2024-06-05</BillDate><TDSAmount>5000</TDSAmount></DocumentElement>",
+            string bill = Done(ba.Insert_Rent_BillEntry_Data("<DocumentElement><VendorCode>V0101</VendorCode><VendorBillNo>SP/24/17</VendorBillNo><BillDate>2024-06-05</BillDate><TDSAmount>5000</TDSAmount></DocumentElement>",
                 List(rents.Select(r => "<RentNo>" + r.RentNo + "</RentNo><Amount>25000</Amount>").ToArray()), br, FinYear, "admin"));
             Assert.Equal(45000m, ba.RentBillEntryList("2024-06-05", "2024-06-05").Single(b => b.BillNo == bill).PendingAmt);
             Assert.All(ba.Get_Rent_List("2024-05-01", "2024-06-30", br), r => Assert.Equal(bill, r.BillNo));
@@ -212,8 +212,8 @@ namespace JalleRel.Tests
         [Fact]
         public void PickersListTheBranchMasters()
         {
-            Assert.Equal("V0001", ba.Get_Vendor_BranchWise("SHREE", "DEL", "admin", "Rent").Single().VENDORCODE);
-            Assert.Contains(ba.GetVendorBranchWise("DEL"), v => v.VENDORCODE == "V0002");
+            Assert.Equal("V0101", ba.Get_Vendor_BranchWise("SHREE", "DEL", "admin", "Rent").Single().VENDORCODE);
+            Assert.Contains(ba.GetVendorBranchWise("DEL"), v => v.VENDORCODE == "V0102");
             Assert.Equal("SURESH YADAV", ba.Get_Driver_BranchWise("DRV501", "DEL", "admin", 1).Single().Driver_Name);
             Assert.Contains(ba.GetCustomerUserList_BranchWise_FromSearch("SURESH", "Driver", "DEL"), c => c.CUSTCD == "DRV501");
             Assert.Contains(ba.Get_CustomerList_TypeWise("ACME", "Customer", "DEL", ""), c => c.CUSTCD == "C0001");
