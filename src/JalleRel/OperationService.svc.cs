@@ -10,7 +10,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Configuration;
 using Microsoft.ApplicationBlocks.Data;
-using Microsoft.Reporting.WebForms;
 using System.Xml.Serialization;
 using TorbeTra.Classes;
 using TorbeTra.ViewModels;
@@ -2189,14 +2188,14 @@ namespace JalleRel
         public List<JalleRel.ViewModels.POGRNGenerationDetails> GetIteamCode()
         {
             string query = "select (ICode+':'+IName)As IteamName ,ICode from LANNEDOR_GRN_DET where Assign ='Y'";
-            DataTable dt = GF.getdatetablefromQuery(query);
+            DataTable dt = GF.GetdatetablefromQuery(query);
             List<JalleRel.ViewModels.POGRNGenerationDetails> _list = DataRowToObject.CreateListFromTable<JalleRel.ViewModels.POGRNGenerationDetails>(dt);
             return _list;
         }
         public List<JalleRel.ViewModels.POBillEntry> GRNGenerationReAssignList(JalleRel.ViewModels.FuelBillEntyQuery FBE)
         {
             string query = "exec Usp_GRN_GenerationReAssignList '"+ FBE.DocumentNo + "','"+ FBE.ITEMCODE + "','" + GF.FormateDate(FBE.FromDate) + "','" + GF.FormateDate(FBE.ToDate) + "','" + FBE.LocCode + "'";
-            DataTable dt = GF.getdatetablefromQuery(query);
+            DataTable dt = GF.GetdatetablefromQuery(query);
             List<JalleRel.ViewModels.POBillEntry> _list = DataRowToObject.CreateListFromTable<JalleRel.ViewModels.POBillEntry>(dt);
             return _list;
         }

@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+namespace JalleRel.Models
+{
+    /// <summary>
+    /// Row returned by its operation's procedure.
+    /// </summary>
+    public class FTLType
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+
+namespace JalleRel.Models
+{
+    /// <summary>
+    /// Internal (operational) movement document between branches; Movement tells IN or OUT for the branch listed.
+    /// </summary>
+    public class OBLELIN_Internal_Movement
+    {
+        public string IMNo { get; set; }
+        public DateTime IMDate { get; set; }
+        public string FromLoc { get; set; }
+        public string ToLoc { get; set; }
+        public string Description { get; set; }
+        public string MFNo { get; set; }
+        public string Movement { get; set; }
+    }
+}

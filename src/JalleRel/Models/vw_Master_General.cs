@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+
+namespace JalleRel.Models
+{
+    /// <summary>
+    /// Location code pick list row.
+    /// </summary>
+    public class vw_Master_General
+    {
+        public string Loccode { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+namespace OBLELIN.Models
+{
+    /// <summary>
+    /// Row returned by its operation's procedure.
+    /// </summary>
+    public class Lannedor_Account_Details
+    {
+    }
+}

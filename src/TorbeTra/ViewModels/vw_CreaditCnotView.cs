@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+namespace TorbeTra.ViewModels
+{
+    /// <summary>
+    /// Row returned by its operation's procedure.
+    /// </summary>
+    public class vw_CreaditCnotView
+    {
+    }
+}
