@@ -102,20 +102,46 @@ sealed partial class Session
         (new Regex(@"\bGETDATE\s*\(\s*\)", RegexOptions.IgnoreCase), "datetime('now','localtime')"),
         (new Regex(@"\bLEN\s*\(", RegexOptions.IgnoreCase), "LENGTH("),
         (new Regex(@"\bSCOPE_IDENTITY\s*\(\s*\)|@@IDENTITY\b", RegexOptions.IgnoreCase), "last_insert_rowid()"),
+        // OperationService: date parts, PATINDEX(p, x) > 0 (SQLite's like(p, x) gives 1 on a match), CONVERT(VARCHAR, d, 103)
+        (new Regex(@"\bYEAR\s*\(", RegexOptions.IgnoreCase), "0+strftime('%Y',"),
+        (new Regex(@"\bMONTH\s*\(", RegexOptions.IgnoreCase), "0+strftime('%m',"),
+        (new Regex(@"\bDAY\s*\(", RegexOptions.IgnoreCase), "0+strftime('%d',"),
+        (new Regex(@"\bPATINDEX\s*\(", RegexOptions.IgnoreCase), "like("),
+        (new Regex(@"\bCONVERT\s*\(\s*N?VARCHAR\s*(?:\(\s*\d+\s*\))?\s*,\s*([^(),]+?)\s*,\s*103\s*\)", RegexOptions.IgnoreCase), "strftime('%d/%m/%Y',$1)"),
     };
+
+    // A 'dd MMM yyyy' literal is a date to SQL Server: it becomes the stored form 'yyyy-MM-dd 00:00:00'.
+    static readonly Regex DateLiteral = new Regex(@"^\d{1,2} [A-Za-z]{3} \d{4}$");
 
     public static string Rewrite(string sql)
     {
         var toks = Lexer.Lex(sql);
         var parts = new List<(string text, bool code)>();
         var limits = new Dictionary<int, string>();
+        var alias = new Dictionary<int, string>(); // depth -> alias of the select-list item being read
+        var selects = new HashSet<int>();          // depths whose select list is being read
+        bool itemStart = false;
         int depth = 0;
         Tok Sig(int k, int step) { for (k += step; k >= 0 && k < toks.Count; k += step) if (toks[k].K != TK.WS && toks[k].K != TK.Comment) return toks[k]; return null; }
         for (int k = 0; k < toks.Count; k++)
         {
             var t = toks[k];
+            if (t.K != TK.WS && t.K != TK.Comment && itemStart && !t.Is("DISTINCT"))
+            {
+                // T-SQL `SELECT alias = expr` becomes `expr AS alias`
+                itemStart = false;
+                int eq = k + 1; while (eq < toks.Count && toks[eq].K is TK.WS or TK.Comment) eq++;
+                if (t.K == TK.Ident && eq < toks.Count && toks[eq].IsSym('=')) { alias[depth] = t.Text; k = eq; continue; }
+            }
+            if (t.K == TK.Str && DateLiteral.IsMatch(t.Val) && DateTime.TryParseExact(t.Val, "d MMM yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date))
+            { parts.Add(("'" + date.ToString("yyyy-MM-dd 00:00:00") + "'", false)); continue; }
             if (t.K == TK.Str) { parts.Add((t.N ? t.Text.Substring(1) : t.Text, false)); continue; }
             if (t.K == TK.Comment) { parts.Add((t.Text, false)); continue; }
+            if (selects.Contains(depth) && (t.IsSym(',') || t.IsSym(')') || t.IsSym(';') || t.Is("FROM") || t.Is("INTO") || t.Is("UNION") || t.Is("EXCEPT") || t.Is("INTERSECT")))
+            {
+                if (alias.Remove(depth, out var name)) parts.Add((" AS " + name + " ", true));
+                if (t.IsSym(',')) itemStart = true; else selects.Remove(depth);
+            }
             if (t.IsSym('+') && (Sig(k, -1)?.K == TK.Str || Sig(k, 1)?.K == TK.Str)) { parts.Add(("||", true)); continue; }
             if (t.IsSym('(')) depth++;
             if (t.IsSym(')') && limits.Remove(depth, out var lim)) parts.Add((" LIMIT " + lim + " ", true));
@@ -123,6 +149,7 @@ sealed partial class Session
             parts.Add((t.Text, true));
             if (t.Is("SELECT"))
             {
+                selects.Add(depth); itemStart = true;
                 // SELECT [DISTINCT] TOP n | TOP (expr)
                 int j = k + 1;
                 while (j < toks.Count && toks[j].K == TK.WS) j++;
@@ -138,6 +165,7 @@ sealed partial class Session
                 k = end;
             }
         }
+        if (alias.Remove(0, out var final)) parts.Add((" AS " + final, true));
         if (limits.TryGetValue(0, out var last)) parts.Add((" LIMIT " + last, true));
         var sb = new StringBuilder();
         for (int p = 0; p < parts.Count;)
