@@ -518,7 +518,7 @@ CREATE TABLE lannedor_taxrebate (
     enddate DATETIME
 );
 INSERT INTO lannedor_taxrebate VALUES ('GTA', '2', 75, 750, '2012-04-01 00:00:00', '2017-06-30 00:00:00');
-CREATE TABLE lannedor_master_holiday_datewise (hday_date DATETIME, hday_loc NVARCHAR(200), hday_desc NVARCHAR(100));
+CREATE TABLE lannedor_master_holiday_datewise (hday_date DATETIME, hday_loc NVARCHAR(200));
 CREATE TABLE lannedor_master_holiday_daywise (day_name NVARCHAR(10), hday_loc NVARCHAR(200));
-INSERT INTO lannedor_master_holiday_datewise VALUES ('2024-08-15 00:00:00', 'ALL', 'Independence Day'), ('2024-08-16 00:00:00', 'DEL,NOI', 'Local holiday');
+INSERT INTO lannedor_master_holiday_datewise VALUES ('2024-08-15 00:00:00', 'ALL'), ('2024-08-16 00:00:00', 'DEL,NOI');
 INSERT INTO lannedor_master_holiday_daywise VALUES ('SUNDAY', 'ALL');
