@@ -115,7 +115,14 @@ sealed partial class Session
         (new Regex(@"\bCONVERT\s*\(\s*N?VARCHAR\s*(?:\(\s*\w+\s*\))?\s*,\s*([\w.]+)\s*,\s*106\s*\)", RegexOptions.IgnoreCase),
             "(strftime('%d',$1)||' '||substr('JanFebMarAprMayJunJulAugSepOctNovDec',strftime('%m',$1)*3-2,3)||' '||strftime('%Y',$1))"),
         (new Regex(@"(?<=\bSELECT\s+)(MAX|MIN|SUM|COUNT|AVG)\s*\(([^()]*)\)(?=\s+FROM\b)", RegexOptions.IgnoreCase), "$1($2) AS \"\""),
+        // OperationService: date parts
+        (new Regex(@"\bYEAR\s*\(", RegexOptions.IgnoreCase), "0+strftime('%Y',"),
+        (new Regex(@"\bMONTH\s*\(", RegexOptions.IgnoreCase), "0+strftime('%m',"),
+        (new Regex(@"\bDAY\s*\(", RegexOptions.IgnoreCase), "0+strftime('%d',"),
     };
+
+    // A 'dd MMM yyyy' literal is a date to SQL Server: it becomes the stored form 'yyyy-MM-dd 00:00:00'.
+    static readonly Regex DateLiteral = new Regex(@"^\d{1,2} [A-Za-z]{3} \d{4}$");
 
     public static string Rewrite(string sql)
     {
@@ -132,6 +139,8 @@ sealed partial class Session
         for (int k = 0; k < toks.Count; k++)
         {
             var t = toks[k];
+            if (t.K == TK.Str && DateLiteral.IsMatch(t.Val) && DateTime.TryParseExact(t.Val, "d MMM yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date))
+            { parts.Add(("'" + date.ToString("yyyy-MM-dd 00:00:00") + "'", false)); continue; }
             if (t.K == TK.Str) { parts.Add((t.N ? t.Text.Substring(1) : t.Text, false)); continue; }
             if (t.K == TK.Comment) { parts.Add((t.Text, false)); continue; }
             if (t.IsSym('+') && (Sig(k, -1)?.K == TK.Str || Sig(k, 1)?.K == TK.Str)) { parts.Add(("||", true)); continue; }

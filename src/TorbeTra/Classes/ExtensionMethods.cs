@@ -1,14 +1,12 @@
-using System;
-
 namespace TorbeTra.Classes
 {
-    // String helpers of the services (written from their callers).
     public static class ExtensionMethods
     {
-        // The callers splice the text (an XML document) into a quoted T-SQL literal: a quote in it is doubled.
+        // Escapes the characters that would break an XML string sent inside a quoted SQL literal
+        // (the same replacements the callers write out by hand elsewhere).
         public static string ReplaceSpecialCharacters(this string value)
         {
-            return value == null ? null : value.Replace("'", "''");
+            return value == null ? null : value.Replace("&", "&amp;").Replace("'", "&#39;").Replace("’", "&#39;");
         }
     }
 }

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 namespace JalleRel.Models
 {
     /// <summary>
-    /// Voucher tracker row; filled only from the view.
+    /// Row returned by its operation's procedure.
     /// </summary>
-    public class vw_VoucherTracker
+    public class ChallanCharges
     {
     }
 }

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 namespace TorbeTra.ViewModels
 {
     /// <summary>
-    /// Loading sheet docket row; filled only from the procedures.
+    /// Row returned by its operation's procedure.
     /// </summary>
-    public class LoadingSheetDatatable
+    public class vw_CreaditCnotViewList
     {
     }
 }
