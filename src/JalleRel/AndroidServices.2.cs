@@ -9,7 +9,6 @@ using System.Data.SqlClient;
 using System.IO;
 using TorbeTra.ViewModels;
 using TorbeTra.Classes;
-using TorbeTra.Models;
 using Newtonsoft.Json;
 using System.Web.Script.Serialization;
 using System.ServiceModel.Web;

@@ -530,16 +530,6 @@ namespace JalleRel
             return oFareyeDRSGenerationResponse.status;
         }
 
-        /// <summary>
-        /// Doubles every single quote and turns null into an empty string, so a value can sit
-        /// inside a single-quoted argument of the EXEC strings built in this file. For example
-        /// O'Neil becomes O''Neil.
-        /// </summary>
-        private static string SqlQuote(object value)
-        {
-            return value == null ? "" : value.ToString().Replace("'", "''");
-        }
-
     }
 
 }

@@ -10,5 +10,13 @@ namespace JalleRel.Models
     {
         public string OriginLat { get; set; }
         public string OriginLong { get; set; }
+        public string BRCD { get; set; }
+        public string EntryBy { get; set; }
+        public string PRQNo { get; set; }
+        public string CustomerCode { get; set; }
+        public string Status { get; set; }
+        public string VehicleNo { get; set; }
+        public string DriverID { get; set; }
+        public string DriverName { get; set; }
     }
 }

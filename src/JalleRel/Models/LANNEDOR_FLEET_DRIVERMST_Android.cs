@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+
+namespace JalleRel.Models
+{
+    /// <summary>
+    /// Driver app login row. FirstTimeLogin is 1 on a driver's first login.
+    /// </summary>
+    public class LANNEDOR_FLEET_DRIVERMST_Android
+    {
+        public int FirstTimeLogin { get; set; }
+    }
+}

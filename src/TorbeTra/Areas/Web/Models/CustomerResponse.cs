@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+namespace TorbeTra.Areas.Web.Models
+{
+    /// <summary>
+    /// Customer search row; passed through as the procedure returns it.
+    /// </summary>
+    public class CustomerResponse
+    {
+    }
+}
