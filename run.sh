@@ -6,6 +6,7 @@ set -euo pipefail
 ROOT="$(cd "$(dirname "$0")" && pwd)"
 RUN="$ROOT/.run"
 MODE="${1:-start}"
+cd "$ROOT"  # the folders in Web.config appSettings are relative to the root
 mkdir -p "$RUN" "$ROOT/src/JalleRel/App_Data"
 export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 
@@ -33,6 +34,10 @@ dotnet build "$ROOT/stubs/SqlServer/SqlServer.csproj" -nologo -v q -c Release -o
 echo "== start"
 dotnet "$ROOT/stubs/SqlServer/bin/out/SqlServer.dll" >"$RUN/sqlserver.log" 2>&1 & PIDS+=($!)
 wait_for 127.0.0.1 1433 30 "SQL Server stand-in"
+python3 "$ROOT/stubs/Gps/gps.py" 8461 >"$RUN/gps.log" 2>&1 & PIDS+=($!)
+python3 "$ROOT/stubs/Fcm/fcm.py" 8462 >"$RUN/fcm.log" 2>&1 & PIDS+=($!)
+wait_for 127.0.0.1 8461 30 "GPS stand-in"
+wait_for 127.0.0.1 8462 30 "push notification stand-in"
 
 rm -f "$RUN/fastcgi.sock"
 fastcgi-mono-server4 /applications=/:"$ROOT/src/JalleRel" /socket=unix /filename="$RUN/fastcgi.sock" \

@@ -515,7 +515,7 @@ public partial class AndroidServices : IAndroidServices
         try
         {
             string serverKey = "<fcm-server-key>";
-            var webRequest = WebRequest.Create("https://fcm.googleapis.com/fcm/send");
+            var webRequest = WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["FCMSendURL"]);
 
             webRequest.Method = "post";
             webRequest.ContentType = "application/json";

@@ -321,7 +321,7 @@ namespace JalleRel
                     byte[] filedata = parser.FileContents;
                     tmpImage = byteArrayToImage(filedata);
 
-                    string ImagesFolder = "E:\\Projects\\DALDAZA\\DALDAZA Service\\Service\\Images\\";
+                    string ImagesFolder = ConfigurationManager.AppSettings["ServiceImages"];
                     string FolderPath = ImagesFolder + DocNoForDocument;
                     string FilePath = FolderPath + "\\" + filePath;
                     if (!IsUnderFolder(ImagesFolder, FolderPath) || !IsUnderFolder(FolderPath, FilePath))

@@ -15,7 +15,7 @@ namespace JalleRel
         public System.IO.Stream Vehicle_Driver_List(string UserName, string PrqNo)
         {
             var Check_PRQ = Get_PRQ_List(null, null, PrqNo, null, null, null, null, null, null, null, null, null).First();
-            string URL = "http://203.0.113.10/otherapi/nearestvehicleget.php?Gps_latitude=" + Check_PRQ.OriginLat + "&Gps_longitude=" + Check_PRQ.OriginLong + "";            
+            string URL = System.Configuration.ConfigurationManager.AppSettings["NearestVehicleURL"] + "?Gps_latitude=" + Check_PRQ.OriginLat + "&Gps_longitude=" + Check_PRQ.OriginLong + "";            
             string JsonData = GetVehicleList(URL);
             System.Collections.Generic.SortedList<string, object> datanew_dddd = new System.Collections.Generic.SortedList<string, object>();
             System.Web.Script.Serialization.JavaScriptSerializer js_dddd = new System.Web.Script.Serialization.JavaScriptSerializer();
@@ -35,7 +35,7 @@ namespace JalleRel
                     VehNo = VehNo + "," + item.Veh_reg;
                 }
             }
-            string URL1 = "http://203.0.113.11/mobileapp/vehilestatus_daldaza.php?veh_reg=" + VehNo + "";
+            string URL1 = System.Configuration.ConfigurationManager.AppSettings["VehicleStatusURL"] + "?veh_reg=" + VehNo + "";
             string vehileData = GetVehicleList(URL1);
             System.Collections.Generic.SortedList<string, object> datanew_ddd = new System.Collections.Generic.SortedList<string, object>();
             System.Web.Script.Serialization.JavaScriptSerializer js_ddd = new System.Web.Script.Serialization.JavaScriptSerializer();
@@ -409,7 +409,7 @@ namespace JalleRel
                     string FileName;
                     if (UploadFileType != "image/jpeg")
                     {
-                        System.IO.FileStream fs = new System.IO.FileStream("D:\\Code\\DALDAZA_Live\\Images\\FMScanDocument\\" + Miniimage, System.IO.FileMode.Create);
+                        System.IO.FileStream fs = new System.IO.FileStream(System.Configuration.ConfigurationManager.AppSettings["FMScanDocument"] + Miniimage, System.IO.FileMode.Create);
                         byte[] bytes = test;
                         int read;
                         int total = 0;
@@ -427,7 +427,7 @@ namespace JalleRel
                     else
                     {
                         img = byteArrayToImage(test);
-                        FileName = "D:\\Code\\DALDAZA_Live\\Images\\FMScanDocument\\" + Miniimage;
+                        FileName = System.Configuration.ConfigurationManager.AppSettings["FMScanDocument"] + Miniimage;
                         img.Save(FileName);
                     }
                     FileName = "http://203.0.113.12:5299/TestImage/" + Miniimage;

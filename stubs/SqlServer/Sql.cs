@@ -102,6 +102,10 @@ sealed partial class Session
         (new Regex(@"\bGETDATE\s*\(\s*\)", RegexOptions.IgnoreCase), "datetime('now','localtime')"),
         (new Regex(@"\bLEN\s*\(", RegexOptions.IgnoreCase), "LENGTH("),
         (new Regex(@"\bSCOPE_IDENTITY\s*\(\s*\)|@@IDENTITY\b", RegexOptions.IgnoreCase), "last_insert_rowid()"),
+        // SELECT x.CNT FROM T a CROSS APPLY(SELECT COUNT(*) AS CNT FROM T2 b WHERE <cond> AND b.Col='v') x (AndroidServices,
+        // DRS delivery): SQLite has no APPLY, so the counts by Col go into a JSON object read at 'v' (the literal follows)
+        (new Regex(@"\bSELECT\s+(\w+)\.(\w+)\s+FROM\s+(\w+)\s+(\w+)\s+CROSS\s+APPLY\s*\(\s*SELECT\s+COUNT\(\*\)\s+AS\s+\2\s+FROM\s+(\w+)\s+(\w+)\s+WHERE\s+(.+?)\s+AND\s+\6\.(\w+)\s*=\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline),
+            "SELECT IFNULL($1.value, 0) AS $2 FROM $3 $4 LEFT JOIN json_each((SELECT json_group_object(IFNULL($8, ''), c) FROM (SELECT $6.$8, COUNT(*) AS c FROM $5 $6 WHERE $7 GROUP BY $6.$8) $6) -> "),
     };
 
     public static string Rewrite(string sql)

@@ -621,3 +621,241 @@ SELECT Id, Level, UserId, DiscPer
 FROM OBLELIN_Master_QuotationDiscountLayer
 ORDER BY Level, Id;
 GO
+
+-- AndroidServices
+CREATE PROCEDURE USP_Check_ImeiValidation @UserName, @IMEINumber
+AS
+SELECT COUNT(*) AS Flag FROM LanneDor_User_IMEI WHERE UserId = TRIM(@UserName) AND IMEINo = @IMEINumber;
+GO
+
+-- columns read by position: 0 BrachName, 1 UserId, 2 User_Type, 4 BranchCode, 5 Name, 8 EmpId, 10 EmailId, 11 PhoneNo
+CREATE PROCEDURE USP_LoginUser @UserId, @Password
+AS
+SELECT l.LocName AS BrachName, u.UserId, u.User_Type, u.CompanyCode, u.BranchCode, u.Name, u.Menu_1, u.Menu_2, u.EmpId, u.ActiveFlag, u.EmailId, u.PhoneNo
+FROM LanneDor_Master_Users u
+LEFT JOIN lannedor_location l ON l.LocCode = u.BranchCode
+WHERE u.UserId = @UserId AND u.userpwd = @Password AND u.ActiveFlag = 'Y';
+GO
+
+CREATE PROCEDURE USP_User_Update_Password @UserName, @NewPass
+AS
+UPDATE lannedor_CUSTHDR SET CUSTPASS = @NewPass, FirstTimeLogin = 0 WHERE CUSTCD = @UserName;
+SELECT CUSTCD, CUSTNM, custcat, FirstTimeLogin FROM lannedor_CUSTHDR WHERE CUSTCD = @UserName;
+GO
+
+CREATE PROCEDURE USP_User_Details @UserName, @Pass
+AS
+SELECT CUSTCD, CUSTNM, custcat, FirstTimeLogin FROM lannedor_CUSTHDR WHERE CUSTCD = @UserName AND CUSTPASS = @Pass;
+GO
+
+CREATE PROCEDURE USP_Change_CustPass @CUSTCD, @CUSTPASS, @UserName, @Location, @Company, @IMEINo
+AS
+UPDATE lannedor_CUSTHDR SET CUSTPASS = @CUSTPASS, FirstTimeLogin = 0 WHERE CUSTCD = @CUSTCD AND COALESCE(@CUSTPASS, '') <> '';
+SELECT CASE WHEN EXISTS (SELECT 1 FROM lannedor_CUSTHDR WHERE CUSTCD = @CUSTCD AND CUSTPASS = @CUSTPASS) THEN '1' ELSE '0' END AS Status,
+    CASE WHEN EXISTS (SELECT 1 FROM lannedor_CUSTHDR WHERE CUSTCD = @CUSTCD AND CUSTPASS = @CUSTPASS) THEN 'Password Changed Successfully' ELSE 'Customer Not Found' END AS Message;
+GO
+
+CREATE PROCEDURE USP_CustAPKVersion
+AS
+SELECT CodeType, CodeId, CodeDesc FROM Lannedor_Master_General WHERE CodeType = 'APKVersion';
+GO
+
+CREATE PROCEDURE Lannedor_SP_FM_ScanDocuments_new_Android @Mode, @DocumentNo, @DOCKNO, @Flag, @ImagePath, @Remarks, @RefNo, @DocType
+AS
+INSERT INTO Lannedor_FM_Scan_Documents (DocumentNo, DOCKNO, DocumentPath, RefNo, DocType, EntryDate)
+VALUES (@DocumentNo, @DOCKNO, @ImagePath, @RefNo, @DocType, datetime('now', 'localtime'));
+SELECT 'Done' AS Status;
+GO
+
+CREATE PROCEDURE USP_Get_Document @DOCKNO
+AS
+SELECT DOCKNO, (SELECT CodeDesc FROM Lannedor_Master_General WHERE CodeType = 'PODLink') || DocumentPath AS PODLink
+FROM Lannedor_FM_Scan_Documents WHERE DOCKNO = @DOCKNO ORDER BY ID DESC LIMIT 1;
+GO
+
+CREATE PROCEDURE USP_Get_Android_PodList @BRCD, @UserName, @CompanyCode, @FromDate, @ToDate, @GCNo
+AS
+SELECT DOCKNO, (SELECT CodeDesc FROM Lannedor_Master_General WHERE CodeType = 'PODLink') || DocumentPath AS PODLink
+FROM Lannedor_FM_Scan_Documents
+WHERE (COALESCE(@GCNo, '') = '' OR DOCKNO = @GCNo)
+  AND (COALESCE(@FromDate, '') = '' OR date(EntryDate) >= @FromDate)
+  AND (COALESCE(@ToDate, '') = '' OR date(EntryDate) <= @ToDate)
+ORDER BY ID;
+GO
+
+CREATE PROCEDURE USP_Tracking_Details @DOCKNO
+AS
+SELECT t.DOCKNO, t.sourcehb, t.ACTIVITY, t.ASDTDate, t.ASDTTime, t.tobh_code, t.TRACK_CODE,
+    (SELECT (SELECT CodeDesc FROM Lannedor_Master_General WHERE CodeType = 'PODLink') || s.DocumentPath FROM Lannedor_FM_Scan_Documents s WHERE s.DOCKNO = t.DOCKNO ORDER BY s.ID DESC LIMIT 1) AS PODLink
+FROM lannedor_docket_tracking t WHERE t.DOCKNO = @DOCKNO ORDER BY t.ID;
+GO
+
+CREATE PROCEDURE USP_GetTracking @DOCKNO
+AS
+SELECT d.DOCKNO, d.DOCKDT AS PICKUP_DATE, '' AS ORDER_NO, t.ACTIVITY AS CURRENT_STATUS, t.TRACK_CODE AS CURRENT_STATUS_CODE, t.sourcehb AS CURRENT_LOCATION,
+    '' AS DELIVERED_ON, '' AS DELIVERED_TIME, '' AS DELIVERED_TO, '' AS REMARKS, '' AS CSGE_NAME, '' AS CONTACT_NO, '' AS CSGE_ADDR, '' AS CITY, '' AS PINCODE,
+    '' AS PAYMENT, '' AS VALUE_OF_SHIPMENT, '' AS SAID_TO_CONTAIN, d.ORGNCD AS ORIGIN, d.DESTCD AS DESTINATION, d.PKGSNO AS NO_OF_PIECES, d.ACTUWT AS WEIGHT,
+    '' AS RTO_ON, '' AS RTO_REASON, '' AS NDR_REASON, '' AS NDR_DATE, '' AS RELATION, d.EntryBy AS CLIENTCODE, c.CUSTNM AS CLIENTNAME
+FROM lannedor_docket d
+LEFT JOIN lannedor_docket_tracking t ON t.ID = (SELECT MAX(ID) FROM lannedor_docket_tracking WHERE DOCKNO = d.DOCKNO)
+LEFT JOIN lannedor_CUSTHDR c ON c.CUSTCD = d.EntryBy
+WHERE d.DOCKNO = @DOCKNO;
+GO
+
+-- the label columns by position: 0 date, 1-2 docket and suffix, 4 origin, 6 destination, 16 pieces, 17 label image, 18 barcode text
+CREATE PROCEDURE USP_WebSiteTracking_Details @Dockno, @id
+AS
+SELECT d.DOCKDT AS PICKUP_DATE, d.DOCKNO, d.DOCKSF, '' AS ORDER_NO, d.ORGNCD AS ORIGIN, '' AS CSGE_NAME, d.DESTCD AS DESTINATION, '' AS CITY, '' AS PINCODE,
+    t.ACTIVITY AS CURRENT_STATUS, t.sourcehb AS CURRENT_LOCATION, '' AS DELIVERED_ON, '' AS DELIVERED_TO, '' AS PAYMENT, d.ACTUWT AS WEIGHT,
+    c.CUSTNM AS CLIENTNAME, d.PKGSNO AS NO_OF_PIECES, '' AS LABEL, d.DOCKNO AS BARCODE
+FROM lannedor_docket d
+LEFT JOIN lannedor_docket_tracking t ON t.ID = (SELECT MAX(ID) FROM lannedor_docket_tracking WHERE DOCKNO = d.DOCKNO)
+LEFT JOIN lannedor_CUSTHDR c ON c.CUSTCD = d.EntryBy
+WHERE d.DOCKNO = @Dockno;
+GO
+
+CREATE PROCEDURE Usp_GetQuickDocketDestinationLocation
+AS
+SELECT LocCode, LocName FROM lannedor_location WHERE ActiveFlag = 'Y' ORDER BY LocCode;
+GO
+
+-- books a docket from <quick><docket>: docket number, one barcode serial a package, the booking event
+CREATE PROCEDURE USP_ANDROID_QUICK_DOCKET_ENTRY @Xml, @EntryBy, @CompanyCode, @Brcd
+AS
+INSERT INTO lannedor_docket (DOCKNO, DOCKSF, DOCKDT, StationCode, ORGNCD, DESTCD, PKGSNO, ACTUWT, EntryBy, CompanyCode)
+SELECT 'Q' || printf('%07d', (SELECT COUNT(*) FROM lannedor_docket) + 1), '.', datetime('now', 'localtime'),
+    xml_value(@Xml, '/quick/docket/StationCode'), xml_value(@Xml, '/quick/docket/orgncd'), xml_value(@Xml, '/quick/docket/destcd'),
+    CAST(xml_value(@Xml, '/quick/docket/pkgsno') AS INTEGER), CAST(xml_value(@Xml, '/quick/docket/actuwt') AS REAL), @EntryBy, @CompanyCode
+WHERE CAST(xml_value(@Xml, '/quick/docket/pkgsno') AS INTEGER) > 0;
+INSERT INTO lannedor_docket_barcode (DockNo, BCSerialNo, StationCode, PkgSrNo, ORGNCD, REASSIGN_DESTCD, PKGSNO)
+SELECT d.DOCKNO, d.DOCKNO || printf('%03d', n.i), d.StationCode, n.i, d.ORGNCD, d.DESTCD, d.PKGSNO
+FROM (SELECT * FROM lannedor_docket ORDER BY rowid DESC LIMIT 1) d
+JOIN (WITH RECURSIVE k(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM k WHERE i < CAST(xml_value(@Xml, '/quick/docket/pkgsno') AS INTEGER)) SELECT i FROM k) n ON n.i <= d.PKGSNO
+WHERE CAST(xml_value(@Xml, '/quick/docket/pkgsno') AS INTEGER) > 0 AND NOT EXISTS (SELECT 1 FROM lannedor_docket_barcode b WHERE b.DockNo = d.DOCKNO);
+INSERT INTO lannedor_docket_tracking (DOCKNO, sourcehb, ACTIVITY, ASDTDate, ASDTTime, tobh_code, TRACK_CODE)
+SELECT d.DOCKNO, d.ORGNCD, 'DOCKET BOOKED', date(d.DOCKDT), time(d.DOCKDT), d.DESTCD, 'BKG'
+FROM (SELECT * FROM lannedor_docket ORDER BY rowid DESC LIMIT 1) d
+WHERE CAST(xml_value(@Xml, '/quick/docket/pkgsno') AS INTEGER) > 0 AND NOT EXISTS (SELECT 1 FROM lannedor_docket_tracking t WHERE t.DOCKNO = d.DOCKNO);
+SELECT CASE WHEN CAST(xml_value(@Xml, '/quick/docket/pkgsno') AS INTEGER) > 0 THEN '1' ELSE '0' END AS Success,
+    CASE WHEN CAST(xml_value(@Xml, '/quick/docket/pkgsno') AS INTEGER) > 0 THEN 'Docket Generated Successfully' ELSE 'Please Enter No Of Packages' END AS Message,
+    CASE WHEN CAST(xml_value(@Xml, '/quick/docket/pkgsno') AS INTEGER) > 0 THEN (SELECT DOCKNO FROM lannedor_docket ORDER BY rowid DESC LIMIT 1) END AS DockNo;
+SELECT DockNo, BCSerialNo, StationCode, PkgSrNo, ORGNCD, REASSIGN_DESTCD, PKGSNO FROM lannedor_docket_barcode
+WHERE CAST(xml_value(@Xml, '/quick/docket/pkgsno') AS INTEGER) > 0 AND DockNo = (SELECT DOCKNO FROM lannedor_docket ORDER BY rowid DESC LIMIT 1)
+ORDER BY PkgSrNo;
+GO
+
+-- dashboard: dockets booked from a branch, by destination
+CREATE PROCEDURE USP_Dashboard_DocketCount @BRCD, @Group
+AS
+SELECT DESTCD, COUNT(*) AS Dockets, SUM(PKGSNO) AS Packages FROM lannedor_docket WHERE ORGNCD = @BRCD GROUP BY DESTCD ORDER BY DESTCD;
+GO
+
+CREATE PROCEDURE USP_PincodeMaster_List
+AS
+SELECT pincode, statecode, cityname, Area, ActiveFlag FROM lannedor_pincode_master ORDER BY pincode;
+GO
+
+CREATE PROCEDURE USP_GetCustomerPincodeMapping @CustomerCode, @Pincode
+AS
+SELECT pincode AS Pincode, cityname, statecode FROM lannedor_pincode_master WHERE pincode = @Pincode AND ActiveFlag = 'Y';
+SELECT CustomerCode, Pincode FROM OBLELIN_Customer_Pincode_Mapping WHERE CustomerCode = @CustomerCode AND Pincode = @Pincode;
+GO
+
+CREATE PROCEDURE Usp_Submit_Pickup_Request @Xml, @BRCD, @EntryBy, @FinYear
+AS
+INSERT INTO OBLELIN_PickupRequest (PRQNo, CustomerCode, BRCD, EntryBy, OriginLat, OriginLong, Status, EntryDate)
+SELECT 'PRQ' || @BRCD || printf('%05d', (SELECT COUNT(*) FROM OBLELIN_PickupRequest) + 1),
+    COALESCE(NULLIF(xml_value(@Xml, '/OBLELINPickupRequest/CustomerCode'), ''), @EntryBy), @BRCD, @EntryBy,
+    xml_value(@Xml, '/OBLELINPickupRequest/OriginLat'), xml_value(@Xml, '/OBLELINPickupRequest/OriginLong'), 'OPEN', datetime('now', 'localtime')
+WHERE xml_count(@Xml, '/OBLELINPickupRequest') > 0;
+SELECT CASE WHEN xml_count(@Xml, '/OBLELINPickupRequest') > 0 THEN 1 ELSE 0 END AS STATUS,
+    CASE WHEN xml_count(@Xml, '/OBLELINPickupRequest') > 0 THEN 'DONE' ELSE 'Pickup Request Not Found' END AS MESSAGE,
+    CASE WHEN xml_count(@Xml, '/OBLELINPickupRequest') > 0 THEN (SELECT PRQNo FROM OBLELIN_PickupRequest ORDER BY rowid DESC LIMIT 1) END AS PRQNO;
+SELECT PRQNo, CustomerCode, BRCD, EntryBy, OriginLat, OriginLong, Status, VehicleNo, DriverID, DriverName
+FROM OBLELIN_PickupRequest WHERE xml_count(@Xml, '/OBLELINPickupRequest') > 0 AND rowid = (SELECT MAX(rowid) FROM OBLELIN_PickupRequest);
+GO
+
+CREATE PROCEDURE USP_Get_PRQ_List @FromDate, @ToDate, @PRQNo, @CustomerCode, @Driver, @SuperVisor, @BRCD, @UserName, @CompanyCode, @IMEINo, @Status, @CustType
+AS
+SELECT PRQNo, CustomerCode, BRCD, EntryBy, OriginLat, OriginLong, Status, VehicleNo, DriverID, DriverName
+FROM OBLELIN_PickupRequest
+WHERE (COALESCE(@PRQNo, '') = '' OR PRQNo = @PRQNo)
+  AND (COALESCE(@CustomerCode, '') = '' OR CustomerCode = @CustomerCode)
+  AND (COALESCE(@Driver, '') = '' OR DriverID = @Driver)
+  AND (COALESCE(@Status, '') = '' OR Status = @Status)
+  AND (COALESCE(@BRCD, '') = '' OR BRCD = @BRCD)
+  AND (COALESCE(@FromDate, '') = '' OR date(EntryDate) >= @FromDate)
+  AND (COALESCE(@ToDate, '') = '' OR date(EntryDate) <= @ToDate)
+ORDER BY rowid DESC;
+GO
+
+CREATE PROCEDURE Usp_Submit_Notification_Token @Xml, @EntryBy
+AS
+INSERT INTO OBLELIN_Notification_Token (EntryBy, TokenNo, EntryDate)
+SELECT @EntryBy, xml_value(@Xml, '/NotiFication/Obj_NotiFication/TokenNo'), datetime('now', 'localtime')
+WHERE COALESCE(xml_value(@Xml, '/NotiFication/Obj_NotiFication/TokenNo'), '') <> ''
+  AND NOT EXISTS (SELECT 1 FROM OBLELIN_Notification_Token WHERE EntryBy = @EntryBy AND TokenNo = xml_value(@Xml, '/NotiFication/Obj_NotiFication/TokenNo'));
+SELECT CASE WHEN COALESCE(xml_value(@Xml, '/NotiFication/Obj_NotiFication/TokenNo'), '') <> '' THEN '1' ELSE '0' END AS STATUS,
+    CASE WHEN COALESCE(xml_value(@Xml, '/NotiFication/Obj_NotiFication/TokenNo'), '') <> '' THEN 'DONE' ELSE 'Token Not Found' END AS MESSAGE;
+GO
+
+-- the tokens of a user, comma separated in one row
+CREATE PROCEDURE USP_Get_Notification_Token_List @UserID
+AS
+SELECT group_concat(TokenNo, ',') AS TokenNo FROM (SELECT TokenNo FROM OBLELIN_Notification_Token WHERE EntryBy = @UserID ORDER BY ID);
+GO
+
+-- the vehicles of the GPS status list (nearest first, as the service sends them)
+CREATE PROCEDURE USP_Get_Vehicle_Driver_List @UserName, @PrqNo, @Vehicle, @XML
+AS
+SELECT xml_value(@XML, '//vehicleStatuslist[' || x.i || ']/Veh_reg') AS VEHNO,
+    xml_value(@XML, '//vehicleStatuslist[' || x.i || ']/Latitude') AS Latitude,
+    xml_value(@XML, '//vehicleStatuslist[' || x.i || ']/Longitude') AS Longitude
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '//vehicleStatuslist')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '//vehicleStatuslist')
+ORDER BY x.i;
+GO
+
+CREATE PROCEDURE USP_Vehicle_Driver_Assign_PRQ @VehicleNo, @AssignBy, @DriverID, @DriverName, @PRQNo
+AS
+UPDATE OBLELIN_PickupRequest SET VehicleNo = @VehicleNo, DriverID = @DriverID, DriverName = @DriverName, AssignBy = @AssignBy, Status = 'ASSIGNED'
+WHERE PRQNo = @PRQNo;
+SELECT CASE WHEN EXISTS (SELECT 1 FROM OBLELIN_PickupRequest WHERE PRQNo = @PRQNo) THEN 'Vehicle And Driver Assigned' ELSE 'PRQ Not Found' END AS Message,
+    CASE WHEN EXISTS (SELECT 1 FROM OBLELIN_PickupRequest WHERE PRQNo = @PRQNo) THEN '1' ELSE '0' END AS Statuss;
+GO
+
+CREATE PROCEDURE USP_GetDriver_AssignPRQList @DriverID, @UserName, @BRCD, @PRQNo
+AS
+SELECT PRQNo, CustomerCode, BRCD, EntryBy, OriginLat, OriginLong, Status, VehicleNo, DriverID, DriverName
+FROM OBLELIN_PickupRequest
+WHERE DriverID = @DriverID AND Status = 'ASSIGNED' AND (COALESCE(@PRQNo, '') = '' OR PRQNo = @PRQNo)
+ORDER BY PRQNo;
+GO
+
+CREATE PROCEDURE Usp_LPNBarcodeSubmit @Xml, @BRCD, @UserName, @CompanyCode
+AS
+INSERT INTO OBLELIN_LPN_Document (LPNNo, DocumentNo, BRCD, EntryBy, CompanyCode, EntryDate)
+SELECT xml_value(@Xml, '/quick/LPNNo[' || x.i || ']/lpnno'), xml_value(@Xml, '/quick/LPNNo[' || x.i || ']/Document'), @BRCD, @UserName, @CompanyCode, datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml, '/quick/LPNNo')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml, '/quick/LPNNo') AND xml_count(@Xml, '/quick/LPNNo') > 0;
+SELECT '1' AS Status,
+    (SELECT COUNT(*) FROM OBLELIN_LPN_Document WHERE LPNNo = xml_value(@Xml, '/quick/LPNNo[1]/lpnno')) || ' Document(s) Scanned For LPN ' || xml_value(@Xml, '/quick/LPNNo[1]/lpnno') AS Message;
+GO
+
+CREATE PROCEDURE USP_Get_DRS_Docket_Detais @DRSNO, @BRCD, @UserName, @CompanyCode, @FromDate, @ToDate, @IMEINo
+AS
+SELECT DOCKNO, DOCKSF, DRS FROM LanneDor_Trans_Docket_Status WHERE DRS = @DRSNO AND Delivered = 'N' ORDER BY DOCKNO;
+GO
+
+-- <root><DRS>: marks the docket delivered on its DRS; the second column is '1' when it is
+CREATE PROCEDURE usp_XML_DRS_Update_Single_NewPortal_Tab @DELYPERSON, @Xml
+AS
+UPDATE LanneDor_Trans_Docket_Status
+SET Delivered = 'Y', DRSUpdated = 'Y',
+    DelPkgQty = CAST(xml_value(@Xml, '/root/DRS/PKGSDELIVERED') AS INTEGER),
+    PendPkgQty = CAST(xml_value(@Xml, '/root/DRS/PKGSWASPENDING') AS INTEGER) - CAST(xml_value(@Xml, '/root/DRS/PKGSDELIVERED') AS INTEGER),
+    DELYDATE = xml_value(@Xml, '/root/DRS/DELYDATE'), DELYTIME = xml_value(@Xml, '/root/DRS/DELYTIME'), DELYPERSON = xml_value(@Xml, '/root/DRS/DELYPERSON')
+WHERE DOCKNO = xml_value(@Xml, '/root/DRS/DOCKET') AND DOCKSF = xml_value(@Xml, '/root/DRS/DOCKETSF') AND DRS = xml_value(@Xml, '/root/DRS/DRSCode') AND Delivered = 'N';
+SELECT 'Done' AS TranXaction,
+    CASE WHEN EXISTS (SELECT 1 FROM LanneDor_Trans_Docket_Status WHERE DOCKNO = xml_value(@Xml, '/root/DRS/DOCKET') AND DRS = xml_value(@Xml, '/root/DRS/DRSCode') AND Delivered = 'Y') THEN '1' ELSE '0' END AS Status;
+GO

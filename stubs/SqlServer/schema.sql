@@ -283,3 +283,168 @@ CREATE TABLE OBLELIN_Master_QuotationDiscountLayer (
     EntryBy NVARCHAR(50),
     EntryDate DATETIME
 );
+
+-- AndroidServices
+CREATE TABLE Lannedor_Master_General (
+    CodeType NVARCHAR(50),
+    CodeId NVARCHAR(50),
+    CodeDesc NVARCHAR(500)
+);
+INSERT INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc) VALUES ('PODVersion', 'POD', '2.4');
+INSERT INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc) VALUES ('APKVersion', 'DRIVER', '1.7');
+INSERT INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc) VALUES ('APKVersion', 'SUPERVISOR', '3.1');
+INSERT INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc) VALUES ('APKVersion', 'CUSTOMER', '2.0');
+INSERT INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc) VALUES ('APKVersion', 'PINTRACK', '1.2');
+-- base URL of the scanned documents (src/JalleRel/Images/FMScanDocument as served by the web application)
+INSERT INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc) VALUES ('PODLink', 'URL', 'http://127.0.0.1:8080/Images/FMScanDocument/');
+
+-- staff users of the apps; userpwd is TripleDES-encrypted with the PasswordSult of Web.config (Pod@2026 below)
+CREATE TABLE LanneDor_Master_Users (
+    UserId NVARCHAR(50) PRIMARY KEY,
+    userpwd NVARCHAR(200),
+    Name NVARCHAR(100),
+    User_Type NVARCHAR(20),
+    BranchCode NVARCHAR(10),
+    EmpId NVARCHAR(20),
+    EmailId NVARCHAR(100),
+    PhoneNo NVARCHAR(20),
+    CompanyCode NVARCHAR(10),
+    Menu_1 NVARCHAR(100),
+    Menu_2 NVARCHAR(100),
+    ActiveFlag NVARCHAR(1)
+);
+INSERT INTO LanneDor_Master_Users VALUES ('PODUSER', 'JXo5G9sCt887AqQ5n6EffA==', 'RAVI KUMAR', 'SUPERVISOR', 'DEL', 'E1001', 'ravi.kumar@example.com', '9800000001', 'C001', 'POD UPLOAD', 'DRS DELIVERY', 'Y');
+-- the devices registered for a user (the login refuses any other IMEI)
+CREATE TABLE LanneDor_User_IMEI (
+    UserId NVARCHAR(50),
+    IMEINo NVARCHAR(30)
+);
+INSERT INTO LanneDor_User_IMEI VALUES ('PODUSER', '356938035643809');
+
+-- customers of the customer app (CUSTPASS as the app sends it)
+CREATE TABLE lannedor_CUSTHDR (
+    CUSTCD NVARCHAR(20) PRIMARY KEY,
+    CUSTNM NVARCHAR(100),
+    custcat NVARCHAR(10),
+    CUSTPASS NVARCHAR(100),
+    FirstTimeLogin INT
+);
+INSERT INTO lannedor_CUSTHDR VALUES ('C1001', 'SHARMA TEXTILES', 'P01', 'Welcome1', 1);
+INSERT INTO lannedor_CUSTHDR VALUES ('C1002', 'GUPTA AGENCIES', 'P01', 'Welcome1', 1);
+
+CREATE TABLE Lannedor_FM_Scan_Documents (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    DocumentNo NVARCHAR(50),
+    DOCKNO NVARCHAR(50),
+    DocumentPath NVARCHAR(500),
+    RefNo NVARCHAR(50),
+    DocType NVARCHAR(20),
+    EntryDate DATETIME
+);
+
+CREATE TABLE lannedor_docket (
+    DOCKNO NVARCHAR(20) PRIMARY KEY,
+    DOCKSF NVARCHAR(5),
+    DOCKDT DATETIME,
+    StationCode NVARCHAR(20),
+    ORGNCD NVARCHAR(10),
+    DESTCD NVARCHAR(10),
+    PKGSNO INT,
+    ACTUWT DECIMAL(18,2),
+    EntryBy NVARCHAR(50),
+    CompanyCode NVARCHAR(10)
+);
+CREATE TABLE lannedor_docket_barcode (
+    DockNo NVARCHAR(20),
+    BCSerialNo NVARCHAR(30),
+    StationCode NVARCHAR(20),
+    PkgSrNo INT,
+    ORGNCD NVARCHAR(10),
+    REASSIGN_DESTCD NVARCHAR(10),
+    PKGSNO DECIMAL(18,2)
+);
+CREATE TABLE lannedor_docket_tracking (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    DOCKNO NVARCHAR(20),
+    sourcehb NVARCHAR(10),
+    ACTIVITY NVARCHAR(100),
+    ASDTDate NVARCHAR(10),
+    ASDTTime NVARCHAR(8),
+    tobh_code NVARCHAR(10),
+    TRACK_CODE NVARCHAR(10)
+);
+
+-- delivery run sheets (DRS): dockets on a DRS and the packages loaded on it
+CREATE TABLE LanneDor_Trans_Docket_Status (
+    DOCKNO NVARCHAR(20),
+    DOCKSF NVARCHAR(5),
+    DRS NVARCHAR(20),
+    Delivered NVARCHAR(1),
+    DelPkgQty INT,
+    PendPkgQty INT,
+    DRSUpdated NVARCHAR(1),
+    DELYDATE NVARCHAR(10),
+    DELYTIME NVARCHAR(8),
+    DELYPERSON NVARCHAR(100)
+);
+CREATE TABLE lannedor_PDCTRN (
+    PDCNO NVARCHAR(20),
+    DOCKNO NVARCHAR(20),
+    DOCKSF NVARCHAR(5),
+    PKGSNO_Load INT
+);
+INSERT INTO LanneDor_Trans_Docket_Status (DOCKNO, DOCKSF, DRS, Delivered, DelPkgQty, PendPkgQty, DRSUpdated) VALUES ('D7001', '.', 'DRS/DEL/0001', 'N', 0, 4, 'N');
+INSERT INTO LanneDor_Trans_Docket_Status (DOCKNO, DOCKSF, DRS, Delivered, DelPkgQty, PendPkgQty, DRSUpdated) VALUES ('D7002', '.', 'DRS/DEL/0001', 'N', 0, 2, 'N');
+INSERT INTO LanneDor_Trans_Docket_Status (DOCKNO, DOCKSF, DRS, Delivered, DelPkgQty, PendPkgQty, DRSUpdated) VALUES ('D7003', '.', 'DRS/DEL/0001', 'N', 0, 1, 'N');
+INSERT INTO lannedor_PDCTRN VALUES ('DRS/DEL/0001', 'D7001', '.', 4);
+INSERT INTO lannedor_PDCTRN VALUES ('DRS/DEL/0001', 'D7002', '.', 2);
+INSERT INTO lannedor_PDCTRN VALUES ('DRS/DEL/0001', 'D7003', '.', 1);
+
+CREATE TABLE lannedor_pincode_master (
+    pincode NVARCHAR(10) PRIMARY KEY,
+    statecode NVARCHAR(10),
+    cityname NVARCHAR(100),
+    Area NVARCHAR(100),
+    ActiveFlag NVARCHAR(1)
+);
+INSERT INTO lannedor_pincode_master VALUES ('110001', 'DL', 'NEW DELHI', 'CONNAUGHT PLACE', 'Y');
+INSERT INTO lannedor_pincode_master VALUES ('110002', 'DL', 'NEW DELHI', 'DARYAGANJ', 'Y');
+INSERT INTO lannedor_pincode_master VALUES ('110003', 'DL', 'NEW DELHI', 'LODHI ROAD', 'N');
+INSERT INTO lannedor_pincode_master VALUES ('400001', 'MH', 'MUMBAI', 'FORT', 'Y');
+CREATE TABLE OBLELIN_Customer_Pincode_Mapping (
+    CustomerCode NVARCHAR(20),
+    Pincode NVARCHAR(10)
+);
+INSERT INTO OBLELIN_Customer_Pincode_Mapping VALUES ('C1001', '110001');
+
+-- pickup requests (PRQ) and the push notification tokens of the apps
+CREATE TABLE OBLELIN_PickupRequest (
+    PRQNo NVARCHAR(20) PRIMARY KEY,
+    CustomerCode NVARCHAR(20),
+    BRCD NVARCHAR(10),
+    EntryBy NVARCHAR(50),
+    OriginLat NVARCHAR(20),
+    OriginLong NVARCHAR(20),
+    Status NVARCHAR(20),
+    VehicleNo NVARCHAR(20),
+    DriverID NVARCHAR(20),
+    DriverName NVARCHAR(100),
+    AssignBy NVARCHAR(50),
+    EntryDate DATETIME
+);
+CREATE TABLE OBLELIN_Notification_Token (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    EntryBy NVARCHAR(50),
+    TokenNo NVARCHAR(500),
+    EntryDate DATETIME
+);
+
+-- documents scanned against an LPN barcode
+CREATE TABLE OBLELIN_LPN_Document (
+    LPNNo NVARCHAR(50),
+    DocumentNo NVARCHAR(50),
+    BRCD NVARCHAR(10),
+    EntryBy NVARCHAR(50),
+    CompanyCode NVARCHAR(10),
+    EntryDate DATETIME
+);
