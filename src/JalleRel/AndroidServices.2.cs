@@ -135,7 +135,7 @@ public partial class AndroidServices : IAndroidServices
 
         // Only the first element of the DRSJson array is used. The cast throws if DRSJson is
         // missing or is not a JSON array.
-        Lannedor_DocketNo_Criteria obj_Criteria = GF.DictionaryToObjectList<Lannedor_DocketNo_Criteria>((object[])deserializeObj["DRSJson"]).First();
+        Lannedor_DocketNo_Criteria obj_Criteria = GF.DictionaryToObjectList<Lannedor_DocketNo_Criteria>(deserializeObj["DRSJson"]).First();
 
         dt = DRS_DOCKET_List(obj_Criteria);
         Lannedor_DocketNo Obj_DRS = new Lannedor_DocketNo();
@@ -188,7 +188,7 @@ public partial class AndroidServices : IAndroidServices
 
         // Only the first element of DRS_Delivered_Json is used. The cast throws if the key is
         // absent or not an array.
-        Lannedor_DRS_DocketNo_Delivered Obj_Criteria = GF.DictionaryToObjectList<Lannedor_DRS_DocketNo_Delivered>((object[])deserializeObj["DRS_Delivered_Json"]).First();
+        Lannedor_DRS_DocketNo_Delivered Obj_Criteria = GF.DictionaryToObjectList<Lannedor_DRS_DocketNo_Delivered>(deserializeObj["DRS_Delivered_Json"]).First();
 
         // Counts the undelivered dockets on the same DRS as this docket, this docket included. The
         // count is 0 when the docket is already delivered and it was the only one left. It is 1

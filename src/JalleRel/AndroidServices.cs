@@ -412,7 +412,7 @@ namespace JalleRel
                     const  string DocumentType = "POD";
                     string FilePath = DocumentType + "/" + DateTime.Now.ToString("yyyy/MMMM");
                     string completeFilePath = ConfigurationManager.AppSettings["FMScanDocument"].ToString() + FilePath;
-                    if (!IsUnderFolder(completeFilePath, completeFilePath + "\\" + filePath))
+                    if (!IsUnderFolder(completeFilePath, completeFilePath + "/" + filePath))
                     {
                         throw new Exception("Invalid file name.");
                     }
@@ -421,7 +421,7 @@ namespace JalleRel
                         Directory.CreateDirectory(completeFilePath);
                     }
                     string ImagePath = FilePath + "/" + filePath;
-                    tmpImage.Save(completeFilePath +"\\"+ filePath);
+                    tmpImage.Save(completeFilePath +"/"+ filePath);
 
                     string spcall = "EXEC Lannedor_SP_FM_ScanDocuments_new_Android '1','" + SqlValue(DocNoForDocument) + "','" + SqlValue(DocNoForDocument) + "','" + (0).ToString() + "','" + SqlValue(ImagePath)
                                         + "','','" + SqlValue(RefNo) + "','" + SqlValue(DocType) + "'";

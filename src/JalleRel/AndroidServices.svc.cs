@@ -20,7 +20,7 @@ namespace JalleRel
             System.Collections.Generic.SortedList<string, object> datanew_dddd = new System.Collections.Generic.SortedList<string, object>();
             System.Web.Script.Serialization.JavaScriptSerializer js_dddd = new System.Web.Script.Serialization.JavaScriptSerializer();
             datanew_dddd = js_dddd.Deserialize<System.Collections.Generic.SortedList<string, object>>(JsonData);
-            var Alldetl_dddd = GF.DictionaryToObjectList<NearestVehicle>((object[])datanew_dddd["Nearest_vehicle"]);
+            var Alldetl_dddd = GF.DictionaryToObjectList<NearestVehicle>(datanew_dddd["Nearest_vehicle"]);
 
             string VehNo = "";
 
@@ -40,7 +40,7 @@ namespace JalleRel
             System.Collections.Generic.SortedList<string, object> datanew_ddd = new System.Collections.Generic.SortedList<string, object>();
             System.Web.Script.Serialization.JavaScriptSerializer js_ddd = new System.Web.Script.Serialization.JavaScriptSerializer();
             datanew_ddd = js_ddd.Deserialize<System.Collections.Generic.SortedList<string, object>>(vehileData);
-            var Alldetl = GF.DictionaryToObjectList<vehicleStatuslist>((object[])datanew_ddd["vehicleStatuslist"]);
+            var Alldetl = GF.DictionaryToObjectList<vehicleStatuslist>(datanew_ddd["vehicleStatuslist"]);
 
             System.Xml.XmlDocument VehXml = new System.Xml.XmlDocument();
             System.Xml.Serialization.XmlSerializer Xml_Serializer_1 = new System.Xml.Serialization.XmlSerializer(Alldetl.GetType());
@@ -284,7 +284,7 @@ namespace JalleRel
             System.Web.Script.Serialization.JavaScriptSerializer js = new System.Web.Script.Serialization.JavaScriptSerializer();
             System.Data.DataTable dt = new System.Data.DataTable();
             datanew = js.Deserialize<System.Collections.Generic.SortedList<string, object>>(Data);
-            var Details = GF.DictionaryToObjectList<Models.lannedor_CUSTHDR_Android>((object[])datanew["Cust_Change_Pass"]).First();
+            var Details = GF.DictionaryToObjectList<Models.lannedor_CUSTHDR_Android>(datanew["Cust_Change_Pass"]).First();
             dt = Update_Cust_Pass(Details);
             Models.lannedor_CUSTHDR_Android_Response TodayDetails = new Models.lannedor_CUSTHDR_Android_Response();
             var TodayDetails2 = TorbeTra.Classes.DataRowToObject.CreateListFromTable<Models.lannedor_CUSTHDR_Android_Response>(dt);
@@ -335,7 +335,7 @@ namespace JalleRel
             System.Web.Script.Serialization.JavaScriptSerializer js = new System.Web.Script.Serialization.JavaScriptSerializer();
             System.Data.DataTable dt = new System.Data.DataTable();
             datanew = js.Deserialize<System.Collections.Generic.SortedList<string, object>>(Data);
-            var Details = GF.DictionaryToObjectList<Models.Lannedor_DocketNo>((object[])datanew["Docket_List"]).First();
+            var Details = GF.DictionaryToObjectList<Models.Lannedor_DocketNo>(datanew["Docket_List"]).First();
             dt = Docket_Delivered_Status(Details.DOCKNO);
             var TodayDetails2 = TorbeTra.Classes.DataRowToObject.CreateListFromTable<Models.Lannedor_DocketNo_Del_Status>(dt);
             System.IO.Stream JSONStream = this.GF.ReturnJSONStream<List<Models.Lannedor_DocketNo_Del_Status>>(TodayDetails2);

@@ -31,9 +31,15 @@ namespace JalleRel.Tests
             return Read(Http.GetAsync(Url + op + (query == "" ? "" : "?" + query)).Result);
         }
 
-        private static JToken Post(string op, object body)
+        // a DTO parameter takes the JSON body; a Stream parameter takes the raw body (sent as text/plain)
+        private static JToken Post(string op, object body, string contentType = "application/json")
         {
-            return Read(Http.PostAsync(Url + op, new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json")).Result);
+            return Read(Http.PostAsync(Url + op, new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, contentType)).Result);
+        }
+
+        private static JToken PostRaw(string op, object body)
+        {
+            return Post(op, body, "text/plain");
         }
 
         private static string Upload(string fileName)
@@ -62,7 +68,7 @@ namespace JalleRel.Tests
 
         private static JToken Login(string imei, string password)
         {
-            return Post("DALDAZA_Login", new { UserName = "PODUSER", Password = password, RememberMe = true, APKVersion = "2.4", IMEINumber = imei });
+            return PostRaw("DALDAZA_Login", new { UserName = "PODUSER", Password = password, RememberMe = true, APKVersion = "2.4", IMEINumber = imei });
         }
 
         [Fact]
@@ -134,7 +140,7 @@ namespace JalleRel.Tests
         public void CustomerChangesThePasswordOfTheFirstLogin()
         {
             Assert.Equal(1, (int)Get("DALDAZA_Customer_Login", "UserName", "C1001", "Pass", "Welcome1").Single()["FirstTimeLogin"]);
-            JToken changed = Post("Updte_Cust_Pass_API", new { Cust_Change_Pass = new[] { new { CUSTCD = "C1001", CUSTPASS = "Sharma#2026", UserName = "C1001", Location = "DEL", Company = "C001", IMEINo = "356938035643809" } } });
+            JToken changed = PostRaw("Updte_Cust_Pass_API", new { Cust_Change_Pass = new[] { new { CUSTCD = "C1001", CUSTPASS = "Sharma#2026", UserName = "C1001", Location = "DEL", Company = "C001", IMEINo = "356938035643809" } } });
             Assert.Equal("1", (string)changed.Single()["Status"]);
             Assert.Equal(0, (int)Get("DALDAZA_Customer_Login", "UserName", "C1001", "Pass", "Sharma#2026").Single()["FirstTimeLogin"]);
             Assert.Equal(0, (int)Get("DALDAZA_Customer_Login", "UserName", "C1001", "Pass", "Welcome1")["odnn"]);
@@ -211,14 +217,14 @@ namespace JalleRel.Tests
         public void TabDeliversDocketsOfADrsButNotItsLastOne()
         {
             var criteria = new { DRSJson = new[] { new { DRSNO = "DRS/DEL/0001", BRCD = "DEL", UserName = "PODUSER", CompanyCode = "C001", FromDate = "", ToDate = "", IMEINo = "356938035643809" } } };
-            Assert.Equal(new[] { "D7001", "D7002", "D7003" }, Post("DRS_DOCKET_List_API", criteria).Select(d => (string)d["DOCKNO"]));
-            Func<string, JToken> deliver = docket => Post("DRS_DOCKET_Delivered_API", new { DRS_Delivered_Json = new[] { new { DOCKNO = docket, DRS = "DRS/DEL/0001", DOCKSF = ".", DELYDATE = "2026-12-13", DELYTIME = "10:30", DELYPERSON = "RAVI" } } });
+            Assert.Equal(new[] { "D7001", "D7002", "D7003" }, PostRaw("DRS_DOCKET_List_API", criteria).Select(d => (string)d["DOCKNO"]));
+            Func<string, JToken> deliver = docket => PostRaw("DRS_DOCKET_Delivered_API", new { DRS_Delivered_Json = new[] { new { DOCKNO = docket, DRS = "DRS/DEL/0001", DOCKSF = ".", DELYDATE = "2026-12-13", DELYTIME = "10:30", DELYPERSON = "RAVI" } } });
             Assert.Equal("1", (string)deliver("D7001")["status"]);
             Assert.Equal("1", (string)deliver("D7002")["status"]);
             JToken last = deliver("D7003");
             Assert.Equal("0", (string)last["status"]);
             Assert.Equal(1, (int)last["onn"]);
-            Assert.Equal(new[] { "D7003" }, Post("DRS_DOCKET_List_API", criteria).Select(d => (string)d["DOCKNO"]));
+            Assert.Equal(new[] { "D7003" }, PostRaw("DRS_DOCKET_List_API", criteria).Select(d => (string)d["DOCKNO"]));
         }
 
         [Fact]

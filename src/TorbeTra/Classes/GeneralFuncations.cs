@@ -145,10 +145,11 @@ namespace TorbeTra.Classes
         }
 
         // Maps the dictionaries that JavaScriptSerializer gives for a JSON array to objects, property by name.
-        public List<T> DictionaryToObjectList<T>(object[] items) where T : new()
+        // The array is an object[] on .NET Framework and an ArrayList on Mono.
+        public List<T> DictionaryToObjectList<T>(object items) where T : new()
         {
             List<T> list = new List<T>();
-            foreach (IDictionary<string, object> item in items.OfType<IDictionary<string, object>>())
+            foreach (IDictionary<string, object> item in ((System.Collections.IEnumerable)items).OfType<IDictionary<string, object>>())
             {
                 T obj = new T();
                 foreach (KeyValuePair<string, object> pair in item)
