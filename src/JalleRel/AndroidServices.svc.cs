@@ -15,12 +15,12 @@ namespace JalleRel
         public System.IO.Stream Vehicle_Driver_List(string UserName, string PrqNo)
         {
             var Check_PRQ = Get_PRQ_List(null, null, PrqNo, null, null, null, null, null, null, null, null, null).First();
-            string URL = "http://203.0.113.10/otherapi/nearestvehicleget.php?Gps_latitude=" + Check_PRQ.OriginLat + "&Gps_longitude=" + Check_PRQ.OriginLong + "";            
+            string URL = System.Configuration.ConfigurationManager.AppSettings["NearestVehicleURL"] + "?Gps_latitude=" + Check_PRQ.OriginLat + "&Gps_longitude=" + Check_PRQ.OriginLong + "";            
             string JsonData = GetVehicleList(URL);
             System.Collections.Generic.SortedList<string, object> datanew_dddd = new System.Collections.Generic.SortedList<string, object>();
             System.Web.Script.Serialization.JavaScriptSerializer js_dddd = new System.Web.Script.Serialization.JavaScriptSerializer();
             datanew_dddd = js_dddd.Deserialize<System.Collections.Generic.SortedList<string, object>>(JsonData);
-            var Alldetl_dddd = GF.DictionaryToObjectList<NearestVehicle>((object[])datanew_dddd["Nearest_vehicle"]);
+            var Alldetl_dddd = GF.DictionaryToObjectList<NearestVehicle>(datanew_dddd["Nearest_vehicle"]);
 
             string VehNo = "";
 
@@ -35,12 +35,12 @@ namespace JalleRel
                     VehNo = VehNo + "," + item.Veh_reg;
                 }
             }
-            string URL1 = "http://203.0.113.11/mobileapp/vehilestatus_daldaza.php?veh_reg=" + VehNo + "";
+            string URL1 = System.Configuration.ConfigurationManager.AppSettings["VehicleStatusURL"] + "?veh_reg=" + VehNo + "";
             string vehileData = GetVehicleList(URL1);
             System.Collections.Generic.SortedList<string, object> datanew_ddd = new System.Collections.Generic.SortedList<string, object>();
             System.Web.Script.Serialization.JavaScriptSerializer js_ddd = new System.Web.Script.Serialization.JavaScriptSerializer();
             datanew_ddd = js_ddd.Deserialize<System.Collections.Generic.SortedList<string, object>>(vehileData);
-            var Alldetl = GF.DictionaryToObjectList<vehicleStatuslist>((object[])datanew_ddd["vehicleStatuslist"]);
+            var Alldetl = GF.DictionaryToObjectList<vehicleStatuslist>(datanew_ddd["vehicleStatuslist"]);
 
             System.Xml.XmlDocument VehXml = new System.Xml.XmlDocument();
             System.Xml.Serialization.XmlSerializer Xml_Serializer_1 = new System.Xml.Serialization.XmlSerializer(Alldetl.GetType());
@@ -284,7 +284,7 @@ namespace JalleRel
             System.Web.Script.Serialization.JavaScriptSerializer js = new System.Web.Script.Serialization.JavaScriptSerializer();
             System.Data.DataTable dt = new System.Data.DataTable();
             datanew = js.Deserialize<System.Collections.Generic.SortedList<string, object>>(Data);
-            var Details = GF.DictionaryToObjectList<Models.lannedor_CUSTHDR_Android>((object[])datanew["Cust_Change_Pass"]).First();
+            var Details = GF.DictionaryToObjectList<Models.lannedor_CUSTHDR_Android>(datanew["Cust_Change_Pass"]).First();
             dt = Update_Cust_Pass(Details);
             Models.lannedor_CUSTHDR_Android_Response TodayDetails = new Models.lannedor_CUSTHDR_Android_Response();
             var TodayDetails2 = TorbeTra.Classes.DataRowToObject.CreateListFromTable<Models.lannedor_CUSTHDR_Android_Response>(dt);
@@ -335,7 +335,7 @@ namespace JalleRel
             System.Web.Script.Serialization.JavaScriptSerializer js = new System.Web.Script.Serialization.JavaScriptSerializer();
             System.Data.DataTable dt = new System.Data.DataTable();
             datanew = js.Deserialize<System.Collections.Generic.SortedList<string, object>>(Data);
-            var Details = GF.DictionaryToObjectList<Models.Lannedor_DocketNo>((object[])datanew["Docket_List"]).First();
+            var Details = GF.DictionaryToObjectList<Models.Lannedor_DocketNo>(datanew["Docket_List"]).First();
             dt = Docket_Delivered_Status(Details.DOCKNO);
             var TodayDetails2 = TorbeTra.Classes.DataRowToObject.CreateListFromTable<Models.Lannedor_DocketNo_Del_Status>(dt);
             System.IO.Stream JSONStream = this.GF.ReturnJSONStream<List<Models.Lannedor_DocketNo_Del_Status>>(TodayDetails2);
@@ -409,7 +409,7 @@ namespace JalleRel
                     string FileName;
                     if (UploadFileType != "image/jpeg")
                     {
-                        System.IO.FileStream fs = new System.IO.FileStream("D:\\Code\\DALDAZA_Live\\Images\\FMScanDocument\\" + Miniimage, System.IO.FileMode.Create);
+                        System.IO.FileStream fs = new System.IO.FileStream(System.Configuration.ConfigurationManager.AppSettings["FMScanDocument"] + Miniimage, System.IO.FileMode.Create);
                         byte[] bytes = test;
                         int read;
                         int total = 0;
@@ -427,7 +427,7 @@ namespace JalleRel
                     else
                     {
                         img = byteArrayToImage(test);
-                        FileName = "D:\\Code\\DALDAZA_Live\\Images\\FMScanDocument\\" + Miniimage;
+                        FileName = System.Configuration.ConfigurationManager.AppSettings["FMScanDocument"] + Miniimage;
                         img.Save(FileName);
                     }
                     FileName = "http://203.0.113.12:5299/TestImage/" + Miniimage;

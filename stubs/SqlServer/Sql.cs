@@ -119,6 +119,10 @@ sealed partial class Session
         (new Regex(@"\bYEAR\s*\(", RegexOptions.IgnoreCase), "0+strftime('%Y',"),
         (new Regex(@"\bMONTH\s*\(", RegexOptions.IgnoreCase), "0+strftime('%m',"),
         (new Regex(@"\bDAY\s*\(", RegexOptions.IgnoreCase), "0+strftime('%d',"),
+        // SELECT x.CNT FROM T a CROSS APPLY(SELECT COUNT(*) AS CNT FROM T2 b WHERE <cond> AND b.Col='v') x (AndroidServices,
+        // DRS delivery): SQLite has no APPLY, so the counts by Col go into a JSON object read at 'v' (the literal follows)
+        (new Regex(@"\bSELECT\s+(\w+)\.(\w+)\s+FROM\s+(\w+)\s+(\w+)\s+CROSS\s+APPLY\s*\(\s*SELECT\s+COUNT\(\*\)\s+AS\s+\2\s+FROM\s+(\w+)\s+(\w+)\s+WHERE\s+(.+?)\s+AND\s+\6\.(\w+)\s*=\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline),
+            "SELECT IFNULL($1.value, 0) AS $2 FROM $3 $4 LEFT JOIN json_each((SELECT json_group_object(IFNULL($8, ''), c) FROM (SELECT $6.$8, COUNT(*) AS c FROM $5 $6 WHERE $7 GROUP BY $6.$8) $6) -> "),
     };
 
     // A 'dd MMM yyyy' literal is a date to SQL Server: it becomes the stored form 'yyyy-MM-dd 00:00:00'.
