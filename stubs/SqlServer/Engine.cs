@@ -36,6 +36,7 @@ sealed class Engine
         handle = conn.Handle;
         conn.CreateFunction<object, object, object>("xml_value", XmlValue, true);
         conn.CreateFunction<object, object, object>("xml_count", XmlCount, true);
+        conn.CreateFunction<object, object>("FINANCIAL_YEAR", FinancialYear, true);
         progress = _ => Cancelled != null && Cancelled() ? 1 : 0;
         raw.sqlite3_progress_handler(handle, 100000, progress, null);
         var schema = Path.Combine(dir, "schema.sql");
@@ -164,6 +165,14 @@ sealed class Engine
                 default: raw.sqlite3_bind_text(stmt, i, Types.ToStr(v)); break;
             }
         }
+    }
+
+    /// <summary>FINANCIAL_YEAR(date), the scalar function of the database: the year in which the date's
+    /// financial year (April to March) begins, e.g. '2025-02-01' gives '2024'; NULL for no date.</summary>
+    static object FinancialYear(object date)
+    {
+        if (!DateTime.TryParse(Convert.ToString(date, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var d)) return null;
+        return (d.Month >= 4 ? d.Year : d.Year - 1).ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 
     // ---- xml_value(xml, xpath) and xml_count(xml, xpath) ---------------------------------------------

@@ -104,11 +104,48 @@ sealed partial class Session
         (new Regex(@"\bSCOPE_IDENTITY\s*\(\s*\)|@@IDENTITY\b", RegexOptions.IgnoreCase), "last_insert_rowid()"),
     };
 
+    // T-SQL select-list items `alias = expr` become `expr AS alias` (SELECT CodeId='All', X=(CASE ... END) FROM ...).
+    static readonly HashSet<string> ListEnd = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "FROM", "INTO", "WHERE", "GROUP", "ORDER", "HAVING", "UNION", "EXCEPT", "INTERSECT" };
+
+    static string AliasAssign(string sql)
+    {
+        var toks = Lexer.Lex(sql).Where(t => t.K != TK.WS && t.K != TK.Comment).ToList();
+        var edits = new List<(int s, int e, string text)>();
+        var inList = new Dictionary<int, bool>();
+        int Close(int j) { for (int d = 0; j < toks.Count; j++) { if (toks[j].IsSym('(')) d++; if (toks[j].IsSym(')') && --d == 0) return j; } return j; }
+        for (int k = 0, depth = 0; k < toks.Count; k++)
+        {
+            var t = toks[k];
+            if (t.IsSym('(')) depth++;
+            if (t.IsSym(')')) inList.Remove(depth--);
+            if (t.K == TK.Ident && t.Text[0] != '[' && ListEnd.Contains(t.Text)) inList.Remove(depth);
+            if (!t.Is("SELECT") && !(t.IsSym(',') && inList.ContainsKey(depth))) continue;
+            if (t.Is("SELECT")) inList[depth] = true;
+            int a = k + 1;
+            if (a < toks.Count && (toks[a].Is("DISTINCT") || toks[a].Is("ALL"))) a++;
+            if (a + 1 < toks.Count && toks[a].Is("TOP")) a = toks[a + 1].IsSym('(') ? Close(a + 1) + 1 : a + 2;
+            if (a + 2 >= toks.Count || toks[a].K != TK.Ident || !toks[a + 1].IsSym('=') || toks[a + 2].IsSym('=')) continue;
+            int j = a + 2;
+            for (int d = 0; j < toks.Count; j++)
+            {
+                if (toks[j].IsSym('(')) d++;
+                if (toks[j].IsSym(')') && d-- == 0) break;
+                if (d == 0 && (toks[j].IsSym(',') || (toks[j].K == TK.Ident && toks[j].Text[0] != '[' && ListEnd.Contains(toks[j].Text)))) break;
+            }
+            edits.Add((toks[a].S, toks[j - 1].E, sql.Substring(toks[a + 2].S, toks[j - 1].E - toks[a + 2].S) + " AS " + toks[a].Text));
+            k = j - 1;
+        }
+        for (int e = edits.Count - 1; e >= 0; e--) sql = sql.Substring(0, edits[e].s) + edits[e].text + sql.Substring(edits[e].e);
+        return sql;
+    }
+
     public static string Rewrite(string sql)
     {
+        sql = AliasAssign(sql);
         var toks = Lexer.Lex(sql);
         var parts = new List<(string text, bool code)>();
         var limits = new Dictionary<int, string>();
+        var selectAt = new Dictionary<int, int>(); // where the SELECT of a pending TOP stands in parts
         int depth = 0;
         Tok Sig(int k, int step) { for (k += step; k >= 0 && k < toks.Count; k += step) if (toks[k].K != TK.WS && toks[k].K != TK.Comment) return toks[k]; return null; }
         for (int k = 0; k < toks.Count; k++)
@@ -120,9 +157,15 @@ sealed partial class Session
             if (t.IsSym('(')) depth++;
             if (t.IsSym(')') && limits.Remove(depth, out var lim)) parts.Add((" LIMIT " + lim + " ", true));
             if (t.IsSym(')')) depth--;
+            if ((t.Is("UNION") || t.Is("EXCEPT") || t.Is("INTERSECT")) && limits.Remove(depth, out var arm))
+            {   // TOP n in the first arm of a compound: SELECT * FROM (arm LIMIT n) UNION ...
+                parts.Insert(selectAt[depth], ("SELECT * FROM (", true));
+                parts.Add((" LIMIT " + arm + ") ", true));
+            }
             parts.Add((t.Text, true));
             if (t.Is("SELECT"))
             {
+                selectAt[depth] = parts.Count - 1;
                 // SELECT [DISTINCT] TOP n | TOP (expr)
                 int j = k + 1;
                 while (j < toks.Count && toks[j].K == TK.WS) j++;
