@@ -93,7 +93,8 @@ sealed partial class Session
     // ==== T-SQL -> SQLite rewrites: the one place to add more ==========================================
     // Applied to statement text outside string literals and comments (never to procedure bodies, which are
     // SQLite already). Besides these: N'..' loses its N, `+` beside a string literal becomes ||, and
-    // SELECT [DISTINCT] TOP n / TOP (n) becomes ... LIMIT n (at the end of its statement or subquery).
+    // SELECT [DISTINCT] TOP n / TOP (n) becomes ... LIMIT n (at the end of its statement or subquery, or of the
+    // first arm of a UNION), and a select-list item `alias = expr` becomes `expr AS alias`.
     static readonly (Regex find, string replace)[] Rewrites =
     {
         (new Regex(@"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", RegexOptions.IgnoreCase), " "),
@@ -132,6 +133,7 @@ sealed partial class Session
                 if (toks[j].IsSym(')') && d-- == 0) break;
                 if (d == 0 && (toks[j].IsSym(',') || (toks[j].K == TK.Ident && toks[j].Text[0] != '[' && ListEnd.Contains(toks[j].Text)))) break;
             }
+            if (j == a + 2) continue;
             edits.Add((toks[a].S, toks[j - 1].E, sql.Substring(toks[a + 2].S, toks[j - 1].E - toks[a + 2].S) + " AS " + toks[a].Text));
             k = j - 1;
         }
