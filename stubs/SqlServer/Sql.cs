@@ -106,9 +106,8 @@ sealed partial class Session
         // CONVERT(int, expr), RIGHT(text, n)
         (new Regex(@"\bCONVERT\s*\(\s*INT\s*,((?>[^()]+|\((?<d>)|\)(?<-d>))*(?(d)(?!)))\)", RegexOptions.IgnoreCase), "CAST($1 AS INTEGER)"),
         (new Regex(@"\bRIGHT\s*\(\s*([^(),]+?)\s*,\s*([^(),]+?)\s*\)", RegexOptions.IgnoreCase), "substr($1, -($2))"),
-        // CONVERT(varchar(n), date, 103) -> dd/mm/yyyy; then SELECT alias = expr (a name or a call) -> expr AS alias
+        // CONVERT(varchar(n), date, 103) -> dd/mm/yyyy
         (new Regex(@"\bCONVERT\s*\(\s*N?VARCHAR\s*(?:\(\s*\d+\s*\))?\s*,\s*([\w.\[\]]+)\s*,\s*103\s*\)", RegexOptions.IgnoreCase), "strftime('%d/%m/%Y', $1)"),
-        (new Regex(@"(?<=\bSELECT\s(?:(?!\bFROM\b)[^;])*?)(?<=\bSELECT\s+|,\s*)(\w+)\s*=\s*([\w.]+(?:\s*\((?:[^()]|\([^()]*\))*\))?)(?=\s*(?:,|\bFROM\b|$))", RegexOptions.IgnoreCase), "$2 AS $1"),
         // ContractService: PATINDEX('%x%', s) > 0 as like('%x%', s) (1 or 0, not the position); CONVERT(INT, col);
         // CONVERT(VARCHAR, col, 106) as 'dd Mon yyyy'; SELECT MAX(col) FROM: no column name, as on SQL Server (ADO.NET's Column1)
         (new Regex(@"\bPATINDEX\s*\(", RegexOptions.IgnoreCase), "like("),
@@ -174,10 +173,8 @@ sealed partial class Session
         int depth = 0;
         int SigAt(int k, int step) { for (k += step; k >= 0 && k < toks.Count; k += step) if (toks[k].K != TK.WS && toks[k].K != TK.Comment) return k; return -1; }
         Tok Sig(int k, int step) { int x = SigAt(k, step); return x < 0 ? null : toks[x]; }
-        // ContractService: `alias = expr` in a SELECT list becomes `expr AS alias`; FROM [dbo.]Split(list, sep) becomes a subquery
-        // over json_each giving the list's items
-        var inSelect = new HashSet<int>(); var aliases = new Dictionary<int, string>(); var splits = new HashSet<int>();
-        string[] listEnd = { "FROM", "INTO", "WHERE", "UNION", "EXCEPT", "INTERSECT", "GROUP", "ORDER", "HAVING", "SET", "VALUES", "UPDATE", "DELETE", "INSERT", "ON" };
+        // FROM [dbo.]Split(list, sep) becomes a subquery over json_each giving the list's items
+        var splits = new HashSet<int>();
         for (int k = 0; k < toks.Count; k++)
         {
             var t = toks[k];
@@ -186,14 +183,9 @@ sealed partial class Session
             if (t.K == TK.Str) { parts.Add((t.N ? t.Text.Substring(1) : t.Text, false)); continue; }
             if (t.K == TK.Comment) { parts.Add((t.Text, false)); continue; }
             if (t.IsSym('+') && (Sig(k, -1)?.K == TK.Str || Sig(k, 1)?.K == TK.Str)) { parts.Add(("||", true)); continue; }
-            bool ends = t.K == TK.Ident && listEnd.Any(w => t.Is(w));
-            if ((ends || t.IsSym(',') || t.IsSym(')')) && aliases.Remove(depth, out var al)) parts.Add((" AS " + al + " ", true));
-            if (t.Is("SELECT")) inSelect.Add(depth); else if (ends) inSelect.Remove(depth);
-            if (t.K == TK.Ident && inSelect.Contains(depth) && (Sig(k, -1) is Tok pv) && (pv.IsSym(',') || pv.Is("SELECT") || pv.Is("DISTINCT")) && Sig(k, 1)?.IsSym('=') == true)
-            { aliases[depth] = t.Text; k = SigAt(k, 1); continue; }
             if (t.Is("Split") && Sig(k, 1)?.IsSym('(') == true) { parts.Add(("(SELECT value FROM json_each('[\"'||replace", false)); splits.Add(depth + 1); continue; }
             if (t.IsSym(')') && splits.Remove(depth)) { parts.Add((",'\",\"')||'\"]'))", false)); depth--; continue; }
-            if (t.IsSym('(')) { depth++; inSelect.Remove(depth); }
+            if (t.IsSym('(')) depth++;
             if (t.IsSym(')') && limits.Remove(depth, out var lim)) parts.Add((" LIMIT " + lim + " ", true));
             if (t.IsSym(')')) depth--;
             if ((t.Is("UNION") || t.Is("EXCEPT") || t.Is("INTERSECT")) && limits.Remove(depth, out var arm))
@@ -220,7 +212,6 @@ sealed partial class Session
                 k = end;
             }
         }
-        if (aliases.TryGetValue(0, out var lastAlias)) parts.Add((" AS " + lastAlias, true));
         if (limits.TryGetValue(0, out var last)) parts.Add((" LIMIT " + last, true));
         var sb = new StringBuilder();
         for (int p = 0; p < parts.Count;)
