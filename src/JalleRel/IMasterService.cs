@@ -296,5 +296,420 @@ namespace JalleRel
 
         [OperationContract]
         List<OblelinCustomerGSTDetails> GetCustomerGSTStateList(string CustomerCode);
+
+        // MasterService.svc.cs, MasterService.2.cs, MasterService.2.svc.cs
+        [OperationContract]
+        DataTable AddEditWorkGroup(int GROUPCODE, string GROUPDESC, bool FLAG, string ENTRY_BY,string Asset_Type);
+
+        [OperationContract]
+        string CheckDuplicateWorkGroup(string GRPDESC);
+
+        [OperationContract]
+        List<Lannedor_Fleet_TaskTypeMst> GetTaskTypeObject();
+
+        [OperationContract]
+        List<lannedor_acctinfo> GetAcctTaskTypeObject();
+
+        [OperationContract]
+        DataTable AddEditTaskType(int TaskTypeId, string TaskType, string AccCode, bool ActiveFlag, string EntryBy);
+
+        [OperationContract]
+        List<VehicleKm> GetVehicleKmObject();
+
+        [OperationContract]
+        DataTable AddEditVehicleKmMaster(decimal TMP_CURRENT_KM_READ, int Veh_Internal_No);
+
+        [OperationContract]
+        List<JalleRel.Models.Lannedor_Fleet_JobApprovalMailSettings> GetMailSettingObject();
+
+        [OperationContract]
+        DataTable AddEditMailSettingMaster(string SMTP_Server, string From_Address, string From_To, string Update_By);
+
+        [OperationContract]
+        List<Lannedor_Fleet_JS_Approval_Hrchy_Amt> GetJobsheetApprovedAmountObject();
+
+        [OperationContract]
+        DataTable AddEditJobsheetApprovedAmountMaster(int Id,string LOC_HRCHY_CODE, decimal LOC_APPROVE_AMT, string JS_TYPE, string UPDATE_BY, decimal LOC_APPROVE_AMT_BANK);
+
+        [OperationContract]
+        List<LANNEDOR_FLEET_GENERALTASKMST> GetTaskListObject();
+
+        [OperationContract]
+        List<LANNEDOR_FLEET_GENERALTASKMST> GetGeneralTaskListObject(string GRPCD);
+
+        [OperationContract]
+        DataTable AddEditGeneralTask(decimal W_GRPCD, decimal TASKCD, string TASKDESC, decimal LABOUR_HRS, string ACTIVE_FLAG, string ENTRY_BY, string TASKTYP);
+
+        [OperationContract]
+        List<Lannedor_Fleet_spareParthdr> GetSparePartObject(string Fromdate, string Todate, string PartID);
+
+        [OperationContract]
+        List<LANNEDOR_FLEET_SPAREPARTDET> GetSparePartDETObject(string PartID);
+
+        [OperationContract]
+        List<lannedor_PO_SKU_Master> GetWorkGroupListObject();
+
+        [OperationContract]
+        DataTable GetNewPartId();
+
+        [OperationContract]
+        DataTable AddEditSparePart(Lannedor_Fleet_spareParthdr WFSHM, string AddEdit);
+
+        [OperationContract]
+        DataTable AddEditSparePartDet(string Part_ID, string Vendorcode, string Vendor_Part_No, string Manufacturer, decimal Cost, string Leadtime, string AddEdit);
+
+        [OperationContract]
+        List<VW_FLEET_JS_APPROVAL_AMT_MATRIX> GetJobsheetApprovedAmountMatrixObject();
+
+        [OperationContract]
+        DataTable AddEditJobsheetApprovedAmountMatrixMaster(decimal Approved_Id, string Approver_UserId, string CC_UserId, string UPDATE_BY);
+
+        [OperationContract]
+        List<SMTaskList> GetSmTaskList();
+
+        [OperationContract]
+        List<SMTask> GetVehicleType();
+
+        [OperationContract]
+        List<SMTask> GetVehiclaDetforSmTask(int Id);
+
+        [OperationContract]
+        List<Lannedor_Fleet_SM_Task_Hdr> GetSmTask(int Id);
+
+        [OperationContract]
+        List<Lannedor_Fleet_SM_Task_Det> GetSmTaskDet(int Id);
+
+        [OperationContract]
+        List<TaskTypeList> GetTaskTypeList();
+
+        [OperationContract]
+        DataTable AddEditSMTask(Lannedor_Fleet_SM_Task_Hdr WFSHM, string AddEdit);
+
+        [OperationContract]
+        DataTable AddEditSMTaskDet(string W_GRPCD, string TASKDESC, string TASKTYP, string T_UOM, decimal SERVICE_INTERVALS_DAY, decimal SERVICE_INTERVALS_KMS, decimal ADV_NOTIFICATION_DAY, decimal ADV_NOTIFACATION_KMS, string ACTIVE_FLAG, string ENTRY_BY, int SMTask_Id,int Task_Id,decimal Estimated_Hrs);
+
+        [OperationContract]
+        List<lannedor_acctinfo> OpeningBalanceCriteria(string Brcd, string Accountcat, string AccountCode, string BRCD);
+
+        [OperationContract]
+        DataTable GetsetopnigBalancecategory(string Category);
+
+        [OperationContract]
+        DataTable GetsetopnigBalance();
+
+        [OperationContract]
+        DataTable InsertSetOpeningBalnace(string XML);
+
+        [OperationContract]
+        List<LANNEDOR_chq_det> ChqPrintDetailLIST(string CHQNO, string DATEFROM, string DATETO);
+
+        [OperationContract]
+        DataTable AddCustomerGroupBusinessTypeMapping(string strxml);
+
+        [OperationContract]
+        List<Lannedor_Vendor_Service_Mapping_master> GetVendorServiceList(string Vendorcode, string ServiceCode);
+
+        [OperationContract]
+        DataTable DeleteVendoerServiceMapping(string mode, string Code, string VenCode);
+
+        [OperationContract]
+        DataTable AddVendoerServiceMapping(string mode, string Code, string VenCode);
+
+        [OperationContract]
+        List<LanneDor_Master_Service> GetServiceList();
+
+        [OperationContract]
+        List<vw_ServiceList_Mapping> GetServiceListForUserModule();
+
+        [OperationContract]
+        List<vw_UserList_Mapping> GetUserListForUserModule();
+
+        [OperationContract]
+        List<vw_ModuleList_Mapping> GetModuleList();
+
+        [OperationContract]
+        List<Lannedor_Cust_Service_Mapping> GetCustServiceList();
+
+        [OperationContract]
+        List<Lannedor_Cust_Location_Mapping> GetCustLocationList();
+
+        [OperationContract]
+        List<Lannedor_Service_Location_Mapping> GetServiceLocationList();
+
+        [OperationContract]
+        List<Lannedor_User_Service_Mapping> GetUserServiceList();
+
+        [OperationContract]
+        List<Lannedor_User_Module_Mapping> GetUserModuleList();
+
+        [OperationContract]
+        List<MappingService> GetMappingServiceList(string MapType, string Mode);
+
+        [OperationContract]
+        List<lannedor_CUSTHDR> GetCustomerList(string Type, string Name);
+
+        [OperationContract]
+        List<lannedor_CUSTHDR> GetCustomerMasterObject();
+
+        [OperationContract(Name = "GetCustomerMasterObjectByCustCode")]
+        List<lannedor_CUSTHDR> GetCustomerMasterObject(string CustCode);
+
+        [OperationContract]
+        List<lannedor_CUSTHDR> GetCustomerListingNew(string searchTerm, string GRPCD, string state);
+
+        [OperationContract]
+        List<lannedor_CUSTHDR> GetCustomerListingNew_NEW(string searchTerm, string GRPCD, string LocCode, string state);
+
+        [OperationContract]
+        List<lannedor_CUSTHDR> GetCustomerMasterObject1(string searchTerm, string Location, string Paybas);
+
+        [OperationContract]
+        List<lannedor_CUSTHDR> GetCustomerMaster_OctroiBill(string searchTerm, string Location, string Paybas);
+
+        [OperationContract]
+        DataTable AddEditCustomerMaster(String XML, string GSTDetailsXML, string AutoBillGenerationDetailsXML, String Username);
+
+        [OperationContract]
+        List<Oblelin_CustomerBillCycleSetting> GetDetailsFromCycleType(string id, string CustomerCode);
+
+        [OperationContract]
+        DataTable GetGSTWiseStateDetails(string GSTNo, string CustCode);
+
+        [OperationContract]
+        List<lannedor_master_CustAddresses> GetAddressObject();
+
+        [OperationContract]
+        DataTable AddEditAddress(string XML, string Entry_EditFlag, string Finyear);
+
+        [OperationContract]
+        string CheckDuplicateAddressCode(string AddID);
+
+        [OperationContract]
+        List<lannedor_master_CustAddr_Mapping> GetCustAddrressMappingObject();
+
+        [OperationContract]
+        DataTable AddEditCustAddressMapping(string XML, string Entry_EditFlag, string Finyear);
+
+        [OperationContract]
+        List<lannedor_VENDOR_HDR> GetVendorObjectWithoutBlacklisted(string BaseLocationCode);
+
+        [OperationContract]
+        DataTable GetVendorByState(string searchTerm, string State);
+
+        [OperationContract]
+        List<lannedor_VENDOR_DET> GetVendorDetObject();
+
+        [OperationContract]
+        List<Oblelin_Vendor_Document> GetVendorDoc(string VendorId);
+
+        [OperationContract]
+        DataTable InsertVendor(string XML, string DetXML, string GSTXML, string VendorDocXML, string EditFlag, string EntryBy);
+
+        [OperationContract]
+        DataTable GetStateWiseGSTDetails(string flag, string Code);
+
+        [OperationContract]
+        List<OblelinCustomerGSTDetails> GetGstNovendorcode(string flag, string Code);
+
+        [OperationContract]
+        List<Lannedor_master_OptimumRouteMaster> GetOptimumRouteObject();
+
+        [OperationContract]
+        bool InsertOptimalRoute(string XML, string EditFlag, string EntryBy);
+
+        [OperationContract]
+        List<Lannedor_master_LocationConnection> GetLocationConnectionObject();
+
+        [OperationContract]
+        bool InsertLocationConnection(string XML, string EditFlag, string EntryBy);
+
+        [OperationContract]
+        List<lannedor_location> GetDestinationLocationsWithHQTR(string Prefix);
+
+        [OperationContract]
+        List<lannedor_Vehicle_Type> GetVehicleTypeDetails();
+
+        [OperationContract]
+        DataTable AddEditVehicleTypeMaster(string XML, string Entry_EditFlag, string Finyear);
+
+        [OperationContract]
+        List<lannedor_Delivery_Zone> GetDeliveryZoneObject();
+
+        [OperationContract]
+        DataTable AddEditDeliveryZone(string XML, string Entry_EditFlag, string Finyear);
+
+        [OperationContract]
+        string CheckDuplicateDeliveryZone(string ZoneName, string Location);
+
+        [OperationContract]
+        List<lannedor_Master_Airport> GetAirportMasterObject();
+
+        [OperationContract]
+        DataTable AddEditAirportMaster(string XML, string Entry_EditFlag, string Finyear);
+
+        [OperationContract]
+        List<lannedor_Master_Flight_Schedule_Det> GetFlight_ScheduleDetails();
+
+        [OperationContract]
+        List<lannedor_Master_Flight_Schedule_Hdr> GetFlightDetails();
+
+        [OperationContract]
+        bool AddEditFlight_Schedule(string HdrXML, string XML, string Entry_EditFlag, string Finyear);
+
+        [OperationContract]
+        List<JalleRel.Models.OBLELIN_LoadingUnLoading_VendorType_Mapping> GetLoadingUnLoadingVendorTypeMappingList(string Loadingtype, string Location, string DocumentType);
+
+        [OperationContract]
+        bool InsertLoadingUnLoadingVendorTypeMapping(string XML, string branch);
+
+        [OperationContract]
+        List<JalleRel.Models.OBLELIN_LoadingUnLoading_Charges> GetLoadingUnloadingDataList(TorbeTra.ViewModels.LoadingUnloadingDataChange objData);
+
+        [OperationContract]
+        List<TorbeTra.Models.Oblelin_VendorEmployeeMapping> GetVendorEmployeeMappingList();
+
+        [OperationContract]
+        bool InsertVendorEmployeeMapping(string XML, string UserName);
+
+        [OperationContract]
+        string Check_DocketNo_GCView(string DocketNo);
+
+        [OperationContract]
+        List<lannedor_CUSTHDR> GetEmployeeForMapping(string searchTerm, string Location);
+
+        [OperationContract]
+        DataTable CustomerEmployeeMappingSubmit(string CustCode, string XML, string BaseUserName, string CustEmpType);
+
+        [OperationContract]
+        DataTable GePRSDRSMaxList(string PDCType, string BRANCH);
+
+        [OperationContract]
+        List<JalleRel.Models.lannedor_Vehicle_Type> GetVehicleTypeList();
+
+        [OperationContract]
+        DataTable AddPRSDRSMaxLimit(string InnerXml, string PDCType, string BRCD, string BaseUserName);
+
+        [OperationContract]
+        List<JalleRel.Models.lannedor_VENDOR_HDR> GetVenratetype(string VENDORCODE);
+
+        [OperationContract]
+        List<JalleRel.Models.PDC_attached_vendor_master> GetPDCAttachedvendorDetails();
+
+        [OperationContract]
+        List<JalleRel.Models.PDC_attached_vendor_master> GetPDCAttachedvendorDetailsDatetable();
+
+        [OperationContract]
+        bool AddEditPDCattachedvendor(string MstDetails, string BaseUserName, string BaseLocationCode, string Xml_Mst);
+
+        [OperationContract]
+        List<JalleRel.Models.CYGNYS_PDC_Attached_Vendor_Kg_Rate> GETPDCAttachedVendorDetails(int id);
+
+        [OperationContract]
+        List<JalleRel.Models.lannedor_rutmas> GetRoutemodewiseDetails(string Mode);
+
+        [OperationContract]
+        List<JalleRel.Models.PDC_attached_vendor_master> GetContractualdvendorDetails();
+
+        [OperationContract]
+        List<JalleRel.Models.PDC_attached_vendor_master> GetContractualdvendorDetailsDatatables();
+
+        [OperationContract]
+        bool AddEditContractualvendor(string MstDetails, string BaseUserName, string BaseLocationCode);
+
+        [OperationContract]
+        List<lannedor_DCR_Header> GetSeriasList(string BookCode, string IsSuffix, string SuffixChar, string SrFrom, string Location, string UserName, string CompanyCode);
+
+        [OperationContract]
+        List<lannedor_CUSTHDR> GetMappedCustomerForSeries(string Location, string UserName);
+
+        [OperationContract]
+        DataTable InsertCustomerSeries(string XML, string UserName, string Location, string CompnayCode);
+
+        [OperationContract]
+        List<OBLELIN.Models.OBLELIN_Docket_CustSeries_DET> Getdktseriessubcustomer(string Cust);
+
+        [OperationContract]
+        List<OBLELIN.Models.OBLELIN_Docket_CustSeries_DET> Getdktseriescriteriasubcustomer(string SrFrom, string BookCode);
+
+        [OperationContract]
+        DataTable AddEditdktseriessubcustomer(string InnerXml, string BRCD, string CustCode, string BaseUserName);
+
+        [OperationContract]
+        DataTable GeMappingCustList(string Cust);
+
+        [OperationContract]
+        DataTable AddEditMappincust(string InnerXml, string BRCD, string CustCode, string BaseUserName);
+
+        [OperationContract]
+        List<JalleRel.Models.OBLELINPickupRequest> GETPRQBRCDList(string DocketNo);
+
+        [OperationContract]
+        DataTable PRQ_BRCD_Chnage_Submit(string ChangeBRCD, string PRQNo, string BaseUserName);
+
+        [OperationContract]
+        string InsertLeaveDetails(string Xml_Mst_Details);
+
+        [OperationContract]
+        List<OBLELIN_Leave_Master> GetLeaveObject(string userId, string type);
+
+        [OperationContract]
+        string LeaveApprovReject(string id, string userId, string type, string Approv_Reject_By);
+
+        [OperationContract]
+        List<JalleRel.Models.OBLELIN_Designation_Mapping> GetDesignationMappingList();
+
+        [OperationContract]
+        string InsertDesignationMappingDetails(string Xml_Mst_Details, string userName);
+
+        [OperationContract]
+        DataTable InsertZoneDetail(string XML_Det, string BaseUserName);
+
+        [OperationContract]
+        string CNoteReBookProcessList(string Cnote, string Branch);
+
+        [OperationContract]
+        List<DocketCounterDelivery> GetCounterDeliveryList(DocketCounterDelivery WMD, string Location);
+
+        [OperationContract]
+        DataTable GetCounterDeliverySubmit(string XML_Det, string BaseUserName);
+
+        [OperationContract]
+        List<OBLELIN_User_Feelings> GetFeelingDetails(string UserId);
+
+        [OperationContract]
+        List<OBLELIN_User_Feelings> GetPendingFeelingDetails();
+
+        [OperationContract]
+        List<OBLELIN_User_Feelings> GetSharedFeelingDetails();
+
+        [OperationContract]
+        bool InsertFeeling(string XML, string EditFlag, string EntryBy);
+
+        [OperationContract]
+        bool ShareRejectFeeling(string XML, string EditFlag, string EntryBy);
+
+        [OperationContract]
+        bool ShareFeeling(long feelingId, string EntryBy);
+
+        [OperationContract]
+        bool RejectFeeling(long feelingId, string EntryBy);
+
+        [OperationContract]
+        bool ActiveInactiveFeeling(long feelingId, bool StatusCode, string EntryBy);
+
+        [OperationContract]
+        List<Oblelin_NewsAndBulletins> GetNewsAndBulletinDetails();
+
+        [OperationContract]
+        bool AddEditNewsAndBulletinDetails(string XML, string EntryBy);
+
+        [OperationContract]
+        List<OBLELIN_User_EducationalDetails> GetUserEducationalDetails(string strUserId);
+
+        [OperationContract]
+        DataTable Employe_Loction_Chnage_Submit(string Userid, string Tolocation, string BaseUserName);
+
+        [OperationContract]
+        List<OBLELIN_master_LocationBayMapping> GetLocationBayMappingObject();
     }
 }

@@ -115,6 +115,9 @@ sealed partial class Session
         (new Regex(@"\bCONVERT\s*\(\s*N?VARCHAR\s*(?:\(\s*\w+\s*\))?\s*,\s*([\w.]+)\s*,\s*106\s*\)", RegexOptions.IgnoreCase),
             "(strftime('%d',$1)||' '||substr('JanFebMarAprMayJunJulAugSepOctNovDec',strftime('%m',$1)*3-2,3)||' '||strftime('%Y',$1))"),
         (new Regex(@"(?<=\bSELECT\s+)(MAX|MIN|SUM|COUNT|AVG)\s*\(([^()]*)\)(?=\s+FROM\b)", RegexOptions.IgnoreCase), "$1($2) AS \"\""),
+        // MasterService: the scalar function fc_VehicleModel(codes) gives the names of the vehicle types in the comma-separated codes
+        (new Regex(@"\bfc_VehicleModel\s*\(\s*(\w+)\s*\)", RegexOptions.IgnoreCase),
+            "(SELECT group_concat(Type_Name, ',') FROM lannedor_Vehicle_Type WHERE ',' || $1 || ',' LIKE '%,' || Type_Code || ',%')"),
     };
 
     public static string Rewrite(string sql)

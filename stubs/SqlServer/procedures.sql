@@ -1244,6 +1244,13 @@ VALUES (xml_value(@XML, '//DocumentElement[1]/UserId'), xml_value(@XML, '//Docum
     COALESCE(xml_value(@XML, '//DocumentElement[1]/ActiveFlag'), 'Y'), datetime('now', 'localtime'))
 ON CONFLICT (UserId) DO UPDATE SET Name = excluded.Name, User_Type = excluded.User_Type, BranchCode = excluded.BranchCode, EmpId = excluded.EmpId,
     EmailId = excluded.EmailId, PhoneNo = excluded.PhoneNo, CompanyCode = excluded.CompanyCode, ActiveFlag = excluded.ActiveFlag;
+-- the education rows (/*/*[i]: Qualification, University, PassingYear) replace the user's earlier ones
+DELETE FROM OBLELIN_User_EducationalDetails WHERE UserId = xml_value(@XML, '//DocumentElement[1]/UserId');
+INSERT INTO OBLELIN_User_EducationalDetails (UserId, Qualification, University, PassingYear)
+SELECT xml_value(@XML, '//DocumentElement[1]/UserId'), xml_value(@EduXml, '/*/*[' || x.i || ']/Qualification'), xml_value(@EduXml, '/*/*[' || x.i || ']/University'),
+    xml_value(@EduXml, '/*/*[' || x.i || ']/PassingYear')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@EduXml, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@EduXml, '/*/*');
 SELECT 'Done' AS TranXaction;
 GO
 
@@ -1837,4 +1844,555 @@ JOIN lannedor_custcontract_hdr h ON h.contractid = c.contractid
 WHERE h.custcode = @CustCode AND h.activeflag = 'Y'
   AND NOT EXISTS (SELECT 1 FROM OBLELIN_Contract_DieselHike_HDR d WHERE d.ContractId = c.contractid AND d.RateApplied = 0)
 ORDER BY h.Contract_Stdate DESC;
+GO
+
+-- MasterService (part 2: MasterService.svc.cs, MasterService.2.cs, MasterService.2.svc.cs)
+-- XML arguments: a header is one element under the root (/*: its fields), rows are the elements under the root (/*/*[i]).
+CREATE PROCEDURE USP_GetUserEducationalDetails @UserId
+AS
+SELECT UserId, Qualification, University, PassingYear FROM OBLELIN_User_EducationalDetails WHERE UserId = @UserId ORDER BY PassingYear;
+GO
+
+-- J3: an employee moves to another location
+CREATE PROCEDURE USP_Employe_Loction_Chnage_Submit @Userid, @Tolocation, @BaseUserName
+AS
+UPDATE LanneDor_Master_Users SET BranchCode = @Tolocation WHERE UserId = @Userid;
+SELECT 'Done' AS TranXaction;
+GO
+
+-- J4: zones are general master codes of type ZONE (rows /*/*[i]: CodeId, CodeDesc)
+CREATE PROCEDURE USP_Insert_Zone_Details @XML_Det, @BaseUserName
+AS
+INSERT OR REPLACE INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc, StatusCode)
+SELECT 'ZONE', xml_value(@XML_Det, '/*/*[' || x.i || ']/CodeId'), xml_value(@XML_Det, '/*/*[' || x.i || ']/CodeDesc'), 'Y'
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML_Det, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML_Det, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+-- J13: customer header (/*: CUSTCD, CUSTNM, custcat) and its state-wise GST numbers (/*/*[i]: StateCode, GSTNo)
+CREATE PROCEDURE usp_Lannedor_CUSTHDR_Insert_NewPortal @XML, @GSTDetailsXML, @AutoBillGenerationDetailsXML, @Username
+AS
+INSERT INTO lannedor_custhdr (CUSTCD, CUSTNM, custcat)
+VALUES (xml_value(@XML, '/*/CUSTCD'), xml_value(@XML, '/*/CUSTNM'), xml_value(@XML, '/*/custcat'))
+ON CONFLICT (CUSTCD) DO UPDATE SET CUSTNM = excluded.CUSTNM, custcat = excluded.custcat;
+DELETE FROM OblelinCustomerGSTDetails WHERE CustCode = xml_value(@XML, '/*/CUSTCD');
+INSERT INTO OblelinCustomerGSTDetails (CustCode, StateCode, GSTNo)
+SELECT xml_value(@XML, '/*/CUSTCD'), xml_value(@GSTDetailsXML, '/*/*[' || x.i || ']/StateCode'), xml_value(@GSTDetailsXML, '/*/*[' || x.i || ']/GSTNo')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@GSTDetailsXML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@GSTDetailsXML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_CustomerMaster_List @CustCode
+AS
+SELECT CUSTCD, CUSTNM, custcat FROM lannedor_custhdr WHERE COALESCE(@CustCode, '') = '' OR CUSTCD = @CustCode ORDER BY CUSTCD;
+GO
+
+CREATE PROCEDURE USP_Get_GSTWise_StateDetails @GSTNo, @CustCode
+AS
+SELECT StateCode, GSTNo FROM OblelinCustomerGSTDetails WHERE GSTNo = @GSTNo AND CustCode = @CustCode;
+GO
+
+-- J14: customer addresses (/*: AddID, CustCode, Address, Pincode) and their mapping to customers (/*/*[i]: CustCode, AddID)
+CREATE PROCEDURE usp_InsertUpdate_lannedor_master_CustAddresses @XML, @Entry_EditFlag, @Finyear
+AS
+INSERT OR REPLACE INTO lannedor_master_CustAddresses (AddID, CustCode, Address, Pincode)
+VALUES (xml_value(@XML, '/*/AddID'), xml_value(@XML, '/*/CustCode'), xml_value(@XML, '/*/Address'), xml_value(@XML, '/*/Pincode'));
+SELECT 'Done' AS TranXaction;
+SELECT AddID, CustCode, Address, Pincode FROM lannedor_master_CustAddresses ORDER BY AddID;
+GO
+
+CREATE PROCEDURE Get_lannedor_master_CustAddresses
+AS
+SELECT AddID, CustCode, Address, Pincode FROM lannedor_master_CustAddresses ORDER BY AddID;
+GO
+
+CREATE PROCEDURE CheckDuplicateAddress @AddID
+AS
+SELECT COUNT(*) AS Cnt FROM lannedor_master_CustAddresses WHERE AddID = @AddID;
+GO
+
+CREATE PROCEDURE usp_InsertUpdate_lannedor_master_CustAddresses_Mapping @XML, @Entry_EditFlag, @Finyear
+AS
+INSERT OR REPLACE INTO lannedor_master_CustAddr_Mapping (CustCode, AddID)
+SELECT xml_value(@XML, '/*/*[' || x.i || ']/CustCode'), xml_value(@XML, '/*/*[' || x.i || ']/AddID')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+SELECT CustCode, AddID FROM lannedor_master_CustAddr_Mapping ORDER BY CustCode, AddID;
+GO
+
+CREATE PROCEDURE Get_lannedor_master_CustAddr_Mapping
+AS
+SELECT CustCode, AddID FROM lannedor_master_CustAddr_Mapping ORDER BY CustCode, AddID;
+GO
+
+-- J15: vendor header (/*: VENDORCODE, VENDORNAME, Vendor_Type, ActiveFlag, Blacklisted), detail (/*: VENDORBRCD, the branches comma separated)
+-- and documents (/*/*[i]: DocumentName, DocumentNo)
+CREATE PROCEDURE Usp_InsertVendor_NewPortal @XML, @DetXML, @GSTXML, @VendorDocXML, @EditFlag, @EntryBy
+AS
+INSERT INTO lannedor_VENDOR_HDR (VENDORCODE, VENDORNAME, Vendor_Type, ActiveFlag, Blacklisted)
+VALUES (xml_value(@XML, '/*/VENDORCODE'), xml_value(@XML, '/*/VENDORNAME'), xml_value(@XML, '/*/Vendor_Type'), COALESCE(xml_value(@XML, '/*/ActiveFlag'), 'Y'), COALESCE(xml_value(@XML, '/*/Blacklisted'), 'N'))
+ON CONFLICT (VENDORCODE) DO UPDATE SET VENDORNAME = excluded.VENDORNAME, Vendor_Type = excluded.Vendor_Type, ActiveFlag = excluded.ActiveFlag, Blacklisted = excluded.Blacklisted;
+DELETE FROM lannedor_VENDOR_det WHERE VENDORCODE = xml_value(@XML, '/*/VENDORCODE');
+INSERT INTO lannedor_VENDOR_det (VENDORCODE, VENDORBRCD) SELECT xml_value(@XML, '/*/VENDORCODE'), xml_value(@DetXML, '/*/VENDORBRCD') WHERE xml_count(@DetXML, '/*/VENDORBRCD') > 0;
+DELETE FROM Oblelin_Vendor_Document WHERE VendorCode = xml_value(@XML, '/*/VENDORCODE');
+INSERT INTO Oblelin_Vendor_Document (VendorCode, DocumentName, DocumentNo)
+SELECT xml_value(@XML, '/*/VENDORCODE'), xml_value(@VendorDocXML, '/*/*[' || x.i || ']/DocumentName'), xml_value(@VendorDocXML, '/*/*[' || x.i || ']/DocumentNo')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@VendorDocXML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@VendorDocXML, '/*/*');
+SELECT '1' AS Status;
+SELECT VENDORCODE, VENDORNAME, RateType, RateID FROM lannedor_VENDOR_HDR ORDER BY VENDORCODE;
+SELECT VENDORCODE, VENDORBRCD FROM lannedor_VENDOR_det ORDER BY VENDORCODE;
+GO
+
+-- active vendors of a branch that are not blacklisted
+CREATE PROCEDURE Sp_GetVendorObjectWithoutBlacklisted @BaseLocationCode
+AS
+SELECT h.VENDORCODE, h.VENDORNAME, h.RateType, h.RateID
+FROM lannedor_VENDOR_HDR h JOIN lannedor_VENDOR_det d ON d.VENDORCODE = h.VENDORCODE
+WHERE ',' || d.VENDORBRCD || ',' LIKE '%,' || @BaseLocationCode || ',%' AND COALESCE(h.Blacklisted, 'N') = 'N' AND COALESCE(h.ActiveFlag, 'Y') = 'Y'
+ORDER BY h.VENDORCODE;
+GO
+
+CREATE PROCEDURE Sp_GetVendorDetObject
+AS
+SELECT VENDORCODE, VENDORBRCD FROM lannedor_VENDOR_det ORDER BY VENDORCODE;
+GO
+
+CREATE PROCEDURE Sp_GetVendorDocument @VendorId
+AS
+SELECT VendorCode, DocumentName, DocumentNo FROM Oblelin_Vendor_Document WHERE VendorCode = @VendorId ORDER BY DocumentName;
+GO
+
+-- J16: optimum route (/*: RouteCode, FromLoc, ToLoc, Distance) and location connections (/*/*[i]: LocCode, ConnectedLoc, Distance);
+-- after the status: the list and the locations it covers
+CREATE PROCEDURE Usp_InsertOptimumRoute_NewPortal @XML, @EditFlag, @EntryBy
+AS
+INSERT OR REPLACE INTO Lannedor_master_OptimumRouteMaster (RouteCode, FromLoc, ToLoc, Distance, EntryBy)
+VALUES (xml_value(@XML, '/*/RouteCode'), xml_value(@XML, '/*/FromLoc'), xml_value(@XML, '/*/ToLoc'), xml_value(@XML, '/*/Distance'), @EntryBy);
+SELECT '1' AS Status;
+SELECT RouteCode, FromLoc, ToLoc, Distance FROM Lannedor_master_OptimumRouteMaster ORDER BY RouteCode;
+SELECT LocCode, LocName FROM lannedor_location WHERE LocCode IN (SELECT FromLoc FROM Lannedor_master_OptimumRouteMaster UNION SELECT ToLoc FROM Lannedor_master_OptimumRouteMaster) ORDER BY LocCode;
+GO
+
+CREATE PROCEDURE Sp_GetOptimumRouteObject
+AS
+SELECT RouteCode, FromLoc, ToLoc, Distance FROM Lannedor_master_OptimumRouteMaster ORDER BY RouteCode;
+GO
+
+CREATE PROCEDURE Usp_InsertLocationConnection_NewPortal @XML, @EditFlag, @EntryBy
+AS
+INSERT OR REPLACE INTO Lannedor_master_LocationConnection (LocCode, ConnectedLoc, Distance, EntryBy)
+SELECT xml_value(@XML, '/*/*[' || x.i || ']/LocCode'), xml_value(@XML, '/*/*[' || x.i || ']/ConnectedLoc'), xml_value(@XML, '/*/*[' || x.i || ']/Distance'), @EntryBy
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT '1' AS Status;
+SELECT LocCode, ConnectedLoc, Distance FROM Lannedor_master_LocationConnection ORDER BY LocCode, ConnectedLoc;
+SELECT LocCode, LocName FROM lannedor_location WHERE LocCode IN (SELECT LocCode FROM Lannedor_master_LocationConnection UNION SELECT ConnectedLoc FROM Lannedor_master_LocationConnection) ORDER BY LocCode;
+GO
+
+CREATE PROCEDURE Sp_GetLocationConnectionObject
+AS
+SELECT LocCode, ConnectedLoc, Distance FROM Lannedor_master_LocationConnection ORDER BY LocCode, ConnectedLoc;
+GO
+
+-- J17: vehicle type (/*: Type_Code, Type_Name, ActiveFlag)
+CREATE PROCEDURE usp_InsertUpdate_lannedor_Vehicle_Type @XML, @Entry_EditFlag, @Finyear
+AS
+INSERT OR REPLACE INTO lannedor_Vehicle_Type (Type_Code, Type_Name, ActiveFlag)
+VALUES (xml_value(@XML, '/*/Type_Code'), xml_value(@XML, '/*/Type_Name'), COALESCE(xml_value(@XML, '/*/ActiveFlag'), 'Y'));
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Usp_GetVehicleTypeList
+AS
+SELECT Type_Code, Type_Name, ActiveFlag FROM lannedor_Vehicle_Type ORDER BY Type_Code;
+GO
+
+-- J18: delivery zone of a location (/*: Zoneid, 0 for a new one, ZoneName, Location)
+CREATE PROCEDURE usp_InsertUpdate_lannedor_Delivery_Zone @XML, @Entry_EditFlag, @Finyear
+AS
+INSERT OR REPLACE INTO lannedor_Delivery_Zone (Zoneid, ZoneName, Location)
+VALUES (NULLIF(CAST(xml_value(@XML, '/*/Zoneid') AS INTEGER), 0), xml_value(@XML, '/*/ZoneName'), xml_value(@XML, '/*/Location'));
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_Delivery_Zone_List
+AS
+SELECT Zoneid, ZoneName, Location FROM lannedor_Delivery_Zone ORDER BY Zoneid;
+GO
+
+-- J19: airport (/*: Airportcode, Airportname, City, activeflag); flight schedule header (/*: Flightcode, Flightnumber, Airlinecode,
+-- fromAirportcode, activeflag) with its airport stops (/*/*[i]: Airportcode, dep_time), which replace the flight's earlier stops
+CREATE PROCEDURE usp_InsertUpdate_lannedor_Master_Airport @XML, @Entry_EditFlag, @Finyear
+AS
+INSERT OR REPLACE INTO lannedor_Master_Airport (Airportcode, Airportname, City, activeflag)
+VALUES (xml_value(@XML, '/*/Airportcode'), xml_value(@XML, '/*/Airportname'), xml_value(@XML, '/*/City'), COALESCE(xml_value(@XML, '/*/activeflag'), 'Y'));
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Usp_Get_lannedor_Master_Airport_Detail
+AS
+SELECT Airportcode, Airportname, City, activeflag FROM lannedor_Master_Airport ORDER BY Airportcode;
+GO
+
+CREATE PROCEDURE usp_InsertUpdate_lannedor_Master_Flight_Schedule_Det @HdrXML, @XML, @Entry_EditFlag, @Finyear
+AS
+INSERT OR REPLACE INTO lannedor_Master_Flight_Schedule_Hdr (Flightcode, Flightnumber, Airlinecode, fromAirportcode, activeflag)
+VALUES (xml_value(@HdrXML, '/*/Flightcode'), xml_value(@HdrXML, '/*/Flightnumber'), xml_value(@HdrXML, '/*/Airlinecode'), xml_value(@HdrXML, '/*/fromAirportcode'), COALESCE(xml_value(@HdrXML, '/*/activeflag'), 'Y'));
+DELETE FROM lannedor_Master_Flight_Schedule_Det WHERE Flightcode = xml_value(@HdrXML, '/*/Flightcode');
+INSERT INTO lannedor_Master_Flight_Schedule_Det (Flightcode, Airportcode, dep_time)
+SELECT xml_value(@HdrXML, '/*/Flightcode'), xml_value(@XML, '/*/*[' || x.i || ']/Airportcode'), xml_value(@XML, '/*/*[' || x.i || ']/dep_time')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+SELECT Flightcode, Airportcode, dep_time FROM lannedor_Master_Flight_Schedule_Det ORDER BY Flightcode, dep_time;
+SELECT Flightcode, Flightnumber, Airlinecode, fromAirportcode, activeflag FROM lannedor_Master_Flight_Schedule_Hdr ORDER BY Flightcode;
+GO
+
+CREATE PROCEDURE USP_Flight_Schedule_List_Det
+AS
+SELECT Flightcode, Airportcode, dep_time FROM lannedor_Master_Flight_Schedule_Det ORDER BY Flightcode, dep_time;
+GO
+
+CREATE PROCEDURE USP_Flight_Schedule_Hdr_List
+AS
+SELECT Flightcode, Flightnumber, Airlinecode, fromAirportcode, activeflag FROM lannedor_Master_Flight_Schedule_Hdr ORDER BY Flightcode;
+GO
+
+-- J20: fleet work groups and task types (code 0: a new one numbered after the last); the description check ignores the spaces around it
+CREATE PROCEDURE USP_INSERT_WORKGROUP @GROUPCODE, @GROUPDESC, @FLAG, @ENTRY_BY, @Asset_Type
+AS
+INSERT OR REPLACE INTO LANNEDOR_FLEET_WORKGROUPMST (W_GRPCD, W_GRPDESC, ENTRY_BY, ENTRY_DT, Asset_Type, ACTIVE_FLAG)
+VALUES (COALESCE(NULLIF(CAST(@GROUPCODE AS INTEGER), 0), (SELECT COALESCE(MAX(W_GRPCD), 0) + 1 FROM LANNEDOR_FLEET_WORKGROUPMST)), @GROUPDESC, @ENTRY_BY, datetime('now', 'localtime'), @Asset_Type, @FLAG);
+SELECT 'Done' AS TranXaction, COALESCE(NULLIF(CAST(@GROUPCODE AS INTEGER), 0), (SELECT MAX(W_GRPCD) FROM LANNEDOR_FLEET_WORKGROUPMST)) AS W_GRPCD;
+SELECT W_GRPCD, W_GRPDESC, ENTRY_BY, Asset_Type, ACTIVE_FLAG FROM LANNEDOR_FLEET_WORKGROUPMST ORDER BY W_GRPCD;
+GO
+
+CREATE PROCEDURE CheckDuplicateWorkGroup @GRPDESC
+AS
+SELECT COUNT(*) AS Cnt FROM LANNEDOR_FLEET_WORKGROUPMST WHERE upper(W_GRPDESC) = upper(trim(@GRPDESC));
+GO
+
+CREATE PROCEDURE USP_INSERTUPDATE_LANNEDOR_FLEET_TASKTYPEMST @TaskTypeId, @TaskType, @AccCode, @ActiveFlag, @EntryBy
+AS
+INSERT OR REPLACE INTO LANNEDOR_FLEET_TASKTYPEMST (TaskTypeID, TaskType, AccCode, ActiveFlag, EntryBy, EntryDt)
+VALUES (COALESCE(NULLIF(CAST(@TaskTypeId AS INTEGER), 0), (SELECT COALESCE(MAX(TaskTypeID), 0) + 1 FROM LANNEDOR_FLEET_TASKTYPEMST)), @TaskType, @AccCode, @ActiveFlag, @EntryBy, datetime('now', 'localtime'));
+SELECT 'Done' AS TranXaction, COALESCE(NULLIF(CAST(@TaskTypeId AS INTEGER), 0), (SELECT MAX(TaskTypeID) FROM LANNEDOR_FLEET_TASKTYPEMST)) AS TaskTypeID;
+SELECT t.TaskTypeID, t.TaskType, t.AccCode, (SELECT a.Acccode || ' :' || a.Accdesc FROM lannedor_acctinfo a WHERE a.Acccategory = 'EXPENSE' AND a.Company_Acccode = t.AccCode) AS AccDesc,
+    t.ActiveFlag, t.EntryBy, t.EntryDt
+FROM LANNEDOR_FLEET_TASKTYPEMST t ORDER BY t.TaskTypeID;
+GO
+
+-- J21: general task of a work group (task code 0: a new one)
+CREATE PROCEDURE usp_Insert_LANNEDOR_FLEET_GENERALTASKMST @W_GRPCD, @TASKCD, @TASKDESC, @LABOUR_HRS, @ACTIVE_FLAG, @ENTRY_BY, @TASKTYP
+AS
+INSERT OR REPLACE INTO LANNEDOR_FLEET_GENERALTASKMST (W_GRPCD, TASKCD, TASKDESC, LABOUR_HRS, ACTIVE_FLAG, ENTRY_BY, TASKTYP)
+VALUES (CAST(@W_GRPCD AS INTEGER), NULLIF(CAST(@TASKCD AS INTEGER), 0), @TASKDESC, @LABOUR_HRS, @ACTIVE_FLAG, @ENTRY_BY, @TASKTYP);
+SELECT 'Done' AS TranXaction;
+GO
+
+-- J22: spare parts; the new code follows the number of parts
+CREATE PROCEDURE usp_CreateSparePartCode
+AS
+SELECT 'SP' || printf('%05d', (SELECT COUNT(*) FROM LANNEDOR_FLEET_SPAREPARTHDR) + 1) AS Part_Id;
+GO
+
+CREATE PROCEDURE usp_SparePartHdrInsertUpdate @AddEdit, @Part_Id, @Part_Type, @Part_Category, @Selling_Price, @Avg_Cost, @Description, @Unit_Of_Inventory, @Reorder_Point, @Reorder_Qty, @ExpDt, @ExpKms, @W_GRPDC, @SKU_GRPDC, @TaskTypeId
+AS
+INSERT OR REPLACE INTO LANNEDOR_FLEET_SPAREPARTHDR (Part_Id, Part_Type, Part_Category, Selling_Price, Avg_Cost, Description, Unit_Of_Inventory, Reorder_Point, Reorder_Qty,
+    ExpDt, ExpKms, W_GRPDC, SKU_GRPDC, TaskTypeId, EntryDate)
+VALUES (@Part_Id, @Part_Type, @Part_Category, @Selling_Price, @Avg_Cost, @Description, @Unit_Of_Inventory, @Reorder_Point, @Reorder_Qty, @ExpDt, @ExpKms, @W_GRPDC, @SKU_GRPDC, @TaskTypeId,
+    COALESCE((SELECT EntryDate FROM LANNEDOR_FLEET_SPAREPARTHDR WHERE Part_Id = @Part_Id), datetime('now', 'localtime')));
+SELECT 'Done' AS TranXaction, @Part_Id AS Part_Id;
+GO
+
+CREATE PROCEDURE usp_SparePartHdr_List @Fromdate, @Todate, @PartID
+AS
+SELECT Part_Id, Part_Type, Part_Category, Selling_Price, Avg_Cost, Description, Unit_Of_Inventory, Reorder_Point, Reorder_Qty, ExpDt, ExpKms, W_GRPDC, SKU_GRPDC, TaskTypeId
+FROM LANNEDOR_FLEET_SPAREPARTHDR
+WHERE (COALESCE(@PartID, '') = '' OR Part_Id = @PartID) AND (COALESCE(@Fromdate, '') = '' OR date(EntryDate) BETWEEN date(@Fromdate) AND date(@Todate))
+ORDER BY Part_Id;
+GO
+
+CREATE PROCEDURE usp_SparePartDetInsertUpdate @AddEdit, @Part_ID, @Vendorcode, @Vendor_Part_No, @Manufacturer, @Cost, @Leadtime
+AS
+DELETE FROM LANNEDOR_FLEET_SPAREPARTDET WHERE Part_ID = @Part_ID AND Vendorcode = @Vendorcode;
+INSERT INTO LANNEDOR_FLEET_SPAREPARTDET (Part_ID, Vendorcode, Vendor_Part_No, Manufacturer, Cost, Leadtime) VALUES (@Part_ID, @Vendorcode, @Vendor_Part_No, @Manufacturer, @Cost, @Leadtime);
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE usp_SparePartDet_List @PartID
+AS
+SELECT Part_ID, Vendorcode, Vendor_Part_No, Manufacturer, Cost, Leadtime FROM LANNEDOR_FLEET_SPAREPARTDET WHERE Part_ID = @PartID ORDER BY Vendorcode;
+GO
+
+-- J23: scheduled-maintenance task template: header (the vehicle type codes, comma separated) and its task lines
+CREATE PROCEDURE USP_Insert_Lannedor_Fleet_SM_Task_Hdr @VEH_TYPE_CODE, @Entry_By
+AS
+INSERT INTO Lannedor_Fleet_SM_Task_Hdr (VEH_TYPE_CODE, Entry_By, Entry_Date) VALUES (@VEH_TYPE_CODE, @Entry_By, datetime('now', 'localtime'));
+SELECT 'Done' AS TranXaction, last_insert_rowid() AS SMTask_Id;
+GO
+
+CREATE PROCEDURE USP_Update_Lannedor_Fleet_SM_Task_Hdr @SMTask_Id, @VEH_TYPE_CODE, @Entry_By
+AS
+UPDATE Lannedor_Fleet_SM_Task_Hdr SET VEH_TYPE_CODE = @VEH_TYPE_CODE, Entry_By = @Entry_By WHERE SMTask_Id = CAST(@SMTask_Id AS INTEGER);
+SELECT 'Done' AS TranXaction, @SMTask_Id AS SMTask_Id;
+GO
+
+CREATE PROCEDURE Usp_Insert_Lannedor_Fleet_SM_Task_Det @W_GRPCD, @TASKDESC, @TASKTYP, @T_UOM, @SERVICE_INTERVALS_DAY, @SERVICE_INTERVALS_KMS, @ADV_NOTIFICATION_DAY, @ADV_NOTIFACATION_KMS, @ACTIVE_FLAG, @ENTRY_BY, @UPDATE_BY, @SMTask_Id, @Task_Id, @Estimated_Hrs
+AS
+INSERT INTO Lannedor_Fleet_SM_Task_Det (SMTask_Id, Task_Id, W_GRPCD, TASKDESC, TASKTYP, T_UOM, SERVICE_INTERVALS_DAY, SERVICE_INTERVALS_KMS, ADV_NOTIFICATION_DAY, ADV_NOTIFACATION_KMS,
+    ACTIVE_FLAG, ENTRY_BY, Estimated_Hrs)
+VALUES (CAST(@SMTask_Id AS INTEGER), CAST(@Task_Id AS INTEGER), @W_GRPCD, @TASKDESC, @TASKTYP, @T_UOM, @SERVICE_INTERVALS_DAY, @SERVICE_INTERVALS_KMS, @ADV_NOTIFICATION_DAY, @ADV_NOTIFACATION_KMS,
+    @ACTIVE_FLAG, @ENTRY_BY, @Estimated_Hrs);
+SELECT 'Done' AS TranXaction;
+GO
+
+-- J24: jobsheet approval amount of a hierarchy level (Id 0: a new row; the bank amount comes before JS_TYPE) and the approval mail settings (one row)
+CREATE PROCEDURE Usp_Update_Lannedor_Fleet_JS_Approval_Hrchy_Amt_NewPortal @Id, @LOC_HRCHY_CODE, @LOC_APPROVE_AMT, @LOC_APPROVE_AMT_BANK, @JS_TYPE, @UPDATE_BY
+AS
+INSERT OR REPLACE INTO Lannedor_Fleet_JS_Approval_Hrchy_Amt (ID, LOC_HRCHY_CODE, JS_TYPE, LOC_APPROVE_AMT, UPDATE_BY, LOC_APPROVE_AMT_BANK)
+VALUES (NULLIF(CAST(@Id AS INTEGER), 0), @LOC_HRCHY_CODE, @JS_TYPE, @LOC_APPROVE_AMT, @UPDATE_BY, @LOC_APPROVE_AMT_BANK);
+SELECT 'Done' AS TranXaction;
+SELECT ID, LOC_HRCHY_CODE, JS_TYPE, LOC_APPROVE_AMT, UPDATE_BY, LOC_APPROVE_AMT_BANK FROM Lannedor_Fleet_JS_Approval_Hrchy_Amt ORDER BY ID;
+GO
+
+CREATE PROCEDURE Usp_Update_Lannedor_Fleet_JobApprovalMailSettings @SMTP_Server, @From_Address, @From_To, @Update_By
+AS
+DELETE FROM Lannedor_Fleet_JobApprovalMailSettings;
+INSERT INTO Lannedor_Fleet_JobApprovalMailSettings (SMTP_Server, From_Address, From_To, Update_By) VALUES (@SMTP_Server, @From_Address, @From_To, @Update_By);
+SELECT 'Done' AS TranXaction;
+GO
+
+-- J26: opening balances (/*/*[i]: Acccode, Brcd, OpenDebit, OpenCredit); the list gives the accounts of a category (all when
+-- empty) or one account, with their opening balance at the branch
+CREATE PROCEDURE usp_SetOpeningBalance @XML
+AS
+INSERT OR REPLACE INTO lannedor_acct_opening (Acccode, Brcd, OpenDebit, OpenCredit)
+SELECT xml_value(@XML, '/*/*[' || x.i || ']/Acccode'), xml_value(@XML, '/*/*[' || x.i || ']/Brcd'), COALESCE(xml_value(@XML, '/*/*[' || x.i || ']/OpenDebit'), 0), COALESCE(xml_value(@XML, '/*/*[' || x.i || ']/OpenCredit'), 0)
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Usp_Account_Data_Opnening_Balance @AccountCode, @Accountcat, @Location, @Branch
+AS
+SELECT a.Acccode, a.Accdesc, a.Acccategory, a.Company_Acccode, a.groupcode, @Branch AS brcd, a.ActiveFlag, COALESCE(o.OpenDebit, 0) AS OpenDebit, COALESCE(o.OpenCredit, 0) AS OpenCredit
+FROM lannedor_acctinfo a LEFT JOIN lannedor_acct_opening o ON o.Acccode = a.Acccode AND o.Brcd = @Branch
+WHERE (COALESCE(@AccountCode, '') = '' OR a.Acccode = @AccountCode) AND (COALESCE(@Accountcat, '') = '' OR a.Acccategory = @Accountcat)
+ORDER BY a.Acccode;
+GO
+
+-- J27: cheques of the vendor bill payments (one a voucher) issued between the dates
+CREATE PROCEDURE Usp_Chq_PrintList @CHQNO, @DATEFROM, @DATETO
+AS
+SELECT p.ChqNo AS Chqno, p.ChqDate AS Chqdate, SUM(p.PayAmt) AS Chqamt, p.VoucherNo, v.VENDORNAME AS PartyName
+FROM lannedor_VENDORBILL_PAYMENT p
+LEFT JOIN lannedor_VENDORBILL_HDR b ON b.BILLNO = p.BILLNO
+LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = b.VENDORCODE
+WHERE COALESCE(p.ChqNo, '') <> '' AND (COALESCE(@CHQNO, '') = '' OR p.ChqNo = @CHQNO) AND date(p.ChqDate) BETWEEN date(@DATEFROM) AND date(@DATETO)
+GROUP BY p.VoucherNo, p.ChqNo, p.ChqDate, v.VENDORNAME
+ORDER BY p.ChqDate, p.ChqNo;
+GO
+
+-- J28: a service of a vendor
+CREATE PROCEDURE usp_InsertVendorServiceMapping @VenCode, @Code
+AS
+INSERT INTO Lannedor_Vendor_Service_Mapping_master (vendorcode, vendor_service_code) SELECT @VenCode, @Code
+WHERE NOT EXISTS (SELECT 1 FROM Lannedor_Vendor_Service_Mapping_master WHERE vendorcode = @VenCode AND vendor_service_code = @Code);
+SELECT 'Done' AS TranXaction;
+GO
+
+-- J30: vendor types for loading/unloading (/*/*[i]: Loadingtype, DocumentType, VendorType) at the branch
+CREATE PROCEDURE USP_InsertLoadingUnLoading_VendorType_Mapping @XML, @branch
+AS
+INSERT INTO OBLELIN_LoadingUnLoading_VendorType_Mapping (Loadingtype, Location, DocumentType, VendorType)
+SELECT xml_value(@XML, '/*/*[' || x.i || ']/Loadingtype'), @branch, xml_value(@XML, '/*/*[' || x.i || ']/DocumentType'), xml_value(@XML, '/*/*[' || x.i || ']/VendorType')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT '1' AS STATUS;
+GO
+
+CREATE PROCEDURE USP_GetLoadingUnLoadingVendorTypeMappingList @Loadingtype, @Location, @DocumentType
+AS
+SELECT Loadingtype, Location, DocumentType, VendorType FROM OBLELIN_LoadingUnLoading_VendorType_Mapping
+WHERE Loadingtype = @Loadingtype AND Location = @Location AND (COALESCE(@DocumentType, '') = '' OR DocumentType = @DocumentType)
+ORDER BY VendorType;
+GO
+
+-- J31: vendors mapped to employees (/*/*[i]: VendorCode, UserId)
+CREATE PROCEDURE USP_InsertVendor_Employee_Mapping @XML, @UserName
+AS
+INSERT INTO Oblelin_VendorEmployeeMapping (VendorCode, UserId, EntryBy)
+SELECT xml_value(@XML, '/*/*[' || x.i || ']/VendorCode'), xml_value(@XML, '/*/*[' || x.i || ']/UserId'), @UserName
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT '1' AS STATUS;
+GO
+
+-- J32: PRS/DRS limit per vehicle type of a branch (/*/*[i]: Type_Code, MaxLimit); the rows replace that branch's earlier ones
+CREATE PROCEDURE USP_AddPRSDRSMaxLimit @InnerXml, @PDCType, @BRCD, @BaseUserName
+AS
+DELETE FROM OBLELIN_PRSDRS_MaxLimit WHERE PDCType = @PDCType AND BRCD = @BRCD;
+INSERT INTO OBLELIN_PRSDRS_MaxLimit (PDCType, BRCD, Type_Code, MaxLimit, EntryBy)
+SELECT @PDCType, @BRCD, xml_value(@InnerXml, '/*/*[' || x.i || ']/Type_Code'), xml_value(@InnerXml, '/*/*[' || x.i || ']/MaxLimit'), @BaseUserName
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@InnerXml, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@InnerXml, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_GET_PRDDRSMaxLimitList @PDCType, @BRANCH
+AS
+SELECT m.Type_Code, v.Type_Name, m.MaxLimit FROM OBLELIN_PRSDRS_MaxLimit m LEFT JOIN lannedor_Vehicle_Type v ON v.Type_Code = m.Type_Code
+WHERE m.PDCType = @PDCType AND m.BRCD = @BRANCH ORDER BY m.Type_Code;
+GO
+
+-- J33: attached vendor of a location (/*: VendorCode, RateType), mode 1 PDC with its weight-slab rates (/*/*[i]: FromKg, ToKg, Rate),
+-- mode 2 contractual
+CREATE PROCEDURE USP_AddEditPDCattachedvendor @MstDetails, @BaseUserName, @BaseLocationCode, @Mode, @Xml_Mst
+AS
+INSERT INTO PDC_attached_vendor_master (VendorCode, RateType, BRCD, Mode, EntryBy)
+VALUES (xml_value(@MstDetails, '/*/VendorCode'), xml_value(@MstDetails, '/*/RateType'), @BaseLocationCode, @Mode, @BaseUserName);
+INSERT INTO CYGNYS_PDC_Attached_Vendor_Kg_Rate (Id, FromKg, ToKg, Rate)
+SELECT last_insert_rowid(), xml_value(@Xml_Mst, '/*/*[' || x.i || ']/FromKg'), xml_value(@Xml_Mst, '/*/*[' || x.i || ']/ToKg'), xml_value(@Xml_Mst, '/*/*[' || x.i || ']/Rate')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_Mst, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml_Mst, '/*/*');
+SELECT '1' AS Status;
+GO
+
+CREATE PROCEDURE USP_GetPDCAttachedvendorDetails
+AS
+SELECT p.Id, p.VendorCode, v.VENDORNAME AS VendorName, p.RateType, p.BRCD FROM PDC_attached_vendor_master p LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = p.VendorCode
+WHERE p.Mode = '1' ORDER BY p.Id;
+GO
+
+CREATE PROCEDURE USP_GetContractualvendorDetails
+AS
+SELECT p.Id, p.VendorCode, v.VENDORNAME AS VendorName, p.RateType, p.BRCD FROM PDC_attached_vendor_master p LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = p.VendorCode
+WHERE p.Mode = '2' ORDER BY p.Id;
+GO
+
+CREATE PROCEDURE USP_GET_PDCAttachedVendorDetails @id
+AS
+SELECT Id, FromKg, ToKg, Rate FROM CYGNYS_PDC_Attached_Vendor_Kg_Rate WHERE Id = CAST(@id AS INTEGER) ORDER BY FromKg;
+GO
+
+-- J34: docket series books of the location allotted to customers (/*/*[i]: BookCode, CustomerCode)
+CREATE PROCEDURE USP_SeriasAddToCustomer @XML, @UserName, @Location, @CompnayCode
+AS
+INSERT INTO OBLELIN_Docket_CustSeries_HDR (BookCode, SrFrom, SrTo, CustomerCode, Location, EntryBy)
+SELECT d.BookCode, d.SrFrom, d.SrTo, xml_value(@XML, '/*/*[' || x.i || ']/CustomerCode'), @Location, @UserName
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+JOIN lannedor_DCR_Header d ON d.BookCode = xml_value(@XML, '/*/*[' || x.i || ']/BookCode') AND d.Location = @Location
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_GetSeriasList @BookCode, @IsSuffix, @SuffixChar, @SrFrom, @Location, @UserName, @CompanyCode
+AS
+SELECT d.BookCode, d.SrFrom, d.SrTo, d.Location, c.CustomerCode
+FROM lannedor_DCR_Header d LEFT JOIN OBLELIN_Docket_CustSeries_HDR c ON c.BookCode = d.BookCode
+WHERE d.Location = @Location AND d.CompanyCode = @CompanyCode AND (COALESCE(@BookCode, '') = '' OR d.BookCode = @BookCode) AND (COALESCE(@SrFrom, '') = '' OR d.SrFrom = @SrFrom)
+ORDER BY d.BookCode;
+GO
+
+-- J35: dockets added for counter delivery (at their destination) and not yet delivered; delivery rows (/*/*[i]: DOCKNO, DelPkgs, ReceivedBy)
+CREATE PROCEDURE USP_CounterDeliveryList @FromDate, @ToDate, @DOCKNO, @Location
+AS
+SELECT c.DOCKNO, substr(c.EntryDate, 1, 10) AS DOCKDate, d.ORGNCD AS Origin, d.DESTCD AS Destination, COALESCE(d.PKGSNO, 0) AS Pen_DelPkgs, c.AddRemove, c.Reason
+FROM OBLELIN_CounterDelivery c LEFT JOIN LanneDor_Master_Docket d ON d.DOCKNO = c.DOCKNO
+WHERE c.AddRemove = 1 AND c.ReceivedBy IS NULL AND date(c.EntryDate) BETWEEN @FromDate AND @ToDate AND (COALESCE(@DOCKNO, '') = '' OR c.DOCKNO = @DOCKNO)
+    AND COALESCE(d.DESTCD, @Location) = @Location
+ORDER BY c.DOCKNO;
+GO
+
+CREATE PROCEDURE usp_XML_CounterDelivery_Update @XML_Det, @BaseUserName
+AS
+UPDATE OBLELIN_CounterDelivery SET DelPkgs = xml_value(@XML_Det, '/*/*[DOCKNO="' || DOCKNO || '"]/DelPkgs'),
+    ReceivedBy = xml_value(@XML_Det, '/*/*[DOCKNO="' || DOCKNO || '"]/ReceivedBy'), DeliveredBy = @BaseUserName
+WHERE xml_count(@XML_Det, '/*/*[DOCKNO="' || DOCKNO || '"]') > 0;
+SELECT 'Done' AS TranXaction;
+GO
+
+-- J36: the branch of a pickup request
+CREATE PROCEDURE USP_PRQ_BRCD_ChangeList @DocketNo
+AS
+SELECT PRQNo, BRCD FROM OBLELIN_PickupRequest WHERE PRQNo = @DocketNo;
+GO
+
+CREATE PROCEDURE USP_PRQ_BRCD_Chnage_Submit @ChangeBRCD, @PRQNo, @BaseUserName
+AS
+UPDATE OBLELIN_PickupRequest SET BRCD = @ChangeBRCD WHERE PRQNo = @PRQNo;
+SELECT 'Done' AS TranXaction;
+GO
+
+-- J37: leave requests (/*: UserId, LeaveType, FromDate, ToDate, Reason), pending (P) until approved (A) or rejected (R)
+CREATE PROCEDURE Usp_OBLELIN_LeaveDetail_Insert @Xml_Mst_Details
+AS
+INSERT INTO OBLELIN_Leave_Master (UserId, LeaveType, FromDate, ToDate, Reason, Status)
+VALUES (xml_value(@Xml_Mst_Details, '/*/UserId'), xml_value(@Xml_Mst_Details, '/*/LeaveType'), xml_value(@Xml_Mst_Details, '/*/FromDate'), xml_value(@Xml_Mst_Details, '/*/ToDate'), xml_value(@Xml_Mst_Details, '/*/Reason'), 'P');
+SELECT xml_value(@Xml_Mst_Details, '/*/UserId') AS UserId;
+GO
+
+CREATE PROCEDURE USP_LeaveDetail_List @userId, @type
+AS
+SELECT Id, UserId, LeaveType, FromDate, ToDate, Reason, Status, ApprovRejectBy FROM OBLELIN_Leave_Master
+WHERE UserId = @userId AND (COALESCE(@type, '') = '' OR Status = @type) ORDER BY Id;
+GO
+
+CREATE PROCEDURE USP_ApprovOrRejectUserLeave @id, @userId, @type, @Approv_Reject_By
+AS
+UPDATE OBLELIN_Leave_Master SET Status = @type, ApprovRejectBy = @Approv_Reject_By WHERE Id = CAST(@id AS INTEGER) AND UserId = @userId AND Status = 'P';
+SELECT CASE WHEN changes() > 0 THEN '1' ELSE '0' END AS STATUS;
+GO
+
+-- J38: feelings (/*: UserId, Feeling), pending (1) until shared (2) or rejected (3); news and bulletins (/*: NewsId, 0 for a new one, Title, Description)
+CREATE PROCEDURE Usp_InsertFeelingMaster_NewPortal @XML, @EditFlag, @EntryBy
+AS
+INSERT INTO OBLELIN_User_Feelings (UserId, Feeling, Status, StatusCode, EntryBy, EntryDate)
+VALUES (xml_value(@XML, '/*/UserId'), xml_value(@XML, '/*/Feeling'), '1', 1, @EntryBy, datetime('now', 'localtime'));
+SELECT '1' AS Status;
+SELECT FeelingId, UserId, Feeling, Status, StatusCode, EntryBy FROM OBLELIN_User_Feelings ORDER BY FeelingId;
+GO
+
+CREATE PROCEDURE USP_GetUserFeelingsDetails @UserId
+AS
+SELECT FeelingId, UserId, Feeling, Status, StatusCode, EntryBy FROM OBLELIN_User_Feelings WHERE UserId = @UserId ORDER BY FeelingId;
+GO
+
+CREATE PROCEDURE USP_PendingFeelingDetails
+AS
+SELECT FeelingId, UserId, Feeling, Status, StatusCode, EntryBy FROM OBLELIN_User_Feelings WHERE Status = '1' ORDER BY FeelingId;
+GO
+
+CREATE PROCEDURE USP_GetSharedFeelingDetails
+AS
+SELECT FeelingId, UserId, Feeling, Status, StatusCode, EntryBy FROM OBLELIN_User_Feelings WHERE Status = '2' AND StatusCode = 1 ORDER BY FeelingId;
+GO
+
+CREATE PROCEDURE Usp_ShareRejectFeeling @feelingId, @Status, @EntryBy
+AS
+UPDATE OBLELIN_User_Feelings SET Status = @Status WHERE FeelingId = CAST(@feelingId AS INTEGER);
+SELECT CASE WHEN changes() > 0 THEN '1' ELSE '0' END AS Status;
+GO
+
+CREATE PROCEDURE Usp_ActiveInactiveFeeling @feelingId, @StatusCode, @EntryBy
+AS
+UPDATE OBLELIN_User_Feelings SET StatusCode = CASE WHEN @StatusCode = 'True' THEN 1 ELSE 0 END WHERE FeelingId = CAST(@feelingId AS INTEGER);
+SELECT CASE WHEN changes() > 0 THEN '1' ELSE '0' END AS Status;
+GO
+
+CREATE PROCEDURE Usp_AddEdit_NewsAndBulletinDetails_NewPortal @XML, @EntryBy
+AS
+INSERT OR REPLACE INTO Oblelin_NewsAndBulletins (NewsId, Title, Description, EntryBy, EntryDate)
+VALUES (NULLIF(CAST(xml_value(@XML, '/*/NewsId') AS INTEGER), 0), xml_value(@XML, '/*/Title'), xml_value(@XML, '/*/Description'), @EntryBy, datetime('now', 'localtime'));
+SELECT '1' AS Status;
+GO
+
+CREATE PROCEDURE USP_GetNewsAndBulletinDetails
+AS
+SELECT NewsId, Title, Description, EntryBy FROM Oblelin_NewsAndBulletins ORDER BY NewsId DESC;
 GO

@@ -725,3 +725,91 @@ CREATE TABLE OBLELIN_Contract_DieselHike_HDR (
     Srno INTEGER PRIMARY KEY AUTOINCREMENT, CustCode NVARCHAR(20), ContractId NVARCHAR(20), NewContractId NVARCHAR(20), EffectiveDate DATETIME,
     IncreaseType NVARCHAR(20), IncreaseRate DECIMAL(18,2), RateApplied BIT, EntryBy NVARCHAR(50), EntryDate DATETIME
 );
+
+-- MasterService (part 2: MasterService.svc.cs, MasterService.2.cs, MasterService.2.svc.cs)
+-- (tables other services or pieces also use are created here only if missing)
+CREATE TABLE OBLELIN_User_EducationalDetails (UserId NVARCHAR(50), Qualification NVARCHAR(100), University NVARCHAR(200), PassingYear NVARCHAR(4));
+
+CREATE TABLE OblelinCustomerGSTDetails (CustCode NVARCHAR(20), StateCode NVARCHAR(10), GSTNo NVARCHAR(20));
+
+CREATE TABLE lannedor_master_CustAddresses (AddID NVARCHAR(20) PRIMARY KEY, CustCode NVARCHAR(20), Address NVARCHAR(500), Pincode NVARCHAR(10), EntryBy NVARCHAR(50));
+CREATE TABLE lannedor_master_CustAddr_Mapping (CustCode NVARCHAR(20), AddID NVARCHAR(20), PRIMARY KEY (CustCode, AddID));
+
+ALTER TABLE lannedor_VENDOR_HDR ADD COLUMN Blacklisted NVARCHAR(1);
+CREATE TABLE IF NOT EXISTS lannedor_VENDOR_det (VENDORCODE NVARCHAR(20), VENDORBRCD NVARCHAR(200));
+CREATE TABLE Oblelin_Vendor_Document (VendorCode NVARCHAR(20), DocumentName NVARCHAR(100), DocumentNo NVARCHAR(50));
+
+CREATE TABLE Lannedor_master_OptimumRouteMaster (RouteCode NVARCHAR(20) PRIMARY KEY, FromLoc NVARCHAR(10), ToLoc NVARCHAR(10), Distance DECIMAL(18,2), EntryBy NVARCHAR(50));
+CREATE TABLE Lannedor_master_LocationConnection (LocCode NVARCHAR(10), ConnectedLoc NVARCHAR(10), Distance DECIMAL(18,2), EntryBy NVARCHAR(50), PRIMARY KEY (LocCode, ConnectedLoc));
+
+CREATE TABLE IF NOT EXISTS lannedor_Vehicle_Type (Type_Code NVARCHAR(10) PRIMARY KEY, Type_Name NVARCHAR(100), ActiveFlag NVARCHAR(1));
+
+CREATE TABLE IF NOT EXISTS lannedor_Delivery_Zone (Zoneid INTEGER PRIMARY KEY, ZoneName NVARCHAR(100), Location NVARCHAR(10));
+
+CREATE TABLE IF NOT EXISTS lannedor_Master_Airport (Airportcode NVARCHAR(10) PRIMARY KEY, Airportname NVARCHAR(100), City NVARCHAR(100), activeflag NVARCHAR(1));
+CREATE TABLE IF NOT EXISTS lannedor_Master_Flight_Schedule_Hdr (Flightcode NVARCHAR(20) PRIMARY KEY, Flightnumber NVARCHAR(20), Airlinecode NVARCHAR(10), fromAirportcode NVARCHAR(10), activeflag NVARCHAR(1));
+CREATE TABLE IF NOT EXISTS lannedor_Master_Flight_Schedule_Det (Flightcode NVARCHAR(20), Airportcode NVARCHAR(10), dep_time NVARCHAR(8));
+
+-- fleet masters: work groups, task types (with their EXPENSE ledger), general tasks, spare parts, SM task templates
+CREATE TABLE IF NOT EXISTS LANNEDOR_FLEET_WORKGROUPMST (W_GRPCD INTEGER PRIMARY KEY, W_GRPDESC NVARCHAR(100), ENTRY_BY NVARCHAR(50), ENTRY_DT DATETIME, Asset_Type NVARCHAR(10), ACTIVE_FLAG NVARCHAR(1));
+CREATE TABLE IF NOT EXISTS LANNEDOR_FLEET_TASKTYPEMST (TaskTypeID INTEGER PRIMARY KEY, TaskType NVARCHAR(100), AccCode NVARCHAR(20), ActiveFlag NVARCHAR(1), EntryBy NVARCHAR(50), EntryDt DATETIME);
+CREATE TABLE IF NOT EXISTS lannedor_acctinfo (Acccode NVARCHAR(20) PRIMARY KEY, Accdesc NVARCHAR(100), Acccategory NVARCHAR(20), Company_Acccode NVARCHAR(20), groupcode NVARCHAR(20), brcd NVARCHAR(200), ActiveFlag NVARCHAR(1));
+INSERT OR IGNORE INTO lannedor_acctinfo (Acccode, Accdesc, Acccategory, Company_Acccode, groupcode, brcd, ActiveFlag) VALUES ('4001', 'REPAIRS', 'EXPENSE', '4001', 'EXP001', 'ALL', 'Y');
+CREATE TABLE IF NOT EXISTS LANNEDOR_FLEET_GENERALTASKMST (W_GRPCD INT, TASKCD INTEGER PRIMARY KEY, TASKDESC NVARCHAR(200), LABOUR_HRS DECIMAL(18,2), ACTIVE_FLAG NVARCHAR(1), ENTRY_BY NVARCHAR(50), TASKTYP NVARCHAR(10));
+CREATE TABLE IF NOT EXISTS LANNEDOR_FLEET_SPAREPARTHDR (
+    Part_Id NVARCHAR(20) PRIMARY KEY, Part_Type NVARCHAR(20), Part_Category NVARCHAR(20), Selling_Price DECIMAL(18,2), Avg_Cost DECIMAL(18,2),
+    Description NVARCHAR(200), Unit_Of_Inventory NVARCHAR(20), Reorder_Point NVARCHAR(20), Reorder_Qty DECIMAL(18,2), ExpDt INT, ExpKms INT,
+    W_GRPDC INT, SKU_GRPDC NVARCHAR(20), TaskTypeId INT, EntryDate DATETIME
+);
+CREATE TABLE IF NOT EXISTS LANNEDOR_FLEET_SPAREPARTDET (Part_ID NVARCHAR(20), Vendorcode NVARCHAR(20), Vendor_Part_No NVARCHAR(50), Manufacturer NVARCHAR(100), Cost DECIMAL(18,2), Leadtime NVARCHAR(20));
+CREATE TABLE Lannedor_Fleet_SM_Task_Hdr (SMTask_Id INTEGER PRIMARY KEY, VEH_TYPE_CODE NVARCHAR(200), Entry_By NVARCHAR(50), Entry_Date DATETIME);
+CREATE TABLE Lannedor_Fleet_SM_Task_Det (
+    SMTask_Id INT, Task_Id INT, W_GRPCD NVARCHAR(10), TASKDESC NVARCHAR(200), TASKTYP NVARCHAR(10), T_UOM NVARCHAR(10), SERVICE_INTERVALS_DAY DECIMAL(18,2),
+    SERVICE_INTERVALS_KMS DECIMAL(18,2), ADV_NOTIFICATION_DAY DECIMAL(18,2), ADV_NOTIFACATION_KMS DECIMAL(18,2), ACTIVE_FLAG NVARCHAR(1), ENTRY_BY NVARCHAR(50),
+    Estimated_Hrs DECIMAL(18,2)
+);
+
+-- jobsheet approval amount per location hierarchy level (names in the general master, HRCHY) and the approval mail settings
+CREATE TABLE Lannedor_Fleet_JS_Approval_Hrchy_Amt (ID INTEGER PRIMARY KEY, LOC_HRCHY_CODE NVARCHAR(10), JS_TYPE NVARCHAR(10), LOC_APPROVE_AMT DECIMAL(18,2), UPDATE_BY NVARCHAR(50), LOC_APPROVE_AMT_BANK DECIMAL(18,2));
+INSERT OR IGNORE INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc, StatusCode) VALUES ('HRCHY', '1', 'HEAD OFFICE', 'Y'), ('HRCHY', '2', 'REGION', 'Y'), ('HRCHY', '3', 'BRANCH', 'Y');
+CREATE TABLE Lannedor_Fleet_JobApprovalMailSettings (SMTP_Server NVARCHAR(100), From_Address NVARCHAR(100), From_To NVARCHAR(500), Update_By NVARCHAR(50));
+
+CREATE TABLE IF NOT EXISTS lannedor_VEHICLE_HDR (
+    VEH_INTERNAL_NO INT PRIMARY KEY, VEHNO NVARCHAR(20), Vendor_Type NVARCHAR(10), ControlBranch NVARCHAR(10), TyreSize NVARCHAR(20),
+    Tyre_Attached NVARCHAR(10), Current_KM_Read DECIMAL(18,2), Tmp_Current_KM_Read DECIMAL(18,2), PRS_DRS_THC_KM DECIMAL(18,2), ACTIVEFLAG NVARCHAR(1));
+INSERT OR IGNORE INTO lannedor_VEHICLE_HDR (VEH_INTERNAL_NO, VEHNO, ControlBranch, Current_KM_Read, ACTIVEFLAG) VALUES (8101, 'MH12KM8101', 'DEL', 5000, 'Y');
+
+-- opening balances of the ledger accounts by branch
+CREATE TABLE lannedor_acct_opening (Acccode NVARCHAR(20), Brcd NVARCHAR(10), OpenDebit DECIMAL(18,2), OpenCredit DECIMAL(18,2), PRIMARY KEY (Acccode, Brcd));
+
+CREATE TABLE Lannedor_Vendor_Service_Mapping_master (vendorcode NVARCHAR(20), vendor_service_code NVARCHAR(20));
+
+CREATE TABLE IF NOT EXISTS LanneDor_Master_Service (ServiceCode NVARCHAR(10) PRIMARY KEY, ServiceName NVARCHAR(100), Active NVARCHAR(1));
+INSERT OR IGNORE INTO LanneDor_Master_Service (ServiceCode, ServiceName, Active) VALUES ('S01', 'SURFACE', 'Y'), ('S02', 'AIR', 'N'), ('S03', 'EXPRESS', 'Y'), ('S04', 'RAIL', NULL);
+
+CREATE TABLE OBLELIN_LoadingUnLoading_VendorType_Mapping (Loadingtype NVARCHAR(10), Location NVARCHAR(10), DocumentType NVARCHAR(10), VendorType NVARCHAR(20), EntryBy NVARCHAR(50));
+
+CREATE TABLE Oblelin_VendorEmployeeMapping (VendorCode NVARCHAR(20), UserId NVARCHAR(50), EntryBy NVARCHAR(50));
+
+CREATE TABLE OBLELIN_PRSDRS_MaxLimit (PDCType NVARCHAR(10), BRCD NVARCHAR(10), Type_Code NVARCHAR(10), MaxLimit DECIMAL(18,2), EntryBy NVARCHAR(50));
+
+CREATE TABLE PDC_attached_vendor_master (Id INTEGER PRIMARY KEY, VendorCode NVARCHAR(20), RateType NVARCHAR(10), BRCD NVARCHAR(10), Mode NVARCHAR(1), EntryBy NVARCHAR(50));
+CREATE TABLE CYGNYS_PDC_Attached_Vendor_Kg_Rate (Id INT, FromKg DECIMAL(18,2), ToKg DECIMAL(18,2), Rate DECIMAL(18,2));
+
+-- docket series books of the locations and their allotment to customers
+CREATE TABLE lannedor_DCR_Header (BookCode NVARCHAR(20) PRIMARY KEY, SrFrom NVARCHAR(20), SrTo NVARCHAR(20), Location NVARCHAR(10), CompanyCode NVARCHAR(10));
+INSERT INTO lannedor_DCR_Header (BookCode, SrFrom, SrTo, Location, CompanyCode) VALUES ('BK0001', '5000001', '5000050', 'DEL', 'C001'), ('BK0002', '5000051', '5000100', 'DEL', 'C001');
+CREATE TABLE OBLELIN_Docket_CustSeries_HDR (BookCode NVARCHAR(20), SrFrom NVARCHAR(20), SrTo NVARCHAR(20), CustomerCode NVARCHAR(20), Location NVARCHAR(10), EntryBy NVARCHAR(50));
+
+-- counter delivery of the dockets added for it (OBLELIN_CounterDelivery)
+ALTER TABLE OBLELIN_CounterDelivery ADD COLUMN DelPkgs DECIMAL(18,2);
+ALTER TABLE OBLELIN_CounterDelivery ADD COLUMN ReceivedBy NVARCHAR(100);
+ALTER TABLE OBLELIN_CounterDelivery ADD COLUMN DeliveredBy NVARCHAR(50);
+
+CREATE TABLE IF NOT EXISTS OBLELIN_PickupRequest (PRQNo NVARCHAR(30) PRIMARY KEY, BRCD NVARCHAR(10), EntryBy NVARCHAR(50));
+INSERT OR IGNORE INTO OBLELIN_PickupRequest (PRQNo, BRCD, EntryBy) VALUES ('PRQ/DEL/0001', 'DEL', 'admin');
+
+CREATE TABLE OBLELIN_Leave_Master (Id INTEGER PRIMARY KEY, UserId NVARCHAR(50), LeaveType NVARCHAR(10), FromDate NVARCHAR(10), ToDate NVARCHAR(10), Reason NVARCHAR(500), Status NVARCHAR(1), ApprovRejectBy NVARCHAR(50));
+
+CREATE TABLE OBLELIN_User_Feelings (FeelingId INTEGER PRIMARY KEY, UserId NVARCHAR(50), Feeling NVARCHAR(1000), Status NVARCHAR(1), StatusCode BIT, EntryBy NVARCHAR(50), EntryDate DATETIME);
+CREATE TABLE Oblelin_NewsAndBulletins (NewsId INTEGER PRIMARY KEY, Title NVARCHAR(200), Description NVARCHAR(2000), EntryBy NVARCHAR(50), EntryDate DATETIME);

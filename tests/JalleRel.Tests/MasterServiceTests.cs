@@ -127,7 +127,9 @@ namespace JalleRel.Tests
         [Fact]
         public void LocationBaysAreSaved()
         {
-            Assert.True(master.InsertLocationBayMapping("<ArrayOfOBLELIN_master_LocationBayMapping><OBLELIN_master_LocationBayMapping><LocCode>DEL</LocCode><BayCode>" + Service.Key("B") + "</BayCode><BayName>Dock 1</BayName></OBLELIN_master_LocationBayMapping></ArrayOfOBLELIN_master_LocationBayMapping>", "N", "admin"));
+            string bay = Service.Key("B");
+            Assert.True(master.InsertLocationBayMapping("<ArrayOfOBLELIN_master_LocationBayMapping><OBLELIN_master_LocationBayMapping><LocCode>DEL</LocCode><BayCode>" + bay + "</BayCode><BayName>Dock 1</BayName></OBLELIN_master_LocationBayMapping></ArrayOfOBLELIN_master_LocationBayMapping>", "N", "admin"));
+            Assert.Equal("Dock 1", master.GetLocationBayMappingObject().Single(b => b.BayCode == bay).BayName);
         }
 
         [Fact]

@@ -10,5 +10,7 @@ namespace JalleRel.Models
     {
         public string OriginLat { get; set; }
         public string OriginLong { get; set; }
+        public string PRQNo { get; set; }
+        public string BRCD { get; set; }
     }
 }

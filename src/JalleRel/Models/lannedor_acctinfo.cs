@@ -15,5 +15,7 @@ namespace JalleRel.Models
         public string groupcode { get; set; }
         public string brcd { get; set; }
         public string ActiveFlag { get; set; }
+        public decimal OpenDebit { get; set; }
+        public decimal OpenCredit { get; set; }
     }
 }

@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+namespace JalleRel.Models
+{
+    /// <summary>
+    /// Mapping list row; only passed through.
+    /// </summary>
+    public class MappingService
+    {
+    }
+}

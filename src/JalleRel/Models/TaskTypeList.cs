@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+namespace JalleRel.Models
+{
+    /// <summary>
+    /// Task type pick list of the SM task screen; only passed through.
+    /// </summary>
+    public class TaskTypeList
+    {
+    }
+}

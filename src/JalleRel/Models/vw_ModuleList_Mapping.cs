@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+namespace JalleRel.Models
+{
+    /// <summary>
+    /// Module pick list for user/module mapping; only passed through.
+    /// </summary>
+    public class vw_ModuleList_Mapping
+    {
+    }
+}
