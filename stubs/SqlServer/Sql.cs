@@ -65,9 +65,12 @@ static class Lexer
             else if (c == '@') { t.K = TK.Var; i++; while (i < s.Length && IdChar(s[i])) i++; }
             else if (char.IsDigit(c) || (c == '.' && i + 1 < s.Length && char.IsDigit(s[i + 1])))
             {
+                bool hex = c == '0' && i + 1 < s.Length && (s[i + 1] == 'x' || s[i + 1] == 'X');
                 t.K = TK.Num; i++;
-                while (i < s.Length && (char.IsLetterOrDigit(s[i]) || s[i] == '.' ||
-                       ((s[i] == '+' || s[i] == '-') && (s[i - 1] == 'e' || s[i - 1] == 'E') && !s.StartsWith("0x", StringComparison.OrdinalIgnoreCase)))) i++;
+                // as in T-SQL a number ends at a letter (`=5SELECT` is 5, then SELECT), except hex digits and an exponent
+                while (i < s.Length && (char.IsDigit(s[i]) || s[i] == '.' || (hex && char.IsLetterOrDigit(s[i])) ||
+                       (!hex && (s[i] == 'e' || s[i] == 'E') && i + 1 < s.Length && (char.IsDigit(s[i + 1]) || s[i + 1] == '+' || s[i + 1] == '-')) ||
+                       ((s[i] == '+' || s[i] == '-') && (s[i - 1] == 'e' || s[i - 1] == 'E') && !hex))) i++;
             }
             else if (char.IsLetter(c) || c == '_' || c == '#') { t.K = TK.Ident; while (i < s.Length && IdChar(s[i])) i++; }
             else i++;
