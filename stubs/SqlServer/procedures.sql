@@ -2189,12 +2189,10 @@ GO
 -- J27: cheques of the vendor bill payments (one a voucher) issued between the dates
 CREATE PROCEDURE Usp_Chq_PrintList @CHQNO, @DATEFROM, @DATETO
 AS
-SELECT p.ChqNo AS Chqno, p.ChqDate AS Chqdate, SUM(p.PayAmt) AS Chqamt, p.VoucherNo, v.VENDORNAME AS PartyName
+SELECT p.ChqNo AS Chqno, p.ChqDate AS Chqdt, SUM(p.PayAmt) AS Chqamt, p.BRCD AS COLBRCD
 FROM lannedor_VENDORBILL_PAYMENT p
-LEFT JOIN lannedor_VENDORBILL_HDR b ON b.BILLNO = p.BILLNO
-LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = b.VENDORCODE
 WHERE COALESCE(p.ChqNo, '') <> '' AND (COALESCE(@CHQNO, '') = '' OR p.ChqNo = @CHQNO) AND date(p.ChqDate) BETWEEN date(@DATEFROM) AND date(@DATETO)
-GROUP BY p.VoucherNo, p.ChqNo, p.ChqDate, v.VENDORNAME
+GROUP BY p.VoucherNo, p.ChqNo, p.ChqDate, p.BRCD
 ORDER BY p.ChqDate, p.ChqNo;
 GO
 

@@ -97,9 +97,9 @@ namespace JalleRel.Tests
             string active = Service.Key("T"), inactive = Service.Key("T");
             Assert.Equal("Done", Done(master.AddEditVehicleTypeMaster(Doc("<Type_Code>" + active + "</Type_Code><Type_Name>32 FT MXL</Type_Name><ActiveFlag>Y</ActiveFlag>"), "N", "2024")));
             master.AddEditVehicleTypeMaster(Doc("<Type_Code>" + inactive + "</Type_Code><Type_Name>TATA 407</Type_Name><ActiveFlag>N</ActiveFlag>"), "N", "2024");
-            Assert.Equal("TATA 407", master.GetVehicleTypeDetails().Single(t => t.Type_Code == inactive).Type_Name);
-            Assert.Contains(master.GetVehicleTypeList(), t => t.Type_Code == active);
-            Assert.DoesNotContain(master.GetVehicleTypeList(), t => t.Type_Code == inactive);
+            Assert.Equal("TATA 407", master.GetVehicleTypeDetails().Single(t => t.TYPE_CODE == inactive).TYPE_NAME);
+            Assert.Contains(master.GetVehicleTypeList(), t => t.TYPE_CODE == active);
+            Assert.DoesNotContain(master.GetVehicleTypeList(), t => t.TYPE_CODE == inactive);
         }
 
         [Fact]
@@ -216,7 +216,7 @@ namespace JalleRel.Tests
                 pdRows("<BillNo>" + bill + "</BillNo><PayAmt>600</PayAmt>"), "", "DEL", "admin", "2024", "<ArrayOfDocumentElement />");
             var chq = master.ChqPrintDetailLIST(cheque, "2024-05-01", "2024-05-31").Single();
             Assert.Equal(600m, chq.Chqamt);
-            Assert.Equal("OFFICE SUPPLIES CO", chq.PartyName);
+            Assert.Equal(new DateTime(2024, 5, 21), chq.Chqdt);
             Assert.Empty(master.ChqPrintDetailLIST(cheque, "2024-06-01", "2024-06-30"));
         }
 

@@ -8,8 +8,7 @@ namespace JalleRel.Models
     /// </summary>
     public class lannedor_Vehicle_Type
     {
-        public string Type_Code { get; set; }
-        public string Type_Name { get; set; }
-        public string ActiveFlag { get; set; }
+        public string TYPE_CODE { get; set; }
+        public string TYPE_NAME { get; set; }
     }
 }
