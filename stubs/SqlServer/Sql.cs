@@ -65,9 +65,12 @@ static class Lexer
             else if (c == '@') { t.K = TK.Var; i++; while (i < s.Length && IdChar(s[i])) i++; }
             else if (char.IsDigit(c) || (c == '.' && i + 1 < s.Length && char.IsDigit(s[i + 1])))
             {
+                bool hex = c == '0' && i + 1 < s.Length && (s[i + 1] == 'x' || s[i + 1] == 'X');
                 t.K = TK.Num; i++;
-                while (i < s.Length && (char.IsLetterOrDigit(s[i]) || s[i] == '.' ||
-                       ((s[i] == '+' || s[i] == '-') && (s[i - 1] == 'e' || s[i - 1] == 'E') && !s.StartsWith("0x", StringComparison.OrdinalIgnoreCase)))) i++;
+                // as in T-SQL a number ends at a letter (`=5SELECT` is 5, then SELECT), except hex digits and an exponent
+                while (i < s.Length && (char.IsDigit(s[i]) || s[i] == '.' || (hex && char.IsLetterOrDigit(s[i])) ||
+                       (!hex && (s[i] == 'e' || s[i] == 'E') && i + 1 < s.Length && (char.IsDigit(s[i + 1]) || s[i + 1] == '+' || s[i + 1] == '-')) ||
+                       ((s[i] == '+' || s[i] == '-') && (s[i - 1] == 'e' || s[i - 1] == 'E') && !hex))) i++;
             }
             else if (char.IsLetter(c) || c == '_' || c == '#') { t.K = TK.Ident; while (i < s.Length && IdChar(s[i])) i++; }
             else i++;
@@ -123,6 +126,9 @@ sealed partial class Session
         // DRS delivery): SQLite has no APPLY, so the counts by Col go into a JSON object read at 'v' (the literal follows)
         (new Regex(@"\bSELECT\s+(\w+)\.(\w+)\s+FROM\s+(\w+)\s+(\w+)\s+CROSS\s+APPLY\s*\(\s*SELECT\s+COUNT\(\*\)\s+AS\s+\2\s+FROM\s+(\w+)\s+(\w+)\s+WHERE\s+(.+?)\s+AND\s+\6\.(\w+)\s*=\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline),
             "SELECT IFNULL($1.value, 0) AS $2 FROM $3 $4 LEFT JOIN json_each((SELECT json_group_object(IFNULL($8, ''), c) FROM (SELECT $6.$8, COUNT(*) AS c FROM $5 $6 WHERE $7 GROUP BY $6.$8) $6) -> "),
+        // MasterService: the scalar function fc_VehicleModel(codes) gives the names of the vehicle types in the comma-separated codes
+        (new Regex(@"\bfc_VehicleModel\s*\(\s*(\w+)\s*\)", RegexOptions.IgnoreCase),
+            "(SELECT group_concat(Type_Name, ',') FROM lannedor_Vehicle_Type WHERE ',' || $1 || ',' LIKE '%,' || Type_Code || ',%')"),
     };
 
     // A 'dd MMM yyyy' literal is a date to SQL Server: it becomes the stored form 'yyyy-MM-dd 00:00:00'.
