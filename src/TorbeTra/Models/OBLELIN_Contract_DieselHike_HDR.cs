@@ -1,6 +1,5 @@
 namespace TorbeTra.Models
 {
-    using EncryptedWebConfig;
     using Microsoft.ApplicationBlocks.Data;
     using Newtonsoft.Json;
     using System;

@@ -2,8 +2,6 @@ using System.Data.SqlClient;
 using System.Collections.Generic;
 using JalleRel.Models;
 using System.Security.Cryptography;
-using JalleRel.BAL.DAL;
-using JalleRel.BAL.UTILS;
 using JalleRel.ViewModels;
 using System;
 using OBLELIN.Models;
