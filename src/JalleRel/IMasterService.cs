@@ -296,5 +296,378 @@ namespace JalleRel
 
         [OperationContract]
         List<OblelinCustomerGSTDetails> GetCustomerGSTStateList(string CustomerCode);
+
+        // MasterService.3.cs, MasterService.4.cs, MasterService.5.cs
+        [OperationContract]
+        List<Lannedor_master_CityLocationMapping> GetCityMappingLocationObject();
+
+        [OperationContract]
+        DataTable AddEditCityLocationMapping(string XML, string Entry_EditFlag, string Finyear);
+
+        [OperationContract]
+        List<lannedor_rutmas_City> GetRutMstCityDetails();
+
+        [OperationContract]
+        List<lannedor_ruttran_City> GetRutTranCityDetails();
+
+        [OperationContract]
+        DataTable AddEditRutCity(string HdrXML, string XML, string Entry_EditFlag, string Finyear);
+
+        [OperationContract]
+        List<lannedor_rutmas> GetRutMstDetails();
+
+        [OperationContract]
+        List<lannedor_ruttran> GetRutTranDetails();
+
+        [OperationContract]
+        DataTable AddEditRut(string HdrXML, string XML, string Entry_EditFlag, string Finyear);
+
+        [OperationContract]
+        List<lannedor_VEHICLE_HDR> GetVehicleObject();
+
+        [OperationContract]
+        List<lannedor_Vehicle_Type> GetVehicleTypeObject();
+
+        [OperationContract]
+        bool InsertVehicle(string XML, string EditFlag, string EntryBy);
+
+        [OperationContract]
+        List<LANNEDOR_FLEET_TYREPATTERN> GetTyrePatternList();
+
+        [OperationContract]
+        bool InsertUpdateTyrePattern(string XML, int TYRE_PATTERNID);
+
+        [OperationContract]
+        List<LANNEDOR_FLEET_TYRESIZEMST> GetTyreSizeList();
+
+        [OperationContract]
+        bool InsertUpdateTyreSize(string XML, string TYRE_SIZEID);
+
+        [OperationContract]
+        List<LANNEDOR_FLEET_TYREMFG> GetTYREMFGList();
+
+        [OperationContract]
+        bool InsertUpdateTYREMFG(string XML);
+
+        [OperationContract]
+        List<LANNEDOR_FLEET_TYREMODELMST> GetTyreModelList();
+
+        [OperationContract]
+        bool InsertUpdateTyreModel(string XML, int TYRE_ModelID);
+
+        [OperationContract]
+        List<LANNEDOR_FLEET_TYREPOS> GetTYREPOSList();
+
+        [OperationContract]
+        bool InsertUpdateTYREPOS(string XML);
+
+        [OperationContract]
+        List<LANNEDOR_FLEET_TYREMST> GetTyreMSTList();
+
+        [OperationContract]
+        bool InsertTyreMst(string XML, string EditFlag, string EntryBy);
+
+        [OperationContract]
+        List<LanneDor_Master_Receiver> GetReceiverObject();
+
+        [OperationContract]
+        DataTable AddEditReceiver(string XML, string Entry_EditFlag, string Finyear);
+
+        [OperationContract]
+        List<lannedor_GODOWNMST> GetWarehouseObject();
+
+        [OperationContract]
+        DataTable AddEditWarehouse(string XML, string Entry_EditFlag, string Finyear);
+
+        [OperationContract]
+        string CheckDuplicateWarehouse(string loccode, string Name);
+
+        [OperationContract]
+        DataSet GetData(string Method, string param1, string param2, string param3, string param4);
+
+        [OperationContract]
+        List<lannedor_Pincode_Loc_Master> GetPincodeLocationObject();
+
+        [OperationContract]
+        List<Lannedor_Emp_Company> GetEmpCompanyObject(string EmployeeCode);
+
+        [OperationContract]
+        DataTable AddEditEmployeeCompany(string XML);
+
+        [OperationContract]
+        List<Lannedor_Loc_Company> GetLocCompanyObject(string LocCode);
+
+        [OperationContract(Name = "GetLocCompanyObjectByCode")]
+        DataSet GetLocCompanyObject(string Code, string Type);
+
+        [OperationContract]
+        DataTable EmpLocCheckExists(string Code, string Type);
+
+        [OperationContract]
+        DataTable AddEditLocationCompany(string XML);
+
+        [OperationContract]
+        List<lannedor_rules_docket> GetRule();
+
+        [OperationContract]
+        List<Lannedor_Modules_Rules> GetModuleRule();
+
+        [OperationContract]
+        List<Lannedor_Date_Rules> GetDateRule(string ModuleCode);
+
+        [OperationContract]
+        lannedor_rules_docket GetRuleObject(string Key);
+
+        [OperationContract]
+        lannedor_rules_docket GetRuleObjectPaybas(string Key, string Paybas);
+
+        [OperationContract]
+        List<OBLELIN_Manage_Modules> GetField();
+
+        [OperationContract]
+        OBLELIN_Manage_Modules GetFieldObject(string Key);
+
+        [OperationContract]
+        List<Lannedor_Vendor_Contract_Summary_Ver1> GetVendorNameInVendorContract(string Flag, string VendorType);
+
+        [OperationContract]
+        DataSet GetVendorContractDetails(string VendorCode);
+
+        [OperationContract]
+        List<Lannedor_Vendor_Contract_Summary_Ver1> GetVendorContractObject(string VendorCode);
+
+        [OperationContract]
+        List<Lannedor_Vendor_Contract_DocketBased> GetVendorContractDocketObject(string VendorCode);
+
+        [OperationContract]
+        List<Lannedor_Vendor_Contract_DocketBased> GetVendorContractDocketChargesObject(string ContractID, string ChargeType);
+
+        [OperationContract]
+        List<Lannedor_Vendor_Contract_CityBased> GetVendorContractCityObject(string VendorCode);
+
+        [OperationContract]
+        List<Lannedor_Vendor_Contract_DistanceBased> GetVendorContractDistanceObject(string VendorCode);
+
+        [OperationContract]
+        List<Lannedor_Vendor_Contract_RouteBased> GetVendorContractRouteObject(string VendorCode);
+
+        [OperationContract]
+        DataTable AddEditVendorContract(string XML, string Flag);
+
+        [OperationContract]
+        DataTable AddEditVendorContractBased(string XML, string Flag, string Type, string XmlDC, string VendorCode);
+
+        [OperationContract]
+        DataTable AddEditBAVendorContractConnectivity(string XML, string NormalTypeXML, string ExeceptionBasis, string SlabExeceptionBasis, string Flag, string Type, string XmlDC, string VendorCode);
+
+        [OperationContract]
+        DataTable AddEditODAVendorContractConnectivity(string XML, string NormalTypeXML, string ODAExeceptionBasis, string SlabExeceptionBasis, string Flag, string Type, string XmlDC, string VendorCode);
+
+        [OperationContract]
+        DataTable AddEditHandlingVendorContractConnectivity(string XML, string NormalTypeXML, string HandlingExeceptionBasis, string SlabExeceptionBasis, string Flag, string Type, string XmlDC, string VendorCode);
+
+        [OperationContract]
+        List<vw_DocumentName_DCR> GetDCRNameObject();
+
+        [OperationContract]
+        string CheckBookCode(string DocType, string BookCode);
+
+        [OperationContract]
+        string CheckValidDCRSeries(string DocType, string DRSStartFrom, string TotalLeaf);
+
+        [OperationContract]
+        DataTable AddUpdateDCR(string doc_array, string UserName);
+
+        [OperationContract]
+        List<AlloteLocation> GetAlloteLocationDetails(string Location);
+
+        [OperationContract]
+        DataTable DCRAlloteList(string dcr_date_from, string dcr_date_to, string alloted_by, string doc_type);
+
+        [OperationContract]
+        DataTable DCRAllote(int doc_key, string alloted_by, string alloted_to, string empcd);
+
+        [OperationContract(Name = "GetDCRNameObjectByDOC_TYPE")]
+        List<vw_DCR_Register> GetDCRNameObject(string DOC_TYPE, string SR);
+
+        [OperationContract]
+        List<vw_DCR_Register> GetNewPersonAssignedObject(string Loccode, string Category);
+
+        [OperationContract]
+        List<vw_DCR_Register> GetDCRSplitObject(string DocKey);
+
+        [OperationContract]
+        List<vw_DCR_Management_History> GetDCRHistoryObject(string DocKey);
+
+        [OperationContract]
+        DataTable DCRSplitDetail(int DOC_KEY, string BookCode, string LastDocNo, int diffQty, string Suffix, string DOC_NEW_SR_FROM, decimal TOT_LEAF, string AllotedBy, string Alloted_To, string Alloted_Type, int Business_Type_ID, string BaseUserName);
+
+        [OperationContract]
+        DataTable DCRReallocationDetail(string DOC_KEY, string Alloted_By, string Alloted_Type_ID, string Alloted_To, string BaseUserName);
+
+        [OperationContract]
+        List<lannedor_RateMatrix> GetRateMatrixObject(string FromCity, string ToCity, string Kg);
+
+        [OperationContract]
+        List<LANNEDOR_FLEET_WORKGROUPMST> GetWorkGroupObject();
+
+        [OperationContract]
+        DataTable DeleteMappingService(string MapType, string OppCode, string Code);
+
+        [OperationContract]
+        DataTable AddMappingService(string MapType, string OppCode, string Code, string Name, string UserName, string Scode);
+
+        [OperationContract]
+        DataTable Assign_View_TrackRights(string UserId, string l1, decimal l2, string l3);
+
+        [OperationContract]
+        List<Lannedor_View_Track> Get_ListOfReportsView(string user);
+
+        [OperationContract]
+        List<ModuleAcessModel> Get_ListOfModulRights(string user);
+
+        [OperationContract]
+        List<ModuleAcessModel> GetLevel1(string strLevel, string ParentCode, string ModuleCode);
+
+        [OperationContract]
+        DataTable AssignModuleRight(string M1, string M2, string M3, string M4, string userid, string haseAccess);
+
+        [OperationContract]
+        List<LANNEDOR_chq_det> ChqDepositeCriteria(string CHQNO, string DATEFROM, string DATETO, string COLBRCD, string DATETYPE, string COMPANY_CODE, string TableName);
+
+        [OperationContract]
+        DataTable CashBankAccount(string BRCD, string Category);
+
+        [OperationContract]
+        DataTable InsertChequeTransaction(string Voucherno, string TransDate, string Chqindex, string FinYear, string Narration, string empcd, string BankCode, string COMPANY_CODE);
+
+        [OperationContract]
+        DataTable DeleteHandlingChrge();
+
+        [OperationContract]
+        DataTable InsertHandlingChrge(string detail_XML, string Branch, string Type, string BaseUserName);
+
+        [OperationContract]
+        List<lannedor_HandlingCharge> GetHandlingChrgeLoad();
+
+        [OperationContract]
+        DataTable DeleteHandlingChrgeLoad(int Id);
+
+        [OperationContract]
+        DataTable InsertLoadingChrge(string detail_XML, string Type, string Branch, string LoadingBy, string BaseUserName);
+
+        [OperationContract]
+        DataTable InsertCustomerLoadingChrge(string brcdCode, string Type, string LoadingBy, string RateType, decimal Rate, decimal Customercharge, string CustomerCode, string IsCustomer, string username, string date);
+
+        [OperationContract]
+        DataTable UpdatecustomerCharges(int Id, string brcdCode, string Type, string LoadingBy, string RateType, decimal Rate, decimal Customercharge, string CustomerCode);
+
+        [OperationContract]
+        List<lannedor_VENDOR_HDR> getBranchWiseLoadingUnloadingVendorListJson();
+
+        [OperationContract]
+        List<OBLELIN_THC_Financial_Details> GetLoadingCharge(string brdc, string loadingby, string chargeType, string TypeModule, string Vendorcode, string loadunloadType);
+
+        [OperationContract]
+        List<OBLELIN_THC_Financial_Details> GetBrachWiseMathadiCharge(string BRCD, string LoadingBy, string ContractType, string Type);
+
+        [OperationContract]
+        List<OBLELIN_THC_Financial_Details> GetChargesFromCNoteNo(string DockNo, string RateType, string LoadType, string LoadingBy, string TypeModule, string Vendorcode, string BRCD);
+
+        [OperationContract]
+        DataTable GetKMListDetail(string VhNo, string type);
+
+        [OperationContract]
+        DataTable ChangeKM(string VEHNO, decimal Current_KM_Read, decimal PRS_DRS_THC_KM, int VEH_INTERNAL_NO, decimal f_issue_startkm, string KMChgTyp, string VehicleNo, string VSlipNo);
+
+        [OperationContract]
+        List<LANNEDOR_GROUPS> Get_AccountGroupList(string Id);
+
+        [OperationContract]
+        List<Lannedor_Master_General> GetAccountCategoryList();
+
+        [OperationContract]
+        DataTable Insert_Account_Master(string AccountCode, string AccountDescription, string AccGroup, string Category, string BRCD, string BaseUserName, string ACTIVEFLAG, string AccountNo, string BankLocationCode, string company_acccode);
+
+        [OperationContract]
+        DataTable usp_Update_Account_Master(string AccountCode, string AccountDescription, string AccGroup, string Category, string BRCD, string BaseUserName, string ACTIVEFLAG, string AccountNo, string BankLocationCode, string company_acccode);
+
+        [OperationContract]
+        List<LANNEDOR_GROUPS> Get_AccountGroupListAll(string Id);
+
+        [OperationContract]
+        List<lannedor_Groups> GroupMainCategoryList();
+
+        [OperationContract]
+        DataTable GetGroupListObject(string searchTerm, string Maincategory, string locationCode);
+
+        [OperationContract]
+        DataTable AddEditGetGroupListObject(string searchTerm, string Maincategory, string locationCode);
+
+        [OperationContract]
+        DataTable GetGroupEntrytoEdit(string mainGroup, string GroupCodeforMainGroup, string GroupCode, string CompanyCode);
+
+        [OperationContract]
+        DataTable EditGroupEntry(string GroupCode, string main_category, string Parentcode, string GroupDescription, string CompanyGroupCode, string UserName, string CompanyCode);
+
+        [OperationContract]
+        DataTable AddGroupEntry(string GroupDescription, string ParentCode, string CompanyGroupCode, string MainCategory, string UserName, string CompanyCode);
+
+        [OperationContract]
+        DataTable GetByCustomerServiceList();
+
+        [OperationContract]
+        List<lannedor_CUSTHDR> GetByCustomerList();
+
+        [OperationContract]
+        List<lannedor_CUSTHDR> CustServiceList();
+
+        [OperationContract]
+        List<lannedor_CUSTHDR> MappingServiceList(string MapType, string Mode);
+
+        [OperationContract]
+        DataTable DeleteCustMappingService(string MapType, string OppCode, string Code);
+
+        [OperationContract]
+        DataTable AddCustMappingService(string MapType, string OppCode, string Code, string Name, string UserName, string Scode);
+
+        [OperationContract]
+        List<lannedor_CUSTHDR> MappingCustomerListByService(string MapType, string Mode, string ServiceCode);
+
+        [OperationContract]
+        List<lannedor_acctinfo> CustomerTypeList();
+
+        [OperationContract]
+        List<lannedor_VENDOR_HDR> GetEffectiveVendorTypeList();
+
+        [OperationContract]
+        DataTable GetSettingOpeningBalanceList(string partytyp, string VenType, string partyCode, string Account, string Location, string YearSuffix);
+
+        [OperationContract]
+        DataTable SettingOpeningBalance(string Type, string OpenDebit, string OpenCredit, string AccCode, string PartyCode, string Location, string UserName, string CompanyCode, string YearSuffix);
+
+        [OperationContract]
+        DataTable LedgerSumbitType(string TransType, string Ledger, string LedgerType, string BaseFinYear, string BaseUserName, string BaseCompanyCode);
+
+        [OperationContract]
+        DataTable SubLedgerSumbitType(string TransType, string Ledger, string LedgerType, string BaseFinYear, string BaseUserName, string BaseCompanyCode);
+
+        [OperationContract]
+        DataTable PndLedgerSumbitType(string TransType, string Ledger, string LedgerType, string BaseFinYear, string BaseUserName, string BaseCompanyCode);
+
+        [OperationContract]
+        List<lannedor_pincode_master> GetPincodeList();
+
+        [OperationContract]
+        List<lannedor_pincode_master> GetAreaList();
+
+        [OperationContract]
+        Oblelin_Master_Voucher_BackDate_Access GetVoucherBackDateAccess(string Username, string ModuleName);
+
+        [OperationContract]
+        List<OBLELIN_Master_Reports> GetReportList(string ReportType, string ReportSubType, string UserName, int Type);
+
+        [OperationContract]
+        DataTable Add_Report_Rights(string XML, string Location, string UserName, string CompanyCode);
     }
 }

@@ -1,7 +1,5 @@
-using Microsoft.ReportingServices.DataExtensions;
 using Newtonsoft.Json;
 using TorbeTra.Classes;
-using JalleRel.DataAccess;
 using JalleRel.Models;
 using System;
 using System.Collections.Generic;
@@ -96,7 +94,7 @@ namespace JalleRel
 
             DataSet result = GF.GetDataSetFromSP(sqlString);
 
-            if (result.Tables[0] != null && result.Tables[0].Rows.Count > 0 && result.Tables[0].Rows[0]["TranXaction"].ToString() == " ")
+            if (result.Tables[0] != null && result.Tables[0].Rows.Count > 0 && result.Tables[0].Rows[0]["TranXaction"].ToString() == "Done")
             {
                 List<lannedor_rutmas_City> bankBranch = DataRowToObject.CreateListFromTable<lannedor_rutmas_City>(result.Tables[1]);
                 GF.SerializeParams(bankBranch, folderPath + "lannedor_rutmas_City.xml");

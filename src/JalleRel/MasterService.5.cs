@@ -12,7 +12,6 @@ using System.ServiceModel;
 using System.ServiceModel.Description;
 
 
-using Microsoft.Reporting.WebForms;
 using Newtonsoft.Json;
 using TorbeTra.ViewModels;
 

@@ -8,5 +8,7 @@ namespace JalleRel.Models
     /// </summary>
     public class Lannedor_master_CityLocationMapping
     {
+        public string City { get; set; }
+        public string LocCode { get; set; }
     }
 }
