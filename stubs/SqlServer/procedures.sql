@@ -1838,3 +1838,677 @@ WHERE h.custcode = @CustCode AND h.activeflag = 'Y'
   AND NOT EXISTS (SELECT 1 FROM OBLELIN_Contract_DieselHike_HDR d WHERE d.ContractId = c.contractid AND d.RateApplied = 0)
 ORDER BY h.Contract_Stdate DESC;
 GO
+
+-- MasterService (MasterService.3.cs, MasterService.4.cs, MasterService.5.cs)
+-- Rows of a list XML are the children of its root (/*/*[i]); a one-row XML has its fields under the root (/*/Field).
+-- City to location mapping: one location a city.
+CREATE PROCEDURE usp_InsertUpdate_Lannedor_master_CityLocationMapping @XML, @Entry_EditFlag, @Finyear
+AS
+INSERT OR REPLACE INTO Lannedor_master_CityLocationMapping (City, LocCode, EntryDate)
+SELECT xml_value(@XML, '/*/*[' || x.i || ']/City'), xml_value(@XML, '/*/*[' || x.i || ']/LocCode'), datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+SELECT City, LocCode FROM Lannedor_master_CityLocationMapping ORDER BY City;
+GO
+
+CREATE PROCEDURE GetCityLocationMapping
+AS
+SELECT City, LocCode FROM Lannedor_master_CityLocationMapping ORDER BY City;
+GO
+
+-- Routes: header (/*/RUTCD, RUTNM) and its stops in order (/*/*[i]/LocCode or CityName); a save replaces the stops.
+CREATE PROCEDURE usp_InsertUpdate_lannedor_Rut_Loc @HdrXML, @XML, @Entry_EditFlag, @Finyear
+AS
+INSERT OR REPLACE INTO lannedor_rutmas (RUTCD, RUTNM) VALUES (xml_value(@HdrXML, '/*/RUTCD'), xml_value(@HdrXML, '/*/RUTNM'));
+DELETE FROM lannedor_ruttran WHERE RUTCD = xml_value(@HdrXML, '/*/RUTCD');
+INSERT INTO lannedor_ruttran (RUTCD, SrNo, LocCode)
+SELECT xml_value(@HdrXML, '/*/RUTCD'), x.i, xml_value(@XML, '/*/*[' || x.i || ']/LocCode')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+SELECT RUTCD, RUTNM FROM lannedor_rutmas ORDER BY RUTCD;
+SELECT RUTCD, SrNo, LocCode FROM lannedor_ruttran ORDER BY RUTCD, SrNo;
+GO
+
+CREATE PROCEDURE GetRutMst
+AS
+SELECT RUTCD, RUTNM FROM lannedor_rutmas ORDER BY RUTCD;
+GO
+
+CREATE PROCEDURE GetRutTran
+AS
+SELECT RUTCD, SrNo, LocCode FROM lannedor_ruttran ORDER BY RUTCD, SrNo;
+GO
+
+CREATE PROCEDURE usp_InsertUpdate_lannedor_Rut_City @HdrXML, @XML, @Entry_EditFlag, @Finyear
+AS
+INSERT OR REPLACE INTO lannedor_rutmas_City (RUTCD, RUTNM) VALUES (xml_value(@HdrXML, '/*/RUTCD'), xml_value(@HdrXML, '/*/RUTNM'));
+DELETE FROM lannedor_ruttran_City WHERE RUTCD = xml_value(@HdrXML, '/*/RUTCD');
+INSERT INTO lannedor_ruttran_City (RUTCD, SrNo, CityName)
+SELECT xml_value(@HdrXML, '/*/RUTCD'), x.i, xml_value(@XML, '/*/*[' || x.i || ']/CityName')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+SELECT RUTCD, RUTNM FROM lannedor_rutmas_City ORDER BY RUTCD;
+SELECT RUTCD, SrNo, CityName FROM lannedor_ruttran_City ORDER BY RUTCD, SrNo;
+GO
+
+CREATE PROCEDURE GetRutMstCity
+AS
+SELECT RUTCD, RUTNM FROM lannedor_rutmas_City ORDER BY RUTCD;
+GO
+
+CREATE PROCEDURE GetRutTranCity
+AS
+SELECT RUTCD, SrNo, CityName FROM lannedor_ruttran_City ORDER BY RUTCD, SrNo;
+GO
+
+-- Vehicle master: add or edit a vehicle by its number.
+CREATE PROCEDURE Usp_InsertVehicle_NewPortal @XML, @EditFlag, @EntryBy
+AS
+INSERT INTO lannedor_VEHICLE_HDR (VEHNO, TyreSize, Tyre_Attached, Current_KM_Read, PRS_DRS_THC_KM, ACTIVEFLAG, EntryBy, EntryDate)
+VALUES (xml_value(@XML, '/*/VEHNO'), xml_value(@XML, '/*/TyreSize'), xml_value(@XML, '/*/Tyre_Attached'), CAST(xml_value(@XML, '/*/Current_KM_Read') AS REAL),
+    CAST(xml_value(@XML, '/*/PRS_DRS_THC_KM') AS REAL), COALESCE(xml_value(@XML, '/*/ACTIVEFLAG'), 'Y'), @EntryBy, datetime('now', 'localtime'))
+ON CONFLICT (VEHNO) DO UPDATE SET TyreSize = excluded.TyreSize, Tyre_Attached = excluded.Tyre_Attached, Current_KM_Read = excluded.Current_KM_Read,
+    PRS_DRS_THC_KM = excluded.PRS_DRS_THC_KM, ACTIVEFLAG = excluded.ACTIVEFLAG;
+SELECT '1' AS Status;
+GO
+
+CREATE PROCEDURE Sp_GetVehicleObject
+AS
+SELECT VEH_INTERNAL_NO, VEHNO, TyreSize, Tyre_Attached, Current_KM_Read, Tmp_Current_KM_Read, PRS_DRS_THC_KM, ACTIVEFLAG FROM lannedor_VEHICLE_HDR ORDER BY VEHNO;
+GO
+
+CREATE PROCEDURE Sp_GetVehicleTypeObject
+AS
+SELECT TYPE_CODE, TYPE_NAME FROM lannedor_Vehicle_Type WHERE ActiveFlag = 'Y' ORDER BY TYPE_CODE;
+GO
+
+-- Tyre masters: pattern, size, make, model and position (id 0 or a new make/position name adds one), and the tyres.
+CREATE PROCEDURE Usp_InsertUpdateTyrePattern_NewPortal @XML, @TYRE_PATTERNID
+AS
+INSERT OR REPLACE INTO LANNEDOR_FLEET_TYREPATTERN (TYRE_PATTERNID, TYRE_PATTERN)
+VALUES (COALESCE(NULLIF(CAST(@TYRE_PATTERNID AS INTEGER), 0), (SELECT COALESCE(MAX(TYRE_PATTERNID), 0) + 1 FROM LANNEDOR_FLEET_TYREPATTERN)), xml_value(@XML, '/*/TYRE_PATTERN'));
+SELECT '1' AS Status;
+GO
+
+CREATE PROCEDURE USP_GetTyrePatternList
+AS
+SELECT TYRE_PATTERNID, TYRE_PATTERN FROM LANNEDOR_FLEET_TYREPATTERN ORDER BY TYRE_PATTERNID;
+GO
+
+CREATE PROCEDURE Usp_InsertUpdateTyreSize_NewPortal @XML, @TYRE_SIZEID
+AS
+INSERT OR REPLACE INTO LANNEDOR_FLEET_TYRESIZEMST (Tyre_SizeID, Tyre_SizeName)
+VALUES (COALESCE(NULLIF(NULLIF(@TYRE_SIZEID, ''), '0'), 'TS' || printf('%03d', (SELECT COUNT(*) FROM LANNEDOR_FLEET_TYRESIZEMST) + 1)), xml_value(@XML, '/*/Tyre_SizeName'));
+SELECT '1' AS Status;
+GO
+
+CREATE PROCEDURE USP_GetTyreSizeList
+AS
+SELECT Tyre_SizeID, Tyre_SizeName FROM LANNEDOR_FLEET_TYRESIZEMST ORDER BY Tyre_SizeID;
+GO
+
+CREATE PROCEDURE Usp_InsertUpdateTYREMFG_NewPortal @XML
+AS
+INSERT OR REPLACE INTO LANNEDOR_FLEET_TYREMFG (MFG_ID, MFG_Name)
+VALUES (COALESCE(NULLIF(CAST(xml_value(@XML, '/*/MFG_ID') AS INTEGER), 0), (SELECT COALESCE(MAX(MFG_ID), 0) + 1 FROM LANNEDOR_FLEET_TYREMFG)), xml_value(@XML, '/*/MFG_Name'));
+SELECT '1' AS Status;
+GO
+
+CREATE PROCEDURE USP_GetTYREMFGList
+AS
+SELECT MFG_ID, MFG_Name FROM LANNEDOR_FLEET_TYREMFG ORDER BY MFG_ID;
+GO
+
+CREATE PROCEDURE Usp_InsertUpdateTyreModel_NewPortal @XML, @TYRE_ModelID
+AS
+INSERT OR REPLACE INTO LANNEDOR_FLEET_TYREMODELMST (TYRE_MODEL_ID, MODEL_NO)
+VALUES (COALESCE(NULLIF(CAST(@TYRE_ModelID AS INTEGER), 0), (SELECT COALESCE(MAX(TYRE_MODEL_ID), 0) + 1 FROM LANNEDOR_FLEET_TYREMODELMST)), xml_value(@XML, '/*/MODEL_NO'));
+SELECT '1' AS Status;
+GO
+
+CREATE PROCEDURE USP_GetTyreModelList
+AS
+SELECT TYRE_MODEL_ID, MODEL_NO FROM LANNEDOR_FLEET_TYREMODELMST ORDER BY TYRE_MODEL_ID;
+GO
+
+CREATE PROCEDURE Usp_InsertUpdateTYREPOS_NewPortal @XML
+AS
+INSERT OR REPLACE INTO LANNEDOR_FLEET_TYREPOS (TYRE_POSID, TYRE_POS)
+VALUES (COALESCE(NULLIF(CAST(xml_value(@XML, '/*/TYRE_POSID') AS INTEGER), 0), (SELECT COALESCE(MAX(TYRE_POSID), 0) + 1 FROM LANNEDOR_FLEET_TYREPOS)), xml_value(@XML, '/*/TYRE_POS'));
+SELECT '1' AS Status;
+GO
+
+CREATE PROCEDURE USP_GetTYREPOSList
+AS
+SELECT TYRE_POSID, TYRE_POS FROM LANNEDOR_FLEET_TYREPOS ORDER BY TYRE_POSID;
+GO
+
+CREATE PROCEDURE usp_Insert_TyreMaster_NewPortal @XML, @EditFlag, @EntryBy
+AS
+INSERT INTO LANNEDOR_FLEET_TYREMST (TYRE_NO, MFG_ID, TYRE_MODEL_ID, Tyre_SizeID, TYRE_PATTERNID, EntryBy, EntryDate)
+SELECT xml_value(@XML, '/*/*[' || x.i || ']/TYRE_NO'), CAST(xml_value(@XML, '/*/*[' || x.i || ']/MFG_ID') AS INTEGER),
+    CAST(xml_value(@XML, '/*/*[' || x.i || ']/TYRE_MODEL_ID') AS INTEGER), xml_value(@XML, '/*/*[' || x.i || ']/Tyre_SizeID'),
+    CAST(xml_value(@XML, '/*/*[' || x.i || ']/TYRE_PATTERNID') AS INTEGER), @EntryBy, datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*')
+ON CONFLICT (TYRE_NO) DO UPDATE SET MFG_ID = excluded.MFG_ID, TYRE_MODEL_ID = excluded.TYRE_MODEL_ID, Tyre_SizeID = excluded.Tyre_SizeID, TYRE_PATTERNID = excluded.TYRE_PATTERNID;
+SELECT '1' AS Status;
+SELECT TYRE_ID, TYRE_NO, MFG_ID, TYRE_MODEL_ID, Tyre_SizeID, TYRE_PATTERNID FROM LANNEDOR_FLEET_TYREMST ORDER BY TYRE_ID;
+SELECT TYRE_ID, TYRE_NO FROM LANNEDOR_FLEET_TYREMST WHERE TYRE_NO IN (SELECT xml_value(@XML, '/*/*[' || x.i || ']/TYRE_NO')
+    FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x);
+GO
+
+CREATE PROCEDURE USP_GetTyreobjectList_newPortal
+AS
+SELECT TYRE_ID, TYRE_NO, MFG_ID, TYRE_MODEL_ID, Tyre_SizeID, TYRE_PATTERNID FROM LANNEDOR_FLEET_TYREMST ORDER BY TYRE_ID;
+GO
+
+-- Receiver and warehouse (godown) masters.
+CREATE PROCEDURE usp_InsertUpdate_LanneDor_Master_Receiver @XML, @Entry_EditFlag, @Finyear
+AS
+INSERT OR REPLACE INTO LanneDor_Master_Receiver (ReceiverCode, ReceiverName, LocCode, MobileNo)
+VALUES (xml_value(@XML, '/*/ReceiverCode'), xml_value(@XML, '/*/ReceiverName'), xml_value(@XML, '/*/LocCode'), xml_value(@XML, '/*/MobileNo'));
+SELECT 'Done' AS TranXaction;
+SELECT ReceiverCode, ReceiverName, LocCode, MobileNo FROM LanneDor_Master_Receiver ORDER BY ReceiverCode;
+GO
+
+CREATE PROCEDURE Get_LanneDor_Master_Receiver
+AS
+SELECT ReceiverCode, ReceiverName, LocCode, MobileNo FROM LanneDor_Master_Receiver ORDER BY ReceiverCode;
+GO
+
+CREATE PROCEDURE usp_InsertUpdate_lannedor_GODOWNMST @XML, @Entry_EditFlag, @Finyear
+AS
+INSERT OR REPLACE INTO lannedor_GODOWNMST (GodownCode, GodownName, LocCode)
+VALUES (xml_value(@XML, '/*/GodownCode'), xml_value(@XML, '/*/GodownName'), xml_value(@XML, '/*/LocCode'));
+SELECT 'Done' AS TranXaction;
+SELECT GodownCode, GodownName, LocCode FROM lannedor_GODOWNMST ORDER BY GodownCode;
+GO
+
+CREATE PROCEDURE Get_lannedor_GODOWNMST
+AS
+SELECT GodownCode, GodownName, LocCode FROM lannedor_GODOWNMST ORDER BY GodownCode;
+GO
+
+-- 1 when the location already has a warehouse of that name (codes compared without surrounding spaces), else 0.
+CREATE PROCEDURE CheckDuplicateWarehouse @loccode, @Name
+AS
+SELECT COUNT(*) AS Found FROM lannedor_GODOWNMST WHERE LocCode = trim(@loccode) AND upper(GodownName) = upper(@Name);
+GO
+
+-- Employee / location to company mapping: a save replaces the companies of the employee (location) in the XML.
+CREATE PROCEDURE usp_Insert_Update_Emp_Company_Mapping_NewPortal @XML
+AS
+DELETE FROM Lannedor_Emp_Company WHERE EmpCode = xml_value(@XML, '/*/*[1]/EmpCode');
+INSERT OR REPLACE INTO Lannedor_Emp_Company (EmpCode, CompanyCode, EntryBy)
+SELECT xml_value(@XML, '/*/*[' || x.i || ']/EmpCode'), xml_value(@XML, '/*/*[' || x.i || ']/CompanyCode'), xml_value(@XML, '/*/*[' || x.i || ']/EntryBy')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_GetEmployeeCompany_List @EmployeeCode
+AS
+SELECT e.EmpCode, e.CompanyCode, c.CompanyName FROM Lannedor_Emp_Company e LEFT JOIN LANNEDOR_COMPANY_MASTER c ON c.CompanyCode = e.CompanyCode
+WHERE e.EmpCode = @EmployeeCode ORDER BY e.CompanyCode;
+GO
+
+CREATE PROCEDURE usp_Insert_Update_Location_Company_Mapping_NewPortal @XML
+AS
+DELETE FROM Lannedor_Loc_Company WHERE LocCode = xml_value(@XML, '/*/*[1]/LocCode');
+INSERT OR REPLACE INTO Lannedor_Loc_Company (LocCode, CompanyCode, EntryBy)
+SELECT xml_value(@XML, '/*/*[' || x.i || ']/LocCode'), xml_value(@XML, '/*/*[' || x.i || ']/CompanyCode'), xml_value(@XML, '/*/*[' || x.i || ']/EntryBy')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_GetLocationCompany_List @LocCode
+AS
+SELECT l.LocCode, l.CompanyCode, c.CompanyName FROM Lannedor_Loc_Company l LEFT JOIN LANNEDOR_COMPANY_MASTER c ON c.CompanyCode = l.CompanyCode
+WHERE l.LocCode = @LocCode ORDER BY l.CompanyCode;
+GO
+
+-- Type E: employee, L: location; the number of companies it is mapped to.
+CREATE PROCEDURE USP_EmpLocCheckExists @Code, @Type
+AS
+SELECT CASE WHEN @Type = 'L' THEN (SELECT COUNT(*) FROM Lannedor_Loc_Company WHERE LocCode = @Code)
+    ELSE (SELECT COUNT(*) FROM Lannedor_Emp_Company WHERE EmpCode = @Code) END AS Cnt;
+GO
+
+-- Vendor contracts. USP_GetVendors: the active vendors of a type (all types when empty).
+CREATE PROCEDURE USP_GetVendors @Prefix, @Flag, @ActiveFlag, @VendorType
+AS
+SELECT VENDORCODE AS VendorCode, VENDORNAME AS VendorName, Vendor_Type AS VendorType FROM lannedor_VENDOR_HDR
+WHERE COALESCE(ActiveFlag, 'Y') = @ActiveFlag AND (COALESCE(@VendorType, '') = '' OR Vendor_Type = @VendorType) ORDER BY VENDORNAME;
+GO
+
+CREATE PROCEDURE Lannedor_InsertUpdate_Vendor_Contract_Summary_Ver1 @XML, @Flag
+AS
+INSERT OR REPLACE INTO Lannedor_Vendor_Contract_Summary_Ver1 (CONTRACTCD, VendorCode, ContractType, EntryBy, EntryDt)
+VALUES (xml_value(@XML, '/*/CONTRACTCD'), xml_value(@XML, '/*/VendorCode'), xml_value(@XML, '/*/ContractType'), xml_value(@XML, '/*/EntryBy'), datetime('now', 'localtime'));
+SELECT 'Done' AS TranXaction, xml_value(@XML, '/*/CONTRACTCD') AS CONTRACTCD;
+GO
+
+CREATE PROCEDURE usp_Vendor_Contract_Summary_Ver1_GetListByVendorCode @VendorCode
+AS
+SELECT s.CONTRACTCD, s.VendorCode, v.VENDORNAME AS VendorName, v.Vendor_Type AS VendorType, s.ContractType, s.EntryBy
+FROM Lannedor_Vendor_Contract_Summary_Ver1 s LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = s.VendorCode
+WHERE s.VendorCode = @VendorCode ORDER BY s.CONTRACTCD;
+GO
+
+-- Rate saves replace the contract's rows of that type; rows are /*/*[i] with the model's element names.
+CREATE PROCEDURE Lannedor_InsertUpdate_Vendor_Contract_RouteBased @XML, @Flag, @VendorCode
+AS
+DELETE FROM Lannedor_Vendor_Contract_RouteBased WHERE CONTRACTCD IN (SELECT xml_value(@XML, '/*/*[' || x.i || ']/CONTRACTCD')
+    FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x);
+INSERT INTO Lannedor_Vendor_Contract_RouteBased (CONTRACTCD, VendorCode, RouteCode, TransMode, FTL_Type, Rate_Type, Chg_Rate, Min_Charge, Max_Charge, EntryBy, EntryDt)
+SELECT xml_value(@XML, '/*/*[' || x.i || ']/CONTRACTCD'), @VendorCode, xml_value(@XML, '/*/*[' || x.i || ']/RouteCode'), xml_value(@XML, '/*/*[' || x.i || ']/TransMode'),
+    xml_value(@XML, '/*/*[' || x.i || ']/FTL_Type'), xml_value(@XML, '/*/*[' || x.i || ']/Rate_Type'), CAST(xml_value(@XML, '/*/*[' || x.i || ']/Chg_Rate') AS REAL),
+    CAST(xml_value(@XML, '/*/*[' || x.i || ']/Min_Charge') AS REAL), CAST(xml_value(@XML, '/*/*[' || x.i || ']/Max_Charge') AS REAL),
+    xml_value(@XML, '/*/*[' || x.i || ']/EntryBy'), datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Lannedor_InsertUpdate_Vendor_Contract_CityBased @XML, @Flag, @VendorCode
+AS
+DELETE FROM Lannedor_Vendor_Contract_CityBased WHERE CONTRACTCD IN (SELECT xml_value(@XML, '/*/*[' || x.i || ']/CONTRACTCD')
+    FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x);
+INSERT INTO Lannedor_Vendor_Contract_CityBased (CONTRACTCD, VendorCode, FROM_CITY, TO_CITY, TransMode, FTL_Type, Rate_Type, Chg_Rate, Min_Charge, Max_Charge, EntryBy, EntryDt)
+SELECT xml_value(@XML, '/*/*[' || x.i || ']/CONTRACTCD'), @VendorCode, xml_value(@XML, '/*/*[' || x.i || ']/FROM_CITY'), xml_value(@XML, '/*/*[' || x.i || ']/TO_CITY'),
+    xml_value(@XML, '/*/*[' || x.i || ']/TransMode'), xml_value(@XML, '/*/*[' || x.i || ']/FTL_Type'), xml_value(@XML, '/*/*[' || x.i || ']/Rate_Type'),
+    CAST(xml_value(@XML, '/*/*[' || x.i || ']/Chg_Rate') AS REAL), CAST(xml_value(@XML, '/*/*[' || x.i || ']/Min_Charge') AS REAL),
+    CAST(xml_value(@XML, '/*/*[' || x.i || ']/Max_Charge') AS REAL), xml_value(@XML, '/*/*[' || x.i || ']/EntryBy'), datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Lannedor_InsertUpdate_Vendor_Contract_DistanceBased @XML, @Flag, @VendorCode
+AS
+DELETE FROM Lannedor_Vendor_Contract_DistanceBased WHERE CONTRACTCD IN (SELECT xml_value(@XML, '/*/*[' || x.i || ']/CONTRACTCD')
+    FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x);
+INSERT INTO Lannedor_Vendor_Contract_DistanceBased (CONTRACTCD, VendorCode, TransMode, FTL_Type, Rate_Type, Chg_Rate, Min_Charge, Max_Charge, EntryBy, EntryDt)
+SELECT xml_value(@XML, '/*/*[' || x.i || ']/CONTRACTCD'), @VendorCode, xml_value(@XML, '/*/*[' || x.i || ']/TransMode'), xml_value(@XML, '/*/*[' || x.i || ']/FTL_Type'),
+    xml_value(@XML, '/*/*[' || x.i || ']/Rate_Type'), CAST(xml_value(@XML, '/*/*[' || x.i || ']/Chg_Rate') AS REAL),
+    CAST(xml_value(@XML, '/*/*[' || x.i || ']/Min_Charge') AS REAL), CAST(xml_value(@XML, '/*/*[' || x.i || ']/Max_Charge') AS REAL),
+    xml_value(@XML, '/*/*[' || x.i || ']/EntryBy'), datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Lannedor_InsertUpdate_Vendor_Contract_DocketBased @XML, @XmlDC, @Flag, @VendorCode
+AS
+DELETE FROM Lannedor_Vendor_Contract_DocketBased WHERE CONTRACTCD = xml_value(@XmlDC, '/*/CONTRACTCD');
+INSERT INTO Lannedor_Vendor_Contract_DocketBased (CONTRACTCD, VendorCode, ChargeType, TransMode, Rate_Type, Chg_Rate, Min_Charge, Max_Charge, EntryBy, EntryDt)
+SELECT xml_value(@XmlDC, '/*/CONTRACTCD'), @VendorCode, xml_value(@XML, '/*/*[' || x.i || ']/ChargeType'), xml_value(@XML, '/*/*[' || x.i || ']/TransMode'),
+    xml_value(@XML, '/*/*[' || x.i || ']/Rate_Type'), CAST(xml_value(@XML, '/*/*[' || x.i || ']/Chg_Rate') AS REAL),
+    CAST(xml_value(@XML, '/*/*[' || x.i || ']/Min_Charge') AS REAL), CAST(xml_value(@XML, '/*/*[' || x.i || ']/Max_Charge') AS REAL),
+    xml_value(@XML, '/*/*[' || x.i || ']/EntryBy'), datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Lannedor_InsertUpdate_Vendor_Contract_Co_Loader @XML, @XmlDC, @Flag, @VendorCode
+AS
+DELETE FROM Lannedor_Vendor_Contract_CoLoader WHERE CONTRACTCD = xml_value(@XmlDC, '/*/CONTRACTCD');
+INSERT INTO Lannedor_Vendor_Contract_CoLoader (CONTRACTCD, VendorCode, FROM_CITY, TO_CITY, TransMode, Rate_Type, Chg_Rate, Min_Charge, Max_Charge, Rate, ActWtChargeWt,
+    DaysHours, SelfPickupDrop, DoorDeliveryChargeYN, DDCharge, Minimumfreight, EntryBy, EntryDt)
+SELECT xml_value(@XmlDC, '/*/CONTRACTCD'), @VendorCode, xml_value(@XML, '/*/*[' || x.i || ']/FROM_CITY'), xml_value(@XML, '/*/*[' || x.i || ']/TO_CITY'),
+    xml_value(@XML, '/*/*[' || x.i || ']/TransMode'), xml_value(@XML, '/*/*[' || x.i || ']/Rate_Type'), CAST(xml_value(@XML, '/*/*[' || x.i || ']/Chg_Rate') AS REAL),
+    CAST(xml_value(@XML, '/*/*[' || x.i || ']/Min_Charge') AS REAL), CAST(xml_value(@XML, '/*/*[' || x.i || ']/Max_Charge') AS REAL),
+    CAST(xml_value(@XML, '/*/*[' || x.i || ']/Rate') AS REAL), xml_value(@XML, '/*/*[' || x.i || ']/ActWtChargeWt'), xml_value(@XML, '/*/*[' || x.i || ']/DaysHours'),
+    xml_value(@XML, '/*/*[' || x.i || ']/SelfPickupDrop'), xml_value(@XML, '/*/*[' || x.i || ']/DoorDeliveryChargeYN'), CAST(xml_value(@XML, '/*/*[' || x.i || ']/DDCharge') AS REAL),
+    CAST(xml_value(@XML, '/*/*[' || x.i || ']/Minimumfreight') AS REAL), xml_value(@XML, '/*/*[' || x.i || ']/EntryBy'), datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE usp_Vendor_Contract_RouteBased_GetByVendorCode @VendorCode
+AS
+SELECT ID, CONTRACTCD, VendorCode, RouteCode, TransMode, FTL_Type, Rate_Type, Chg_Rate, Min_Charge, Max_Charge, EntryBy, EntryDt
+FROM Lannedor_Vendor_Contract_RouteBased WHERE VendorCode = @VendorCode ORDER BY ID;
+GO
+
+CREATE PROCEDURE usp_Vendor_Contract_CityBased_GetByVendorCode @VendorCode
+AS
+SELECT ID, CONTRACTCD, VendorCode, FROM_CITY, TO_CITY, TransMode, FTL_Type, Rate_Type, Chg_Rate, Min_Charge, Max_Charge, EntryBy, EntryDt
+FROM Lannedor_Vendor_Contract_CityBased WHERE VendorCode = @VendorCode ORDER BY ID;
+GO
+
+CREATE PROCEDURE usp_Vendor_Contract_DistanceBased_GetByVendorCode @VendorCode
+AS
+SELECT ID, CONTRACTCD, VendorCode, TransMode, FTL_Type, Rate_Type, Chg_Rate, Min_Charge, Max_Charge
+FROM Lannedor_Vendor_Contract_DistanceBased WHERE VendorCode = @VendorCode ORDER BY ID;
+GO
+
+CREATE PROCEDURE usp_Vendor_Contract_DocketBased_GetByVendorCode @VendorCode
+AS
+SELECT ID, CONTRACTCD, VendorCode, ChargeType, TransMode, Rate_Type, Chg_Rate, Min_Charge, Max_Charge
+FROM Lannedor_Vendor_Contract_DocketBased WHERE VendorCode = @VendorCode ORDER BY ID;
+GO
+
+CREATE PROCEDURE usp_Vendor_Contract_DocketBased_GetByChgType @ContractID, @ChargeType
+AS
+SELECT ID, CONTRACTCD, VendorCode, ChargeType, TransMode, Rate_Type, Chg_Rate, Min_Charge, Max_Charge
+FROM Lannedor_Vendor_Contract_DocketBased WHERE CONTRACTCD = @ContractID AND ChargeType = @ChargeType ORDER BY ID;
+GO
+
+-- Connectivity: BA area, normal rate, exception rates (connectivity, ODA, handling) and the exception slab matrix of the contract in XmlDC.
+CREATE PROCEDURE Lannedor_InsertUpdate_Vendor_Contract_Define_BA_Area @XML, @XmlDC, @Flag, @VendorCode
+AS
+DELETE FROM Lannedor_Vendor_Contract_Define_BA_Area WHERE ContractCD = xml_value(@XmlDC, '/*/CONTRACTCD');
+INSERT INTO Lannedor_Vendor_Contract_Define_BA_Area (ContractCD, VendorCode, BAPinCode, BranchPinCode, Distance, ApplicabilityofConnectivity, ApplicabilityofMathadi,
+    ApplicabilityofOtherExpense, EntryBy)
+SELECT xml_value(@XmlDC, '/*/CONTRACTCD'), @VendorCode, xml_value(@XML, '/*/*[' || x.i || ']/BAPinCode'), xml_value(@XML, '/*/*[' || x.i || ']/BranchPinCode'),
+    xml_value(@XML, '/*/*[' || x.i || ']/Distance'), xml_value(@XML, '/*/*[' || x.i || ']/ApplicabilityofConnectivity') = 'true',
+    xml_value(@XML, '/*/*[' || x.i || ']/ApplicabilityofMathadi') = 'true', xml_value(@XML, '/*/*[' || x.i || ']/ApplicabilityofOtherExpense') = 'true',
+    xml_value(@XML, '/*/*[' || x.i || ']/EntryBy')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Lannedor_InsertUpdate_Vendor_Contract_Connectivity_NormalrateType @XML, @XmlDC, @Flag, @VendorCode
+AS
+DELETE FROM Lannedor_Vendor_Contract_Connectivity WHERE Kind = 'NORMAL' AND ContractCD = xml_value(@XmlDC, '/*/CONTRACTCD');
+INSERT INTO Lannedor_Vendor_Contract_Connectivity (Kind, ContractCD, VendorCode, ConnectivityType, LowerLimit, UpperLimit, Rate, RateType, Type, EntryBy)
+SELECT 'NORMAL', xml_value(@XmlDC, '/*/CONTRACTCD'), @VendorCode, xml_value(@XML, '/*/*[' || x.i || ']/ConnectivityType'),
+    CAST(xml_value(@XML, '/*/*[' || x.i || ']/LowerLimit') AS REAL), CAST(xml_value(@XML, '/*/*[' || x.i || ']/UpperLimit') AS REAL),
+    CAST(xml_value(@XML, '/*/*[' || x.i || ']/Rate') AS REAL), xml_value(@XML, '/*/*[' || x.i || ']/RateType'), xml_value(@XML, '/*/*[' || x.i || ']/Type'),
+    xml_value(@XML, '/*/*[' || x.i || ']/EntryBy')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Lannedor_InsertUpdate_Vendor_Contract_Connectivity_ExeceptionRate @XML, @XmlDC, @Flag, @VendorCode
+AS
+DELETE FROM Lannedor_Vendor_Contract_Connectivity WHERE Kind = 'EXCEPTION' AND ContractCD = xml_value(@XmlDC, '/*/CONTRACTCD');
+INSERT INTO Lannedor_Vendor_Contract_Connectivity (Kind, ContractCD, VendorCode, Rate, RateType, Type, ExeceptionBasis, NameofCnor, CnorPinCode, Pincode, CustCode, CustName, EntryBy)
+SELECT 'EXCEPTION', xml_value(@XmlDC, '/*/CONTRACTCD'), @VendorCode, CAST(xml_value(@XML, '/*/*[' || x.i || ']/Rate') AS REAL), xml_value(@XML, '/*/*[' || x.i || ']/RateType'),
+    xml_value(@XML, '/*/*[' || x.i || ']/Type'), xml_value(@XML, '/*/*[' || x.i || ']/ExeceptionBasis'), xml_value(@XML, '/*/*[' || x.i || ']/NameofCnor'),
+    xml_value(@XML, '/*/*[' || x.i || ']/CnorPinCode'), xml_value(@XML, '/*/*[' || x.i || ']/Pincode'), xml_value(@XML, '/*/*[' || x.i || ']/CustCode'),
+    xml_value(@XML, '/*/*[' || x.i || ']/CustName'), xml_value(@XML, '/*/*[' || x.i || ']/EntryBy')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Lannedor_InsertUpdate_Vendor_Contract_ODA_ExeceptionRate @XML, @XmlDC, @Flag, @VendorCode
+AS
+DELETE FROM Lannedor_Vendor_Contract_Connectivity WHERE Kind = 'ODA' AND ContractCD = xml_value(@XmlDC, '/*/CONTRACTCD');
+INSERT INTO Lannedor_Vendor_Contract_Connectivity (Kind, ContractCD, VendorCode, Rate, RateType, DistancefromBranch, ExeceptionBasis, NameofCnor, CnorPinCode, Pincode, CustCode, CustName, EntryBy)
+SELECT 'ODA', xml_value(@XmlDC, '/*/CONTRACTCD'), @VendorCode, CAST(xml_value(@XML, '/*/*[' || x.i || ']/Rate') AS REAL), xml_value(@XML, '/*/*[' || x.i || ']/RateType'),
+    xml_value(@XML, '/*/*[' || x.i || ']/DistancefromBranch'), xml_value(@XML, '/*/*[' || x.i || ']/ExeceptionBasis'), xml_value(@XML, '/*/*[' || x.i || ']/NameofCnor'),
+    xml_value(@XML, '/*/*[' || x.i || ']/CnorPinCode'), xml_value(@XML, '/*/*[' || x.i || ']/Pincode'), xml_value(@XML, '/*/*[' || x.i || ']/CustCode'),
+    xml_value(@XML, '/*/*[' || x.i || ']/CustName'), xml_value(@XML, '/*/*[' || x.i || ']/EntryBy')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Lannedor_InsertUpdate_Vendor_Contract_Handling_ExeceptionRate @XML, @XmlDC, @Flag, @VendorCode
+AS
+DELETE FROM Lannedor_Vendor_Contract_Connectivity WHERE Kind = 'HANDLING' AND ContractCD = xml_value(@XmlDC, '/*/CONTRACTCD');
+INSERT INTO Lannedor_Vendor_Contract_Connectivity (Kind, ContractCD, VendorCode, Rate, RateType, Type, DistancefromBranch, ExeceptionBasis, NameofCnor, CnorPinCode, Pincode, CustCode, CustName, EntryBy)
+SELECT 'HANDLING', xml_value(@XmlDC, '/*/CONTRACTCD'), @VendorCode, CAST(xml_value(@XML, '/*/*[' || x.i || ']/Rate') AS REAL), xml_value(@XML, '/*/*[' || x.i || ']/RateType'),
+    xml_value(@XML, '/*/*[' || x.i || ']/Type'), xml_value(@XML, '/*/*[' || x.i || ']/DistancefromBranch'), xml_value(@XML, '/*/*[' || x.i || ']/ExeceptionBasis'),
+    xml_value(@XML, '/*/*[' || x.i || ']/NameofCnor'), xml_value(@XML, '/*/*[' || x.i || ']/CnorPinCode'), xml_value(@XML, '/*/*[' || x.i || ']/Pincode'),
+    xml_value(@XML, '/*/*[' || x.i || ']/CustCode'), xml_value(@XML, '/*/*[' || x.i || ']/CustName'), xml_value(@XML, '/*/*[' || x.i || ']/EntryBy')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Lannedor_InsertUpdate_Vendor_Contract_Connectivity_ExeceptionSlab_Matrix @XML, @Flag, @XmlDC, @VendorCode
+AS
+DELETE FROM Lannedor_Vendor_Contract_Connectivity_Slab WHERE ContractCD = xml_value(@XmlDC, '/*/CONTRACTCD');
+INSERT INTO Lannedor_Vendor_Contract_Connectivity_Slab (ContractCD, VendorCode, SlabPinCode, SlabLowerLimit, SlabUpperLimit, SlabRate, SlabRateType, RateType)
+SELECT xml_value(@XmlDC, '/*/CONTRACTCD'), @VendorCode, xml_value(@XML, '/*/*[' || x.i || ']/SlabPinCode'), CAST(xml_value(@XML, '/*/*[' || x.i || ']/SlabLowerLimit') AS REAL),
+    CAST(xml_value(@XML, '/*/*[' || x.i || ']/SlabUpperLimit') AS REAL), CAST(xml_value(@XML, '/*/*[' || x.i || ']/SlabRate') AS REAL),
+    xml_value(@XML, '/*/*[' || x.i || ']/SlabRateType'), xml_value(@XML, '/*/*[' || x.i || ']/RateType')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+-- The vendor's contracts in full: headers, BA areas, connectivity rates (Kind), exception slabs, co-loader rates.
+CREATE PROCEDURE USP_GetVendorContractDetails @VendorCode
+AS
+SELECT CONTRACTCD, VendorCode, ContractType FROM Lannedor_Vendor_Contract_Summary_Ver1 WHERE VendorCode = @VendorCode ORDER BY CONTRACTCD;
+SELECT ContractCD, BAPinCode, BranchPinCode, Distance, ApplicabilityofConnectivity, ApplicabilityofMathadi, ApplicabilityofOtherExpense
+FROM Lannedor_Vendor_Contract_Define_BA_Area WHERE VendorCode = @VendorCode ORDER BY ID;
+SELECT Kind, ContractCD, ConnectivityType, LowerLimit, UpperLimit, Rate, RateType, Type, ExeceptionBasis, DistancefromBranch, Pincode, CustCode
+FROM Lannedor_Vendor_Contract_Connectivity WHERE VendorCode = @VendorCode ORDER BY ID;
+SELECT ContractCD, SlabPinCode, SlabLowerLimit, SlabUpperLimit, SlabRate, SlabRateType FROM Lannedor_Vendor_Contract_Connectivity_Slab WHERE VendorCode = @VendorCode ORDER BY ID;
+SELECT CONTRACTCD, FROM_CITY, TO_CITY, TransMode, Rate_Type, Chg_Rate, Rate, DDCharge, Minimumfreight FROM Lannedor_Vendor_Contract_CoLoader WHERE VendorCode = @VendorCode ORDER BY ID;
+GO
+
+-- DCR books. doc_array rows: DOC_TYPE, BookCode, DOC_SR_FROM, TOT_LEAF, Suffix; the series ends TOT_LEAF - 1 after its start, same width.
+CREATE PROCEDURE usp_DCR_Insert_Multiple2 @doc_array, @UserName
+AS
+INSERT INTO lannedor_DCR_HDR (DOC_TYPE, BookCode, DOC_SR_FROM, DOC_SR_TO, TOT_LEAF, Suffix, EntryBy, EntryDate)
+SELECT xml_value(@doc_array, '/*/*[' || x.i || ']/DOC_TYPE'), xml_value(@doc_array, '/*/*[' || x.i || ']/BookCode'), xml_value(@doc_array, '/*/*[' || x.i || ']/DOC_SR_FROM'),
+    printf('%0' || length(xml_value(@doc_array, '/*/*[' || x.i || ']/DOC_SR_FROM')) || 'd',
+        CAST(xml_value(@doc_array, '/*/*[' || x.i || ']/DOC_SR_FROM') AS INTEGER) + CAST(xml_value(@doc_array, '/*/*[' || x.i || ']/TOT_LEAF') AS INTEGER) - 1),
+    CAST(xml_value(@doc_array, '/*/*[' || x.i || ']/TOT_LEAF') AS INTEGER), xml_value(@doc_array, '/*/*[' || x.i || ']/Suffix'), @UserName, datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@doc_array, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@doc_array, '/*/*');
+INSERT INTO lannedor_DCR_History (DOC_KEY, Action_Desc, Action_Date, EntryBy)
+SELECT DOC_KEY, 'ADDED', datetime('now', 'localtime'), @UserName FROM lannedor_DCR_HDR WHERE DOC_KEY > last_insert_rowid() - xml_count(@doc_array, '/*/*') AND DOC_KEY <= last_insert_rowid();
+SELECT 'Done' AS TranXaction, (SELECT MAX(DOC_KEY) FROM lannedor_DCR_HDR) AS DOC_KEY;
+GO
+
+-- Allots a book to a location (alloted_to) or, when empcd is given, to a person of it.
+CREATE PROCEDURE usp_DCR_Allocate @DOC_KEY, @Alloted_By, @Alloted_To, @EmpCd
+AS
+UPDATE lannedor_DCR_HDR SET Alloted_Type = CASE WHEN COALESCE(@EmpCd, '') = '' THEN 'L' ELSE 'E' END,
+    Alloted_To = COALESCE(NULLIF(@EmpCd, ''), @Alloted_To), Alloted_By = @Alloted_By WHERE DOC_KEY = CAST(@DOC_KEY AS INTEGER);
+INSERT INTO lannedor_DCR_History (DOC_KEY, Action_Desc, Action_Date, Alloted_Type, Alloted_Loc, Alloted_To, EntryBy)
+VALUES (CAST(@DOC_KEY AS INTEGER), 'ALLOTTED', datetime('now', 'localtime'), CASE WHEN COALESCE(@EmpCd, '') = '' THEN 'L' ELSE 'E' END, @Alloted_To, NULLIF(@EmpCd, ''), @Alloted_By);
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE usp_AllotToList @Location
+AS
+SELECT LocCode, LocName FROM lannedor_location WHERE ActiveFlag = 'Y' AND (COALESCE(@Location, '') = '' OR LocCode <> @Location) ORDER BY LocCode;
+GO
+
+-- Books of a document type not yet allotted.
+CREATE PROCEDURE usp_Series_ToBe_Alloted @FromDate, @ToDate, @AllotedBy, @Blank, @DocType
+AS
+SELECT DOC_KEY, DOC_TYPE, BookCode, DOC_SR_FROM, DOC_SR_TO, TOT_LEAF FROM lannedor_DCR_HDR
+WHERE DOC_TYPE = @DocType AND Alloted_To IS NULL AND date(EntryDate) BETWEEN @FromDate AND @ToDate ORDER BY DOC_KEY;
+GO
+
+-- 'N' when a book of the type already holds a serial of the new series, else 'Y'.
+CREATE PROCEDURE IsValiedDCRSeries @DocType, @StartFrom, @TotalLeaf
+AS
+SELECT CASE WHEN EXISTS (SELECT 1 FROM lannedor_DCR_HDR WHERE DOC_TYPE = @DocType AND length(DOC_SR_FROM) = length(@StartFrom)
+    AND CAST(DOC_SR_FROM AS INTEGER) <= CAST(@StartFrom AS INTEGER) + CAST(@TotalLeaf AS INTEGER) - 1 AND CAST(DOC_SR_TO AS INTEGER) >= CAST(@StartFrom AS INTEGER))
+    THEN 'N' ELSE 'Y' END AS Valid;
+GO
+
+CREATE PROCEDURE IsValiedDCRBookCode @DocType, @BookCode
+AS
+SELECT CASE WHEN EXISTS (SELECT 1 FROM lannedor_DCR_HDR WHERE DOC_TYPE = @DocType AND BookCode = @BookCode) THEN 'N' ELSE 'Y' END AS Valid;
+GO
+
+-- Customer to service mapping. Code/Name: the customer, OppCode: the service; list Mode 1: mapped customers, else the unmapped ones.
+CREATE PROCEDURE USP_AddEditMappingService @MapType, @OppCode, @Code, @Name, @UserName, @Scode
+AS
+INSERT OR REPLACE INTO Lannedor_Cust_Service_Mapping (MapType, ServiceCode, CUSTCD, CUSTNM, Scode, EntryBy, EntryDate)
+VALUES (@MapType, @OppCode, @Code, @Name, @Scode, @UserName, datetime('now', 'localtime'));
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_DeleteMappingService @MapType, @OppCode, @Code
+AS
+DELETE FROM Lannedor_Cust_Service_Mapping WHERE MapType = @MapType AND ServiceCode = @OppCode AND CUSTCD = @Code;
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_GetCustMapingServiceCustomerList @MapType, @Mode, @ServiceCode
+AS
+SELECT CUSTCD, CUSTNM FROM Lannedor_Cust_Service_Mapping WHERE @Mode = '1' AND MapType = @MapType AND ServiceCode = @ServiceCode
+UNION ALL
+SELECT CUSTCD, CUSTNM FROM lannedor_custhdr WHERE @Mode <> '1'
+    AND CUSTCD NOT IN (SELECT CUSTCD FROM Lannedor_Cust_Service_Mapping WHERE MapType = @MapType AND ServiceCode = @ServiceCode)
+ORDER BY CUSTCD;
+GO
+
+-- Module rights: the right is on the deepest module code given (M4, M3, M2, M1).
+CREATE PROCEDURE usp_AssignModuleRightNewPortal @M1, @M2, @M3, @M4, @userid, @haseAccess
+AS
+INSERT OR REPLACE INTO OBLELIN_UserModuleRights (UserId, ModuleCode, HasAccess)
+VALUES (@userid, COALESCE(NULLIF(@M4, ''), NULLIF(@M3, ''), NULLIF(@M2, ''), @M1), @haseAccess);
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE usp_GetModuleAccessRightsNewPortal @user
+AS
+SELECT m.ModuleCode, m.ModuleName, m.ParentCode, m.ModuleLevel, COALESCE(r.HasAccess, 'N') AS HasAccess
+FROM OBLELIN_Master_Modules m LEFT JOIN OBLELIN_UserModuleRights r ON r.ModuleCode = m.ModuleCode AND r.UserId = @user
+ORDER BY m.ModuleCode;
+GO
+
+CREATE PROCEDURE usp_getmoduleLevelNewPortal @strLevel, @ParentCode, @ModuleCode
+AS
+SELECT ModuleCode, ModuleName, ParentCode, ModuleLevel FROM OBLELIN_Master_Modules
+WHERE ModuleLevel = CAST(@strLevel AS INTEGER) AND (COALESCE(@ParentCode, '') = '' OR ParentCode = @ParentCode) ORDER BY ModuleCode;
+GO
+
+-- Report rights: XML rows UserId, ReportId, HasAccess.
+CREATE PROCEDURE Usp_InsertUpdate_UserWise_Reports_Rights @XML, @Location, @UserName, @CompanyCode
+AS
+INSERT OR REPLACE INTO OBLELIN_UserWise_Reports_Rights (UserId, ReportId, HasAccess, Location, CompanyCode, EntryBy)
+SELECT xml_value(@XML, '/*/*[' || x.i || ']/UserId'), CAST(xml_value(@XML, '/*/*[' || x.i || ']/ReportId') AS INTEGER), xml_value(@XML, '/*/*[' || x.i || ']/HasAccess'),
+    @Location, @CompanyCode, @UserName
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_GetUserWiseReportAccessList @UserName, @ReportType, @ReportSubType, @Type
+AS
+SELECT r.ReportId, r.ReportName, r.ReportType, r.ReportSubType, COALESCE(a.HasAccess, 'N') AS HasAccess
+FROM OBLELIN_Master_Reports r LEFT JOIN OBLELIN_UserWise_Reports_Rights a ON a.ReportId = r.ReportId AND a.UserId = @UserName
+WHERE r.ReportType = @ReportType AND (COALESCE(@ReportSubType, '') = '' OR r.ReportSubType = @ReportSubType) ORDER BY r.ReportId;
+GO
+
+-- Cheque deposit: the branch's undeposited cheques of a period; a deposit marks the cheques (Chqindex: a comma-separated list).
+CREATE PROCEDURE Usp_DepoVoucher_Chqlist_Ver2 @CHQNO, @DATEFROM, @DATETO, @COLBRCD, @DATETYPE, @COMPANY_CODE, @TableName
+AS
+SELECT Chqindex, Chqno, Chqdt, Chqamt, Banknm, COLBRCD, DepoFlag FROM LANNEDOR_chq_det
+WHERE DepoFlag = 'N' AND COLBRCD = @COLBRCD AND COMPANY_CODE = @COMPANY_CODE AND (COALESCE(@CHQNO, '') = '' OR Chqno = @CHQNO)
+  AND date(Chqdt) BETWEEN @DATEFROM AND @DATETO ORDER BY Chqdt, Chqno;
+GO
+
+CREATE PROCEDURE usp_ChequeTranscation_Ver2 @Voucherno, @TransDate, @Chqindex, @FinYear, @Narration, @empcd, @BankCode, @COMPANY_CODE
+AS
+UPDATE LANNEDOR_chq_det SET DepoFlag = 'Y', Depo_Voucherno = @Voucherno, DepoBankCode = @BankCode, DepoDate = @TransDate, FinYear = @FinYear, Narration = @Narration, DepoBy = @empcd
+WHERE DepoFlag = 'N' AND COMPANY_CODE = @COMPANY_CODE AND ',' || replace(@Chqindex, ' ', '') || ',' LIKE '%,' || Chqindex || ',%';
+SELECT 'Done' AS TranXaction, @Voucherno AS Voucherno;
+GO
+
+CREATE PROCEDURE USP_BankCODE @BRCD, @Category
+AS
+SELECT Acccode, Accdesc FROM lannedor_acctinfo WHERE Acccategory = @Category AND (COALESCE(brcd, '') = '' OR brcd = @BRCD) AND COALESCE(ActiveFlag, 'Y') = 'Y' ORDER BY Accdesc;
+GO
+
+-- Branch loading/unloading charges: detail rows ContractType, RateType, Rate, MaxAmount, VendorCode, MonthlyAmount, IsMonthlyFixed, CheckCharge, IsMathadi.
+CREATE PROCEDURE USP_Insert_HandlingCharge_Branch_Wise @detail_XML, @Type, @Branch, @LoadingBy, @BaseUserName
+AS
+INSERT INTO OBLELIN_HandlingCharge_Branch (Type, ContractType, BranchCode, LoadingBy, RateType, Rate, MaxAmount, VendorCode, MonthlyAmount, IsMonthlyFixed, CheckCharge,
+    EntryBy, EntryDate, IsMathadi)
+SELECT @Type, xml_value(@detail_XML, '/*/*[' || x.i || ']/ContractType'), @Branch, @LoadingBy, xml_value(@detail_XML, '/*/*[' || x.i || ']/RateType'),
+    CAST(xml_value(@detail_XML, '/*/*[' || x.i || ']/Rate') AS REAL), CAST(xml_value(@detail_XML, '/*/*[' || x.i || ']/MaxAmount') AS REAL),
+    xml_value(@detail_XML, '/*/*[' || x.i || ']/VendorCode'), CAST(xml_value(@detail_XML, '/*/*[' || x.i || ']/MonthlyAmount') AS REAL),
+    xml_value(@detail_XML, '/*/*[' || x.i || ']/IsMonthlyFixed'), CAST(COALESCE(xml_value(@detail_XML, '/*/*[' || x.i || ']/CheckCharge'), 0) AS INTEGER), @BaseUserName,
+    datetime('now', 'localtime'), CAST(COALESCE(xml_value(@detail_XML, '/*/*[' || x.i || ']/IsMathadi'), 0) AS INTEGER)
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@detail_XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@detail_XML, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_DeleteHandlingChrgeLoad @Id
+AS
+DELETE FROM OBLELIN_HandlingCharge_Branch WHERE Id = CAST(@Id AS INTEGER);
+SELECT 'Done' AS TranXaction;
+GO
+
+-- The branch's Mathadi rate for a loading party, contract type and document type.
+CREATE PROCEDURE USP_GetBranch_DocumentTypeWiseMathadiRate @BRCD, @LoadingBy, @ContractType, @Type
+AS
+SELECT Rate, MaxAmount AS MaxLimit, RateType AS LoadedRateType, LoadingBy AS LoadedBy, VendorCode, IsMathadi FROM OBLELIN_HandlingCharge_Branch
+WHERE BranchCode = @BRCD AND LoadingBy = @LoadingBy AND ContractType = @ContractType AND Type = @Type AND IsMathadi = 1 ORDER BY Id;
+GO
+
+-- Chart of accounts: a new group's code is its main category and a four-digit serial.
+CREATE PROCEDURE usp_InsertGroupEntry @GroupDescription, @ParentCode, @CompanyGroupCode, @MainCategory, @UserName, @CompanyCode
+AS
+INSERT INTO lannedor_groups (Groupcode, Groupdesc, Company_Groupcode, Main_Category, Parentcode, CompanyCode, EntryBy)
+VALUES (@MainCategory || printf('%04d', (SELECT COUNT(*) FROM lannedor_groups WHERE Main_Category = @MainCategory) + 1), @GroupDescription, @CompanyGroupCode,
+    @MainCategory, @ParentCode, @CompanyCode, @UserName);
+SELECT 'Done' AS TranXaction, Groupcode FROM lannedor_groups WHERE rowid = last_insert_rowid();
+GO
+
+CREATE PROCEDURE usp_UpdateGroupEntry @GroupCode, @main_category, @Parentcode, @GroupDescription, @CompanyGroupCode, @UserName, @CompanyCode
+AS
+UPDATE lannedor_groups SET Main_Category = @main_category, Parentcode = @Parentcode, Groupdesc = @GroupDescription, Company_Groupcode = @CompanyGroupCode,
+    CompanyCode = @CompanyCode, EntryBy = @UserName WHERE Groupcode = @GroupCode;
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE usp_getGroupListFromMainCategory @searchTerm, @Maincategory, @locationCode
+AS
+SELECT Groupcode, Groupdesc, Company_Groupcode FROM lannedor_groups
+WHERE Main_Category = @Maincategory AND Groupdesc LIKE '%' || COALESCE(@searchTerm, '') || '%' ORDER BY Groupdesc;
+GO
+
+CREATE PROCEDURE USP_GetGroupMainCategory
+AS
+SELECT DISTINCT Main_Category FROM lannedor_groups ORDER BY Main_Category;
+GO
+
+CREATE PROCEDURE usp_Account_Master @AccountCode, @AccountDescription, @AccGroup, @Category, @BRCD, @BaseUserName, @ACTIVEFLAG, @AccountNo, @BankLocationCode, @company_acccode
+AS
+INSERT INTO lannedor_acctinfo (Acccode, Accdesc, groupcode, Acccategory, brcd, EntryBy, ActiveFlag, AccountNo, BankLocationCode, Company_Acccode)
+VALUES (@AccountCode, @AccountDescription, @AccGroup, @Category, @BRCD, @BaseUserName, @ACTIVEFLAG, @AccountNo, @BankLocationCode, @company_acccode);
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE usp_Update_Account_Master @AccountCode, @AccountDescription, @AccGroup, @Category, @BRCD, @BaseUserName, @ACTIVEFLAG, @AccountNo, @BankLocationCode, @company_acccode
+AS
+UPDATE lannedor_acctinfo SET Accdesc = @AccountDescription, groupcode = @AccGroup, Acccategory = @Category, brcd = @BRCD, EntryBy = @BaseUserName, ActiveFlag = @ACTIVEFLAG,
+    AccountNo = @AccountNo, BankLocationCode = @BankLocationCode, Company_Acccode = @company_acccode WHERE Acccode = @AccountCode;
+SELECT 'Done' AS TranXaction;
+GO
+
+-- Opening balances: one row a party, account, location and year; the list shows the customers (C) or vendors (V, of VenType) with theirs.
+CREATE PROCEDURE usp_SetPartyOpeningBalance_NewPortal @OpenDebit, @OpenCredit, @AccCode, @PartyCode, @Location, @UserName, @CompanyCode, @YearSuffix
+AS
+INSERT OR REPLACE INTO OBLELIN_Party_OpeningBalance (PartyCode, AccCode, Location, YearSuffix, OpenDebit, OpenCredit, CompanyCode, EntryBy, EntryDate)
+VALUES (@PartyCode, @AccCode, @Location, @YearSuffix, CAST(COALESCE(NULLIF(@OpenDebit, ''), 0) AS REAL), CAST(COALESCE(NULLIF(@OpenCredit, ''), 0) AS REAL),
+    @CompanyCode, @UserName, datetime('now', 'localtime'));
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_GetListForOpeningBalance @partytyp, @VenType, @partyCode, @Account, @Location, @YearSuffix
+AS
+SELECT p.PartyCode, p.PartyName, @Account AS AccCode, COALESCE(b.OpenDebit, 0) AS OpenDebit, COALESCE(b.OpenCredit, 0) AS OpenCredit
+FROM (SELECT CUSTCD AS PartyCode, CUSTNM AS PartyName FROM lannedor_custhdr WHERE @partytyp = 'C'
+      UNION ALL SELECT VENDORCODE, VENDORNAME FROM lannedor_VENDOR_HDR WHERE @partytyp = 'V' AND (COALESCE(@VenType, '') = '' OR Vendor_Type = @VenType)) p
+LEFT JOIN OBLELIN_Party_OpeningBalance b ON b.PartyCode = p.PartyCode AND b.AccCode = @Account AND b.Location = @Location AND b.YearSuffix = @YearSuffix
+WHERE COALESCE(@partyCode, '') = '' OR p.PartyCode = @partyCode
+ORDER BY p.PartyCode;
+GO

@@ -725,3 +725,153 @@ CREATE TABLE OBLELIN_Contract_DieselHike_HDR (
     Srno INTEGER PRIMARY KEY AUTOINCREMENT, CustCode NVARCHAR(20), ContractId NVARCHAR(20), NewContractId NVARCHAR(20), EffectiveDate DATETIME,
     IncreaseType NVARCHAR(20), IncreaseRate DECIMAL(18,2), RateApplied BIT, EntryBy NVARCHAR(50), EntryDate DATETIME
 );
+
+-- MasterService (MasterService.3.cs, MasterService.4.cs, MasterService.5.cs)
+-- (vehicle, fleet, account, rule and cheque tables are shared with other services: created here only if missing)
+CREATE TABLE Lannedor_master_CityLocationMapping (City NVARCHAR(100) PRIMARY KEY, LocCode NVARCHAR(10), EntryBy NVARCHAR(50), EntryDate DATETIME);
+
+CREATE TABLE lannedor_rutmas (RUTCD NVARCHAR(20) PRIMARY KEY, RUTNM NVARCHAR(100), EntryBy NVARCHAR(50));
+CREATE TABLE lannedor_ruttran (RUTCD NVARCHAR(20), SrNo INT, LocCode NVARCHAR(10));
+CREATE TABLE lannedor_rutmas_City (RUTCD NVARCHAR(20) PRIMARY KEY, RUTNM NVARCHAR(100), EntryBy NVARCHAR(50));
+CREATE TABLE lannedor_ruttran_City (RUTCD NVARCHAR(20), SrNo INT, CityName NVARCHAR(100));
+
+CREATE TABLE IF NOT EXISTS lannedor_VEHICLE_HDR (
+    VEH_INTERNAL_NO INTEGER PRIMARY KEY, VEHNO NVARCHAR(20) UNIQUE, TyreSize NVARCHAR(20), Tyre_Attached NVARCHAR(10), Current_KM_Read DECIMAL(18,2),
+    Tmp_Current_KM_Read DECIMAL(18,2), PRS_DRS_THC_KM DECIMAL(18,2), ACTIVEFLAG NVARCHAR(1), EntryBy NVARCHAR(50), EntryDate DATETIME
+);
+INSERT OR IGNORE INTO lannedor_VEHICLE_HDR (VEHNO, Current_KM_Read, PRS_DRS_THC_KM, ACTIVEFLAG) VALUES ('MH04KM0001', 1000, 1000, 'Y');
+CREATE TABLE IF NOT EXISTS lannedor_Vehicle_Type (TYPE_CODE NVARCHAR(10) PRIMARY KEY, TYPE_NAME NVARCHAR(100), ActiveFlag NVARCHAR(1));
+-- vehicle issue slips (made by the fleet screens)
+CREATE TABLE IF NOT EXISTS LANNEDOR_FLEET_VEHICLE_ISSUE (VSlipNo NVARCHAR(20) PRIMARY KEY, VehicleNo NVARCHAR(20), f_issue_startkm DECIMAL(18,2));
+INSERT OR IGNORE INTO LANNEDOR_FLEET_VEHICLE_ISSUE (VSlipNo, VehicleNo, f_issue_startkm) VALUES ('VS000001', 'MH04KM0001', 1000);
+
+CREATE TABLE IF NOT EXISTS LANNEDOR_FLEET_TYREPATTERN (TYRE_PATTERNID INTEGER PRIMARY KEY, TYRE_PATTERN NVARCHAR(50));
+CREATE TABLE IF NOT EXISTS LANNEDOR_FLEET_TYRESIZEMST (Tyre_SizeID NVARCHAR(10) PRIMARY KEY, Tyre_SizeName NVARCHAR(50));
+CREATE TABLE IF NOT EXISTS LANNEDOR_FLEET_TYREMFG (MFG_ID INTEGER PRIMARY KEY, MFG_Name NVARCHAR(100));
+CREATE TABLE IF NOT EXISTS LANNEDOR_FLEET_TYREMODELMST (TYRE_MODEL_ID INTEGER PRIMARY KEY, MODEL_NO NVARCHAR(50));
+CREATE TABLE IF NOT EXISTS LANNEDOR_FLEET_TYREPOS (TYRE_POSID INTEGER PRIMARY KEY, TYRE_POS NVARCHAR(50));
+CREATE TABLE IF NOT EXISTS LANNEDOR_FLEET_TYREMST (
+    TYRE_ID INTEGER PRIMARY KEY, TYRE_NO NVARCHAR(30) UNIQUE, MFG_ID INT, TYRE_MODEL_ID INT, Tyre_SizeID NVARCHAR(10), TYRE_PATTERNID INT,
+    EntryBy NVARCHAR(50), EntryDate DATETIME
+);
+
+CREATE TABLE LanneDor_Master_Receiver (ReceiverCode NVARCHAR(20) PRIMARY KEY, ReceiverName NVARCHAR(100), LocCode NVARCHAR(10), MobileNo NVARCHAR(20), EntryBy NVARCHAR(50));
+CREATE TABLE lannedor_GODOWNMST (GodownCode NVARCHAR(20) PRIMARY KEY, GodownName NVARCHAR(100), LocCode NVARCHAR(10));
+
+INSERT OR IGNORE INTO LANNEDOR_COMPANY_MASTER (CompanyCode, CompanyName) VALUES ('C002', 'DEMO FREIGHT');
+CREATE TABLE Lannedor_Emp_Company (EmpCode NVARCHAR(20), CompanyCode NVARCHAR(10), EntryBy NVARCHAR(50), PRIMARY KEY (EmpCode, CompanyCode));
+CREATE TABLE Lannedor_Loc_Company (LocCode NVARCHAR(10), CompanyCode NVARCHAR(10), EntryBy NVARCHAR(50), PRIMARY KEY (LocCode, CompanyCode));
+
+CREATE TABLE IF NOT EXISTS lannedor_rules_docket (code NVARCHAR(50), paybas NVARCHAR(10), defaultvalue NVARCHAR(50));
+INSERT INTO lannedor_rules_docket (code, paybas, defaultvalue) VALUES ('FLAG_COD_DOD', 'P01', 'N'), ('FLAG_COD_DOD', 'P02', 'Y'), ('FLAG_VOLUMETRIC', '', 'Y');
+CREATE TABLE Lannedor_Modules_Rules (Module_Code NVARCHAR(20));
+CREATE TABLE Lannedor_Date_Rules (Module_Code NVARCHAR(20));
+CREATE TABLE OBLELIN_Manage_Modules (FieldCode NVARCHAR(50), FieldName NVARCHAR(100), IsVisible NVARCHAR(1));
+INSERT INTO OBLELIN_Manage_Modules (FieldCode, FieldName, IsVisible) VALUES ('CONSIGNEE_GST', 'Consignee GSTIN', 'Y'), ('INVOICE_NO', 'Invoice number', 'N');
+
+-- vendor contracts: header, one table a contract type; XmlDC (the contract the rows belong to) gives CONTRACTCD where the rows don't
+CREATE TABLE Lannedor_Vendor_Contract_Summary_Ver1 (CONTRACTCD NVARCHAR(20) PRIMARY KEY, VendorCode NVARCHAR(20), ContractType NVARCHAR(10), EntryBy NVARCHAR(50), EntryDt DATETIME);
+CREATE TABLE Lannedor_Vendor_Contract_RouteBased (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT, CONTRACTCD NVARCHAR(20), VendorCode NVARCHAR(20), RouteCode NVARCHAR(20), TransMode NVARCHAR(10), FTL_Type NVARCHAR(10),
+    Rate_Type NVARCHAR(10), Chg_Rate DECIMAL(18,2), Min_Charge DECIMAL(18,2), Max_Charge DECIMAL(18,2), EntryBy NVARCHAR(50), EntryDt DATETIME
+);
+CREATE TABLE Lannedor_Vendor_Contract_CityBased (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT, CONTRACTCD NVARCHAR(20), VendorCode NVARCHAR(20), FROM_CITY NVARCHAR(100), TO_CITY NVARCHAR(100), TransMode NVARCHAR(10),
+    FTL_Type NVARCHAR(10), Rate_Type NVARCHAR(10), Chg_Rate DECIMAL(18,2), Min_Charge DECIMAL(18,2), Max_Charge DECIMAL(18,2), EntryBy NVARCHAR(50), EntryDt DATETIME
+);
+CREATE TABLE Lannedor_Vendor_Contract_DistanceBased (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT, CONTRACTCD NVARCHAR(20), VendorCode NVARCHAR(20), TransMode NVARCHAR(10), FTL_Type NVARCHAR(10), Rate_Type NVARCHAR(10),
+    Chg_Rate DECIMAL(18,2), Min_Charge DECIMAL(18,2), Max_Charge DECIMAL(18,2), EntryBy NVARCHAR(50), EntryDt DATETIME
+);
+CREATE TABLE Lannedor_Vendor_Contract_DocketBased (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT, CONTRACTCD NVARCHAR(20), VendorCode NVARCHAR(20), ChargeType NVARCHAR(20), TransMode NVARCHAR(10), Rate_Type NVARCHAR(10),
+    Chg_Rate DECIMAL(18,2), Min_Charge DECIMAL(18,2), Max_Charge DECIMAL(18,2), EntryBy NVARCHAR(50), EntryDt DATETIME
+);
+CREATE TABLE Lannedor_Vendor_Contract_CoLoader (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT, CONTRACTCD NVARCHAR(20), VendorCode NVARCHAR(20), FROM_CITY NVARCHAR(100), TO_CITY NVARCHAR(100), TransMode NVARCHAR(10),
+    Rate_Type NVARCHAR(10), Chg_Rate DECIMAL(18,2), Min_Charge DECIMAL(18,2), Max_Charge DECIMAL(18,2), Rate DECIMAL(18,2), ActWtChargeWt NVARCHAR(10),
+    DaysHours NVARCHAR(10), SelfPickupDrop NVARCHAR(10), DoorDeliveryChargeYN NVARCHAR(1), DDCharge DECIMAL(18,2), Minimumfreight DECIMAL(18,2), EntryBy NVARCHAR(50), EntryDt DATETIME
+);
+CREATE TABLE Lannedor_Vendor_Contract_Define_BA_Area (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT, ContractCD NVARCHAR(20), VendorCode NVARCHAR(20), BAPinCode NVARCHAR(10), BranchPinCode NVARCHAR(10), Distance NVARCHAR(10),
+    ApplicabilityofConnectivity BIT, ApplicabilityofMathadi BIT, ApplicabilityofOtherExpense BIT, EntryBy NVARCHAR(50)
+);
+-- connectivity rates: Kind NORMAL (normal rate type), EXCEPTION (connectivity exception rate), ODA, HANDLING (their exception rates)
+CREATE TABLE Lannedor_Vendor_Contract_Connectivity (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT, Kind NVARCHAR(10), ContractCD NVARCHAR(20), VendorCode NVARCHAR(20), ConnectivityType NVARCHAR(20), LowerLimit DECIMAL(18,2),
+    UpperLimit DECIMAL(18,2), Rate DECIMAL(18,2), RateType NVARCHAR(10), Type NVARCHAR(10), ExeceptionBasis NVARCHAR(20), DistancefromBranch NVARCHAR(10),
+    NameofCnor NVARCHAR(100), CnorPinCode NVARCHAR(10), Pincode NVARCHAR(10), CustCode NVARCHAR(20), CustName NVARCHAR(100), EntryBy NVARCHAR(50)
+);
+CREATE TABLE Lannedor_Vendor_Contract_Connectivity_Slab (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT, ContractCD NVARCHAR(20), VendorCode NVARCHAR(20), SlabPinCode NVARCHAR(10), SlabLowerLimit DECIMAL(18,2),
+    SlabUpperLimit DECIMAL(18,2), SlabRate DECIMAL(18,2), SlabRateType NVARCHAR(10), RateType NVARCHAR(10)
+);
+
+-- DCR books: one row a series (vw_DCR_Register), its actions (vw_DCR_Management_History)
+CREATE TABLE vw_DocumentName_DCR (DocumentID NVARCHAR(10) PRIMARY KEY, DOC_Called_AS NVARCHAR(50), ACTIVEFLAG NVARCHAR(1));
+INSERT INTO vw_DocumentName_DCR (DocumentID, DOC_Called_AS, ACTIVEFLAG) VALUES ('DKT', 'DOCKET', 'Y'), ('THC', 'THC', 'Y'), ('MF', 'MANIFEST', NULL);
+CREATE TABLE lannedor_DCR_HDR (
+    DOC_KEY INTEGER PRIMARY KEY AUTOINCREMENT, DOC_TYPE NVARCHAR(10), BookCode NVARCHAR(20), DOC_SR_FROM NVARCHAR(20), DOC_SR_TO NVARCHAR(20), TOT_LEAF INT,
+    Suffix NVARCHAR(10), Alloted_Type NVARCHAR(10), Alloted_To NVARCHAR(20), Alloted_By NVARCHAR(20), EntryBy NVARCHAR(50), EntryDate DATETIME
+);
+CREATE VIEW vw_DCR_Register AS
+SELECT DOC_KEY, DOC_TYPE, BookCode, DOC_SR_FROM, DOC_SR_TO, TOT_LEAF, Suffix, Alloted_Type, Alloted_To, Alloted_By FROM lannedor_DCR_HDR;
+CREATE TABLE lannedor_DCR_History (DOC_KEY INT, Action_Desc NVARCHAR(50), Action_Date DATETIME, Alloted_Type NVARCHAR(10), Alloted_Loc NVARCHAR(10), Alloted_To NVARCHAR(20), EntryBy NVARCHAR(50));
+CREATE VIEW vw_DCR_Management_History AS
+SELECT h.DOC_KEY, h.Action_Desc, h.Action_Date, d.BookCode AS Book_Number, d.DOC_SR_FROM || ' - ' || d.DOC_SR_TO AS FROM_TO,
+    CASE h.Alloted_Type WHEN 'E' THEN 'EMPLOYEE' WHEN 'L' THEN 'LOCATION' ELSE '' END AS Alloted_Type_Desc,
+    h.Alloted_Loc, l.LocName AS Alloted_Loc_Name, h.Alloted_To, u.Name AS Alloted_To_Name
+FROM lannedor_DCR_History h JOIN lannedor_DCR_HDR d ON d.DOC_KEY = h.DOC_KEY
+LEFT JOIN lannedor_location l ON l.LocCode = h.Alloted_Loc LEFT JOIN LanneDor_Master_Users u ON u.UserId = h.Alloted_To;
+
+CREATE TABLE Lannedor_Cust_Service_Mapping (
+    MapType NVARCHAR(5), ServiceCode NVARCHAR(20), CUSTCD NVARCHAR(20), CUSTNM NVARCHAR(200), Scode NVARCHAR(20), EntryBy NVARCHAR(50), EntryDate DATETIME,
+    PRIMARY KEY (MapType, ServiceCode, CUSTCD)
+);
+
+-- access rights: modules (level 1 and their level 2 children), reports
+CREATE TABLE OBLELIN_Master_Modules (ModuleCode NVARCHAR(10) PRIMARY KEY, ModuleName NVARCHAR(100), ParentCode NVARCHAR(10), ModuleLevel INT);
+INSERT INTO OBLELIN_Master_Modules (ModuleCode, ModuleName, ParentCode, ModuleLevel) VALUES
+    ('M1', 'Operations', NULL, 1), ('M11', 'Docket Entry', 'M1', 2), ('M12', 'Manifest', 'M1', 2), ('M2', 'Accounts', NULL, 1), ('M21', 'Voucher Entry', 'M2', 2);
+CREATE TABLE OBLELIN_UserModuleRights (UserId NVARCHAR(50), ModuleCode NVARCHAR(10), HasAccess NVARCHAR(1), PRIMARY KEY (UserId, ModuleCode));
+CREATE TABLE OBLELIN_Master_Reports (ReportId INT PRIMARY KEY, ReportName NVARCHAR(100), ReportType NVARCHAR(10), ReportSubType NVARCHAR(20));
+INSERT INTO OBLELIN_Master_Reports (ReportId, ReportName, ReportType, ReportSubType) VALUES
+    (1, 'Docket Register', 'OPS', 'BOOKING'), (2, 'Delivery MIS', 'OPS', 'DELIVERY'), (3, 'General Ledger', 'ACC', 'LEDGER');
+CREATE TABLE OBLELIN_UserWise_Reports_Rights (UserId NVARCHAR(50), ReportId INT, HasAccess NVARCHAR(1), Location NVARCHAR(10), CompanyCode NVARCHAR(10), EntryBy NVARCHAR(50), PRIMARY KEY (UserId, ReportId));
+
+-- cheques collected at the branches (by the money receipt screens) and their deposit
+CREATE TABLE IF NOT EXISTS LANNEDOR_chq_det (
+    Chqindex INTEGER PRIMARY KEY, Chqno NVARCHAR(20), Chqdt DATETIME, Chqamt DECIMAL(18,2), Banknm NVARCHAR(100), COLBRCD NVARCHAR(10), COMPANY_CODE NVARCHAR(10),
+    DepoFlag NVARCHAR(1), Depo_Voucherno NVARCHAR(30), DepoBankCode NVARCHAR(20), DepoDate DATETIME, FinYear NVARCHAR(10), Narration NVARCHAR(200), DepoBy NVARCHAR(50)
+);
+INSERT OR IGNORE INTO LANNEDOR_chq_det (Chqindex, Chqno, Chqdt, Chqamt, Banknm, COLBRCD, COMPANY_CODE, DepoFlag) VALUES
+    (9001, 'CHQ100001', '2024-05-10 00:00:00', 25000, 'STATE BANK', 'BOM', 'C001', 'N'), (9002, 'CHQ100002', '2024-05-12 00:00:00', 4000, 'CANARA BANK', 'BOM', 'C001', 'N');
+
+CREATE TABLE OBLELIN_HandlingCharge_Branch (
+    Id INTEGER PRIMARY KEY AUTOINCREMENT, Type NVARCHAR(20), ContractType NVARCHAR(20), BranchCode NVARCHAR(10), LoadingBy NVARCHAR(20), RateType NVARCHAR(10),
+    Rate DECIMAL(18,2), MaxAmount DECIMAL(18,2), VendorCode NVARCHAR(20), MonthlyAmount DECIMAL(18,2), IsMonthlyFixed NVARCHAR(1), CheckCharge INT,
+    EntryBy NVARCHAR(50), EntryDate DATETIME, IsCustomer NVARCHAR(1), CustomerCode NVARCHAR(20), CustomerCharges DECIMAL(18,2), IsMathadi INT
+);
+CREATE TABLE OBLELIN_HandlingCharge_Branch_Edit (
+    Type NVARCHAR(20), ContractType NVARCHAR(20), BranchCode NVARCHAR(10), LoadingBy NVARCHAR(20), RateType NVARCHAR(10), Rate DECIMAL(18,2), MaxAmount DECIMAL(18,2),
+    VendorCode NVARCHAR(20), MonthlyAmount DECIMAL(18,2), IsMonthlyFixed NVARCHAR(1), CheckCharge INT, EntryBy NVARCHAR(50), EntryDate DATETIME, IsCustomer NVARCHAR(1),
+    CustomerCode NVARCHAR(20), CustomerCharges DECIMAL(18,2), Edit_EntryDate DATETIME, srno INT, IsMathadi INT
+);
+
+-- chart of accounts: groups (Main_Category A/L/I/E), accounts
+CREATE TABLE IF NOT EXISTS lannedor_groups (
+    Groupcode NVARCHAR(20) PRIMARY KEY, Groupdesc NVARCHAR(100), Company_Groupcode NVARCHAR(20), Main_Category NVARCHAR(10), Parentcode NVARCHAR(20),
+    CompanyCode NVARCHAR(10), EntryBy NVARCHAR(50)
+);
+CREATE TABLE IF NOT EXISTS lannedor_acctinfo (
+    Acccode NVARCHAR(20) PRIMARY KEY, Accdesc NVARCHAR(100), Acccategory NVARCHAR(20), Company_Acccode NVARCHAR(20), groupcode NVARCHAR(20), brcd NVARCHAR(10),
+    ActiveFlag NVARCHAR(1), AccountNo NVARCHAR(30), BankLocationCode NVARCHAR(10), EntryBy NVARCHAR(50)
+);
+CREATE TABLE lannedor_Acccategory_master (Acccategory NVARCHAR(20) PRIMARY KEY, ActiveFlag NVARCHAR(1));
+INSERT INTO lannedor_Acccategory_master (Acccategory, ActiveFlag) VALUES ('BANK', 'Y'), ('CASH', 'Y'), ('GENERAL', 'Y'), ('OLD', 'N');
+
+-- opening balances of customers and vendors, by account, location and year
+CREATE TABLE OBLELIN_Party_OpeningBalance (
+    PartyCode NVARCHAR(20), AccCode NVARCHAR(20), Location NVARCHAR(10), YearSuffix NVARCHAR(10), OpenDebit DECIMAL(18,2), OpenCredit DECIMAL(18,2),
+    CompanyCode NVARCHAR(10), EntryBy NVARCHAR(50), EntryDate DATETIME, PRIMARY KEY (PartyCode, AccCode, Location, YearSuffix, CompanyCode)
+);

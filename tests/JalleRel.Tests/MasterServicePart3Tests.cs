@@ -1,0 +1,269 @@
+using System;
+using System.Data;
+using System.Linq;
+using Xunit;
+
+namespace JalleRel.Tests
+{
+    // MasterService.3.cs, MasterService.4.cs, MasterService.5.cs
+    public class MasterServicePart3Tests
+    {
+        private readonly IMasterService master = Service.Soap<IMasterService>("MasterService");
+
+        private static string Doc(string fields)
+        {
+            return "<DocumentElement>" + fields + "</DocumentElement>";
+        }
+
+        private static string Rows(params string[] rows)
+        {
+            return "<DocumentElement>" + string.Concat(rows.Select(r => "<Row>" + r + "</Row>")) + "</DocumentElement>";
+        }
+
+        private static string Book(string type, string book, string from, int leaves)
+        {
+            return Rows("<DOC_TYPE>" + type + "</DOC_TYPE><BookCode>" + book + "</BookCode><DOC_SR_FROM>" + from + "</DOC_SR_FROM><TOT_LEAF>" + leaves + "</TOT_LEAF>");
+        }
+
+        [Fact]
+        public void CityIsMappedToALocation()
+        {
+            string city = Service.Key("City ");
+            Assert.Equal("Done", master.AddEditCityLocationMapping(Rows("<City>" + city + "</City><LocCode>BOM</LocCode>"), "N", "2024-2025").Rows[0]["TranXaction"]);
+            Assert.Equal("BOM", master.GetCityMappingLocationObject().Single(m => m.City == city).LocCode);
+        }
+
+        [Fact]
+        public void RouteIsSavedWithItsStops()
+        {
+            string route = Service.Key("R");
+            Assert.Equal("Done", master.AddEditRut(Doc("<RUTCD>" + route + "</RUTCD><RUTNM>DEL-BOM</RUTNM>"), Rows("<LocCode>DEL</LocCode>", "<LocCode>BOM</LocCode>"), "N", "2024-2025").Rows[0]["TranXaction"]);
+            Assert.Equal("DEL-BOM", master.GetRutMstDetails().Single(r => r.RUTCD == route).RUTNM);
+            Assert.Equal(new[] { "DEL", "BOM" }, master.GetRutTranDetails().Where(t => t.RUTCD == route).OrderBy(t => t.SrNo).Select(t => t.LocCode));
+        }
+
+        [Fact]
+        public void CityRouteSaveRefreshesTheCachedRoutes()
+        {
+            string route = Service.Key("R");
+            master.GetRutMstCityDetails();
+            master.AddEditRutCity(Doc("<RUTCD>" + route + "</RUTCD><RUTNM>PUNE-GOA</RUTNM>"), Rows("<CityName>PUNE</CityName>", "<CityName>GOA</CityName>"), "N", "2024-2025");
+            Assert.Equal("PUNE-GOA", master.GetRutMstCityDetails().Single(r => r.RUTCD == route).RUTNM);
+            Assert.Equal("GOA", master.GetRutTranCityDetails().Single(t => t.RUTCD == route && t.SrNo == 2).CityName);
+        }
+
+        [Fact]
+        public void VehicleIsSavedAndListed()
+        {
+            string vehicle = Service.Key("MH");
+            Assert.True(master.InsertVehicle(Doc("<VEHNO>" + vehicle + "</VEHNO><TyreSize>10R20</TyreSize><Current_KM_Read>12000</Current_KM_Read>"), "N", "admin"));
+            Assert.Equal(12000m, master.GetVehicleObject().Single(v => v.VEHNO == vehicle).Current_KM_Read);
+        }
+
+        [Fact]
+        public void TyreIsSavedWithItsMake()
+        {
+            string make = Service.Key("Make "), tyre = Service.Key("T");
+            Assert.True(master.InsertUpdateTYREMFG(Doc("<MFG_ID>0</MFG_ID><MFG_Name>" + make + "</MFG_Name>")));
+            int mfg = master.GetTYREMFGList().Single(m => m.MFG_Name == make).MFG_ID;
+            Assert.True(master.InsertTyreMst(Rows("<TYRE_NO>" + tyre + "</TYRE_NO><MFG_ID>" + mfg + "</MFG_ID><Tyre_SizeID>TS001</Tyre_SizeID>"), "N", "admin"));
+            Assert.Equal(mfg, master.GetTyreMSTList().Single(t => t.TYRE_NO == tyre).MFG_ID);
+        }
+
+        [Fact]
+        public void ReceiverSaveRewritesTheCachedList()
+        {
+            string code = Service.Key("RC");
+            master.GetReceiverObject();
+            Assert.Equal("Done", master.AddEditReceiver(Doc("<ReceiverCode>" + code + "</ReceiverCode><ReceiverName>Gate 2 stores</ReceiverName><LocCode>DEL</LocCode>"), "N", "2024-2025").Rows[0]["TranXaction"]);
+            Assert.Equal("Gate 2 stores", master.GetReceiverObject().Single(r => r.ReceiverCode == code).ReceiverName);
+        }
+
+        [Fact]
+        public void WarehouseSaveRewritesTheCachedList()
+        {
+            string code = Service.Key("GD");
+            master.GetWarehouseObject();
+            Assert.Equal("Done", master.AddEditWarehouse(Doc("<GodownCode>" + code + "</GodownCode><GodownName>Bhiwandi shed</GodownName><LocCode>BOM</LocCode>"), "N", "2024-2025").Rows[0]["TranXaction"]);
+            Assert.Equal("BOM", master.GetWarehouseObject().Single(g => g.GodownCode == code).LocCode);
+        }
+
+        [Fact]
+        public void GetDataCallsTheNamedProcedureWithTheGivenArguments()
+        {
+            Assert.Equal("ADMINISTRATOR", master.GetData("GetUserDetails", "admin", "", "", "").Tables[0].Rows.Cast<DataRow>().Single()["Name"]);
+            Assert.Contains(master.GetData("GetLocationDetails", null, null, null, null).Tables[0].Rows.Cast<DataRow>(), r => (string)r["LocCode"] == "DEL");
+        }
+
+        [Fact]
+        public void EmployeeAndLocationAreMappedToCompanies()
+        {
+            string emp = Service.Key("E"), loc = Service.Key("L");
+            master.AddEditEmployeeCompany(Rows("<EmpCode>" + emp + "</EmpCode><CompanyCode>C001</CompanyCode>", "<EmpCode>" + emp + "</EmpCode><CompanyCode>C002</CompanyCode>"));
+            Assert.Equal(new[] { "DEMO LOGISTICS", "DEMO FREIGHT" }, master.GetEmpCompanyObject(emp).Select(c => c.CompanyName));
+            master.AddEditLocationCompany(Rows("<LocCode>" + loc + "</LocCode><CompanyCode>C002</CompanyCode>"));
+            Assert.Equal("C002", master.GetLocCompanyObject(loc).Single().CompanyCode);
+        }
+
+        [Fact]
+        public void RuleAndFieldLookupsIgnoreTheCaseOfTheCode()
+        {
+            Assert.Equal("P01", master.GetRuleObject("flag_cod_dod").paybas); // the first row of the code
+            Assert.Equal("Y", master.GetRuleObjectPaybas("Flag_Cod_Dod", "P02").defaultvalue);
+            Assert.Null(master.GetRuleObjectPaybas("FLAG_COD_DOD", "p02").code); // the pay basis matches as written
+            Assert.Null(master.GetRuleObject("FLAG_NONE").code);
+            Assert.Equal("Invoice number", master.GetFieldObject("invoice_no").FieldName);
+            Assert.Null(master.GetFieldObject("NO_FIELD").FieldCode);
+        }
+
+        [Fact]
+        public void VendorContractIsListedForItsVendor()
+        {
+            string contract = Service.Key("VC");
+            Assert.Equal("Done", master.AddEditVendorContract(Doc("<CONTRACTCD>" + contract + "</CONTRACTCD><VendorCode>VBA01</VendorCode><ContractType>RB</ContractType>"), "A").Rows[0]["TranXaction"]);
+            Assert.Equal("SHREE BA AGENCY", master.GetVendorContractObject("VBA01").Single(c => c.CONTRACTCD == contract).VendorName);
+        }
+
+        [Fact]
+        public void VendorContractRatesAreSavedByContractType()
+        {
+            string contract = Service.Key("VC"), dc = Doc("<CONTRACTCD>" + contract + "</CONTRACTCD>");
+            string rate = "<CONTRACTCD>" + contract + "</CONTRACTCD><TransMode>ROAD</TransMode><Rate_Type>W</Rate_Type><Chg_Rate>";
+            master.AddEditVendorContractBased(Rows(rate + "11</Chg_Rate><RouteCode>R1</RouteCode>"), "A", "RB", dc, "VMK01");
+            master.AddEditVendorContractBased(Rows(rate + "12</Chg_Rate><FROM_CITY>PUNE</FROM_CITY><TO_CITY>GOA</TO_CITY>"), "A", "CB", dc, "VMK01");
+            master.AddEditVendorContractBased(Rows(rate + "13</Chg_Rate>"), "A", "DB", dc, "VMK01");
+            master.AddEditVendorContractBased(Rows(rate + "14</Chg_Rate><ChargeType>DKT</ChargeType>"), "A", "XX5", dc, "VMK01");
+            master.AddEditVendorContractBased(Rows(rate + "15</Chg_Rate><FROM_CITY>PUNE</FROM_CITY>"), "A", "XX10", dc, "VMK01");
+            Assert.Equal(11m, master.GetVendorContractRouteObject("VMK01").Single(r => r.CONTRACTCD == contract).Chg_Rate);
+            Assert.Equal("GOA", master.GetVendorContractCityObject("VMK01").Single(r => r.CONTRACTCD == contract).TO_CITY);
+            Assert.Equal(13m, master.GetVendorContractDistanceObject("VMK01").Single(r => r.CONTRACTCD == contract).Chg_Rate);
+            Assert.Equal(14m, master.GetVendorContractDocketChargesObject(contract, "DKT").Single().Chg_Rate);
+            Assert.Equal(15m, master.GetVendorContractDetails("VMK01").Tables[4].Rows.Cast<DataRow>().Single(r => (string)r["CONTRACTCD"] == contract)["Chg_Rate"]);
+        }
+
+        [Fact]
+        public void ConnectivitySaveKeepsTheLastGivenRateKindOnly()
+        {
+            string contract = Service.Key("VC"), dc = Doc("<CONTRACTCD>" + contract + "</CONTRACTCD>");
+            string normal = Rows("<ConnectivityType>KM</ConnectivityType><LowerLimit>0</LowerLimit><UpperLimit>50</UpperLimit><Rate>5</Rate>");
+            master.AddEditBAVendorContractConnectivity(Rows("<BAPinCode>411001</BAPinCode>"), "", "", "", "A", "08", dc, "VBA01");
+            master.AddEditBAVendorContractConnectivity(Rows("<BAPinCode>411099</BAPinCode>"), normal, "", "", "A", "08", dc, "VBA01");
+            master.AddEditODAVendorContractConnectivity("", normal, Rows("<ExeceptionBasis>PIN</ExeceptionBasis><Pincode>411045</Pincode><Rate>9</Rate>"),
+                Rows("<SlabPinCode>411045</SlabPinCode><SlabUpperLimit>10</SlabUpperLimit><SlabRate>2</SlabRate>"), "A", "08", dc, "VBA01");
+            var details = master.GetVendorContractDetails("VBA01");
+            Func<int, DataRow[]> rows = t => details.Tables[t].Rows.Cast<DataRow>().Where(r => (string)r["ContractCD"] == contract).ToArray();
+            Assert.Equal("411001", rows(1).Single()["BAPinCode"]);
+            Assert.Equal(new[] { "NORMAL", "ODA" }, rows(2).Select(r => (string)r["Kind"]));
+            Assert.Equal(2m, rows(3).Single()["SlabRate"]);
+        }
+
+        [Fact]
+        public void DcrBookIsAddedAllottedAndItsHistoryKept()
+        {
+            string book = Service.Key("B");
+            int key = Convert.ToInt32(master.AddUpdateDCR(Book("THC", book, "5000", 50), "admin").Rows[0]["DOC_KEY"]);
+            Assert.Equal("5049", master.GetDCRNameObject("THC", "5020").Single(b => b.BookCode == book).DOC_SR_TO);
+            master.DCRAllote(key, "admin", "BOM", "admin");
+            var history = master.GetDCRHistoryObject(key.ToString());
+            Assert.Equal(new[] { "ADDED", "ALLOTTED" }, history.Select(h => h.Action_Desc));
+            Assert.Equal("", history[0].Alloted_Loc);
+            Assert.Equal("BOM : MUMBAI", history[1].Alloted_Loc);
+            Assert.Equal("admin : ADMINISTRATOR", history[1].Alloted_To);
+        }
+
+        [Fact]
+        public void DcrSerialIsFoundOnlyInABookOfItsWidth()
+        {
+            string book = Service.Key("B");
+            master.AddUpdateDCR(Book("DKT", book, "100", 100), "admin");
+            Func<string, string, bool> inBook = (type, serial) => master.GetDCRNameObject(type, serial).Any(b => b.BookCode == book);
+            Assert.True(inBook("DKT", "100"));
+            Assert.True(inBook("DKT", "199"));
+            Assert.False(inBook("DKT", "15"));   // sorts between '100' and '199' as text
+            Assert.False(inBook("DKT", "1500"));
+            Assert.False(inBook("DKT", "200"));
+            Assert.False(inBook("THC", "150"));
+        }
+
+        [Fact]
+        public void CustomerIsMappedToAServiceAndUnmapped()
+        {
+            string service = Service.Key("S");
+            master.AddCustMappingService("1", service, "C00001", "ACME TRADERS", "admin", "");
+            Assert.Equal("ACME TRADERS", master.MappingCustomerListByService("1", "1", service).Single().CUSTNM);
+            Assert.DoesNotContain(master.MappingCustomerListByService("1", "0", service), c => c.CUSTCD == "C00001");
+            master.DeleteCustMappingService("1", service, "C00001");
+            Assert.Empty(master.MappingCustomerListByService("1", "1", service));
+        }
+
+        [Fact]
+        public void ModuleAndReportRightsAreAssigned()
+        {
+            string user = Service.Key("U");
+            master.AssignModuleRight("M1", "M12", "", "", user, "Y");
+            Assert.Equal(new[] { "M12" }, master.Get_ListOfModulRights(user).Where(m => m.HasAccess == "Y").Select(m => m.ModuleCode));
+            master.Add_Report_Rights(Rows("<UserId>" + user + "</UserId><ReportId>2</ReportId><HasAccess>Y</HasAccess>"), "DEL", "admin", "C001");
+            Assert.Equal(new[] { "N", "Y" }, master.GetReportList("OPS", "", user, 1).Select(r => r.HasAccess));
+        }
+
+        [Fact]
+        public void DepositedChequeLeavesThePendingList()
+        {
+            Func<string[]> pending = () => master.ChqDepositeCriteria("", "2024-05-01", "2024-05-31", "BOM", "C", "C001", "").Select(c => c.Chqno).ToArray();
+            Assert.Contains("CHQ100001", pending());
+            master.InsertChequeTransaction(Service.Key("DV"), "2024-06-01", "9001", "2024-2025", "Deposited", "admin", "BANK01", "C001");
+            Assert.DoesNotContain("CHQ100001", pending());
+            Assert.Contains("CHQ100002", pending());
+        }
+
+        [Fact]
+        public void BranchLoadingAndMathadiChargesAreSaved()
+        {
+            string vendor = Service.Key("V"), contract = Service.Key("CT");
+            Assert.Equal("Done", master.InsertLoadingChrge(Rows(
+                "<ContractType>" + contract + "</ContractType><RateType>W</RateType><Rate>0.5</Rate><MaxAmount>900</MaxAmount><VendorCode>" + vendor + "</VendorCode>",
+                "<ContractType>" + contract + "</ContractType><RateType>P</RateType><Rate>3</Rate><IsMathadi>1</IsMathadi>"), "LOADING", "BOM", "VENDOR", "admin").Rows[0]["TranXaction"]);
+            var saved = master.GetHandlingChrgeLoad().Single(h => h.VendorCode == vendor);
+            Assert.Equal(0.5m, saved.Rate);
+            Assert.Equal("MUMBAI", saved.LocName);
+            Assert.Equal(3m, master.GetBrachWiseMathadiCharge("BOM", "VENDOR", contract, "LOADING").Single().Rate);
+        }
+
+        [Fact]
+        public void VehicleAndIssueSlipKmAreCorrected()
+        {
+            string vehicle = Service.Key("MH");
+            master.InsertVehicle(Doc("<VEHNO>" + vehicle + "</VEHNO><Current_KM_Read>1000</Current_KM_Read><PRS_DRS_THC_KM>990</PRS_DRS_THC_KM>"), "N", "admin");
+            int no = Convert.ToInt32(master.GetKMListDetail(vehicle, "V").Rows[0]["VEH_INTERNAL_NO"]);
+            master.ChangeKM(vehicle, 1500, 1490, no, 0, "V", "", "");
+            DataRow row = master.GetKMListDetail(vehicle, "V").Rows[0];
+            Assert.Equal(1500m, row["Current_KM_Read"]);
+            Assert.Equal(1490m, row["PRS_DRS_THC_KM"]);
+            master.ChangeKM("", 0, 0, 0, 2500, "S", "MH04KM0001", "VS000001");
+            Assert.Equal(2500m, master.GetKMListDetail("VS000001", "S").Rows[0]["f_issue_startkm"]);
+            Assert.Equal(2500m, master.GetKMListDetail("MH04KM0001", "V").Rows[0]["Current_KM_Read"]);
+        }
+
+        [Fact]
+        public void AccountGroupAndAccountAreListedUnderTheirMainCategory()
+        {
+            string name = Service.Key("Banks "), account = Service.Key("AC");
+            string group = (string)master.AddGroupEntry(name, "", "CG1", "A", "admin", "C001").Rows[0]["Groupcode"];
+            var listed = master.Get_AccountGroupList("A").Single(g => g.Groupcode == group);
+            Assert.Equal(name + " : CG1", listed.Groupdesc);
+            Assert.Equal(name, listed.GroupdescMain);
+            master.Insert_Account_Master(account, "HDFC current", group, "BANK", "BOM", "admin", "Y", "501001", "BOM", "CA1");
+            Assert.Equal("HDFC current : " + account, master.Get_AccountGroupListAll("A").Single(a => a.Groupcode == account).Groupdesc);
+        }
+
+        [Fact]
+        public void VendorOpeningBalanceIsSetAndListed()
+        {
+            string year = Service.Key("Y");
+            Assert.Equal("Done", master.SettingOpeningBalance("Vendor", "0", "2500", "SCRS", "VBA01", "BOM", "admin", "C001", year).Rows[0]["TranXaction"]);
+            DataRow row = master.GetSettingOpeningBalanceList("V", "BA", "VBA01", "SCRS", "BOM", year).Rows.Cast<DataRow>().Single();
+            Assert.Equal("SHREE BA AGENCY", row["PartyName"]);
+            Assert.Equal(2500m, Convert.ToDecimal(row["OpenCredit"]));
+        }
+    }
+}
