@@ -2387,6 +2387,13 @@ SELECT ModuleCode, ModuleName, ParentCode, ModuleLevel FROM OBLELIN_Master_Modul
 WHERE ModuleLevel = CAST(@strLevel AS INTEGER) AND (COALESCE(@ParentCode, '') = '' OR ParentCode = @ParentCode) ORDER BY ModuleCode;
 GO
 
+-- Tracking view rights: l2 is the view (srno), l3 Y or N.
+CREATE PROCEDURE usp_Assign_View_TrackRights @UserId, @l1, @l2, @l3
+AS
+INSERT OR REPLACE INTO Lannedor_Master_View_TracksAccess (UserId, ReportID, HasAccess) VALUES (@UserId, CAST(@l2 AS INTEGER), @l3);
+SELECT 'Done' AS TranXaction;
+GO
+
 -- Report rights: XML rows UserId, ReportId, HasAccess.
 CREATE PROCEDURE Usp_InsertUpdate_UserWise_Reports_Rights @XML, @Location, @UserName, @CompanyCode
 AS
@@ -2511,4 +2518,14 @@ FROM (SELECT CUSTCD AS PartyCode, CUSTNM AS PartyName FROM lannedor_custhdr WHER
 LEFT JOIN OBLELIN_Party_OpeningBalance b ON b.PartyCode = p.PartyCode AND b.AccCode = @Account AND b.Location = @Location AND b.YearSuffix = @YearSuffix
 WHERE COALESCE(@partyCode, '') = '' OR p.PartyCode = @partyCode
 ORDER BY p.PartyCode;
+GO
+
+-- Balance transfer: the net opening balances of the ledger (account) in a year ('24_25') open the next year ('25_26').
+CREATE PROCEDURE Usp_Balance_TRF @TransType, @Ledger, @LedgerType, @BaseFinYear, @BaseUserName, @BaseCompanyCode
+AS
+INSERT OR REPLACE INTO OBLELIN_Party_OpeningBalance (PartyCode, AccCode, Location, YearSuffix, OpenDebit, OpenCredit, CompanyCode, EntryBy, EntryDate)
+SELECT PartyCode, AccCode, Location, printf('%02d_%02d', CAST(substr(@BaseFinYear, 1, 2) AS INTEGER) + 1, CAST(substr(@BaseFinYear, 4, 2) AS INTEGER) + 1),
+    max(OpenDebit - OpenCredit, 0), max(OpenCredit - OpenDebit, 0), CompanyCode, @BaseUserName, datetime('now', 'localtime')
+FROM OBLELIN_Party_OpeningBalance WHERE AccCode = @Ledger AND YearSuffix = @BaseFinYear AND CompanyCode = @BaseCompanyCode;
+SELECT 'Done' AS TranXaction;
 GO

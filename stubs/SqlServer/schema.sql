@@ -829,7 +829,7 @@ CREATE TABLE Lannedor_Cust_Service_Mapping (
     PRIMARY KEY (MapType, ServiceCode, CUSTCD)
 );
 
--- access rights: modules (level 1 and their level 2 children), reports
+-- access rights: modules (level 1 and their level 2 children), tracking views, reports
 CREATE TABLE OBLELIN_Master_Modules (ModuleCode NVARCHAR(10) PRIMARY KEY, ModuleName NVARCHAR(100), ParentCode NVARCHAR(10), ModuleLevel INT);
 INSERT INTO OBLELIN_Master_Modules (ModuleCode, ModuleName, ParentCode, ModuleLevel) VALUES
     ('M1', 'Operations', NULL, 1), ('M11', 'Docket Entry', 'M1', 2), ('M12', 'Manifest', 'M1', 2), ('M2', 'Accounts', NULL, 1), ('M21', 'Voucher Entry', 'M2', 2);
@@ -837,6 +837,10 @@ CREATE TABLE OBLELIN_UserModuleRights (UserId NVARCHAR(50), ModuleCode NVARCHAR(
 CREATE TABLE OBLELIN_Master_Reports (ReportId INT PRIMARY KEY, ReportName NVARCHAR(100), ReportType NVARCHAR(10), ReportSubType NVARCHAR(20));
 INSERT INTO OBLELIN_Master_Reports (ReportId, ReportName, ReportType, ReportSubType) VALUES
     (1, 'Docket Register', 'OPS', 'BOOKING'), (2, 'Delivery MIS', 'OPS', 'DELIVERY'), (3, 'General Ledger', 'ACC', 'LEDGER');
+CREATE TABLE Lannedor_View_Track (srno INT PRIMARY KEY, title NVARCHAR(1), DOC_Called_AS NVARCHAR(100), activeflag NVARCHAR(1));
+INSERT INTO Lannedor_View_Track (srno, title, DOC_Called_AS, activeflag) VALUES
+    (1, 'O', 'DOCKET TRACK', 'Y'), (2, 'O', 'MANIFEST TRACK', 'Y'), (3, 'A', 'VOUCHER TRACK', 'Y'), (4, 'F', 'CHEQUE TRACK', 'N');
+CREATE TABLE Lannedor_Master_View_TracksAccess (UserId NVARCHAR(50), ReportID INT, HasAccess NVARCHAR(1), PRIMARY KEY (UserId, ReportID));
 CREATE TABLE OBLELIN_UserWise_Reports_Rights (UserId NVARCHAR(50), ReportId INT, HasAccess NVARCHAR(1), Location NVARCHAR(10), CompanyCode NVARCHAR(10), EntryBy NVARCHAR(50), PRIMARY KEY (UserId, ReportId));
 
 -- cheques collected at the branches (by the money receipt screens) and their deposit

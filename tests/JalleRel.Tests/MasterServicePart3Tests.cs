@@ -169,6 +169,7 @@ namespace JalleRel.Tests
             Assert.Equal("", history[0].Alloted_Loc);
             Assert.Equal("BOM : MUMBAI", history[1].Alloted_Loc);
             Assert.Equal("admin : ADMINISTRATOR", history[1].Alloted_To);
+            Assert.Equal(new[] { "DOCKET", "THC" }, master.GetDCRNameObject().Select(d => d.CodeDesc)); // active document types only
         }
 
         [Fact]
@@ -202,6 +203,8 @@ namespace JalleRel.Tests
             string user = Service.Key("U");
             master.AssignModuleRight("M1", "M12", "", "", user, "Y");
             Assert.Equal(new[] { "M12" }, master.Get_ListOfModulRights(user).Where(m => m.HasAccess == "Y").Select(m => m.ModuleCode));
+            master.Assign_View_TrackRights(user, "O", 2, "Y");
+            Assert.Equal(new[] { "MANIFEST TRACK" }, master.Get_ListOfReportsView(user).Where(v => v.chacked == "true").Select(v => v.DOC_Called_AS));
             master.Add_Report_Rights(Rows("<UserId>" + user + "</UserId><ReportId>2</ReportId><HasAccess>Y</HasAccess>"), "DEL", "admin", "C001");
             Assert.Equal(new[] { "N", "Y" }, master.GetReportList("OPS", "", user, 1).Select(r => r.HasAccess));
         }
@@ -257,13 +260,16 @@ namespace JalleRel.Tests
         }
 
         [Fact]
-        public void VendorOpeningBalanceIsSetAndListed()
+        public void VendorOpeningBalanceIsSetAndCarriedToTheNextYear()
         {
-            string year = Service.Key("Y");
-            Assert.Equal("Done", master.SettingOpeningBalance("Vendor", "0", "2500", "SCRS", "VBA01", "BOM", "admin", "C001", year).Rows[0]["TranXaction"]);
-            DataRow row = master.GetSettingOpeningBalanceList("V", "BA", "VBA01", "SCRS", "BOM", year).Rows.Cast<DataRow>().Single();
-            Assert.Equal("SHREE BA AGENCY", row["PartyName"]);
-            Assert.Equal(2500m, Convert.ToDecimal(row["OpenCredit"]));
+            string account = Service.Key("AC");
+            Func<string, DataRow> balance = year => master.GetSettingOpeningBalanceList("V", "BA", "VBA01", account, "BOM", year).Rows.Cast<DataRow>().Single();
+            Assert.Equal("Done", master.SettingOpeningBalance("Vendor", "400", "2500", account, "VBA01", "BOM", "admin", "C001", "24_25").Rows[0]["TranXaction"]);
+            Assert.Equal("SHREE BA AGENCY", balance("24_25")["PartyName"]);
+            Assert.Equal(2500m, Convert.ToDecimal(balance("24_25")["OpenCredit"]));
+            master.LedgerSumbitType("L", account, "V", "24_25", "admin", "C001");
+            Assert.Equal(2100m, Convert.ToDecimal(balance("25_26")["OpenCredit"]));
+            Assert.Equal(0m, Convert.ToDecimal(balance("25_26")["OpenDebit"]));
         }
     }
 }
