@@ -1907,11 +1907,14 @@ GO
 -- Vehicle master: add or edit a vehicle by its number.
 CREATE PROCEDURE Usp_InsertVehicle_NewPortal @XML, @EditFlag, @EntryBy
 AS
-INSERT INTO lannedor_VEHICLE_HDR (VEHNO, TyreSize, Tyre_Attached, Current_KM_Read, PRS_DRS_THC_KM, ACTIVEFLAG, EntryBy, EntryDate)
-VALUES (xml_value(@XML, '/*/VEHNO'), xml_value(@XML, '/*/TyreSize'), xml_value(@XML, '/*/Tyre_Attached'), CAST(xml_value(@XML, '/*/Current_KM_Read') AS REAL),
-    CAST(xml_value(@XML, '/*/PRS_DRS_THC_KM') AS REAL), COALESCE(xml_value(@XML, '/*/ACTIVEFLAG'), 'Y'), @EntryBy, datetime('now', 'localtime'))
-ON CONFLICT (VEHNO) DO UPDATE SET TyreSize = excluded.TyreSize, Tyre_Attached = excluded.Tyre_Attached, Current_KM_Read = excluded.Current_KM_Read,
-    PRS_DRS_THC_KM = excluded.PRS_DRS_THC_KM, ACTIVEFLAG = excluded.ACTIVEFLAG;
+UPDATE lannedor_VEHICLE_HDR SET TyreSize = xml_value(@XML, '/*/TyreSize'), Tyre_Attached = xml_value(@XML, '/*/Tyre_Attached'),
+    Current_KM_Read = CAST(xml_value(@XML, '/*/Current_KM_Read') AS REAL), PRS_DRS_THC_KM = CAST(xml_value(@XML, '/*/PRS_DRS_THC_KM') AS REAL),
+    ACTIVEFLAG = COALESCE(xml_value(@XML, '/*/ACTIVEFLAG'), 'Y')
+WHERE VEHNO = xml_value(@XML, '/*/VEHNO');
+INSERT INTO lannedor_VEHICLE_HDR (VEH_INTERNAL_NO, VEHNO, TyreSize, Tyre_Attached, Current_KM_Read, PRS_DRS_THC_KM, ACTIVEFLAG)
+SELECT (SELECT COALESCE(MAX(VEH_INTERNAL_NO), 0) + 1 FROM lannedor_VEHICLE_HDR), xml_value(@XML, '/*/VEHNO'), xml_value(@XML, '/*/TyreSize'), xml_value(@XML, '/*/Tyre_Attached'),
+    CAST(xml_value(@XML, '/*/Current_KM_Read') AS REAL), CAST(xml_value(@XML, '/*/PRS_DRS_THC_KM') AS REAL), COALESCE(xml_value(@XML, '/*/ACTIVEFLAG'), 'Y')
+WHERE NOT EXISTS (SELECT 1 FROM lannedor_VEHICLE_HDR WHERE VEHNO = xml_value(@XML, '/*/VEHNO'));
 SELECT '1' AS Status;
 GO
 
@@ -2489,15 +2492,15 @@ GO
 
 CREATE PROCEDURE usp_Account_Master @AccountCode, @AccountDescription, @AccGroup, @Category, @BRCD, @BaseUserName, @ACTIVEFLAG, @AccountNo, @BankLocationCode, @company_acccode
 AS
-INSERT INTO lannedor_acctinfo (Acccode, Accdesc, groupcode, Acccategory, brcd, EntryBy, ActiveFlag, AccountNo, BankLocationCode, Company_Acccode)
-VALUES (@AccountCode, @AccountDescription, @AccGroup, @Category, @BRCD, @BaseUserName, @ACTIVEFLAG, @AccountNo, @BankLocationCode, @company_acccode);
+INSERT INTO lannedor_acctinfo (Acccode, Accdesc, groupcode, Acccategory, brcd, ActiveFlag, Company_Acccode)
+VALUES (@AccountCode, @AccountDescription, @AccGroup, @Category, @BRCD, @ACTIVEFLAG, @company_acccode);
 SELECT 'Done' AS TranXaction;
 GO
 
 CREATE PROCEDURE usp_Update_Account_Master @AccountCode, @AccountDescription, @AccGroup, @Category, @BRCD, @BaseUserName, @ACTIVEFLAG, @AccountNo, @BankLocationCode, @company_acccode
 AS
-UPDATE lannedor_acctinfo SET Accdesc = @AccountDescription, groupcode = @AccGroup, Acccategory = @Category, brcd = @BRCD, EntryBy = @BaseUserName, ActiveFlag = @ACTIVEFLAG,
-    AccountNo = @AccountNo, BankLocationCode = @BankLocationCode, Company_Acccode = @company_acccode WHERE Acccode = @AccountCode;
+UPDATE lannedor_acctinfo SET Accdesc = @AccountDescription, groupcode = @AccGroup, Acccategory = @Category, brcd = @BRCD, ActiveFlag = @ACTIVEFLAG,
+    Company_Acccode = @company_acccode WHERE Acccode = @AccountCode;
 SELECT 'Done' AS TranXaction;
 GO
 
