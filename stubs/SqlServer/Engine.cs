@@ -42,8 +42,15 @@ sealed class Engine
             string Name(string c) => c.Split(' ')[0].Trim('[', ']', '"').ToUpperInvariant();
             var constraint = new Regex(@"^(PRIMARY|UNIQUE|FOREIGN|CHECK|CONSTRAINT)\b", RegexOptions.IgnoreCase);
             foreach (var c in parts)
+            {
+                // a key of a later definition stays a key (UNIQUE), so its ON CONFLICT upserts keep working
+                var key = Regex.Match(c, @"^(?:PRIMARY\s+KEY|UNIQUE)\s*\(([^)]*)\)", RegexOptions.IgnoreCase);
+                string unique = key.Success ? $"UNIQUE ({key.Groups[1].Value})"
+                    : Regex.IsMatch(c, @"\b(PRIMARY\s+KEY|UNIQUE)\b", RegexOptions.IgnoreCase) && !constraint.IsMatch(c) ? $"UNIQUE ({c.Split(' ')[0]})" : null;
+                if (unique != null && !cols.Contains(unique, StringComparer.OrdinalIgnoreCase)) cols.Add(unique);
                 if (!constraint.IsMatch(c) && !cols.Any(o => Name(o) == Name(c)))
-                    cols.Insert(cols.FindLastIndex(o => !constraint.IsMatch(o)) + 1, Regex.Replace(c, @"\s+PRIMARY\s+KEY\b.*", "", RegexOptions.IgnoreCase));
+                    cols.Insert(cols.FindLastIndex(o => !constraint.IsMatch(o)) + 1, Regex.Replace(c, @"\s+(PRIMARY\s+KEY|UNIQUE)\b.*", "", RegexOptions.IgnoreCase));
+            }
         }
         var done = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         return create.Replace(sql, m => done.Add(m.Groups[1].Value)
