@@ -8,7 +8,7 @@ namespace JalleRel.Models
     /// </summary>
     public class LANNEDOR_FLEET_TYREMST
     {
-        public int TYRE_ID { get; set; }
+        public string TYRE_ID { get; set; }
         public string TYRE_NO { get; set; }
         public int MFG_ID { get; set; }
         public int TYRE_MODEL_ID { get; set; }
