@@ -1715,7 +1715,7 @@ namespace JalleRel
                 dt = GF.GetDataTableFromSP(query3);
             }
 
-            return dtn;
+            return dt;
         }
         public string Tracking_Report_Name(string Type)
         {

@@ -119,6 +119,10 @@ sealed partial class Session
         (new Regex(@"\bYEAR\s*\(", RegexOptions.IgnoreCase), "0+strftime('%Y',"),
         (new Regex(@"\bMONTH\s*\(", RegexOptions.IgnoreCase), "0+strftime('%m',"),
         (new Regex(@"\bDAY\s*\(", RegexOptions.IgnoreCase), "0+strftime('%d',"),
+        // OperationService: CONVERT(VARCHAR, col, 6) as 'dd Mon yy'; INSERT table (...) without INTO
+        (new Regex(@"\bCONVERT\s*\(\s*N?VARCHAR\s*(?:\(\s*\w+\s*\))?\s*,\s*([\w.]+)\s*,\s*6\s*\)", RegexOptions.IgnoreCase),
+            "(strftime('%d',$1)||' '||substr('JanFebMarAprMayJunJulAugSepOctNovDec',strftime('%m',$1)*3-2,3)||' '||substr(strftime('%Y',$1),3))"),
+        (new Regex(@"\bINSERT\s+(?!INTO\b|OR\b)(?=[\w\[])", RegexOptions.IgnoreCase), "INSERT INTO "),
         // SELECT x.CNT FROM T a CROSS APPLY(SELECT COUNT(*) AS CNT FROM T2 b WHERE <cond> AND b.Col='v') x (AndroidServices,
         // DRS delivery): SQLite has no APPLY, so the counts by Col go into a JSON object read at 'v' (the literal follows)
         (new Regex(@"\bSELECT\s+(\w+)\.(\w+)\s+FROM\s+(\w+)\s+(\w+)\s+CROSS\s+APPLY\s*\(\s*SELECT\s+COUNT\(\*\)\s+AS\s+\2\s+FROM\s+(\w+)\s+(\w+)\s+WHERE\s+(.+?)\s+AND\s+\6\.(\w+)\s*=\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline),

@@ -2875,20 +2875,20 @@ GO
 -- Challans: THC (of manifests, header TOBH_CODE = next stop), PRS and DRS (of dockets)
 CREATE PROCEDURE Webxnet_THC_PRS_DRS_InsertDATA_NewPortal @HDR_DETAILS, @DET_DETAILS, @findetval, @BaseLocationCode, @BaseFinYear, @DOCTYP, @BaseCompanyCode, @IsFTLChallan
 AS
-INSERT INTO lannedor_THC_SUMMARY (THCNO, THCDT, THCBR, TOBH_CODE, routecd, vehno, VendorCode, pcamt)
+INSERT INTO lannedor_THC_SUMMARY (THCNO, THCDT, THCBR, TOBH_CODE, routecd, vehno, VendorCode, pcamt, CONTTYP)
 SELECT 'THC' || @BaseLocationCode || printf('%06d', (SELECT COUNT(*) + 1 FROM lannedor_THC_SUMMARY)), datetime('now', 'localtime'), @BaseLocationCode,
     xml_value(@HDR_DETAILS, '//TOBH_CODE'), xml_value(@HDR_DETAILS, '//ROUTECD'), xml_value(@HDR_DETAILS, '//VEHNO'), xml_value(@HDR_DETAILS, '//VENDORCODE'),
-    NULLIF(xml_value(@HDR_DETAILS, '//CONTAMT'), '')
+    NULLIF(xml_value(@HDR_DETAILS, '//CONTAMT'), ''), xml_value(@HDR_DETAILS, '//CONTTYP')
 WHERE @DOCTYP = 'THC';
 UPDATE lannedor_TCHDR SET THCNO = (SELECT THCNO FROM lannedor_THC_SUMMARY ORDER BY rowid DESC LIMIT 1)
 WHERE @DOCTYP = 'THC' AND TCTYPE = 'MF' AND THCNO IS NULL AND TCBR = @BaseLocationCode AND TCNO IN (SELECT xml_value(@DET_DETAILS, '/*/*[' || x.i || ']/TCNO') FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@DET_DETAILS, '/*/*')) SELECT i FROM n) x
 WHERE x.i <= xml_count(@DET_DETAILS, '/*/*'));
 UPDATE LANNEDOR_TRANS_DOCKET_STATUS SET THC = (SELECT THCNO FROM lannedor_THC_SUMMARY ORDER BY rowid DESC LIMIT 1), Op_Status = 'THC Generated'
 WHERE @DOCTYP = 'THC' AND MF IN (SELECT TCNO FROM lannedor_TCHDR WHERE THCNO = (SELECT THCNO FROM lannedor_THC_SUMMARY ORDER BY rowid DESC LIMIT 1));
-INSERT INTO lannedor_PDCHDR (PDCNO, PDCTY, PDCDT, PDCBR, vehno, VendorCode, PDC_AMT, Manualpdcno)
+INSERT INTO lannedor_PDCHDR (PDCNO, PDCTY, PDCDT, PDCBR, vehno, VendorCode, PDC_AMT, Manualpdcno, CONTTYP)
 SELECT @DOCTYP || @BaseLocationCode || printf('%06d', (SELECT COUNT(*) + 1 FROM lannedor_PDCHDR WHERE PDCTY = @DOCTYP)), @DOCTYP, datetime('now', 'localtime'),
     @BaseLocationCode, xml_value(@HDR_DETAILS, '//VEHNO'), xml_value(@HDR_DETAILS, '//VENDORCODE'), NULLIF(xml_value(@HDR_DETAILS, '//CONTAMT'), ''),
-    xml_value(@HDR_DETAILS, '//MANUALNO')
+    xml_value(@HDR_DETAILS, '//MANUALNO'), xml_value(@HDR_DETAILS, '//CONTTYP')
 WHERE @DOCTYP IN ('PRS', 'DRS');
 INSERT INTO lannedor_PDCTRN (PDCNO, DOCKNO, DOCKSF, PKGSNO)
 SELECT (SELECT PDCNO FROM lannedor_PDCHDR ORDER BY rowid DESC LIMIT 1), d.DOCKNO, d.DOCKSF, d.PKGSNO
@@ -3320,4 +3320,560 @@ SET Delivered = 'Y', DRSUpdated = 'Y',
 WHERE DOCKNO = xml_value(@Xml, '/root/DRS/DOCKET') AND DOCKSF = xml_value(@Xml, '/root/DRS/DOCKETSF') AND DRS = xml_value(@Xml, '/root/DRS/DRSCode') AND Delivered = 'N';
 SELECT 'Done' AS TranXaction,
     CASE WHEN EXISTS (SELECT 1 FROM LanneDor_Trans_Docket_Status WHERE DOCKNO = xml_value(@Xml, '/root/DRS/DOCKET') AND DRS = xml_value(@Xml, '/root/DRS/DRSCode') AND Delivered = 'Y') THEN '1' ELSE '0' END AS Status;
+GO
+
+-- OperationService (part 2: purchasing, billing and accounts)
+-- Same conventions as part 1. Dates the C# formats as 'dd MMM yyyy' are read with the JanFeb... pattern.
+
+-- THC/PDC financial edit: THCs and PRS/DRS by number or by date, with their finance status.
+CREATE PROCEDURE USP_THC_Financial_Edit_Data @FromDate, @ToDate, @THCNo, @FinYear, @Type
+AS
+SELECT THCNO, pcamt, ADVAMT, BALAMT, fincmplbr, balamtbrcd, FinStatus, IFNULL(Financial_Edit, '') AS Financial_Edit, routecd, CONTTYP, vehno
+FROM lannedor_THC_SUMMARY
+WHERE (IFNULL(@THCNo, '') = '' AND date(THCDT) BETWEEN date(@FromDate) AND date(@ToDate)) OR THCNO = @THCNo
+ORDER BY THCNO;
+GO
+
+CREATE PROCEDURE USP_PDC_Financial_Edit_Data_NewPortal @FromDate, @ToDate, @THCNo, @FinYear, @Type, @BaseLocationCode
+AS
+SELECT PDCNO AS THCNO, PDC_AMT AS pcamt, ADVAMT, BALAMT, fincmplbr, balamtbrcd, FinStatus, IFNULL(Financial_Edit, '') AS Financial_Edit, CONTTYP, vehno
+FROM lannedor_PDCHDR
+WHERE (IFNULL(@Type, '') = '' OR PDCTY = @Type) AND (IFNULL(@BaseLocationCode, '') IN ('', 'HQTR') OR PDCBR = @BaseLocationCode)
+    AND ((IFNULL(@THCNo, '') = '' AND date(PDCDT) BETWEEN date(@FromDate) AND date(@ToDate)) OR PDCNO = @THCNo)
+ORDER BY PDCNO;
+GO
+
+-- PO/WO generation: header (POType PO or WO, PODate, Vendorcode, Location, ManualPOCode, EntryBy), lines (assetcd, qty, rate,
+-- narration, TyreMFG_Code, UnitType, WarrantyInYear); the code is the type, the location and a running number.
+CREATE PROCEDURE usp_Generate_PO_Asset_DetailsGST @Hdr, @Det, @FinYear
+AS
+INSERT INTO lannedor_GENERAL_POASSET_HDR (POCode, PODate, ManualPOCode, POType, Vendorcode, Vendorname, Location, POAmount, Approved, FinYear, EntryBy, PO_advamt)
+SELECT k.t || k.loc || printf('%06d', (SELECT COUNT(*) + 1 FROM lannedor_GENERAL_POASSET_HDR WHERE POType = k.t AND Location = k.loc)),
+    COALESCE(datetime(NULLIF(xml_value(@Hdr, '//PODate'), '')), datetime('now', 'localtime')), xml_value(@Hdr, '//ManualPOCode'), k.t, xml_value(@Hdr, '//Vendorcode'),
+    (SELECT VENDORNAME FROM lannedor_VENDOR_HDR WHERE VENDORCODE = xml_value(@Hdr, '//Vendorcode')), k.loc,
+    (SELECT SUM(xml_value(@Det, '/*/*[' || x.i || ']/qty') * xml_value(@Det, '/*/*[' || x.i || ']/rate'))
+     FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Det, '/*/*')) SELECT i FROM n) x WHERE x.i <= xml_count(@Det, '/*/*')),
+    'N', @FinYear, xml_value(@Hdr, '//EntryBy'), 0
+FROM (SELECT COALESCE(NULLIF(xml_value(@Hdr, '//POType'), ''), 'PO') AS t, xml_value(@Hdr, '//Location') AS loc) k;
+INSERT INTO lannedor_GENERAL_POASSET_det (pocode, srno, assetcd, qty, rate, total, narration, TyreMFG_Code, UnitType, WarrantyInYear, ReceivedQty)
+SELECT (SELECT POCode FROM lannedor_GENERAL_POASSET_HDR ORDER BY rowid DESC LIMIT 1), x.i, xml_value(@Det, '/*/*[' || x.i || ']/assetcd'), xml_value(@Det, '/*/*[' || x.i || ']/qty'),
+    xml_value(@Det, '/*/*[' || x.i || ']/rate'), xml_value(@Det, '/*/*[' || x.i || ']/qty') * xml_value(@Det, '/*/*[' || x.i || ']/rate'), xml_value(@Det, '/*/*[' || x.i || ']/narration'),
+    NULLIF(xml_value(@Det, '/*/*[' || x.i || ']/TyreMFG_Code'), ''), xml_value(@Det, '/*/*[' || x.i || ']/UnitType'), COALESCE(NULLIF(xml_value(@Det, '/*/*[' || x.i || ']/WarrantyInYear'), ''), 0), 0
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Det, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Det, '/*/*');
+SELECT 'Done' AS TranXaction, (SELECT POCode FROM lannedor_GENERAL_POASSET_HDR ORDER BY rowid DESC LIMIT 1) AS POCode;
+GO
+
+CREATE PROCEDURE USP_GetVenderList @Serach, @Flag
+AS
+SELECT VENDORCODE AS Vendorcode, VENDORNAME AS Vendorname FROM lannedor_VENDOR_HDR
+WHERE ActiveFlag = 'Y' AND VENDORCODE || ' ' || VENDORNAME LIKE '%' || IFNULL(@Serach, '') || '%'
+ORDER BY VENDORNAME;
+GO
+
+-- PO/WO approval lists (POs: PaymentService's USP_PO_Listing_For_Approval_NewPortal) and PO edit: open (unapproved) POs, their
+-- header, and the edit (XML1: POCode; XML2: the new lines) that replaces the lines.
+CREATE PROCEDURE USP_WO_Listing_For_Approval_NewPortal @FilterType, @VendorCode, @FromDate, @ToDate, @POCode, @ManualPO, @BaseLocationCode
+AS
+SELECT POCode, PODate, ManualPOCode, POType, Vendorcode, Vendorname, Location, POAmount, Approved, ApprovedBy
+FROM lannedor_GENERAL_POASSET_HDR
+WHERE POType = 'WO' AND Approved = 'N' AND (@VendorCode = '' OR Vendorcode = @VendorCode) AND (@POCode = '' OR POCode = @POCode)
+    AND (@ManualPO = '' OR ManualPOCode = @ManualPO) AND (@BaseLocationCode IN ('', 'All', 'HQTR') OR Location = @BaseLocationCode)
+ORDER BY POCode;
+GO
+
+CREATE PROCEDURE USP_PO_Listing_For_POEdit_NewPortal @FilterType, @VendorCode, @FromDate, @ToDate, @POCode, @ManualPONo, @BaseLocationCode
+AS
+SELECT POCode, PODate, ManualPOCode, POType, Vendorcode, Vendorname, Location, POAmount, Approved
+FROM lannedor_GENERAL_POASSET_HDR
+WHERE POType = 'PO' AND Approved = 'N' AND (@VendorCode = '' OR Vendorcode = @VendorCode) AND (@POCode = '' OR POCode = @POCode)
+    AND (@ManualPONo = '' OR ManualPOCode = @ManualPONo) AND (@BaseLocationCode IN ('', 'All', 'HQTR') OR Location = @BaseLocationCode)
+ORDER BY POCode;
+GO
+
+CREATE PROCEDURE Usp_GetPoEditHeaderDetail @POCode
+AS
+SELECT POCode, PODate, ManualPOCode, POType, Vendorcode, Vendorname, Location, POAmount, terms_condition, Remarks FROM lannedor_GENERAL_POASSET_HDR WHERE POCode = @POCode;
+GO
+
+CREATE PROCEDURE Usp_Update_SKUPO_Edit_NewPortal @XML1, @XML2, @EntryBy, @terms_condition, @remarks, @Specification, @PaymentTerms
+AS
+DELETE FROM lannedor_GENERAL_POASSET_det
+WHERE pocode = xml_value(@XML1, '//POCode') AND pocode IN (SELECT POCode FROM lannedor_GENERAL_POASSET_HDR WHERE Approved = 'N');
+INSERT INTO lannedor_GENERAL_POASSET_det (pocode, srno, assetcd, qty, rate, total, narration, UnitType, WarrantyInYear, ReceivedQty)
+SELECT h.POCode, x.i, xml_value(@XML2, '/*/*[' || x.i || ']/assetcd'), xml_value(@XML2, '/*/*[' || x.i || ']/qty'), xml_value(@XML2, '/*/*[' || x.i || ']/rate'),
+    xml_value(@XML2, '/*/*[' || x.i || ']/qty') * xml_value(@XML2, '/*/*[' || x.i || ']/rate'), xml_value(@XML2, '/*/*[' || x.i || ']/narration'), xml_value(@XML2, '/*/*[' || x.i || ']/UnitType'), 0, 0
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML2, '/*/*')) SELECT i FROM n) x
+JOIN lannedor_GENERAL_POASSET_HDR h ON h.POCode = xml_value(@XML1, '//POCode') AND h.Approved = 'N'
+WHERE x.i <= xml_count(@XML2, '/*/*');
+UPDATE lannedor_GENERAL_POASSET_HDR SET POAmount = (SELECT SUM(d.total) FROM lannedor_GENERAL_POASSET_det d WHERE d.pocode = lannedor_GENERAL_POASSET_HDR.POCode), terms_condition = @terms_condition, Remarks = @remarks
+WHERE POCode = xml_value(@XML1, '//POCode') AND Approved = 'N';
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'PO is not open for edit' END AS TranXaction;
+GO
+
+-- GRN items (item codes) waiting for assignment; assignment to vehicles (XML1 rows: ICode, VehicleNo) and re-assignment, one
+-- document each; the documents' view.
+CREATE PROCEDURE Usp_GRN_GenerationAssignList @VehicleNo, @VendorCode, @FromDate, @ToDate, @Location
+AS
+SELECT d.GRNNo, d.ICode, d.IName, d.VehicleNo
+FROM lannedor_GRN_DET d JOIN lannedor_GRN_HDR h ON h.GRNNo = d.GRNNo
+WHERE d.Assign = 'N' AND (IFNULL(@Location, '') = '' OR h.BRCD = @Location) AND (IFNULL(@VendorCode, '') = '' OR h.VendorCode = @VendorCode)
+    AND date(h.GRNDate) BETWEEN date(@FromDate) AND date(@ToDate)
+ORDER BY d.ICode;
+GO
+
+CREATE PROCEDURE Usp_Insert_GRNGenerationAssign @XML1, @BaseLocationCode, @UserName, @Baseyear, @SKUID
+AS
+INSERT INTO OBLELIN_GRN_Assign (DocumentNo, DocumentDate, Type, ICode, ToVehicle, Location, SKUID, EntryBy, FinYear)
+SELECT 'GA' || @BaseLocationCode || printf('%06d', (SELECT COUNT(DISTINCT DocumentNo) + 1 FROM OBLELIN_GRN_Assign WHERE Type = 'A' AND Location = @BaseLocationCode)), datetime('now', 'localtime'), 'A',
+    d.ICode, xml_value(@XML1, '/*/*[' || x.i || ']/VehicleNo'), @BaseLocationCode, @SKUID, @UserName, @Baseyear
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML1, '/*/*')) SELECT i FROM n) x
+JOIN lannedor_GRN_DET d ON d.ICode = xml_value(@XML1, '/*/*[' || x.i || ']/ICode') AND d.Assign = 'N'
+WHERE x.i <= xml_count(@XML1, '/*/*');
+UPDATE lannedor_GRN_DET SET Assign = 'Y', VehicleNo = (SELECT a.ToVehicle FROM OBLELIN_GRN_Assign a WHERE a.ICode = lannedor_GRN_DET.ICode ORDER BY a.rowid DESC LIMIT 1)
+WHERE Assign = 'N' AND ICode IN (SELECT ICode FROM OBLELIN_GRN_Assign WHERE DocumentNo = (SELECT DocumentNo FROM OBLELIN_GRN_Assign ORDER BY rowid DESC LIMIT 1));
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'No item was assigned' END AS TranXaction, (SELECT DocumentNo FROM OBLELIN_GRN_Assign ORDER BY rowid DESC LIMIT 1) AS DocumentNo;
+GO
+
+CREATE PROCEDURE Usp_GRN_GenerationReAssignList @DocumentNo, @ITEMCODE, @FromDate, @ToDate, @LocCode
+AS
+SELECT d.GRNNo, d.ICode, d.IName, d.VehicleNo
+FROM lannedor_GRN_DET d
+WHERE d.Assign = 'Y' AND (IFNULL(@ITEMCODE, '') = '' OR d.ICode = @ITEMCODE)
+    AND (IFNULL(@DocumentNo, '') = '' OR d.ICode IN (SELECT ICode FROM OBLELIN_GRN_Assign WHERE DocumentNo = @DocumentNo))
+    AND (IFNULL(@LocCode, '') IN ('', 'HQTR') OR d.ICode IN (SELECT ICode FROM OBLELIN_GRN_Assign WHERE Location = @LocCode))
+ORDER BY d.ICode;
+GO
+
+CREATE PROCEDURE Usp_Insert_GRNGenerationReAssign @XML1, @BaseLocationCode, @UserName, @Baseyear, @SKUID
+AS
+INSERT INTO OBLELIN_GRN_Assign (DocumentNo, DocumentDate, Type, ICode, FromVehicle, ToVehicle, Location, SKUID, EntryBy, FinYear)
+SELECT 'GR' || @BaseLocationCode || printf('%06d', (SELECT COUNT(DISTINCT DocumentNo) + 1 FROM OBLELIN_GRN_Assign WHERE Type = 'R' AND Location = @BaseLocationCode)), datetime('now', 'localtime'), 'R',
+    d.ICode, d.VehicleNo, xml_value(@XML1, '/*/*[' || x.i || ']/VehicleNo'), @BaseLocationCode, @SKUID, @UserName, @Baseyear
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML1, '/*/*')) SELECT i FROM n) x
+JOIN lannedor_GRN_DET d ON d.ICode = xml_value(@XML1, '/*/*[' || x.i || ']/ICode') AND d.Assign = 'Y'
+WHERE x.i <= xml_count(@XML1, '/*/*');
+UPDATE lannedor_GRN_DET SET VehicleNo = (SELECT a.ToVehicle FROM OBLELIN_GRN_Assign a WHERE a.ICode = lannedor_GRN_DET.ICode ORDER BY a.rowid DESC LIMIT 1)
+WHERE ICode IN (SELECT ICode FROM OBLELIN_GRN_Assign WHERE DocumentNo = (SELECT DocumentNo FROM OBLELIN_GRN_Assign ORDER BY rowid DESC LIMIT 1));
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'No item was re-assigned' END AS TranXaction, (SELECT DocumentNo FROM OBLELIN_GRN_Assign ORDER BY rowid DESC LIMIT 1) AS DocumentNo;
+GO
+
+CREATE PROCEDURE USP_GetGRNASSIGNREASSIGNVIEWPRINT @DocumentNo, @FromDate, @ToDate, @TYPE
+AS
+SELECT a.DocumentNo, a.DocumentDate, a.Type, a.ICode AS assetcd, d.IName AS assetname, a.Location AS loccode
+FROM OBLELIN_GRN_Assign a LEFT JOIN lannedor_GRN_DET d ON d.ICode = a.ICode
+WHERE (IFNULL(@TYPE, '') = '' OR a.Type = @TYPE)
+    AND ((IFNULL(@DocumentNo, '') = '' AND date(a.DocumentDate) BETWEEN date(@FromDate) AND date(@ToDate)) OR a.DocumentNo = @DocumentNo)
+ORDER BY a.DocumentNo, a.ICode;
+GO
+
+-- PO advance payment: approved POs with advance still to pay; a payment (cheque and cash amounts) within what is pending.
+CREATE PROCEDURE USP_FixAsset_PO_AdvancePayment_List @FromDate, @ToDate, @PONo
+AS
+SELECT POCode, PODate, Vendorcode, Vendorname, Location, POAmount, PO_advamt, POAmount - PO_advamt AS PendAmt
+FROM lannedor_GENERAL_POASSET_HDR
+WHERE Approved = 'Y' AND POAmount > IFNULL(PO_advamt, 0)
+    AND ((IFNULL(@PONo, '') = '' AND date(PODate) BETWEEN date(@FromDate) AND date(@ToDate)) OR POCode = @PONo)
+ORDER BY POCode;
+GO
+
+CREATE PROCEDURE USP_CheckPONo_For_Advance_Payment @PoNo
+AS
+SELECT COUNT(*) AS Cnt FROM lannedor_GENERAL_POASSET_HDR WHERE POCode = @PoNo AND Approved = 'Y' AND POAmount > IFNULL(PO_advamt, 0);
+GO
+
+CREATE PROCEDURE sp_Insert_PurchseOrderDetail_For_Advance_Payment @pocode, @PO_AMOUNT, @PO_advamt, @pendamt, @ChequeAmount, @CashAmount, @ChequeDate, @PaymentMode, @ChequeNo, @BankLedger, @CashLedger, @BaseUserName, @BaseFinYear, @XML_Chq_Det
+AS
+INSERT INTO lannedor_PO_AdvancePayment (VoucherNo, VoucherDate, pocode, PaidAmt, ChequeAmount, CashAmount, PaymentMode, ChequeNo, ChequeDate, BankLedger, CashLedger, EntryBy, FinYear)
+SELECT 'POADV' || printf('%06d', (SELECT COUNT(*) + 1 FROM lannedor_PO_AdvancePayment)), datetime('now', 'localtime'), POCode, @ChequeAmount + @CashAmount, @ChequeAmount, @CashAmount,
+    @PaymentMode, @ChequeNo, @ChequeDate, @BankLedger, @CashLedger, @BaseUserName, @BaseFinYear
+FROM lannedor_GENERAL_POASSET_HDR
+WHERE POCode = @pocode AND Approved = 'Y' AND @ChequeAmount + @CashAmount > 0 AND @ChequeAmount + @CashAmount <= POAmount - IFNULL(PO_advamt, 0);
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Advance is more than the pending amount' END AS TranXaction,
+    (SELECT VoucherNo FROM lannedor_PO_AdvancePayment WHERE pocode = @pocode ORDER BY rowid DESC LIMIT 1) AS VoucherNo;
+UPDATE lannedor_GENERAL_POASSET_HDR SET PO_advamt = (SELECT IFNULL(SUM(PaidAmt), 0) FROM lannedor_PO_AdvancePayment WHERE pocode = @pocode) WHERE POCode = @pocode;
+GO
+
+-- Bill submission: generated bills (dates 'dd MMM yyyy'); submitting them (XMLStr rows: BillNo).
+CREATE PROCEDURE lannedor_BillSubmission_NewMVCPortal @BillNo, @BillingParty, @BillType, @FromDate, @ToDate, @Loccode, @ManualBillNo, @CompanyCode, @Finyear
+AS
+SELECT BillNO, BGNDT, BBRCD, PTMSCD, PTMSNM, BILLAMT, IFNULL(PENDAMT, BILLAMT) AS PENDAMT, BillStatus, BillType
+FROM lannedor_BILLMST
+WHERE BillStatus = 'Bill Generated' AND (@BillNo = '' OR BillNO = @BillNo) AND (@BillingParty = '' OR PTMSCD = @BillingParty)
+    AND (@BillType IN ('', 'All') OR BillType = @BillType) AND (@Loccode IN ('', 'HQTR') OR BBRCD = @Loccode) AND (@ManualBillNo = '' OR ManualBillNo = @ManualBillNo)
+    AND date(BGNDT) BETWEEN printf('%s-%02d-%s', substr(@FromDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@FromDate, 4, 3)) + 2) / 3, substr(@FromDate, 1, 2))
+        AND printf('%s-%02d-%s', substr(@ToDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@ToDate, 4, 3)) + 2) / 3, substr(@ToDate, 1, 2))
+ORDER BY BillNO;
+GO
+
+CREATE PROCEDURE usp_XML_Bill_Submission_NewPortal @BSUBEMPCD, @XMLStr, @BILLSUBTO, @SUBTOTEL, @SubDate, @Location, @EntryBy, @CompanyCode
+AS
+UPDATE lannedor_BILLMST SET BillStatus = 'Bill Submitted', BSBDT = COALESCE(datetime(@SubDate), datetime('now', 'localtime')), BSUBEMPCD = @BSUBEMPCD, BILLSUBTO = @BILLSUBTO, SUBTOTEL = @SUBTOTEL
+WHERE BillStatus = 'Bill Generated' AND BillNO IN (SELECT xml_value(@XMLStr, '/*/*[' || x.i || ']/BillNo')
+    FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XMLStr, '/*/*')) SELECT i FROM n) x WHERE x.i <= xml_count(@XMLStr, '/*/*'));
+SELECT 'Done' AS TranXaction, changes() AS Submitted;
+GO
+
+-- Bill collection: submitted bills with an amount pending; a money receipt (header Xml_MRHDR: PTCD, PTNAME, MRDate, PayMode Cash
+-- or Cheque; lines Xml_BillMR_DET: BillNo, NetRecd, TDSAmt; cheque Xml_Chq_Det: ChqNo, ChqDate, ChqAmt, BankName) takes what it
+-- received and the TDS off the bills; the TDS goes to the TDS register. Usp_BillMR_Generate_Ver2_NewPortal is the same receipt.
+CREATE PROCEDURE lannedor_BillCollection_Ver2_New @BillNo, @BillingParty, @BillType, @FromDate, @ToDate, @Loccode, @ManualBillNo, @BillType2, @BaseFinYear, @CurrFinYear
+AS
+SELECT BillNO, BGNDT, BBRCD, PTMSCD, PTMSNM, BILLAMT, IFNULL(PENDAMT, BILLAMT) AS PENDAMT, BillStatus, BillType
+FROM lannedor_BILLMST
+WHERE BillStatus = 'Bill Submitted' AND IFNULL(PENDAMT, BILLAMT) > 0 AND (@BillNo = '' OR BillNO = @BillNo) AND (@BillingParty = '' OR PTMSCD = @BillingParty)
+    AND (@BillType IN ('', 'All') OR BillType = @BillType) AND (@Loccode IN ('', 'HQTR') OR BBRCD = @Loccode) AND (@ManualBillNo = '' OR ManualBillNo = @ManualBillNo)
+    AND date(BGNDT) BETWEEN printf('%s-%02d-%s', substr(@FromDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@FromDate, 4, 3)) + 2) / 3, substr(@FromDate, 1, 2))
+        AND printf('%s-%02d-%s', substr(@ToDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@ToDate, 4, 3)) + 2) / 3, substr(@ToDate, 1, 2))
+ORDER BY BillNO;
+GO
+
+CREATE PROCEDURE Usp_BillMR_Generate_NEWMVCPORTAL @Location, @GenXml, @Xml_Chq_Det, @Xml_BillMR_DET, @Xml_MRHDR, @FinYear, @UserId
+AS
+INSERT INTO lannedor_MRSHDR (MRSNO, MRSDT, MRSBR, PTCD, PTNAME, MRSAMT, FinYear, MRStatus, PayMode, Cancelled)
+VALUES ('MR' || @Location || printf('%06d', (SELECT COUNT(*) + 1 FROM lannedor_MRSHDR WHERE MRSBR = @Location)), COALESCE(datetime(NULLIF(xml_value(@Xml_MRHDR, '//MRDate'), '')), datetime('now', 'localtime')),
+    @Location, xml_value(@Xml_MRHDR, '//PTCD'), xml_value(@Xml_MRHDR, '//PTNAME'), xml_value(@Xml_BillMR_DET, 'sum(/*/*/NetRecd)'), @FinYear, 'P', COALESCE(NULLIF(xml_value(@Xml_MRHDR, '//PayMode'), ''), 'Cash'), 'N');
+INSERT INTO lannedor_MRSDET (MRSNO, BillNO, NetRecd, TDSAmt)
+SELECT (SELECT MRSNO FROM lannedor_MRSHDR ORDER BY rowid DESC LIMIT 1), xml_value(@Xml_BillMR_DET, '/*/*[' || x.i || ']/BillNo'),
+    COALESCE(NULLIF(xml_value(@Xml_BillMR_DET, '/*/*[' || x.i || ']/NetRecd'), ''), 0), COALESCE(NULLIF(xml_value(@Xml_BillMR_DET, '/*/*[' || x.i || ']/TDSAmt'), ''), 0)
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_BillMR_DET, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml_BillMR_DET, '/*/*');
+UPDATE lannedor_BILLMST SET PENDAMT = IFNULL(PENDAMT, BILLAMT)
+    - (SELECT SUM(d.NetRecd + d.TDSAmt) FROM lannedor_MRSDET d WHERE d.MRSNO = (SELECT MRSNO FROM lannedor_MRSHDR ORDER BY rowid DESC LIMIT 1) AND d.BillNO = lannedor_BILLMST.BillNO)
+WHERE BillNO IN (SELECT BillNO FROM lannedor_MRSDET WHERE MRSNO = (SELECT MRSNO FROM lannedor_MRSHDR ORDER BY rowid DESC LIMIT 1));
+INSERT INTO lannedor_chq_det (chqno, chqdt, chqamt, banknm, ptmscd, brcd, MRSNO)
+SELECT xml_value(@Xml_Chq_Det, '//ChqNo'), datetime(xml_value(@Xml_Chq_Det, '//ChqDate')), xml_value(@Xml_Chq_Det, '//ChqAmt'), xml_value(@Xml_Chq_Det, '//BankName'),
+    xml_value(@Xml_MRHDR, '//PTCD'), @Location, (SELECT MRSNO FROM lannedor_MRSHDR ORDER BY rowid DESC LIMIT 1)
+WHERE IFNULL(xml_value(@Xml_Chq_Det, '//ChqNo'), '') <> '';
+INSERT INTO LANNEDOR_TDS_HDR (MRSNO, BillNO, CustCode, TDSAmt, TDSDate)
+SELECT d.MRSNO, d.BillNO, h.PTCD, d.TDSAmt, h.MRSDT FROM lannedor_MRSDET d JOIN lannedor_MRSHDR h ON h.MRSNO = d.MRSNO
+WHERE d.MRSNO = (SELECT MRSNO FROM lannedor_MRSHDR ORDER BY rowid DESC LIMIT 1) AND d.TDSAmt > 0;
+SELECT 'Done' AS TranXaction, (SELECT MRSNO FROM lannedor_MRSHDR ORDER BY rowid DESC LIMIT 1) AS MRSNO;
+GO
+
+CREATE PROCEDURE Usp_BillMR_Generate_Ver2_NewPortal @Location, @Xml_Dkt_Bill, @Xml_Chq_Det, @Xml_BillMR_DET, @Xml_MRHDR, @FinYear, @UserId, @BillColType
+AS
+INSERT INTO lannedor_MRSHDR (MRSNO, MRSDT, MRSBR, PTCD, PTNAME, MRSAMT, FinYear, MRStatus, PayMode, Cancelled)
+VALUES ('MR' || @Location || printf('%06d', (SELECT COUNT(*) + 1 FROM lannedor_MRSHDR WHERE MRSBR = @Location)), COALESCE(datetime(NULLIF(xml_value(@Xml_MRHDR, '//MRDate'), '')), datetime('now', 'localtime')),
+    @Location, xml_value(@Xml_MRHDR, '//PTCD'), xml_value(@Xml_MRHDR, '//PTNAME'), xml_value(@Xml_BillMR_DET, 'sum(/*/*/NetRecd)'), @FinYear, 'P', COALESCE(NULLIF(xml_value(@Xml_MRHDR, '//PayMode'), ''), 'Cash'), 'N');
+INSERT INTO lannedor_MRSDET (MRSNO, BillNO, NetRecd, TDSAmt)
+SELECT (SELECT MRSNO FROM lannedor_MRSHDR ORDER BY rowid DESC LIMIT 1), xml_value(@Xml_BillMR_DET, '/*/*[' || x.i || ']/BillNo'),
+    COALESCE(NULLIF(xml_value(@Xml_BillMR_DET, '/*/*[' || x.i || ']/NetRecd'), ''), 0), COALESCE(NULLIF(xml_value(@Xml_BillMR_DET, '/*/*[' || x.i || ']/TDSAmt'), ''), 0)
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_BillMR_DET, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml_BillMR_DET, '/*/*');
+UPDATE lannedor_BILLMST SET PENDAMT = IFNULL(PENDAMT, BILLAMT)
+    - (SELECT SUM(d.NetRecd + d.TDSAmt) FROM lannedor_MRSDET d WHERE d.MRSNO = (SELECT MRSNO FROM lannedor_MRSHDR ORDER BY rowid DESC LIMIT 1) AND d.BillNO = lannedor_BILLMST.BillNO)
+WHERE BillNO IN (SELECT BillNO FROM lannedor_MRSDET WHERE MRSNO = (SELECT MRSNO FROM lannedor_MRSHDR ORDER BY rowid DESC LIMIT 1));
+INSERT INTO lannedor_chq_det (chqno, chqdt, chqamt, banknm, ptmscd, brcd, MRSNO)
+SELECT xml_value(@Xml_Chq_Det, '//ChqNo'), datetime(xml_value(@Xml_Chq_Det, '//ChqDate')), xml_value(@Xml_Chq_Det, '//ChqAmt'), xml_value(@Xml_Chq_Det, '//BankName'),
+    xml_value(@Xml_MRHDR, '//PTCD'), @Location, (SELECT MRSNO FROM lannedor_MRSHDR ORDER BY rowid DESC LIMIT 1)
+WHERE IFNULL(xml_value(@Xml_Chq_Det, '//ChqNo'), '') <> '';
+INSERT INTO LANNEDOR_TDS_HDR (MRSNO, BillNO, CustCode, TDSAmt, TDSDate)
+SELECT d.MRSNO, d.BillNO, h.PTCD, d.TDSAmt, h.MRSDT FROM lannedor_MRSDET d JOIN lannedor_MRSHDR h ON h.MRSNO = d.MRSNO
+WHERE d.MRSNO = (SELECT MRSNO FROM lannedor_MRSHDR ORDER BY rowid DESC LIMIT 1) AND d.TDSAmt > 0;
+SELECT 'Done' AS TranXaction, (SELECT MRSNO FROM lannedor_MRSHDR ORDER BY rowid DESC LIMIT 1) AS MRSNO;
+GO
+
+CREATE PROCEDURE LANNEDOR_BILLMST_Detail_Ver1_NewPortal @BillNo
+AS
+SELECT BillNO, BGNDT, BBRCD, PTMSCD, PTMSNM, BILLAMT, IFNULL(PENDAMT, BILLAMT) AS PENDAMT, BillStatus, BillType FROM lannedor_BILLMST WHERE BillNO = @BillNo;
+GO
+
+CREATE PROCEDURE sp_get_locnm @loccode
+AS
+SELECT LocName AS locname FROM lannedor_location WHERE LocCode = @loccode;
+GO
+
+-- Manual vouchers, posted to lannedor_acctrans (finyear yy_yy) under 'VR/' + branch + '/' + finyear + '/' + the branch's running
+-- number in the year (usp_next_VoucherNo_Wo_Output gives the next one).
+-- Debit (payment) / credit (receipt) and special cost vouchers: header (Brcd, FinYear, VoucherDate, VoucherType Debit or Credit,
+-- PayAcccode: the cash or bank head, ChqNo, ChqDate), lines ACC (Acccode, Amount, Narration): a Debit voucher debits the lines and
+-- credits the pay head with their total, a Credit voucher the other way round.
+CREATE PROCEDURE usp_next_VoucherNo_Wo_Output @brcd, @finyear, @NextVoucherNo
+AS
+SELECT 'VR/' || @brcd || '/' || @finyear || '/' || printf('%05d', (SELECT COUNT(DISTINCT voucherno) + 1 FROM lannedor_acctrans WHERE brcd = @brcd AND finyear = @finyear AND voucherno LIKE 'VR/%')) AS NextVoucherNo;
+GO
+
+CREATE PROCEDURE usp_Generate_ManualAccountDetails_Ver4_NewPortal @XML, @XMLArticle
+AS
+INSERT INTO lannedor_acctrans (voucherno, transdate, acccode, debit, credit, brcd, finyear, Chqno, chqdate, Comment, voucher_cancel)
+SELECT v.no, v.dt, xml_value(@XML, '/*/ACC[' || x.i || ']/Acccode'), CASE WHEN v.cr THEN 0 ELSE xml_value(@XML, '/*/ACC[' || x.i || ']/Amount') END,
+    CASE WHEN v.cr THEN xml_value(@XML, '/*/ACC[' || x.i || ']/Amount') ELSE 0 END, v.b, v.f, v.chq, v.chqdt, xml_value(@XML, '/*/ACC[' || x.i || ']/Narration'), 'N'
+FROM (SELECT 'VR/' || b || '/' || f || '/' || printf('%05d', (SELECT COUNT(DISTINCT voucherno) + 1 FROM lannedor_acctrans WHERE brcd = b AND finyear = f AND voucherno LIKE 'VR/%')) AS no, b, f,
+        datetime(xml_value(@XML, '//VoucherDate')) AS dt, xml_value(@XML, '//VoucherType') = 'Credit' AS cr, NULLIF(xml_value(@XML, '//ChqNo'), '') AS chq, datetime(NULLIF(xml_value(@XML, '//ChqDate'), '')) AS chqdt
+      FROM (SELECT xml_value(@XML, '//Brcd') AS b, xml_value(@XML, '//FinYear') AS f)) v,
+    (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/ACC')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/ACC')
+UNION ALL
+SELECT v.no, v.dt, xml_value(@XML, '//PayAcccode'), CASE WHEN v.cr THEN v.total ELSE 0 END, CASE WHEN v.cr THEN 0 ELSE v.total END, v.b, v.f, v.chq, v.chqdt, NULL, 'N'
+FROM (SELECT 'VR/' || b || '/' || f || '/' || printf('%05d', (SELECT COUNT(DISTINCT voucherno) + 1 FROM lannedor_acctrans WHERE brcd = b AND finyear = f AND voucherno LIKE 'VR/%')) AS no, b, f,
+        datetime(xml_value(@XML, '//VoucherDate')) AS dt, xml_value(@XML, '//VoucherType') = 'Credit' AS cr, NULLIF(xml_value(@XML, '//ChqNo'), '') AS chq, datetime(NULLIF(xml_value(@XML, '//ChqDate'), '')) AS chqdt,
+        xml_value(@XML, 'sum(/*/ACC/Amount)') AS total
+      FROM (SELECT xml_value(@XML, '//Brcd') AS b, xml_value(@XML, '//FinYear') AS f)) v
+WHERE xml_count(@XML, '/*/ACC') > 0;
+SELECT 'Done' AS TranXaction, (SELECT voucherno FROM lannedor_acctrans ORDER BY srno DESC LIMIT 1) AS VoucherNo;
+GO
+
+-- Journal vouchers: header (Brcd, FinYear, VoucherDate), lines ACC (Acccode, Debit, Credit, Narration) posted as they are.
+CREATE PROCEDURE usp_Generate_ManualJVAccountDetails_Ver3 @XML, @XMLArticle
+AS
+INSERT INTO lannedor_acctrans (voucherno, transdate, acccode, debit, credit, brcd, finyear, Comment, voucher_cancel)
+SELECT v.no, v.dt, xml_value(@XML, '/*/ACC[' || x.i || ']/Acccode'), COALESCE(NULLIF(xml_value(@XML, '/*/ACC[' || x.i || ']/Debit'), ''), 0),
+    COALESCE(NULLIF(xml_value(@XML, '/*/ACC[' || x.i || ']/Credit'), ''), 0), v.b, v.f, xml_value(@XML, '/*/ACC[' || x.i || ']/Narration'), 'N'
+FROM (SELECT 'VR/' || b || '/' || f || '/' || printf('%05d', (SELECT COUNT(DISTINCT voucherno) + 1 FROM lannedor_acctrans WHERE brcd = b AND finyear = f AND voucherno LIKE 'VR/%')) AS no, b, f,
+        datetime(xml_value(@XML, '//VoucherDate')) AS dt
+      FROM (SELECT xml_value(@XML, '//Brcd') AS b, xml_value(@XML, '//FinYear') AS f)) v,
+    (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/ACC')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/ACC');
+SELECT 'Done' AS TranXaction, (SELECT voucherno FROM lannedor_acctrans ORDER BY srno DESC LIMIT 1) AS VoucherNo;
+GO
+
+-- Contra voucher (cash paid into or drawn from a bank): Xml_Acccode_Details FromAcccode, ToAcccode, Amount; Xml_Other_Details Brcd,
+-- FinYear, VoucherDate, ChqNo, ChqDate. The To head is debited, the From head credited.
+CREATE PROCEDURE usp_Generate_Ins_Up_ContraAccountDetails_Ver3_NewPortal @Acc, @Other
+AS
+INSERT INTO lannedor_acctrans (voucherno, transdate, acccode, debit, credit, brcd, finyear, Chqno, chqdate, voucher_cancel)
+SELECT v.no, v.dt, CASE s.side WHEN 'D' THEN xml_value(@Acc, '//ToAcccode') ELSE xml_value(@Acc, '//FromAcccode') END,
+    CASE s.side WHEN 'D' THEN v.amt ELSE 0 END, CASE s.side WHEN 'D' THEN 0 ELSE v.amt END, v.b, v.f, v.chq, v.chqdt, 'N'
+FROM (SELECT 'VR/' || b || '/' || f || '/' || printf('%05d', (SELECT COUNT(DISTINCT voucherno) + 1 FROM lannedor_acctrans WHERE brcd = b AND finyear = f AND voucherno LIKE 'VR/%')) AS no, b, f,
+        datetime(xml_value(@Other, '//VoucherDate')) AS dt, 0 + xml_value(@Acc, '//Amount') AS amt, NULLIF(xml_value(@Other, '//ChqNo'), '') AS chq, datetime(NULLIF(xml_value(@Other, '//ChqDate'), '')) AS chqdt
+      FROM (SELECT xml_value(@Other, '//Brcd') AS b, xml_value(@Other, '//FinYear') AS f)) v,
+    (SELECT 'D' AS side UNION ALL SELECT 'C') s;
+SELECT 'Done' AS TranXaction, (SELECT voucherno FROM lannedor_acctrans ORDER BY srno DESC LIMIT 1) AS VoucherNo;
+GO
+
+-- Fund advices: generated (raised by a branch on another, from a head), listed for acknowledgement or cancellation ('dd MMM yyyy'
+-- dates), acknowledged (to a head) or cancelled.
+CREATE PROCEDURE usp_Insert_lannedor_Advice_hdr_ChqDetail_NewPortal @AdviceDt, @AdviceType, @RaisedOn, @RaisedBy, @PaymentAmount, @reason, @PayMode, @enclosed, @BaseFinYear, @AdvGenByCd, @fromAcccode, @ChequeNo, @ChequeDate, @ChqueEntry_YN_14, @COMPANY_CODE, @Adviceno
+AS
+INSERT INTO LANNEDOR_Advice_Hdr (Adviceno, AdviceDt, AdviceType, RaisedOn, RaisedBy, PaymentAmount, reason, PayMode, enclosed, FinYear, AdvGenByCd, fromAcccode, ChequeNo, ChequeDate, CompanyCode, Status)
+VALUES (COALESCE(NULLIF(@Adviceno, ''), 'ADV' || @RaisedBy || printf('%06d', (SELECT COUNT(*) + 1 FROM LANNEDOR_Advice_Hdr WHERE RaisedBy = @RaisedBy))),
+    COALESCE(datetime(@AdviceDt), datetime('now', 'localtime')), @AdviceType, @RaisedOn, @RaisedBy, @PaymentAmount, @reason, @PayMode, @enclosed, @BaseFinYear, @AdvGenByCd, @fromAcccode,
+    NULLIF(@ChequeNo, ''), NULLIF(@ChequeDate, ''), @COMPANY_CODE, 'Generated');
+SELECT 'Done' AS TranXaction, (SELECT Adviceno FROM LANNEDOR_Advice_Hdr ORDER BY rowid DESC LIMIT 1) AS Adviceno;
+GO
+
+CREATE PROCEDURE usp_Advice_Acknowledge_NewPortal @fromdate, @todate, @Adviceno, @raisedon, @transtable, @CompanyCode
+AS
+SELECT Adviceno, AdviceDt, AdviceType, RaisedOn, RaisedBy, PaymentAmount, PayMode, ChequeNo, ChequeDate, fromAcccode, Status
+FROM LANNEDOR_Advice_Hdr
+WHERE Status = 'Generated' AND (IFNULL(@Adviceno, '') = '' OR Adviceno = @Adviceno) AND (IFNULL(@raisedon, '') = '' OR RaisedOn = @raisedon)
+    AND date(AdviceDt) BETWEEN printf('%s-%02d-%s', substr(@fromdate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@fromdate, 4, 3)) + 2) / 3, substr(@fromdate, 1, 2))
+        AND printf('%s-%02d-%s', substr(@todate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@todate, 4, 3)) + 2) / 3, substr(@todate, 1, 2))
+ORDER BY Adviceno;
+GO
+
+CREATE PROCEDURE usp_Advice_updateData_NewPortal @Adviceno, @EntryBy, @accdate1, @BaseLocationCode, @BaseLocationCode1, @EntryBy1, @Toacccode, @accdatedp, @Year
+AS
+UPDATE LANNEDOR_Advice_Hdr SET Status = 'Acknowledged', Toacccode = @Toacccode, AckBy = @EntryBy, AckDate = @accdate1
+WHERE Adviceno = @Adviceno AND Status = 'Generated' AND RaisedOn = @BaseLocationCode;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Advice is not pending at the branch' END AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_New_Advice_Cancellation_Listing_NewPortal @fromdate, @todate, @VoucherNo
+AS
+SELECT Adviceno, AdviceDt, AdviceType, RaisedOn, RaisedBy, PaymentAmount, PayMode, ChequeNo, ChequeDate, fromAcccode, Status
+FROM LANNEDOR_Advice_Hdr
+WHERE Status = 'Generated' AND (IFNULL(@VoucherNo, '') = '' OR Adviceno = @VoucherNo)
+    AND date(AdviceDt) BETWEEN printf('%s-%02d-%s', substr(@fromdate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@fromdate, 4, 3)) + 2) / 3, substr(@fromdate, 1, 2))
+        AND printf('%s-%02d-%s', substr(@todate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@todate, 4, 3)) + 2) / 3, substr(@todate, 1, 2))
+ORDER BY Adviceno;
+GO
+
+CREATE PROCEDURE usp_Advice_Cancellation_NewPortal @entryby, @Cancel_Date, @Cancel_Reason, @Adviceno, @BaseFinancialYear
+AS
+UPDATE LANNEDOR_Advice_Hdr SET Status = 'Cancelled', CancelBy = @entryby, CancelReason = @Cancel_Reason,
+    CancelDate = printf('%s-%02d-%s 00:00:00', substr(@Cancel_Date, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@Cancel_Date, 4, 3)) + 2) / 3, substr(@Cancel_Date, 1, 2))
+WHERE Adviceno = @Adviceno AND Status = 'Generated';
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Advice is not open' END AS TranXaction;
+GO
+
+-- Cheques received on MRs: the documents (MR, bills) of a cheque; a bounce puts back on the bills what the cheque paid and leaves
+-- the cheque waiting for re-offer (Availabe_FOR_USE_YN U); re-offer (USP_Chq_Bounce_Updation) makes it Y.
+CREATE PROCEDURE USP_Chq_Bounce_SHOW_Document @Chqno, @ChqDate
+AS
+SELECT c.chqno AS Chqno, c.chqdt AS Chqdt, c.chqamt AS ChqAmt, c.banknm AS BankName, c.MRSNO, d.BillNO, d.NetRecd, c.Bounced, IFNULL(r.Availabe_FOR_USE_YN, '') AS Availabe_FOR_USE_YN
+FROM lannedor_chq_det c JOIN lannedor_MRSDET d ON d.MRSNO = c.MRSNO
+LEFT JOIN lannedor_Chq_Bounce_Reoffer_Details r ON r.chqno = c.chqno AND r.chqdt = c.chqdt
+WHERE c.chqno = @Chqno AND date(c.chqdt) = date(@ChqDate)
+ORDER BY d.BillNO;
+GO
+
+CREATE PROCEDURE USP_ChequeBounceProcess @Chqno, @ChqDate, @BounceDate, @UserName, @FinYear, @SubYear
+AS
+UPDATE lannedor_BILLMST SET PENDAMT = IFNULL(PENDAMT, BILLAMT) + (SELECT SUM(d.NetRecd) FROM lannedor_MRSDET d JOIN lannedor_chq_det c ON c.MRSNO = d.MRSNO
+        WHERE c.chqno = @Chqno AND date(c.chqdt) = date(@ChqDate) AND c.Bounced = 'N' AND d.BillNO = lannedor_BILLMST.BillNO)
+WHERE BillNO IN (SELECT d.BillNO FROM lannedor_MRSDET d JOIN lannedor_chq_det c ON c.MRSNO = d.MRSNO WHERE c.chqno = @Chqno AND date(c.chqdt) = date(@ChqDate) AND c.Bounced = 'N');
+INSERT INTO lannedor_Chq_Bounce_Reoffer_Details (chqno, chqdt, BounceDate, Availabe_FOR_USE_YN, EntryBy)
+SELECT chqno, chqdt, @BounceDate, 'U', @UserName FROM lannedor_chq_det WHERE chqno = @Chqno AND date(chqdt) = date(@ChqDate) AND Bounced = 'N';
+UPDATE lannedor_chq_det SET Bounced = 'Y', BounceDate = @BounceDate WHERE chqno = @Chqno AND date(chqdt) = date(@ChqDate) AND Bounced = 'N';
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Cheque is not open for bounce' END AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_Chq_Bounce_Updation @Flag, @Chqno, @ChqDate, @BounceDate, @UserName, @FinYear
+AS
+UPDATE lannedor_Chq_Bounce_Reoffer_Details SET Availabe_FOR_USE_YN = 'Y', ReofferDate = datetime('now', 'localtime')
+WHERE chqno = @Chqno AND date(chqdt) = date(@ChqDate) AND Availabe_FOR_USE_YN = 'U';
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Cheque is not waiting for re-offer' END AS TranXaction;
+GO
+
+CREATE PROCEDURE GET_CHEQ_LIST @cheqno, @cheqdate
+AS
+SELECT chqno, chqdt, chqamt, banknm, ptmscd, brcd, MRSNO, chq_clear, Bounced, BounceDate FROM lannedor_chq_det WHERE chqno = @cheqno AND date(chqdt) = date(@cheqdate);
+GO
+
+-- Cash MR cancellation: the cash MR's bills, and its cancellation that puts back on them what it took off.
+CREATE PROCEDURE USP_Cash_MR_SHOW_Document @MRNo
+AS
+SELECT h.MRSNO, h.MRSDT, h.PTCD AS PTMSCD, h.MRSAMT, h.PayMode, h.Cancelled, d.BillNO, d.NetRecd
+FROM lannedor_MRSHDR h JOIN lannedor_MRSDET d ON d.MRSNO = h.MRSNO
+WHERE h.MRSNO = @MRNo AND h.PayMode = 'Cash'
+ORDER BY d.BillNO;
+GO
+
+CREATE PROCEDURE USP_CashMRCancellationProcess @MRNo, @UserName, @FinYear
+AS
+UPDATE lannedor_BILLMST SET PENDAMT = IFNULL(PENDAMT, BILLAMT) + (SELECT SUM(d.NetRecd + d.TDSAmt) FROM lannedor_MRSDET d WHERE d.MRSNO = @MRNo AND d.BillNO = lannedor_BILLMST.BillNO)
+WHERE BillNO IN (SELECT BillNO FROM lannedor_MRSDET WHERE MRSNO = @MRNo) AND EXISTS (SELECT 1 FROM lannedor_MRSHDR WHERE MRSNO = @MRNo AND PayMode = 'Cash' AND Cancelled = 'N');
+UPDATE lannedor_MRSHDR SET Cancelled = 'Y', CancelledBy = @UserName WHERE MRSNO = @MRNo AND PayMode = 'Cash' AND Cancelled = 'N';
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Not an open cash MR' END AS TranXaction;
+GO
+
+-- Bank reconciliation: an account's debit (or credit) entries of lannedor_acctrans in a date range (the caller's year table name
+-- is not used); TranType U: not cleared yet, C: cleared, else all.
+CREATE PROCEDURE USP_Bank_Reconsilation_Module @Bankcode, @Fromdate, @Todate, @transTable, @Type, @TranType, @ChequeNo, @compayCode
+AS
+SELECT srno, voucherno, acccode, debit, credit, Chqno, chqdate, chqcleardate, ChqIssueddate, Comment, voucher_cancel
+FROM lannedor_acctrans
+WHERE acccode = @Bankcode AND IFNULL(voucher_cancel, 'N') = 'N' AND ((@Type = 'Debit' AND debit > 0) OR (@Type = 'Credit' AND credit > 0))
+    AND date(transdate) BETWEEN date(@Fromdate) AND date(@Todate) AND (IFNULL(@ChequeNo, '') = '' OR Chqno = @ChequeNo)
+    AND (IFNULL(@TranType, '') <> 'U' OR chqcleardate IS NULL) AND (IFNULL(@TranType, '') <> 'C' OR chqcleardate IS NOT NULL)
+ORDER BY srno;
+GO
+
+-- TDS reconciliation: the TDS customers deducted on MRs (VR: a voucher number is not kept here) and their Form 16 receipt.
+CREATE PROCEDURE USP_TDS_RECO_ACKNOWLEDGEMENT @Fromdate, @Todate, @VR, @MR, @CustNo
+AS
+SELECT Srno, MRSNO, BillNO, CustCode, TDSAmt, TDSDate, FORM16_RCV_STATUS, FORM16_RCV_COPYNM, FORM16_RCV_DT
+FROM LANNEDOR_TDS_HDR
+WHERE (IFNULL(@MR, '') = '' OR MRSNO = @MR) AND (IFNULL(@CustNo, '') = '' OR CustCode = @CustNo)
+    AND (IFNULL(@MR, '') <> '' OR date(TDSDate) BETWEEN date(@Fromdate) AND date(@Todate))
+ORDER BY Srno;
+GO
+
+-- Octroi bills (type 6) to finalize: by docket (hidType 1) or by bill date and party (hidType 0); finalizing one and posting it.
+CREATE PROCEDURE USP_OCTROI_BILL_FOR_FINALIZATION_NewPortal @Type, @FromDate, @ToDate, @PartyCode, @DocketNo, @FinYear, @hidType, @RO, @LO, @BillType
+AS
+SELECT BillNO, BGNDT, BBRCD, PTMSCD, PTMSNM, BILLAMT
+FROM lannedor_BILLMST
+WHERE BillType = '6' AND IFNULL(finalized, 'N') = 'N' AND (IFNULL(@LO, '') IN ('', 'All') OR BBRCD = @LO)
+    AND ((@hidType = '1' AND BillNO IN (SELECT BillNO FROM lannedor_BILLDET WHERE DOCKNO = @DocketNo))
+        OR (@hidType = '0' AND date(BGNDT) BETWEEN date(@FromDate) AND date(@ToDate) AND (IFNULL(@PartyCode, '') = '' OR PTMSCD = @PartyCode)))
+ORDER BY BillNO;
+GO
+
+CREATE PROCEDURE usp_octroibill_transaction @Flag, @BillNo, @FinYear, @BillType, @Mode
+AS
+INSERT INTO lannedor_acctrans (voucherno, transdate, acccode, debit, credit, brcd, finyear, Comment, voucher_cancel)
+SELECT 'OCT/' || BillNO, datetime('now', 'localtime'), PTMSCD, BILLAMT, 0, BBRCD, @FinYear, 'Octroi bill ' || BillNO, 'N' FROM lannedor_BILLMST WHERE BillNO = @BillNo
+UNION ALL
+SELECT 'OCT/' || BillNO, datetime('now', 'localtime'), 'OCTROI', 0, BILLAMT, BBRCD, @FinYear, 'Octroi bill ' || BillNO, 'N' FROM lannedor_BILLMST WHERE BillNO = @BillNo;
+SELECT 'Done' AS TranXaction, 'OCT/' || @BillNo AS VoucherNo;
+GO
+
+CREATE PROCEDURE USP_Octroi_Bill_Finalized @OctroiBill, @Finyear
+AS
+UPDATE lannedor_BILLMST SET finalized = 'Y' WHERE BillNO = @OctroiBill AND BillType = '6' AND IFNULL(finalized, 'N') = 'N';
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill is not open for finalization' END AS TranXaction;
+GO
+
+-- Debit notes on a vendor's bills (Xml_Mst_Details: VendorCode, DNDate; Xml_Det_Details rows: BillNo, Amount; xmlDocGSTCha: GSTAmt),
+-- adjusted at the vendor's payment (PaymentService); credit notes on customer bills (CreditNoteModel fields; without BIllNo: on no
+-- bill); ITC notes on customer bills, posted to the head of the state's open ITC set-up.
+CREATE PROCEDURE usp_GetListOfBill_Generate_DebitNote @vendorCode
+AS
+SELECT BillNO, BGNDT, BBRCD, PTMSCD, PTMSNM, BILLAMT, PENDAMT FROM (
+    SELECT h.BILLNO AS BillNO, h.BILLDT AS BGNDT, h.BRCD AS BBRCD, h.VENDORCODE AS PTMSCD, v.VENDORNAME AS PTMSNM, h.NETAMT AS BILLAMT,
+        h.NETAMT - IFNULL(h.PAIDAMT, 0) - IFNULL((SELECT SUM(n.Amount) FROM OBLELIN_DebitNote_Det n WHERE n.BillNo = h.BILLNO), 0) AS PENDAMT
+    FROM lannedor_VENDORBILL_HDR h LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = h.VENDORCODE
+    WHERE h.VENDORCODE = @vendorCode)
+WHERE PENDAMT > 0
+ORDER BY BillNO;
+GO
+
+CREATE PROCEDURE usp_OBLELIN_CRDR_Insert @Mst, @Det, @GST
+AS
+INSERT INTO OBLELIN_DebitNote (DNNo, DNDate, VendorCode, Amount, AdjustedAmt, Cancelled)
+VALUES ('DN' || printf('%06d', (SELECT COUNT(*) + 1 FROM OBLELIN_DebitNote)), COALESCE(datetime(NULLIF(xml_value(@Mst, '//DNDate'), '')), datetime('now', 'localtime')), xml_value(@Mst, '//VendorCode'),
+    xml_value(@Det, 'sum(/*/*/Amount)') + COALESCE(0 + NULLIF(xml_value(@GST, '//GSTAmt'), ''), 0), 0, 'N');
+INSERT INTO OBLELIN_DebitNote_Det (DNNo, BillNo, Amount)
+SELECT (SELECT DNNo FROM OBLELIN_DebitNote ORDER BY rowid DESC LIMIT 1), xml_value(@Det, '/*/*[' || x.i || ']/BillNo'), xml_value(@Det, '/*/*[' || x.i || ']/Amount')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Det, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Det, '/*/*');
+SELECT DNNo FROM OBLELIN_DebitNote ORDER BY rowid DESC LIMIT 1;
+GO
+
+CREATE PROCEDURE usp_OBLELIN_CREDIT_NOTE_Insert @Mst, @GST
+AS
+INSERT INTO OBLELIN_CreditNote (CreditNoteNo, CreditNoteDate, BillNo, CustCode, ExclGstAmt, GSTAmt, CreditNoteAmt, Remarks)
+SELECT 'CN' || printf('%06d', (SELECT COUNT(*) + 1 FROM OBLELIN_CreditNote)), COALESCE(datetime(NULLIF(xml_value(@Mst, '//CreditDate'), '')), datetime('now', 'localtime')),
+    NULLIF(xml_value(@Mst, '//BIllNo'), ''), xml_value(@Mst, '//CustCode'), e, g, e + g, xml_value(@Mst, '//Remarks')
+FROM (SELECT COALESCE(0 + NULLIF(xml_value(@Mst, '//ExclGstAmt'), ''), 0) AS e, COALESCE(0 + NULLIF(xml_value(@GST, '//GSTAmt'), ''), 0) AS g);
+SELECT CreditNoteNo FROM OBLELIN_CreditNote ORDER BY rowid DESC LIMIT 1;
+GO
+
+-- WithCreditNote True: the party's open notes on the bill; False: its open notes on no bill.
+CREATE PROCEDURE USP_GET_CREDIT_NOTE_LIST_FOR_BILL @BillNo, @WithCreditNote, @PTMSCD
+AS
+SELECT CreditNoteNo, strftime('%d/%m/%Y', CreditNoteDate) AS CreditNoteDate, BillNo AS BIllNo, CustCode, ExclGstAmt, CreditNoteAmt, IsApplied, BillNo IS NULL AS WithoutBill
+FROM OBLELIN_CreditNote
+WHERE CustCode = @PTMSCD AND IsApplied = 0 AND ((@WithCreditNote = 'True' AND BillNo = @BillNo) OR (@WithCreditNote <> 'True' AND BillNo IS NULL))
+ORDER BY CreditNoteNo;
+GO
+
+CREATE PROCEDURE USP_ITCSetup_Insert @Mst
+AS
+INSERT INTO OBLELIN_ITC_Setup (ITCNo, ITCDate, StateCode, Type, Status, Amount, Acccode)
+VALUES ('ITC/' || printf('%04d', (SELECT COUNT(*) + 1 FROM OBLELIN_ITC_Setup)), datetime('now', 'localtime'), xml_value(@Mst, '//StateCode'), xml_value(@Mst, '//Type'), 'OPEN',
+    COALESCE(0 + NULLIF(xml_value(@Mst, '//Amount'), ''), 0), xml_value(@Mst, '//Acccode'));
+SELECT ITCNo FROM OBLELIN_ITC_Setup ORDER BY rowid DESC LIMIT 1;
+GO
+
+CREATE PROCEDURE USP_GetAcccodeForITC @BillNo
+AS
+SELECT s.Acccode FROM OBLELIN_ITC_CustomerBill b JOIN OBLELIN_ITC_Setup s ON s.StateCode = b.StateCode AND s.Status = 'OPEN' AND s.Acccode IS NOT NULL
+WHERE b.BILLNO = @BillNo ORDER BY s.rowid DESC LIMIT 1;
+GO
+
+CREATE PROCEDURE usp_OBLELIN_ITC_NOTE_Insert @Mst, @GST
+AS
+INSERT INTO OBLELIN_ITC_Note (ITCNoteNo, NoteDate, BillNo, Acccode, Amount, GSTAmt)
+SELECT 'ITCN' || printf('%06d', (SELECT COUNT(*) + 1 FROM OBLELIN_ITC_Note)), COALESCE(datetime(NULLIF(xml_value(@Mst, '//NoteDate'), '')), datetime('now', 'localtime')), b.BILLNO,
+    (SELECT s.Acccode FROM OBLELIN_ITC_Setup s WHERE s.StateCode = b.StateCode AND s.Status = 'OPEN' AND s.Acccode IS NOT NULL ORDER BY s.rowid DESC LIMIT 1),
+    COALESCE(0 + NULLIF(xml_value(@Mst, '//Amount'), ''), b.BillAmt), COALESCE(0 + NULLIF(xml_value(@GST, '//GSTAmt'), ''), b.GSTAmt)
+FROM OBLELIN_ITC_CustomerBill b WHERE b.BILLNO = xml_value(@Mst, '//BillNo');
+SELECT ITCNoteNo, Acccode FROM OBLELIN_ITC_Note WHERE BillNo = xml_value(@Mst, '//BillNo') ORDER BY rowid DESC LIMIT 1;
+GO
+
+-- Look-ups: tracking report name of a type; the app tokens' date brought to today (nothing checks a token's age); tablets
+-- (fixed assets) allotted to employees at a branch as on a date.
+CREATE PROCEDURE Tracking_Report_Name @Type
+AS
+SELECT ReportName FROM OBLELIN_Tracking_Report WHERE Type = @Type;
+GO
+
+CREATE PROCEDURE TokenDateExtende
+AS
+UPDATE OBLELIN_Notification_Token SET EntryDate = datetime('now', 'localtime');
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_Assign_To_Employee_Report @AsOnDate, @BrachCode, @type, @assetCode, @EmpCode
+AS
+SELECT a.allotcd, a.assetcd, m.assetname, a.loccode, a.EmpCode, a.ENTRYON AS AllotDate
+FROM lannedor_FAALLOT_DET a JOIN lannedor_assetmaster m ON m.assetcd = a.assetcd
+WHERE a.activeflag = 'Y' AND IFNULL(a.EmpCode, '') <> '' AND date(a.ENTRYON) <= date(@AsOnDate)
+    AND (IFNULL(@BrachCode, '') IN ('', 'All') OR a.loccode = @BrachCode) AND (IFNULL(@assetCode, '') = '' OR a.assetcd = @assetCode)
+    AND (IFNULL(@EmpCode, '') = '' OR a.EmpCode = @EmpCode)
+ORDER BY a.allotcd;
 GO

@@ -1389,3 +1389,103 @@ CREATE TABLE OBLELIN_LPN_Document (
     CompanyCode NVARCHAR(10),
     EntryDate DATETIME
 );
+
+-- OperationService (part 2: purchasing, billing and accounts)
+-- THC and PRS/DRS finance columns (financial edit) and the vendor contract types they name (VCTYP).
+CREATE TABLE IF NOT EXISTS lannedor_THC_SUMMARY (THCNO NVARCHAR(30), CONTTYP NVARCHAR(10), ADVAMT DECIMAL(18,2), BALAMT DECIMAL(18,2), fincmplbr NVARCHAR(10), balamtbrcd NVARCHAR(10), FinStatus NVARCHAR(5), Financial_Edit NVARCHAR(200));
+CREATE TABLE IF NOT EXISTS lannedor_PDCHDR (PDCNO NVARCHAR(30), CONTTYP NVARCHAR(10), ADVAMT DECIMAL(18,2), BALAMT DECIMAL(18,2), fincmplbr NVARCHAR(10), balamtbrcd NVARCHAR(10), FinStatus NVARCHAR(5), Financial_Edit NVARCHAR(200));
+INSERT OR IGNORE INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc, StatusCode) VALUES ('VCTYP', '01', 'MARKET VEHICLE', 'Y'), ('VCTYP', '02', 'ATTACHED VEHICLE', 'Y');
+
+-- General POs/WOs: their terms, advance paid (and its payments); SKUs of the general asset picker (the fabric sheet SKU ids
+-- are the ones the code names).
+ALTER TABLE lannedor_GENERAL_POASSET_HDR ADD COLUMN FinYear NVARCHAR(10);
+ALTER TABLE lannedor_GENERAL_POASSET_HDR ADD COLUMN terms_condition NVARCHAR(500);
+ALTER TABLE lannedor_GENERAL_POASSET_HDR ADD COLUMN Remarks NVARCHAR(500);
+ALTER TABLE lannedor_GENERAL_POASSET_HDR ADD COLUMN PO_advamt DECIMAL(18,2) DEFAULT 0;
+ALTER TABLE lannedor_GENERAL_POASSET_HDR ADD COLUMN EntryBy NVARCHAR(50);
+CREATE TABLE lannedor_PO_AdvancePayment (
+    VoucherNo NVARCHAR(30), VoucherDate DATETIME, pocode NVARCHAR(20), PaidAmt DECIMAL(18,2), ChequeAmount DECIMAL(18,2), CashAmount DECIMAL(18,2),
+    PaymentMode NVARCHAR(20), ChequeNo NVARCHAR(20), ChequeDate NVARCHAR(30), BankLedger NVARCHAR(20), CashLedger NVARCHAR(20), EntryBy NVARCHAR(50), FinYear NVARCHAR(10)
+);
+INSERT OR IGNORE INTO Lannedor_PO_SKU_Master (SKU_ID, MatCat_Id, SKU_Desc, SKU_UOM, ActiveFlag) VALUES
+    ('SKU03502', 'GENOP', 'Fabric sheet 18x24', 'NOS', 'Y'), ('SKU05375', 'GENOP', 'Fabric sheet 24x30', 'NOS', 'Y'), ('SKU03504', 'GENOP', 'Fabric sheet 30x40', 'NOS', 'Y'),
+    ('SKU00857', 'GENOP', 'Tarpaulin', 'NOS', 'Y'), ('SKU0OP001', 'GENOP', 'Rope 20m', 'NOS', 'Y'), ('SKU0OP002', 'GENOP', 'Old rope', 'NOS', 'N');
+
+-- GRN items (received with an item code) assigned to vehicles and re-assigned; one document row an item.
+CREATE TABLE IF NOT EXISTS lannedor_GRN_DET (GRNNo NVARCHAR(20), ICode NVARCHAR(20), IName NVARCHAR(100), Assign NVARCHAR(1), VehicleNo NVARCHAR(20));
+INSERT INTO lannedor_GRN_HDR (GRNNo, GRNDate, POCode, VendorCode, BRCD, FinYear, GRNType) VALUES ('GRNOP0001', '2024-08-02 00:00:00', 'POOP0001', 'VOP01', 'DEL', '2024', 'PO');
+INSERT INTO lannedor_GRN_DET (GRNNo, POCode, assetcd, Qty, ICode, IName, Assign) VALUES
+    ('GRNOP0001', 'POOP0001', 'SKU00001', 1, 'TYOP0001', 'TYRE 10R20', 'N'), ('GRNOP0001', 'POOP0001', 'SKU00001', 1, 'TYOP0002', 'TYRE 10R20', 'N');
+CREATE TABLE OBLELIN_GRN_Assign (
+    DocumentNo NVARCHAR(30), DocumentDate DATETIME, Type NVARCHAR(10), ICode NVARCHAR(20), FromVehicle NVARCHAR(20), ToVehicle NVARCHAR(20),
+    Location NVARCHAR(10), SKUID NVARCHAR(20), EntryBy NVARCHAR(50), FinYear NVARCHAR(10)
+);
+
+-- Customer bills: type, manual number, pending amount, submission employee, octroi finalization; their dockets.
+CREATE TABLE IF NOT EXISTS lannedor_BILLMST (BillNO NVARCHAR(20), BillType NVARCHAR(5), ManualBillNo NVARCHAR(30), PENDAMT DECIMAL(18,2), BSUBEMPCD NVARCHAR(50), finalized NVARCHAR(1));
+CREATE TABLE lannedor_BILLDET (BillNO NVARCHAR(20), DOCKNO NVARCHAR(20));
+INSERT INTO lannedor_BILLMST (BillNO, BGNDT, BBRCD, PTMSCD, PTMSNM, BILLAMT, PENDAMT, BillStatus, BillType) VALUES
+    ('BLOPS001', '2024-08-05 00:00:00', 'DEL', 'CUSTOP1', 'OP SUBMIT TRADERS', 12000, 12000, 'Bill Generated', '1'),
+    ('BLOPC001', '2024-08-05 00:00:00', 'DEL', 'CUSTOP2', 'OP COLLECT TRADERS', 5000, 5000, 'Bill Submitted', '1'),
+    ('BLOPC002', '2024-08-05 00:00:00', 'DEL', 'CUSTOP3', 'OP CASH TRADERS', 3000, 3000, 'Bill Submitted', '1'),
+    ('BLOPC003', '2024-08-05 00:00:00', 'DEL', 'CUSTOP4', 'OP CHEQUE TRADERS', 4000, 4000, 'Bill Submitted', '1'),
+    ('BLOPT001', '2024-08-05 00:00:00', 'DEL', 'CUSTOP5', 'OP TDS TRADERS', 10000, 10000, 'Bill Submitted', '1'),
+    ('BLOPO001', '2024-07-01 00:00:00', 'BOM', 'CUSTOP6', 'OP OCTROI TRADERS', 800, 800, 'Bill Generated', '6'),
+    ('BLOPO002', '2024-08-06 00:00:00', 'BOM', 'CUSTOP6', 'OP OCTROI TRADERS', 600, 600, 'Bill Generated', '6');
+INSERT INTO lannedor_BILLDET (BillNO, DOCKNO) VALUES ('BLOPO001', 'DKTOPO01'), ('BLOPO002', 'DKTOPO02');
+INSERT OR IGNORE INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc, StatusCode) VALUES
+    ('BILLTYP', '1', 'FREIGHT BILL', 'Y'), ('BILLTYP', '2', 'SUPPLEMENTARY BILL', 'Y'), ('BILLTYP', '6', 'OCTROI BILL', 'Y'),
+    ('BILLTYP', '10', 'MISC BILL', 'Y'), ('BILLTYP', '11', 'CANCELLED BILL', 'Y'), ('BILLTYP', '9', 'OLD BILL', 'N');
+
+-- Money receipts (MRs) of bill collection: the bills they settle, their cheques (bounced and re-offered), TDS deducted by the
+-- customer (Form 16 reconciliation).
+ALTER TABLE lannedor_MRSHDR ADD COLUMN PayMode NVARCHAR(10);
+ALTER TABLE lannedor_MRSHDR ADD COLUMN Cancelled NVARCHAR(1) DEFAULT 'N';
+ALTER TABLE lannedor_MRSHDR ADD COLUMN CancelledBy NVARCHAR(50);
+CREATE TABLE lannedor_MRSDET (MRSNO NVARCHAR(20), BillNO NVARCHAR(20), NetRecd DECIMAL(18,2), TDSAmt DECIMAL(18,2));
+CREATE TABLE lannedor_chq_det (
+    chqno NVARCHAR(20), chqdt DATETIME, chqamt DECIMAL(18,2), banknm NVARCHAR(100), ptmscd NVARCHAR(20), brcd NVARCHAR(10), MRSNO NVARCHAR(20),
+    chq_clear NVARCHAR(1) DEFAULT 'N', Bounced NVARCHAR(1) DEFAULT 'N', BounceDate NVARCHAR(30)
+);
+CREATE TABLE lannedor_Chq_Bounce_Reoffer_Details (chqno NVARCHAR(20), chqdt DATETIME, BounceDate NVARCHAR(30), Availabe_FOR_USE_YN NVARCHAR(1), ReofferDate DATETIME, EntryBy NVARCHAR(50));
+CREATE TABLE LANNEDOR_TDS_HDR (
+    Srno INTEGER PRIMARY KEY AUTOINCREMENT, MRSNO NVARCHAR(20), BillNO NVARCHAR(20), CustCode NVARCHAR(20), TDSAmt DECIMAL(18,2), TDSDate DATETIME,
+    FORM16_RCV_STATUS NVARCHAR(1) DEFAULT 'N', FORM16_RCV_COPYNM NVARCHAR(200), FORM16_RCV_DT NVARCHAR(30)
+);
+
+-- Accounts: heads, the module rules the voucher screens read, fund advices. Vouchers go to lannedor_acctrans (finyear yy_yy).
+CREATE TABLE IF NOT EXISTS lannedor_acctinfo (Acccode NVARCHAR(20) PRIMARY KEY, Accdesc NVARCHAR(100), Acccategory NVARCHAR(20), brcd NVARCHAR(200), ActiveFlag NVARCHAR(1));
+INSERT INTO lannedor_acctinfo (Acccode, Accdesc, Acccategory, brcd, ActiveFlag) VALUES
+    ('OPHQ01', 'HO SUSPENSE', 'GENERAL', 'HQTR,DEL', 'Y'), ('OPALL1', 'ROUND OFF', 'GENERAL', 'All', 'Y'), ('OPBOM1', 'BOM SUSPENSE', 'GENERAL', 'BOM', 'Y'),
+    ('OPOLD1', 'OLD SUSPENSE', 'GENERAL', 'All', 'N'), ('BANKOP1', 'OP BANK CURRENT A/C', 'BANK', 'All', 'Y');
+CREATE TABLE IF NOT EXISTS lannedor_modules_rules (Module_Name NVARCHAR(100), RULE_DESC NVARCHAR(200), RULE_Y_N NVARCHAR(1));
+INSERT INTO lannedor_modules_rules (Module_Name, RULE_DESC, RULE_Y_N) VALUES
+    ('Manual Vouchers', 'Decimal Values Y/N', 'Y'), ('Manual Vouchers', 'Company Drop Down Y/N', 'Y'), ('Manual Vouchers', 'Cost Center Wise Accounting', 'N'),
+    ('Account Master', 'Set Branch Code For Account Head', 'Y');
+CREATE TABLE LANNEDOR_Advice_Hdr (
+    Adviceno NVARCHAR(30), AdviceDt DATETIME, AdviceType NVARCHAR(20), RaisedOn NVARCHAR(10), RaisedBy NVARCHAR(10), PaymentAmount DECIMAL(18,2),
+    reason NVARCHAR(200), PayMode NVARCHAR(20), enclosed NVARCHAR(200), FinYear NVARCHAR(10), AdvGenByCd NVARCHAR(50), fromAcccode NVARCHAR(20),
+    ChequeNo NVARCHAR(20), ChequeDate NVARCHAR(30), CompanyCode NVARCHAR(10), Status NVARCHAR(20), Toacccode NVARCHAR(20), AckBy NVARCHAR(50),
+    AckDate NVARCHAR(30), CancelReason NVARCHAR(200), CancelBy NVARCHAR(50), CancelDate DATETIME
+);
+
+-- Debit notes on vendor bills, credit notes on customer bills, ITC notes and the ITC set-up's account head.
+INSERT INTO lannedor_VENDOR_HDR (VENDORCODE, VENDORNAME, Vendor_Type, ActiveFlag) VALUES ('VOP01', 'OP TYRE SUPPLIERS', 'SUPPLIER', 'Y');
+INSERT INTO lannedor_VENDORBILL_HDR (BILLNO, BILLDT, BILLTYPE, VENDORCODE, VENDORBILLNO, BRCD, FINYEAR, NETAMT, GSTAMT, PAIDAMT, PENDAMT) VALUES
+    ('VBOP0001', '2024-08-03 00:00:00', 'EXPENSE', 'VOP01', 'TS-77', 'DEL', '2024', 9000, 0, 0, 9000);
+CREATE TABLE OBLELIN_DebitNote_Det (DNNo NVARCHAR(20), BillNo NVARCHAR(20), Amount DECIMAL(18,2));
+CREATE TABLE OBLELIN_CreditNote (
+    CreditNoteNo NVARCHAR(20), CreditNoteDate DATETIME, BillNo NVARCHAR(20), CustCode NVARCHAR(20), ExclGstAmt DECIMAL(18,2), GSTAmt DECIMAL(18,2),
+    CreditNoteAmt DECIMAL(18,2), Remarks NVARCHAR(200), IsApplied BIT DEFAULT 0
+);
+ALTER TABLE OBLELIN_ITC_Setup ADD COLUMN Acccode NVARCHAR(20);
+INSERT INTO OBLELIN_ITC_CustomerBill (BILLNO, BillDate, CustCode, CustName, StateCode, GSTType, GSTPercentage, BillAmt, GSTAmt) VALUES
+    ('BL/OP/0001', '2024-08-05 00:00:00', 'CUSTOP7', 'OP ITC TRADERS', 'KA', 'IGST', 18, 1180, 180);
+CREATE TABLE OBLELIN_ITC_Note (ITCNoteNo NVARCHAR(20), NoteDate DATETIME, BillNo NVARCHAR(30), Acccode NVARCHAR(20), Amount DECIMAL(18,2), GSTAmt DECIMAL(18,2));
+
+-- Look-ups: tracking report names, tablets (fixed assets) allotted to employees.
+CREATE TABLE OBLELIN_Tracking_Report (Type NVARCHAR(20), ReportName NVARCHAR(100));
+INSERT INTO OBLELIN_Tracking_Report (Type, ReportName) VALUES ('DKT', 'DKT_Summary_TAB'), ('THC', 'THC_Summary_TAB');
+INSERT INTO lannedor_assetmaster (assetcd, assetname, GRPASSTCD, UNITS, CATEGORY, prefix) VALUES ('FAOPTAB', 'TABLET', 'FA0001', 'NOS', 'IT', 'TABOP');
+INSERT INTO lannedor_FAALLOT_DET (allotcd, assetcd, loccode, ENTRYBY, ENTRYON, activeflag, EmpCode) VALUES
+    ('TABOP00001', 'FAOPTAB', 'BOM', 'admin', '2024-07-01 00:00:00', 'Y', 'EOP01'), ('TABOP00002', 'FAOPTAB', 'BOM', 'admin', '2024-09-01 00:00:00', 'Y', 'EOP02');

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using JalleRel.Models;
 using TorbeTra.ViewModels;
@@ -255,6 +257,300 @@ namespace JalleRel.Tests
             Assert.Equal(new object[] { ewb, "MH01AB1234", "DRS", d }, new object[] { e.EWayBillNo, e.VehicleNo, e.DocType, e.DOCKNO });
             op.InsertPartBOutput("<root><r><EwayBillNo>" + ewb + "</EwayBillNo><VehicleNo>MH01AB1234</VehicleNo><status>1</status><Response>updated</Response></r></root>", d, drs);
             Assert.Empty(op.GetEwayBillList("", drs));
+        }
+
+        // ---- part 2: purchasing, billing and accounts
+
+        private static BillingFilterViewModel Bills(string party)
+        {
+            return new BillingFilterViewModel { FromDate = new DateTime(2024, 8, 1), ToDate = new DateTime(2024, 8, 31), BillingParty = party };
+        }
+
+        private List<lannedor_BILLMST> Collectable(string party)
+        {
+            return op.GetBillForCollection(Bills(party), "DEL", "C001", "admin", "2024", "2024");
+        }
+
+        // A money receipt at DEL for one bill; returns its number.
+        private string Mr(string bill, string party, string mode, decimal amount, decimal tds = 0, string cheque = "")
+        {
+            string chq = cheque == "" ? "<root/>" : "<root><CHQ><ChqNo>" + cheque + "</ChqNo><ChqDate>2024-08-12</ChqDate><ChqAmt>" + amount + "</ChqAmt><BankName>SBI</BankName></CHQ></root>";
+            return (string)op.CollectionDone("<root/>", chq, "<root><r><BillNo>" + bill + "</BillNo><NetRecd>" + amount + "</NetRecd><TDSAmt>" + tds + "</TDSAmt></r></root>",
+                "<root><MR><PTCD>" + party + "</PTCD><PayMode>" + mode + "</PayMode><MRDate>2024-08-12</MRDate></MR></root>", "2024", "DEL", "C001", "admin").Rows[0]["MRSNO"];
+        }
+
+        // A PO (or WO) at DEL from VOP01: 4 ropes at 250; returns its code.
+        private string Po(string type)
+        {
+            DataRow row = op.usp_Generate_PO_Asset_Details("<root><HDR><POType>" + type + "</POType><Vendorcode>VOP01</Vendorcode><Location>DEL</Location><PODate>2024-08-10</PODate></HDR></root>",
+                "<root><r><assetcd>SKU0OP001</assetcd><qty>4</qty><rate>250</rate><narration>Tom’s nuts & bolts</narration></r></root>", "2024").Rows[0];
+            Assert.Equal("Done", row["TranXaction"]);
+            return (string)row["POCode"];
+        }
+
+        private static string Voucher(string branch, string header, params string[] lines)
+        {
+            return "<root><HDR><Brcd>" + branch + "</Brcd><FinYear>24_25</FinYear><VoucherDate>2024-08-10</VoucherDate>" + header + "</HDR>" + string.Concat(lines) + "</root>";
+        }
+
+        private static string Acc(string code, string amounts)
+        {
+            return "<ACC><Acccode>" + code + "</Acccode>" + amounts + "</ACC>";
+        }
+
+        [Fact]
+        public void FinancialEditOfThcAndPrsSetsTheStatusByTheAdvance()
+        {
+            string thc = Challan("THC", "DEL", Rows("TCNO", Sheet("MF", "DEL", "BOM", Docket("DEL", "BOM"))), "<TOBH_CODE>BOM</TOBH_CODE><CONTAMT>9000</CONTAMT><CONTTYP>01</CONTTYP>");
+            Assert.Equal(9000m, op.GetTHCEditList("", "", thc, "2024", "").Single().pcamt);
+            Assert.Equal("SUCESS", op.UpdateTHCSUMMARY(12000, 3000, "DEL", "BOM", "pcamt,ADVAMT", thc));
+            var t = op.GetTHCEditDetail(thc).Single();
+            Assert.Equal(new object[] { 12000m, 3000m, "GE", "DEL", "BOM", "pcamt,ADVAMT", "01 : MARKET VEHICLE" }, new object[] { t.pcamt, t.ADVAMT, t.FinStatus, t.fincmplbr, t.balamtbrcd, t.Financial_Edit, t.CONTTYP_Name });
+            string prs = Challan("PRS", "DEL", Rows("DOCKNO", Docket("DEL", "BOM")), "<CONTAMT>800</CONTAMT>");
+            Assert.Equal("SUCESS", op.UpdatePDCSUMMARY(900, 0, "DEL", "DEL", "PDC_AMT", prs));
+            var p = op.GetPDCEditDetail(prs).Single();
+            Assert.Equal(new object[] { 900m, "AD", "" }, new object[] { p.pcamt, p.FinStatus, p.CONTTYP_Name });
+            Assert.Equal("AD", op.GetPDCEditList("", "", prs, "2024", "PRS", "DEL").Single().FinStatus);
+        }
+
+        [Fact]
+        public void PoIsGeneratedWithItsTextEscapedForXml()
+        {
+            Assert.Equal("VOP01", op.GetVenderListSearch("TYRE SUPP").Single().Vendorcode);
+            string po = Po("PO");
+            Assert.StartsWith("PODEL", po);
+            DataRow line = op.GetPODetDetails(po).Rows.Cast<DataRow>().Single();
+            Assert.Equal(new object[] { "Rope 20m~SKU0OP001", 1000m, "Tom's nuts & bolts" }, new[] { line["assetcd"], line["total"], line["narration"] });
+            Assert.StartsWith("WODEL", Po("WO"));
+        }
+
+        [Fact]
+        public void GeneralAssetPickerOffersTheFabricSheetsByTheFlag()
+        {
+            Func<string, string[]> skus = flag => op.Get_GeneralAsset("GENOP", flag).Rows.Cast<DataRow>().Select(r => ((string)r["Acccode"]).Split('~')[1]).OrderBy(x => x, StringComparer.Ordinal).ToArray();
+            Assert.Equal(new[] { "SKU05375" }, skus(""));
+            Assert.Equal(new[] { "SKU03502", "SKU03504", "SKU05375" }, skus("Y"));
+            Assert.Equal(new[] { "SKU0OP001" }, skus("N"));
+        }
+
+        [Fact]
+        public void PoIsEditedThenApprovedOffTheLists()
+        {
+            string po = Po("PO"), wo = Po("WO");
+            Assert.Equal(po, op.GetDataForPOEdit("", "", "", "", po, "", "DEL").Single().POCode);
+            string lines = "<root><r><assetcd>SKU0OP001</assetcd><qty>10</qty><rate>300</rate></r></root>";
+            Assert.Equal("Done", op.GetSKUPOUpdate("<root><POCode>" + po + "</POCode></root>", lines, "admin", "30 days", "rate revised", "", "").Rows[0]["TranXaction"]);
+            Assert.Equal(new object[] { 3000m, "rate revised" }, new[] { op.GetPODetails(po).Rows[0]["POAmount"], op.GetPODetails(po).Rows[0]["Remarks"] });
+            Assert.Equal(3000m, op.GetPOData("", "", "", "", po, "", "DEL").Single().POAmount);
+            Assert.Equal("Done", op.ApprovePO(po, "approver", "2024-08-11", "PO").Rows[0]["TranXaction"]);
+            Assert.Empty(op.GetPOData("", "", "", "", po, "", "DEL"));
+            Assert.Empty(op.GetDataForPOEdit("", "", "", "", po, "", "DEL"));
+            Assert.NotEqual("Done", op.GetSKUPOUpdate("<root><POCode>" + po + "</POCode></root>", lines, "admin", "", "", "", "").Rows[0]["TranXaction"]);
+            Assert.Equal(wo, op.GetWOData("", "", "", "", wo, "", "DEL").Single().POCode);
+            op.ApprovePO(wo, "approver", "2024-08-11", "WO");
+            Assert.Empty(op.GetWOData("", "", "", "", wo, "", "DEL"));
+        }
+
+        [Fact]
+        public void GrnItemIsAssignedToAVehicleThenReassigned()
+        {
+            var received = new JalleRel.ViewModels.FuelBillEntyQuery { FromDate = new DateTime(2024, 8, 1), ToDate = new DateTime(2024, 8, 31), Location = "DEL", VendorCode = "VOP01" };
+            Assert.Equal(new[] { "TYOP0001", "TYOP0002" }, op.GetGRNGenerationList(received).Select(i => i.ICode));
+            Assert.Equal("Done", op.InsertGRNGenerationAssign("<root><r><ICode>TYOP0001</ICode><VehicleNo>MH01AB1234</VehicleNo></r></root>", "DEL", "admin", "2024", "SKU00001").Rows[0]["TranXaction"]);
+            Assert.Equal("TYOP0002", op.GetGRNGenerationList(received).Single().ICode);
+            Assert.Contains(op.GetIteamCode(), i => i.IteamName == "TYOP0001:TYRE 10R20");
+            var assigned = new JalleRel.ViewModels.FuelBillEntyQuery { ITEMCODE = "TYOP0001", LocCode = "DEL" };
+            Assert.Equal("MH01AB1234", op.GRNGenerationReAssignList(assigned).Single().VehicleNo);
+            DataRow doc = op.InsertGRNGenerationReAssign("<root><r><ICode>TYOP0001</ICode><VehicleNo>MH02CD5678</VehicleNo></r></root>", "DEL", "admin", "2024", "SKU00001").Rows[0];
+            Assert.Equal("MH02CD5678", op.GRNGenerationReAssignList(assigned).Single().VehicleNo);
+            Assert.Equal("TYOP0001", op.Get_GRNASSIGNREASSIGNVIEWPRINPrintListView((string)doc["DocumentNo"], "", "", "R").Single().assetcd);
+        }
+
+        [Fact]
+        public void PoAdvanceIsPaidUpToWhatIsPending()
+        {
+            string po = Po("PO");
+            op.ApprovePO(po, "approver", "2024-08-11", "PO");
+            Func<DataRow[]> open = () => op.GetPOAdvancData(po, "", "").Rows.Cast<DataRow>().ToArray();
+            Func<decimal, decimal, object> pay = (cheque, cash) => op.sp_Insert_PurchseOrderDetail_For_Advance_Payment(po, 1000, 0, 1000, cheque, cash, "2024-08-12", "Both", "CH1", "BANKOP1", "CASH", "admin", "2024", "<root/>").Rows[0]["TranXaction"];
+            Assert.Equal(1000m, Convert.ToDecimal(open().Single()["PendAmt"]));
+            Assert.Equal("Done", pay(300, 100));
+            Assert.Equal(new[] { 400m, 600m }, new[] { Convert.ToDecimal(open().Single()["PO_advamt"]), Convert.ToDecimal(open().Single()["PendAmt"]) });
+            Assert.NotEqual("Done", pay(700, 0));
+            Assert.Equal("Done", pay(600, 0));
+            Assert.Empty(open());
+        }
+
+        [Fact]
+        public void SubmittedBillMovesToCollection()
+        {
+            Func<List<lannedor_BILLMST>> toSubmit = () => op.GetBillForSubmission(Bills("CUSTOP1"), "DEL", "C001", "admin", "2024");
+            Assert.Equal("BLOPS001", toSubmit().Single().BillNO);
+            Assert.Empty(Collectable("CUSTOP1"));
+            Assert.Equal("Done", op.SubmissionDone(Rows("BillNo", "BLOPS001"), "E01", "Mr Rao", "9800000000", "2024-08-12", "DEL", "C001").Rows[0]["TranXaction"]);
+            Assert.Empty(toSubmit());
+            Assert.Equal(12000m, Collectable("CUSTOP1").Single().PENDAMT);
+        }
+
+        [Fact]
+        public void MoneyReceiptsCollectABillInParts()
+        {
+            Assert.Equal(5000m, Collectable("CUSTOP2").Single().PENDAMT);
+            Assert.StartsWith("MRDEL", Mr("BLOPC001", "CUSTOP2", "Cash", 3000));
+            Assert.Equal(2000m, op.GetBillCollection_FromBillNo("BLOPC001").Single().PENDAMT);
+            Mr("BLOPC001", "CUSTOP2", "Cash", 2000);
+            Assert.Empty(Collectable("CUSTOP2"));
+            Assert.Equal(new[] { "1", "2", "6", "10" }, op.Get_Bill_Type_List().Select(t => t.CodeId));
+            Assert.Equal("DELHI", op.GetLocation("DEL"));
+        }
+
+        [Fact]
+        public void ManualVouchersMoveTheBranchCashBook()
+        {
+            string b = Service.Key("B");
+            Func<object[]> book = () => { DataRow r = op.DR_VR_Trn_Halt(b, "2024-08-31", "01 Apr 24", "24_25", "700").Rows[0]; return new[] { r["Halt"], Convert.ToDecimal(r["CashBalance"]) }; };
+            op.InsertmanualDebitCreditVoucher(Voucher(b, "<VoucherType>Credit</VoucherType><PayAcccode>CASH</PayAcccode>", Acc("OPALL1", "<Amount>1000</Amount>")), "");
+            Assert.Equal(new object[] { "N", 1000m }, book());
+            op.InsertmanualDebitCreditVoucher(Voucher(b, "<VoucherType>Debit</VoucherType><PayAcccode>CASH</PayAcccode>", Acc("OPHQ01", "<Amount>300</Amount>"), Acc("OPALL1", "<Amount>100</Amount>")), "");
+            op.InsertSpecialCostVoucher(Voucher(b, "<VoucherType>Debit</VoucherType><PayAcccode>CASH</PayAcccode>", Acc("OPHQ01", "<Amount>100</Amount>")), "");
+            Assert.Equal(new object[] { "Y", 500m }, book());
+            op.GetContraVoucherSubmit("<root><FromAcccode>CASH</FromAcccode><ToAcccode>BANKOP1</ToAcccode><Amount>200</Amount></root>", Voucher(b, ""));
+            Assert.Equal(300m, book()[1]);
+            DataRow jv = op.InsertJournalVoucher(Voucher(b, "", Acc("OPHQ01", "<Debit>50</Debit>"), Acc("OPALL1", "<Credit>50</Credit>")), "").Rows[0];
+            Assert.Equal("VR/" + b + "/24_25/00005", jv["VoucherNo"]);
+            Assert.Equal(300m, book()[1]);
+            Assert.Equal(50m, op.GetAccountTranDebitList("lannedor_acctrans", "OPHQ01", "2024-08-01", "2024-08-31", "", "", "C001").Single(t => t.voucherno == (string)jv["VoucherNo"]).debit);
+        }
+
+        [Fact]
+        public void ManualVoucherRulesReadTheirFlagOrDefaultToNo()
+        {
+            Assert.Equal(new[] { "Y", "Y", "N", "N", "N" }, new[] { "RoundOff", "CompanyDropDown", "CostCenterRule", "EditableServiceTax", "roundoff" }.Select(op.ManualVouchersRule));
+        }
+
+        [Fact]
+        public void SystemAccountIsLookedUpForTheHeadOfficeWhateverTheBranch()
+        {
+            Func<string, string, int> found = (code, branch) => op.FindOutSystemAccountCode(code, branch).Rows.Count;
+            Assert.Equal(new[] { 1, 1, 0, 0 }, new[] { found("OPHQ01", "BOM"), found("OPALL1", "BOM"), found("OPBOM1", "BOM"), found("OPOLD1", "HQTR") });
+        }
+
+        [Fact]
+        public void NextVoucherNumberRunsPerBranchAndYear()
+        {
+            string b = Service.Key("B");
+            string next = op.NextVoucherno(" " + b + " ", "24_25 ");
+            Assert.Equal("VR/" + b + "/24_25/00001", next);
+            Assert.Equal(next, op.InsertJournalVoucher(Voucher(b, "", Acc("OPHQ01", "<Debit>10</Debit>"), Acc("OPALL1", "<Credit>10</Credit>")), "").Rows[0]["VoucherNo"]);
+            Assert.Equal("VR/" + b + "/24_25/00002", op.NextVoucherno(b, "24_25"));
+            Assert.Equal("VR/" + b + "/23_24/00001", op.NextVoucherno(b, "23_24"));
+        }
+
+        [Fact]
+        public void AdviceIsAcknowledgedOrCancelled()
+        {
+            Func<string> advise = () => (string)op.GetAdviceGenerationSubmit("2024-08-10", "Fund Transfer", "BOM", "DEL", 25000, "rent", "Cheque", "", "2024", "admin", "BANKOP1", "CH77", "2024-08-10", "Y", "C001", "").Rows[0]["Adviceno"];
+            string a = advise(), c = advise();
+            DateTime from = new DateTime(2024, 8, 1), to = new DateTime(2024, 8, 31);
+            Assert.Equal(25000m, op.GetAdivceAcknowledgementList(from, to, a, "BOM", "", "C001").Single().PaymentAmount);
+            Assert.Equal("Done", op.GetAdviceAcknowledgementSubmit(a, "bomuser", "2024-08-12", "BOM", "BOM", "bomuser", "CASH", "2024-08-12", "2024").Rows[0]["TranXaction"]);
+            Assert.Empty(op.GetAdivceAcknowledgementList(from, to, a, "BOM", "", "C001"));
+            Assert.Empty(op.GetAdviceCancellationList(from, to, a));
+            Assert.Equal(c, op.GetAdviceCancellationList(from, to, c).Single().Adviceno);
+            Assert.Equal("Done", op.GetAdviceCancellationSubmit("admin", new DateTime(2024, 8, 13), "wrong branch", c, "2024").Rows[0]["TranXaction"]);
+            Assert.Empty(op.GetAdivceAcknowledgementList(from, to, c, "BOM", "", "C001"));
+        }
+
+        [Fact]
+        public void BouncedChequeReopensTheBillItPaid()
+        {
+            string chq = Service.Key("Q");
+            string mr = Mr("BLOPC003", "CUSTOP4", "Cheque", 4000, cheque: chq);
+            Assert.Empty(Collectable("CUSTOP4"));
+            var doc = op.ListChqBounceDocument(chq, "2024-08-12").Single();
+            Assert.Equal(new object[] { mr, "BLOPC003", "N" }, new object[] { doc.MRSNO, doc.BillNO, doc.Bounced });
+            Assert.Equal("Sucess", op.Chq_Bounce_Updation(chq, "2024-08-12", "2024-08-20", "admin", "2024", "2024"));
+            Assert.Equal("Y", op.GETCHEQLIST(chq, "2024-08-12").Single().Bounced);
+            Assert.Equal(4000m, Collectable("CUSTOP4").Single().PENDAMT);
+            Assert.Equal("U", op.ListChqBounceDocument(chq, "2024-08-12").Single().Availabe_FOR_USE_YN);
+            Assert.Equal("Sucess", op.Chq_Reoffer_Updation1(chq, "2024-08-12", "2024-08-21", "admin", "2024", "2024"));
+            Assert.Equal("Y", op.ListChqBounceDocument(chq, "2024-08-12").Single().Availabe_FOR_USE_YN);
+        }
+
+        [Fact]
+        public void CancelledCashReceiptReopensItsBill()
+        {
+            string mr = (string)op.Collection_Process("DEL", "<root/>", "<root/>", "<root><r><BillNo>BLOPC002</BillNo><NetRecd>3000</NetRecd></r></root>",
+                "<root><MR><PTCD>CUSTOP3</PTCD><PayMode>Cash</PayMode></MR></root>", "2024", "admin", "B").Rows[0]["MRSNO"];
+            Assert.Empty(Collectable("CUSTOP3"));
+            var doc = op.ListCashMRDocument(mr).Single();
+            Assert.Equal(new object[] { "BLOPC002", 3000m, "N" }, new object[] { doc.BillNO, doc.NetRecd, doc.Cancelled });
+            Assert.Equal("Sucess", op.CashMRCancellation(mr, "admin", "2024"));
+            Assert.Equal("Y", op.ListCashMRDocument(mr).Single().Cancelled);
+            Assert.Equal(3000m, Collectable("CUSTOP3").Single().PENDAMT);
+        }
+
+        [Fact]
+        public void BankEntryIsReconciledWithItsClearingDate()
+        {
+            string chq = Service.Key("C");
+            op.GetContraVoucherSubmit("<root><FromAcccode>CASH</FromAcccode><ToAcccode>BANKOP1</ToAcccode><Amount>750</Amount></root>", Voucher(Service.Key("B"), "<ChqNo>" + chq + "</ChqNo>"));
+            Func<string, TorbeTra.ViewModels.lannedor_acctrans_Model[]> entries = type => op.GetAccountTranDebitList("lannedor_acctrans", "BANKOP1", "2024-08-01", "2024-08-31", type, chq, "C001").ToArray();
+            var entry = entries("U").Single();
+            Assert.Equal(750m, entry.debit);
+            op.UpdateBankReModule("lannedor_acctrans", "14 Aug 2024", "cleared", entry.srno, chq, "2024-08-10", "10 Aug 2024");
+            Assert.Empty(entries("U"));
+            Assert.StartsWith("2024-08-14", entries("C").Single().chqcleardate);
+            Assert.Empty(op.GetAccountTranCreaditList("lannedor_acctrans", "BANKOP1", "2024-08-01", "2024-08-31", "", chq, "C001"));
+        }
+
+        [Fact]
+        public void Form16ReceiptReconcilesTheTdsOfAReceipt()
+        {
+            string mr = Mr("BLOPT001", "CUSTOP5", "Cash", 9000, 1000);
+            Assert.Empty(Collectable("CUSTOP5"));
+            var tds = op.GetTDSReconlicationList("", mr, "", "", "").Single();
+            Assert.Equal(new object[] { 1000m, "N", "CUSTOP5" }, new object[] { tds.TDSAmt, tds.FORM16_RCV_STATUS, tds.CustCode });
+            op.AddTDSReclocation("form16-op.pdf", "2024-09-01", tds.Srno.ToString());
+            tds = op.GetTDSReconlicationList("", mr, "", "", "").Single();
+            Assert.Equal(new object[] { "Y", "form16-op.pdf" }, new object[] { tds.FORM16_RCV_STATUS, tds.FORM16_RCV_COPYNM });
+        }
+
+        [Fact]
+        public void OctroiBillIsFinalizedByDocketOrByDate()
+        {
+            Func<string, DateTime, OctroiFinalizationBill[]> open = (docket, from) => op.GetOctrioFizaBillList(from, new DateTime(2024, 8, 31), "CUSTOP6", docket, "2024", "0", "", "BOM", "1").ToArray();
+            Assert.Equal("BLOPO002", open("", new DateTime(2024, 8, 1)).Single().BillNO);
+            Assert.Equal("BLOPO001", open("DKTOPO01", new DateTime(2024, 8, 1)).Single().BillNO);
+            Assert.Equal("Done", op.AddOctroiBill("1", "BLOPO001", "2024").Rows[0]["TranXaction"]);
+            Assert.Empty(open("DKTOPO01", new DateTime(2024, 7, 1)));
+            Assert.Equal("Done", op.AddOctroiBill("2", "BLOPO002", "2024").Rows[0]["TranXaction"]);
+            Assert.Empty(open("", new DateTime(2024, 7, 1)));
+        }
+
+        [Fact]
+        public void DebitCreditAndItcNotesAreRaisedOnBills()
+        {
+            Assert.Equal(9000m, op.GetBillForDebitNote("VOP01").Single().PENDAMT);
+            Assert.StartsWith("DN", op.InsertDebitNoteDetails("<root><VendorCode>VOP01</VendorCode></root>", "<root><r><BillNo>VBOP0001</BillNo><Amount>1500</Amount></r></root>", "<root><GSTAmt>270</GSTAmt></root>"));
+            Assert.Equal(7500m, op.GetBillForDebitNote("VOP01").Single().PENDAMT);
+            string cn = op.InsertCreditNoteDetails("<root><CustCode>CUSTOP2</CustCode><BIllNo>BLOPC001</BIllNo><ExclGstAmt>500</ExclGstAmt></root>", "<root><GSTAmt>90</GSTAmt></root>");
+            Assert.Equal(590m, op.GetCreateNoteForCollection("BLOPC001", true, "CUSTOP2").Single(n => n.CreditNoteNo == cn).CreditNoteAmt);
+            Assert.DoesNotContain(op.GetCreateNoteForCollection("", false, "CUSTOP2"), n => n.CreditNoteNo == cn);
+            Assert.StartsWith("ITC/", op.InsertITCSetupDetails("<root><StateCode>KA</StateCode><Type>C</Type><Acccode>ITCKA01</Acccode></root>"));
+            Assert.Equal("ITCKA01", op.GetITCAcccode("BL/OP/0001"));
+            Assert.StartsWith("ITCN", op.InsertITCNoteDetails("<root><BillNo>BL/OP/0001</BillNo></root>", "<root/>"));
+        }
+
+        [Fact]
+        public void LookUpsGiveReportNamePrsDataTokenDateAndTablets()
+        {
+            Assert.Equal("THC_Summary_TAB", op.Tracking_Report_Name("THC"));
+            string prs = Challan("PRS", "DEL", Rows("DOCKNO", Docket("DEL", "BOM")), "<MANUALNO>M-77</MANUALNO>");
+            var p = op.GetPRSData(prs, "PRS").Single();
+            Assert.Equal(new[] { "PRS", "M-77", DateTime.Today.ToString("dd MMM yy", CultureInfo.InvariantCulture) }, new[] { p.PDCTY, p.Manualpdcno, p.PRSDate });
+            Assert.Equal("Sucess", op.TokenDateExtende());
+            Assert.Equal("TABOP00001", op.GetBranchWiseTablet("2024-08-10", "BOM", "", "FAOPTAB", "").Single().allotcd);
         }
     }
 }

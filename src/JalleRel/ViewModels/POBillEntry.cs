@@ -8,5 +8,9 @@ namespace JalleRel.ViewModels
     /// </summary>
     public class POBillEntry
     {
+        public string GRNNo { get; set; }
+        public string ICode { get; set; }
+        public string IName { get; set; }
+        public string VehicleNo { get; set; }
     }
 }

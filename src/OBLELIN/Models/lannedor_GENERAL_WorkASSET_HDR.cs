@@ -4,9 +4,11 @@ using System.Collections.Generic;
 namespace OBLELIN.Models
 {
     /// <summary>
-    /// Row returned by its operation's procedure.
+    /// Vendor of the PO/WO vendor search.
     /// </summary>
     public class lannedor_GENERAL_WorkASSET_HDR
     {
+        public string Vendorcode { get; set; }
+        public string Vendorname { get; set; }
     }
 }

@@ -8,5 +8,19 @@ namespace TorbeTra.ViewModels
     /// </summary>
     public class Cheque_det
     {
+        public string Chqno { get; set; }
+        public DateTime Chqdt { get; set; }
+        public decimal ChqAmt { get; set; }
+        public string BankName { get; set; }
+        public string MRSNO { get; set; }
+        public DateTime MRSDT { get; set; }
+        public string PTMSCD { get; set; }
+        public decimal MRSAMT { get; set; }
+        public string PayMode { get; set; }
+        public string Cancelled { get; set; }
+        public string BillNO { get; set; }
+        public decimal NetRecd { get; set; }
+        public string Bounced { get; set; }
+        public string Availabe_FOR_USE_YN { get; set; }
     }
 }
