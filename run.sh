@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Start: builds, then starts the SQL Server stand-in, fastcgi-mono-server4 and nginx (the IIS stand-in)
+# Start: builds, then starts the SQL Server stand-in, the other stand-ins, fastcgi-mono-server4 and nginx (the IIS stand-in)
 # serving src/JalleRel on http://127.0.0.1:8080/. `./run.sh` stays in the foreground until Ctrl-C;
 # `./run.sh test` starts the same in the background, runs the tests and exits with their status.
 set -euo pipefail
@@ -30,14 +30,17 @@ dotnet build "$ROOT/src/JalleRel/JalleRel.csproj" -nologo -v q
 # the tests are built now: rebuilding JalleRel.dll under the running host restarts (and may crash) it
 [ "$MODE" = "test" ] && dotnet build "$ROOT/tests/JalleRel.Tests/JalleRel.Tests.csproj" -nologo -v q
 dotnet build "$ROOT/stubs/SqlServer/SqlServer.csproj" -nologo -v q -c Release -o "$ROOT/stubs/SqlServer/bin/out"
+dotnet build "$ROOT/stubs/EwayBill/EwayBill.csproj" -nologo -v q -c Release -o "$ROOT/stubs/EwayBill/bin/out"
 
 echo "== start"
 dotnet "$ROOT/stubs/SqlServer/bin/out/SqlServer.dll" >"$RUN/sqlserver.log" 2>&1 & PIDS+=($!)
 wait_for 127.0.0.1 1433 30 "SQL Server stand-in"
 python3 "$ROOT/stubs/Gps/gps.py" 8461 >"$RUN/gps.log" 2>&1 & PIDS+=($!)
 python3 "$ROOT/stubs/Fcm/fcm.py" 8462 >"$RUN/fcm.log" 2>&1 & PIDS+=($!)
+dotnet "$ROOT/stubs/EwayBill/bin/out/EwayBill.dll" 8463 >"$RUN/ewaybill.log" 2>&1 & PIDS+=($!)
 wait_for 127.0.0.1 8461 30 "GPS stand-in"
 wait_for 127.0.0.1 8462 30 "push notification stand-in"
+wait_for 127.0.0.1 8463 30 "e-way bill stand-in"
 
 rm -f "$RUN/fastcgi.sock"
 fastcgi-mono-server4 /applications=/:"$ROOT/src/JalleRel" /socket=unix /filename="$RUN/fastcgi.sock" \

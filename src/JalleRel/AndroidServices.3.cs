@@ -209,7 +209,7 @@ namespace JalleRel
                                                     // this method the token list read for each row is
                                                     // reloaded from the database on the next row, so
                                                     // that row picks up the new token.
-                                                    SQRY = "EXEC USP_EXEAPIFromSP 'http://erp.company.example/Home/GenerateEwayBillToken'";
+                                                    SQRY = "EXEC USP_EXEAPIFromSP '" + ConfigurationManager.AppSettings["GenerateEwayBillTokenURL"] + "'";
                                                     var DTTbl2 = GF.GetDataTableFromSP(SQRY);
                                                 }
                                             }
@@ -407,7 +407,7 @@ namespace JalleRel
                                         {
                                             if (i1.ToString() == "106" || i1.ToString() == "238")
                                             {
-                                                SQRY = "EXEC USP_EXEAPIFromSP 'http://erp.company.example/Home/GenerateEwayBillToken'";
+                                                SQRY = "EXEC USP_EXEAPIFromSP '" + ConfigurationManager.AppSettings["GenerateEwayBillTokenURL"] + "'";
                                                 var DTTbl2 = GF.GetDataTableFromSP(SQRY);
 
                                                 string SQRY12 = "EXEC USP_GetEwayAPIToken";
@@ -445,7 +445,7 @@ namespace JalleRel
                             string access_token = Dtt.Rows[0]["CodeDesc"].ToString();
                             string userGstin= Dtt.Rows[0]["GSTNO"].ToString();
                             var results = "";
-                            URL = "https://pro.mastersindia.co/ewayBillValidityExtend";
+                            URL = ConfigurationManager.AppSettings["EwayBillValidityExtendURL"];
                             HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(URL);
                             httpWebRequest.ContentType = "application/json";
                             httpWebRequest.Method = "POST";

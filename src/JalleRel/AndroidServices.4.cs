@@ -29,7 +29,7 @@ namespace JalleRel
                     {
                         string json = "";
                         string url = "";
-                        url = "https://Pro.mastersindia.co/ewayBill/list?access_token=" + AcessToken + "&action=GetEwayBillsForTransporterByState&gstin=" + GSTIN + "&document_number=" + dt2.Rows[i]["document_number"].ToString() + "&document_date=" + dt2.Rows[i]["document_date"].ToString() + "&generate_status=" + Convert.ToInt32(1) + "&page=3&limit=20";
+                        url = System.Configuration.ConfigurationManager.AppSettings["EwayBillListURL"] + "?access_token=" + AcessToken + "&action=GetEwayBillsForTransporterByState&gstin=" + GSTIN + "&document_number=" + dt2.Rows[i]["document_number"].ToString() + "&document_date=" + dt2.Rows[i]["document_date"].ToString() + "&generate_status=" + Convert.ToInt32(1) + "&page=3&limit=20";
                         string L_result = url;
                         System.Net.WebRequest request = System.Net.WebRequest.Create(url);
                         request.ContentLength = 0;
@@ -276,7 +276,7 @@ namespace JalleRel
                         for (int i = 1; dt2.Rows.Count > i; i++)
                         {
                             string json = "";
-                            url = "https://Pro.mastersindia.co/getEwayBillData?access_token=" + AcessToken + "&action=GetEwayBill&gstin=" + GSTIN + "&eway_bill_number=" + dt2.Rows[i]["eway_bill_number"].ToString();
+                            url = System.Configuration.ConfigurationManager.AppSettings["EwayBillDataURL"] + "?access_token=" + AcessToken + "&action=GetEwayBill&gstin=" + GSTIN + "&eway_bill_number=" + dt2.Rows[i]["eway_bill_number"].ToString();
                             string L_result = url;
                             System.Net.WebRequest request = System.Net.WebRequest.Create(url);
                             request.ContentLength = 0;
@@ -523,7 +523,7 @@ namespace JalleRel
                         for (int i = 1; dt2.Rows.Count > i; i++)
                         {
                             string json = "";
-                            url = "https://Pro.mastersindia.co/getEwayBillData?access_token=" + AcessToken + "&action=GetEwayBill&gstin=" + GSTIN + "&eway_bill_number=" + dt2.Rows[i]["eway_bill_number"].ToString();
+                            url = System.Configuration.ConfigurationManager.AppSettings["EwayBillDataURL"] + "?access_token=" + AcessToken + "&action=GetEwayBill&gstin=" + GSTIN + "&eway_bill_number=" + dt2.Rows[i]["eway_bill_number"].ToString();
                             string L_result = url;
                             System.Net.WebRequest request = System.Net.WebRequest.Create(url);
                             request.ContentLength = 0;

@@ -74,7 +74,7 @@ namespace JalleRel
 
 
 
-                    var url = "https://pro.mastersindia.co/ewayBillValidityExtend";
+                    var url = ConfigurationManager.AppSettings["EwayBillValidityExtendURL"];
                     var request = (HttpWebRequest)WebRequest.Create(url);
 
                     request.ContentType = "application/json";
@@ -186,7 +186,7 @@ namespace JalleRel
 
                 // The token and GSTIN travel in the query string. EWBNo is appended without URL
                 // encoding.
-                string url = "https://Pro.mastersindia.co/getEwayBillData?access_token=" + dtJwtToken.Rows[0]["CodeDesc"].ToString()
+                string url = ConfigurationManager.AppSettings["EwayBillDataURL"] + "?access_token=" + dtJwtToken.Rows[0]["CodeDesc"].ToString()
                             + "&action=GetEwayBill&gstin=" + dtJwtToken.Rows[0]["GSTNO"].ToString() + "&eway_bill_number=" + EWBNo;
                 WebRequest request = WebRequest.Create(url);
                 request.ContentLength = 0;
@@ -236,7 +236,7 @@ namespace JalleRel
                 string SpQureyJwtToken = "exec USP_GetMasterIndiaWEBAPIToken";
                 DataTable dtJwtToken = GF.GetDataTableFromSP(SpQureyJwtToken);
                 string Responsestring = "";
-                string url = "https://Pro.mastersindia.co/updateVehicleNumber";
+                string url = ConfigurationManager.AppSettings["EwayBillVehicleUpdateURL"];
                 var request = (HttpWebRequest)WebRequest.Create(url);
                 request.ContentType = "application/json";
 
@@ -318,7 +318,7 @@ namespace JalleRel
                     // Responsestring is cleared at the start of each row so that a previous row's
                     // text is not kept.
                     Responsestring = "";
-                    string url = "https://Pro.mastersindia.co/getEwayBillData?access_token=" + dtJwtToken.Rows[0]["CodeDesc"].ToString()
+                    string url = ConfigurationManager.AppSettings["EwayBillDataURL"] + "?access_token=" + dtJwtToken.Rows[0]["CodeDesc"].ToString()
                             + "&action=GetEwayBill&gstin=" + dtJwtToken.Rows[0]["GSTNO"].ToString() + "&eway_bill_number=" + dt1.Rows[Loop]["EWayBillNo"].ToString();
                     WebRequest request = WebRequest.Create(url);
                     request.ContentLength = 0;
@@ -376,7 +376,7 @@ namespace JalleRel
                 DataTable dtJwtToken = GF.GetDataTableFromSP(SpQureyJwtToken);
                 string Responsestring = "";
                 string postdata = "";
-                string url = "https://Pro.mastersindia.co/Userapis/apicount";
+                string url = ConfigurationManager.AppSettings["EwayBillApiCountURL"];
                 var request = (HttpWebRequest)WebRequest.Create(url);
                 request.ContentType = "application/json";
                 request.Method = "POST";
@@ -439,7 +439,7 @@ namespace JalleRel
                 DataTable dtJwtToken = GF.GetDataTableFromSP(SpQureyJwtToken);
                 string Responsestring = "";
 
-                string url = "https://Pro.mastersindia.co/distance?access_token=" + dtJwtToken.Rows[0]["CodeDesc"].ToString()
+                string url = ConfigurationManager.AppSettings["EwayBillDistanceURL"] + "?access_token=" + dtJwtToken.Rows[0]["CodeDesc"].ToString()
                             + "&fromPincode=" + fromPincode + "&toPincode=" + toPincode;
                 WebRequest request = WebRequest.Create(url);
                 request.ContentLength = 0;
@@ -518,7 +518,7 @@ namespace JalleRel
 
 
 
-                    var url = "https://pro.mastersindia.co/ewayBillValidityExtend";
+                    var url = ConfigurationManager.AppSettings["EwayBillValidityExtendURL"];
                     var request = (HttpWebRequest)WebRequest.Create(url);
 
                     request.ContentType = "application/json";
@@ -705,7 +705,7 @@ namespace JalleRel
                     {
                         for (int Index = 0; dtEWay.Rows.Count > Index; Index++)
                         {
-                            string url = "https://Pro.mastersindia.co/getEwayBillData?access_token=" + jsontoken + "&action=GetEwayBillsForTransporterByState&gstin=" + gstno + "&state_code=" + dtEWay.Rows[Index]["gstStateCode"].ToString() + "&generated_date=" + dtEWay.Rows[Index]["DateTimes"].ToString() + "";
+                            string url = ConfigurationManager.AppSettings["EwayBillDataURL"] + "?access_token=" + jsontoken + "&action=GetEwayBillsForTransporterByState&gstin=" + gstno + "&state_code=" + dtEWay.Rows[Index]["gstStateCode"].ToString() + "&generated_date=" + dtEWay.Rows[Index]["DateTimes"].ToString() + "";
                             // The URL is kept for the log with the token masked. The live request
                             // still carries it.
                             _apilogsResponse = MaskSecretForLog(url, jsontoken);

@@ -352,7 +352,7 @@ namespace JalleRel
 
                 var json = JsonConvert.SerializeObject(mainClass);
                 string results = "";
-                string myURL = "https://clientbasic.mastersindia.co/generateEinvoice";
+                string myURL = ConfigurationManager.AppSettings["EInvoiceGenerateURL"];
                 HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(myURL);
                 httpWebRequest.ContentType = "application/json";
                 httpWebRequest.Method = "POST";
@@ -360,7 +360,7 @@ namespace JalleRel
                 {
                     string json1 = new JavaScriptSerializer().Serialize(new
                     {
-                        action = dtToken.Rows[0]["CodeDesc"].ToString(),
+                        access_token = dtToken.Rows[0]["CodeDesc"].ToString(),
                         gstin = dtToken.Rows[0]["GSTNO"].ToString(),
                         data_source = "erp",
                         transaction_details = new
@@ -416,7 +416,7 @@ namespace JalleRel
                             round_off_amount = dt.Rows[0]["round_off_amount"].ToString(),
                             total_invoice_value_additional_currency = dt.Rows[0]["total_invoice_value_additional_currency"].ToString()
                         },
-                        item_list = json
+                        item_list = itemsObjLst
                     });
 
                     streamWriter.Write(json1);

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.ServiceModel;
 using System.ServiceModel.Web;
+using System.Threading.Tasks;
 using JalleRel.Models;
 using TorbeTra.ViewModels;
 using TorbeTra.Areas.Web.Models;
@@ -208,6 +209,10 @@ namespace JalleRel
         [OperationContract]
         [WebGet(UriTemplate = "PostEvent_UpdateEWayBillExpDateMasterIndia?Mode={Mode}", ResponseFormat = WebMessageFormat.Json)]
         void PostEvent_UpdateEWayBillExpDateMasterIndia(int Mode);
+
+        [OperationContract]
+        [WebGet(UriTemplate = "UpdateEWayBillExpDateMasterIndia?Mode={Mode}", ResponseFormat = WebMessageFormat.Json)]
+        Task<string> UpdateEWayBillExpDateMasterIndia(int Mode);
 
         [OperationContract]
         [WebInvoke(Method = "POST", UriTemplate = "QuickDocketEntry", BodyStyle = WebMessageBodyStyle.Bare, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json)]

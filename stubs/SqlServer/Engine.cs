@@ -1,6 +1,6 @@
 // SQL Server stand-in for this project: a plain replacement (SQLite in memory behind the TDS protocol),
 // not SQL Server. This file: the in-memory SQLite database built from schema.sql, the procedures of
-// procedures.sql, statement execution, and the xml_value/xml_count functions.
+// procedures.sql, statement execution, and the xml_value/xml_count and http_get functions.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -57,6 +57,7 @@ sealed class Engine
         handle = conn.Handle;
         conn.CreateFunction<object, object, object>("xml_value", XmlValue, true);
         conn.CreateFunction<object, object, object>("xml_count", XmlCount, true);
+        conn.CreateFunction<object, object>("http_get", HttpGet, false);
         progress = _ => Cancelled != null && Cancelled() ? 1 : 0;
         raw.sqlite3_progress_handler(handle, 100000, progress, null);
         var schema = Path.Combine(dir, "schema.sql");
@@ -227,5 +228,14 @@ sealed class Engine
             double d => (long)d,
             _ => 0L
         };
+    }
+
+    // ---- http_get(url): the body a GET of the URL answers (NULL when it fails), for procedures that call a URL ------
+    static readonly System.Net.Http.HttpClient Http = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+
+    static object HttpGet(object url)
+    {
+        try { return Http.GetStringAsync(Convert.ToString(url)).GetAwaiter().GetResult(); }
+        catch (Exception) { return null; }
     }
 }

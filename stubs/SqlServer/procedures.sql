@@ -3321,3 +3321,282 @@ WHERE DOCKNO = xml_value(@Xml, '/root/DRS/DOCKET') AND DOCKSF = xml_value(@Xml, 
 SELECT 'Done' AS TranXaction,
     CASE WHEN EXISTS (SELECT 1 FROM LanneDor_Trans_Docket_Status WHERE DOCKNO = xml_value(@Xml, '/root/DRS/DOCKET') AND DRS = xml_value(@Xml, '/root/DRS/DRSCode') AND Delivered = 'Y') THEN '1' ELSE '0' END AS Status;
 GO
+
+-- AndroidServices e-way bill and e-invoice (J11-J15)
+-- Validities come as the e-way bill API writes them, 'dd/MM/yyyy hh:mm:ss AM'; the ERP keeps them as DATETIME.
+-- A bill is due for extension when its validity ends today or has ended.
+
+-- the GSP session (GetEWayBillAuthDetails) and the newest one
+CREATE PROCEDURE Usp_InsertEWayBillAuthDetails @ref_code, @plainKey, @authtoken, @sek
+AS
+INSERT INTO OBLELIN_EWayBill_AuthDetails (ref_code, plainKey, authtoken, sek, EntryDate) VALUES (@ref_code, @plainKey, @authtoken, @sek, datetime('now', 'localtime'));
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Usp_GetEwayBillKey
+AS
+SELECT sek, plainKey, ref_code, authtoken FROM OBLELIN_EWayBill_AuthDetails ORDER BY ID DESC LIMIT 1;
+GO
+
+CREATE PROCEDURE Usp_InsertEWayBillAuthLog @Error
+AS
+INSERT INTO OBLELIN_EWayBill_AuthLog (Error, DockNo, RequestJSON, Type, EntryDate) VALUES (@Error, '', '', '', datetime('now', 'localtime'));
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Usp_InsertEWayBillAuthLog_Ver1 @Error, @DockNo, @RequestJSON, @Type
+AS
+INSERT INTO OBLELIN_EWayBill_AuthLog (Error, DockNo, RequestJSON, Type, EntryDate) VALUES (@Error, @DockNo, @RequestJSON, @Type, datetime('now', 'localtime'));
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_OBLELIN_EWB_ExpiryUpdate_Log @EWBNo, @DockNo, @RequestJSON, @ResponseJSON, @Type
+AS
+INSERT INTO OBLELIN_EWB_ExpiryUpdate_Log (EWBNo, DockNo, RequestJSON, ResponseJSON, Type, EntryDate) VALUES (@EWBNo, @DockNo, @RequestJSON, @ResponseJSON, @Type, datetime('now', 'localtime'));
+SELECT 'Done' AS TranXaction;
+GO
+
+-- the validity an extension gave: logged, and the bill's known validity moves to it
+CREATE PROCEDURE Usp_InsertEWAYBILL_ExpiredDate_Log @DOCKNO, @EWayBillNo, @validUpto, @updatedDate
+AS
+INSERT INTO OBLELIN_EWAYBILL_ExpiredDate_Log (DOCKNO, EWayBillNo, validUpto, updatedDate, EntryDate) VALUES (@DOCKNO, @EWayBillNo, @validUpto, @updatedDate, datetime('now', 'localtime'));
+UPDATE OBLELIN_Docket_EWayBill
+SET ValidUpto = datetime(substr(@validUpto, 7, 4) || '-' || substr(@validUpto, 4, 2) || '-' || substr(@validUpto, 1, 2) || ' '
+    || printf('%02d', CAST(substr(@validUpto, 12, 2) AS INTEGER) % 12 + CASE WHEN substr(@validUpto, 21, 2) = 'PM' THEN 12 ELSE 0 END) || substr(@validUpto, 14, 6))
+WHERE DOCKNO = @DOCKNO AND EWayBillNo = @EWayBillNo AND length(@validUpto) = 22;
+UPDATE OBLELIN_EWayBill_Details SET ExpiryDate = @validUpto WHERE EWayBillNo = @EWayBillNo AND length(@validUpto) = 22;
+SELECT 'Done' AS TranXaction;
+GO
+
+-- the bills each extension batch sends: the GSP batch (bkp22), the API batch by Mode (1 in movement, 2 in a
+-- warehouse), the API bills whose validity already ended before today (BackDate), all due API bills (Second),
+-- and the bills of dockets that reached their destination hub (post event)
+CREATE PROCEDURE USP_GETEWAYBILLEXPDATEUPDATE_bkp22
+AS
+SELECT EWayBillNo, DOCKNO, strftime('%d/%m/%Y', DOCKDT) AS DOCKDT, VehicleNo AS vehicleNo, FromPlace AS fromPlace, FromState AS fromState,
+    TransMode AS transMode, RemainingDistance AS remainingDistance, FromPincode AS fromPincode, ConsignmentStatus AS consignmentStatus,
+    TransitType AS transitType, AddressLine1 AS addressLine1, AddressLine2 AS addressLine2, AddressLine3 AS addressLine3
+FROM OBLELIN_Docket_EWayBill
+WHERE Batch = 'GSP' AND Arrived = 0 AND ValidUpto <= date('now', 'localtime') || ' 23:59:59'
+ORDER BY DOCKNO;
+GO
+
+CREATE PROCEDURE USP_GETEWAYBILLEXPDATEUPDATE_Masterindia @Mode
+AS
+SELECT EWayBillNo, DOCKNO, strftime('%d/%m/%Y', DOCKDT) AS DOCKDT, VehicleNo AS vehicleNo, FromPlace AS fromPlace, FromState AS fromState,
+    TransMode AS transMode, RemainingDistance AS remainingDistance, 'Due' AS Status, FromPincode AS fromPincode, ConsignmentStatus AS consignmentStatus,
+    TransitType AS transitType, AddressLine1 AS addressLine1, AddressLine2 AS addressLine2, AddressLine3 AS addressLine3, FromStateCode AS fromStateCode
+FROM OBLELIN_Docket_EWayBill
+WHERE Batch = 'API' AND Arrived = 0 AND ValidUpto <= date('now', 'localtime') || ' 23:59:59'
+    AND ConsignmentStatus = CASE WHEN CAST(@Mode AS INTEGER) = 1 THEN 'M' ELSE 'T' END
+ORDER BY DOCKNO;
+GO
+
+CREATE PROCEDURE USP_GETEWAYBILLEXPDATEUPDATE_Masterindia_BackDate
+AS
+SELECT EWayBillNo, DOCKNO, strftime('%d/%m/%Y', DOCKDT) AS DOCKDT, VehicleNo AS vehicleNo, FromPlace AS fromPlace, FromState AS fromState,
+    TransMode AS transMode, RemainingDistance AS remainingDistance, 'Expired' AS Status, FromPincode AS fromPincode, ConsignmentStatus AS consignmentStatus,
+    TransitType AS transitType, AddressLine1 AS addressLine1, AddressLine2 AS addressLine2, AddressLine3 AS addressLine3
+FROM OBLELIN_Docket_EWayBill
+WHERE Batch = 'API' AND Arrived = 0 AND ValidUpto < date('now', 'localtime')
+ORDER BY DOCKNO;
+GO
+
+CREATE PROCEDURE USP_GETEWAYBILLEXPDATEUPDATE_Masterindia_Second
+AS
+SELECT EWayBillNo, DOCKNO, strftime('%d/%m/%Y', DOCKDT) AS DOCKDT, VehicleNo AS vehicleNo, FromPlace AS fromPlace, FromState AS fromState,
+    TransMode AS transMode, RemainingDistance AS remainingDistance, 'Due' AS Status, FromPincode AS fromPincode, ConsignmentStatus AS consignmentStatus,
+    TransitType AS transitType, AddressLine1 AS addressLine1, AddressLine2 AS addressLine2, AddressLine3 AS addressLine3
+FROM OBLELIN_Docket_EWayBill
+WHERE Batch = 'API' AND Arrived = 0 AND ValidUpto <= date('now', 'localtime') || ' 23:59:59'
+ORDER BY DOCKNO;
+GO
+
+CREATE PROCEDURE USP_GetEwaybillPostEventData
+AS
+SELECT EWayBillNo, DOCKNO, VehicleNo, strftime('%d/%m/%Y', DOCKDT) AS DOCKDT, FromPlace AS fromPlace, TransMode AS Transmode,
+    RemainingDistance AS remainingDistance, ConsignmentStatus AS consignmentStatus, TransitType AS transitType,
+    AddressLine1 AS addressLine1, AddressLine2 AS addressLine2, AddressLine3 AS addressLine3
+FROM OBLELIN_Docket_EWayBill
+WHERE Arrived = 1 AND ValidUpto <= date('now', 'localtime') || ' 23:59:59'
+ORDER BY DOCKNO;
+GO
+
+-- with the e-way bill API off the procedure extends by itself; here it only lists what it would send
+CREATE PROCEDURE USP_EwayBill_Expiry_update_All @Mode
+AS
+SELECT EWayBillNo, DOCKNO FROM OBLELIN_Docket_EWayBill
+WHERE Batch = 'API' AND Arrived = 0 AND ValidUpto <= date('now', 'localtime') || ' 23:59:59'
+    AND ConsignmentStatus = CASE WHEN CAST(@Mode AS INTEGER) = 1 THEN 'M' ELSE 'T' END;
+GO
+
+-- tokens: the e-way bill API session rows, and the providers' access tokens with their GSTIN
+CREATE PROCEDURE USP_GetEwayAPIToken
+AS
+SELECT CodeType, CodeId, CodeDesc FROM Lannedor_Master_General WHERE CodeType = 'EwayAPIToken' ORDER BY CodeId;
+GO
+
+CREATE PROCEDURE USP_GetMasterIndiaWEBAPIToken
+AS
+SELECT CodeDesc, CodeId AS GSTNO FROM Lannedor_Master_General WHERE CodeType = 'EWBProviderToken';
+GO
+
+CREATE PROCEDURE USP_GetMasterIndiaEInvoiceAPIToken
+AS
+SELECT CodeDesc, CodeId AS GSTNO FROM Lannedor_Master_General WHERE CodeType = 'EInvoiceToken';
+GO
+
+-- calls the URL (the ERP's token page answers {gst, token, sekKey}) and keeps the API session it answered
+CREATE PROCEDURE USP_EXEAPIFromSP @URL
+AS
+INSERT INTO OBLELIN_EXEAPIFromSP_Log (URL, Response, EntryDate) VALUES (@URL, http_get(@URL), datetime('now', 'localtime'));
+UPDATE Lannedor_Master_General
+SET CodeDesc = json_extract((SELECT Response FROM OBLELIN_EXEAPIFromSP_Log ORDER BY ID DESC LIMIT 1), '$.' || CodeId)
+WHERE CodeType = 'EwayAPIToken'
+    AND json_valid((SELECT Response FROM OBLELIN_EXEAPIFromSP_Log ORDER BY ID DESC LIMIT 1))
+    AND json_extract((SELECT Response FROM OBLELIN_EXEAPIFromSP_Log ORDER BY ID DESC LIMIT 1), '$.' || CodeId) IS NOT NULL;
+SELECT 'Done' AS TranXaction, Response FROM OBLELIN_EXEAPIFromSP_Log ORDER BY ID DESC LIMIT 1;
+GO
+
+-- import: the e-way bills of dockets not read yet, and the bill as read
+CREATE PROCEDURE GET_EWayBill_DOCUMENT_DETAILS
+AS
+SELECT DISTINCT d.EWayBillNo AS eway_bill_number, '' AS document_number, '' AS document_date
+FROM OBLELIN_Docket_EWayBill d
+WHERE NOT EXISTS (SELECT 1 FROM OBLELIN_EWayBill_Details e WHERE e.EWayBillNo = d.EWayBillNo)
+ORDER BY d.EWayBillNo;
+GO
+
+CREATE PROCEDURE TEMP_GetEwaybil
+AS
+SELECT EWayBillNo AS eway_bill_number FROM OBLELIN_EWayBill_Details WHERE Source = 'TEMP';
+GO
+
+CREATE PROCEDURE INSERT_Generation_EWayBill_DETAILS @EWayBillType, @EWayBillNo, @EWayBillDate, @ExpiryDate, @SupplyType, @SubSupplyType, @DocType, @DocNo, @DocDate,
+    @FromGstin, @FromTrdName, @FromAddr1, @FromAddr2, @FromPlace, @FromPincode, @FromStateCode, @ToPlace, @ToStateCode, @ToPincode, @TotalValue, @CessValue,
+    @TransDocNo, @TransMode, @TransDocDate, @Distance, @VehicleNo, @TotInvValue
+AS
+INSERT OR REPLACE INTO OBLELIN_EWayBill_Details (EWayBillNo, EWayBillType, EWayBillDate, ExpiryDate, SupplyType, SubSupplyType, DocType, DocNo, DocDate, FromGstin,
+    FromTrdName, FromAddr1, FromAddr2, FromPlace, FromPincode, FromStateCode, ToPlace, ToStateCode, ToPincode, TotalValue, CessValue, TransDocNo, TransMode,
+    TransDocDate, Distance, VehicleNo, TotInvValue, Source, EntryDate)
+VALUES (@EWayBillNo, @EWayBillType, @EWayBillDate, @ExpiryDate, @SupplyType, @SubSupplyType, @DocType, @DocNo, @DocDate, @FromGstin, @FromTrdName, @FromAddr1,
+    @FromAddr2, @FromPlace, @FromPincode, @FromStateCode, @ToPlace, @ToStateCode, @ToPincode, CAST(@TotalValue AS REAL), @CessValue, @TransDocNo, @TransMode,
+    @TransDocDate, @Distance, @VehicleNo, CAST(@TotInvValue AS REAL), 'API', datetime('now', 'localtime'));
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Temp_INSERT_EWayBill_DETAILS @EWayBillType, @EWayBillNo, @EWayBillDate, @ExpiryDate, @SupplyType, @SubSupplyType, @DocType, @DocNo, @DocDate,
+    @FromGstin, @FromTrdName, @FromAddr1, @FromAddr2, @FromPlace, @FromPincode, @FromStateCode, @ToPlace, @ToStateCode, @ToPincode, @TotalValue, @CessValue,
+    @TransDocNo, @TransMode, @TransDocDate, @Distance, @VehicleNo, @TotInvValue
+AS
+UPDATE OBLELIN_EWayBill_Details SET EWayBillDate = @EWayBillDate, ExpiryDate = @ExpiryDate, Distance = @Distance, Source = 'API', EntryDate = datetime('now', 'localtime')
+WHERE EWayBillNo = @EWayBillNo;
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Temp_InsertEWayBillError @Error, @EWayBillNo
+AS
+INSERT INTO OBLELIN_EWayBill_ListJsonDetails (Json, Status, URL, Type, EntryDate) VALUES (@Error, '0', @EWayBillNo, 'Temp', datetime('now', 'localtime'));
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Usp_InsertEWayBillListJsonDetails @Json, @Status, @URL, @Type
+AS
+INSERT INTO OBLELIN_EWayBill_ListJsonDetails (Json, Status, URL, Type, EntryDate) VALUES (@Json, @Status, @URL, @Type, datetime('now', 'localtime'));
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Usp_InsertEWayBillListJsonDetails_New @Json, @Status, @URL, @Type
+AS
+INSERT INTO OBLELIN_EWayBill_ListJsonDetails (Json, Status, URL, Type, EntryDate) VALUES (@Json, @Status, @URL, @Type, datetime('now', 'localtime'));
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE Usp_InsertEWayBillListErrorDetails @Json, @Status, @URL, @Type
+AS
+INSERT INTO OBLELIN_EWayBill_ListJsonDetails (Json, Status, URL, Type, EntryDate) VALUES (@Json, @Status, @URL, @Type, datetime('now', 'localtime'));
+SELECT 'Done' AS TranXaction;
+GO
+
+CREATE PROCEDURE INSERT_GP_EWayBill_DETAILS_LOG @EWayBillNo, @EWayBillDate, @Status, @GenGstin, @DocNo, @DocDate, @DelPinCode, @DelState, @DelPlace, @ValidUpto
+AS
+INSERT OR REPLACE INTO OBLELIN_GP_EWayBill_Details (EWayBillNo, EWayBillDate, Status, GenGstin, DocNo, DocDate, DelPinCode, DelState, DelPlace, ValidUpto, EntryDate)
+VALUES (@EWayBillNo, @EWayBillDate, @Status, @GenGstin, @DocNo, @DocDate, @DelPinCode, @DelState, @DelPlace, @ValidUpto, datetime('now', 'localtime'));
+SELECT 'Done' AS TranXaction;
+GO
+
+-- the states (GST codes) the ERP delivers to, with today's date, for the state-wise list
+CREATE PROCEDURE GET_GST_STATE_CODE_FOREWAYBILL
+AS
+SELECT DISTINCT CAST(e.ToStateCode AS INTEGER) AS gstStateCode, strftime('%d/%m/%Y', 'now', 'localtime') AS DateTimes
+FROM OBLELIN_EWayBill_Details e WHERE e.ToStateCode <> '';
+GO
+
+-- imported bills whose validity is not known (kept as 1900)
+CREATE PROCEDURE GEP_EWayBillExpiredDate_1900
+AS
+SELECT e.EWayBillNo, d.DOCKNO FROM OBLELIN_EWayBill_Details e JOIN OBLELIN_Docket_EWayBill d ON d.EWayBillNo = e.EWayBillNo
+WHERE COALESCE(e.ExpiryDate, '') = '' OR e.ExpiryDate LIKE '%1900%';
+GO
+
+CREATE PROCEDURE USP_Update_EWayBillExpiredDate_1900_Dtae @EWayBillNo, @ValidDate, @DOCKNO
+AS
+UPDATE OBLELIN_EWayBill_Details SET ExpiryDate = @ValidDate WHERE EWayBillNo = @EWayBillNo;
+SELECT 'Done' AS TranXaction;
+GO
+
+-- the monitor screens: due API bills per Mode, the error log and the extension log of a docket
+CREATE PROCEDURE USP_EWAYBILL_ExpiryList
+AS
+SELECT CASE ConsignmentStatus WHEN 'M' THEN '1' ELSE '2' END AS Mode, COUNT(*) AS CNT
+FROM OBLELIN_Docket_EWayBill
+WHERE Batch = 'API' AND Arrived = 0 AND ValidUpto <= date('now', 'localtime') || ' 23:59:59'
+GROUP BY CASE ConsignmentStatus WHEN 'M' THEN '1' ELSE '2' END ORDER BY Mode;
+GO
+
+CREATE PROCEDURE USP_EWayBillAuthLog @DockNo
+AS
+SELECT Error, EntryDate, DockNo, RequestJSON FROM OBLELIN_EWayBill_AuthLog WHERE DockNo = @DockNo ORDER BY ID;
+GO
+
+CREATE PROCEDURE USP_ExpiryUpdate_Log @DockNo
+AS
+SELECT Id, EWBNo, DockNo, RequestJSON, ResponseJSON, EntryDate FROM OBLELIN_EWB_ExpiryUpdate_Log WHERE DockNo = @DockNo ORDER BY Id;
+GO
+
+-- e-invoice: the bill with its seller (company) and buyer (customer) and its totals; one item a billed docket
+CREATE PROCEDURE Usp_GetBillDetails_For_EInvoice @BillNo
+AS
+SELECT b.BillNO AS document_number, strftime('%d/%m/%Y', b.BGNDT) AS document_date,
+    s.GSTIN AS S_gstin, s.LegalName AS S_legal_name, s.TradeName AS S_trade_name, s.Address1 AS S_address1, s.Address2 AS S_address2,
+    s.Location AS S_location, s.Pincode AS S_pincode, s.StateCode AS S_state_code, s.Phone AS S_phone_number, s.Email AS S_email,
+    c.GSTIN AS B_gstin, c.CUSTNM AS B_legal_name, c.CUSTNM AS B_trade_name, c.Address1 AS B_address1, c.Address2 AS B_address2,
+    c.City AS B_location, c.Pincode AS B_pincode, c.StateCode AS B_place_of_supply, c.StateCode AS B_state_code, c.Phone AS B_phone_number, c.Email AS B_email,
+    CASE WHEN s.StateCode = c.StateCode THEN t.Tax / 2 ELSE 0 END AS CGSTAmount,
+    CASE WHEN s.StateCode = c.StateCode THEN t.Tax / 2 ELSE 0 END AS SGSTAmount,
+    CASE WHEN s.StateCode = c.StateCode THEN 0 ELSE t.Tax END AS IGSTAmount,
+    0 AS total_cess_value, m.CompanyName AS D_company_name, b.BILLAMT, 0 AS total_cess_value_of_state, 0 AS round_off_amount,
+    0 AS total_invoice_value_additional_currency
+FROM lannedor_BILLMST b
+JOIN OBLELIN_Company_GSTIN s ON s.CompanyCode = b.CompanyCode
+LEFT JOIN LANNEDOR_COMPANY_MASTER m ON m.CompanyCode = b.CompanyCode
+JOIN lannedor_CUSTHDR c ON c.CUSTCD = b.PTMSCD
+JOIN (SELECT BillNo, ROUND(SUM(Amount * GSTRate / 100), 2) AS Tax FROM OBLELIN_BillDet GROUP BY BillNo) t ON t.BillNo = b.BillNO
+WHERE b.BillNO = @BillNo;
+GO
+
+CREATE PROCEDURE Usp_GetBillDetails_For_EInvoice_ItemList @BillNo
+AS
+SELECT CAST(d.SrNo AS TEXT) AS item_serial_number, d.Description AS product_description, 'Y' AS is_service, d.SAC AS hsn_code, d.DOCKNO AS dockno,
+    1 AS quantity, d.Amount AS unit_price, d.Amount AS total_amount, d.Amount AS pre_tax_value, d.Amount AS assessable_value, d.GSTRate AS gst_rate,
+    CASE WHEN s.StateCode = c.StateCode THEN 0 ELSE ROUND(d.Amount * d.GSTRate / 100, 2) END AS igst_amount,
+    CASE WHEN s.StateCode = c.StateCode THEN ROUND(d.Amount * d.GSTRate / 200, 2) ELSE 0 END AS cgst_amount,
+    CASE WHEN s.StateCode = c.StateCode THEN ROUND(d.Amount * d.GSTRate / 200, 2) ELSE 0 END AS sgst_amount,
+    ROUND(d.Amount * (1 + d.GSTRate / 100), 2) AS total_item_value
+FROM OBLELIN_BillDet d
+JOIN lannedor_BILLMST b ON b.BillNO = d.BillNo
+JOIN OBLELIN_Company_GSTIN s ON s.CompanyCode = b.CompanyCode
+JOIN lannedor_CUSTHDR c ON c.CUSTCD = b.PTMSCD
+WHERE d.BillNo = @BillNo
+ORDER BY d.SrNo;
+GO

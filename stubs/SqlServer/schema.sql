@@ -1389,3 +1389,79 @@ CREATE TABLE OBLELIN_LPN_Document (
     CompanyCode NVARCHAR(10),
     EntryDate DATETIME
 );
+
+-- AndroidServices e-way bill and e-invoice (J11-J15)
+-- The e-way bills the ERP carries on its dockets, with what an extension needs: where the goods are now
+-- (place, state, pincode, km still to go), in movement on a vehicle (M) or in a warehouse (T), the validity the ERP
+-- knows, and the batch that extends it (GSP: the older GSP route, API: the e-way bill API); Arrived: reached the
+-- destination hub (the post-event batch).
+CREATE TABLE OBLELIN_Docket_EWayBill (
+    DOCKNO NVARCHAR(20) PRIMARY KEY, DOCKDT DATETIME, EWayBillNo NVARCHAR(20), VehicleNo NVARCHAR(20), TransMode NVARCHAR(5),
+    FromPlace NVARCHAR(50), FromState NVARCHAR(50), FromStateCode INT, FromPincode NVARCHAR(10), RemainingDistance INT,
+    ConsignmentStatus NVARCHAR(1), TransitType NVARCHAR(1), AddressLine1 NVARCHAR(100), AddressLine2 NVARCHAR(100), AddressLine3 NVARCHAR(100),
+    ValidUpto DATETIME, Batch NVARCHAR(10), Arrived BIT
+);
+INSERT INTO OBLELIN_Docket_EWayBill (DOCKNO, DOCKDT, EWayBillNo, VehicleNo, TransMode, FromPlace, FromState, FromStateCode, FromPincode, RemainingDistance, ConsignmentStatus, TransitType, AddressLine1, AddressLine2, AddressLine3, ValidUpto, Batch, Arrived) VALUES
+    ('EWD0101', '2026-12-10 00:00:00', '331000000101', 'DL01GA1001', '1', 'AHMEDABAD', 'GUJARAT', 24, '380001', 455, 'M', '', '', '', '', '2026-12-13 23:59:00', 'GSP', 0),
+    ('EWD0201', '2026-12-10 00:00:00', '331000000201', 'HR55AB2003', '1', 'JAIPUR', 'RAJASTHAN', 8, '302001', 1562, 'M', '', '', '', '', '2026-12-13 23:59:00', 'API', 0),
+    ('EWD0301', '2026-12-10 00:00:00', '331000000301', 'UP16CD3004', '1', 'BHIWANDI', 'MAHARASHTRA', 27, '421302', 120, 'T', 'W', 'GODOWN 7 KALHER', 'BHIWANDI', 'THANE', '2026-12-13 23:59:00', 'API', 0),
+    ('EWD0302', '2026-12-10 00:00:00', '331000000302', 'DL01GA1002', '1', 'JAIPUR', 'RAJASTHAN', 8, '302001', 540, 'T', 'W', 'TRANSPORT NAGAR', 'JAIPUR', 'RAJASTHAN', '2026-12-13 23:59:00', 'API', 0),
+    ('EWD0401', '2026-12-10 00:00:00', '331000000401', 'RJ14XY5005', '1', 'JAIPUR', 'RAJASTHAN', 8, '302001', 1607, 'M', '', '', '', '', '2026-12-19 23:59:00', 'API', 0),
+    ('EWD0701', '2026-12-09 00:00:00', '331000000701', 'DL01GA1002', '1', 'MUMBAI', 'MAHARASHTRA', 27, '400001', 10, 'M', '', '', '', '', '2026-12-13 23:59:00', 'API', 1),
+    ('EWD0711', '2026-12-09 00:00:00', '331000000701', 'DL01GA1002', '1', 'JAIPUR', 'RAJASTHAN', 8, '302001', 300, 'M', '', '', '', '', '2026-12-13 23:59:00', 'API', 0);
+-- e-way bills read from the provider (INSERT_Generation_EWayBill_DETAILS), by number
+CREATE TABLE OBLELIN_EWayBill_Details (
+    EWayBillNo NVARCHAR(20) PRIMARY KEY, EWayBillType NVARCHAR(20), EWayBillDate NVARCHAR(30), ExpiryDate NVARCHAR(30), SupplyType NVARCHAR(20),
+    SubSupplyType NVARCHAR(20), DocType NVARCHAR(10), DocNo NVARCHAR(30), DocDate NVARCHAR(20), FromGstin NVARCHAR(20), FromTrdName NVARCHAR(100),
+    FromAddr1 NVARCHAR(100), FromAddr2 NVARCHAR(100), FromPlace NVARCHAR(50), FromPincode NVARCHAR(10), FromStateCode NVARCHAR(20),
+    ToPlace NVARCHAR(50), ToStateCode NVARCHAR(20), ToPincode NVARCHAR(10), TotalValue DECIMAL(18,2), CessValue NVARCHAR(20),
+    TransDocNo NVARCHAR(30), TransMode NVARCHAR(20), TransDocDate NVARCHAR(20), Distance NVARCHAR(10), VehicleNo NVARCHAR(20),
+    TotInvValue DECIMAL(18,2), Source NVARCHAR(10), EntryDate DATETIME
+);
+-- e-way bills generated against the transporter (INSERT_GP_EWayBill_DETAILS_LOG)
+CREATE TABLE OBLELIN_GP_EWayBill_Details (
+    EWayBillNo NVARCHAR(20) PRIMARY KEY, EWayBillDate NVARCHAR(30), Status NVARCHAR(20), GenGstin NVARCHAR(20), DocNo NVARCHAR(30),
+    DocDate NVARCHAR(20), DelPinCode NVARCHAR(10), DelState NVARCHAR(50), DelPlace NVARCHAR(50), ValidUpto NVARCHAR(30), EntryDate DATETIME
+);
+-- the GSP session keys (GetEWayBillAuthDetails), the newest is used
+CREATE TABLE OBLELIN_EWayBill_AuthDetails (ID INTEGER PRIMARY KEY AUTOINCREMENT, ref_code NVARCHAR(50), plainKey NVARCHAR(100), authtoken NVARCHAR(100), sek NVARCHAR(200), EntryDate DATETIME);
+-- errors and refused requests (Usp_InsertEWayBillAuthLog, _Ver1); Type 0 refused, 3 failed while handling it
+CREATE TABLE OBLELIN_EWayBill_AuthLog (ID INTEGER PRIMARY KEY AUTOINCREMENT, Error NVARCHAR, DockNo NVARCHAR(20), RequestJSON NVARCHAR, Type NVARCHAR(2), EntryDate DATETIME);
+-- every validity extension request with its answer; Type 1 done, 0 refused, 3 failed
+CREATE TABLE OBLELIN_EWB_ExpiryUpdate_Log (Id INTEGER PRIMARY KEY AUTOINCREMENT, EWBNo NVARCHAR(20), DockNo NVARCHAR(20), RequestJSON NVARCHAR, ResponseJSON NVARCHAR, Type NVARCHAR(2), EntryDate DATETIME);
+-- the validity each extension gave (or that a bill read showed)
+CREATE TABLE OBLELIN_EWAYBILL_ExpiredDate_Log (ID INTEGER PRIMARY KEY AUTOINCREMENT, DOCKNO NVARCHAR(20), EWayBillNo NVARCHAR(20), validUpto NVARCHAR(30), updatedDate NVARCHAR(30), EntryDate DATETIME);
+-- provider answers that were not a success (list/read/state-wise calls)
+CREATE TABLE OBLELIN_EWayBill_ListJsonDetails (ID INTEGER PRIMARY KEY AUTOINCREMENT, Json NVARCHAR, Status NVARCHAR(50), URL NVARCHAR, Type NVARCHAR(20), EntryDate DATETIME);
+-- calls USP_EXEAPIFromSP made, with the answer
+CREATE TABLE OBLELIN_EXEAPIFromSP_Log (ID INTEGER PRIMARY KEY AUTOINCREMENT, URL NVARCHAR, Response NVARCHAR, EntryDate DATETIME);
+-- API tokens: the e-way bill API session (gst, token, sekKey), the provider's and the e-invoice provider's access tokens
+INSERT INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc) VALUES ('EwayAPIToken', 'gst', '07AAACJ4321K1Z5');
+INSERT INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc) VALUES ('EwayAPIToken', 'token', 'SEEDTOKENQ7K2M9X4');
+INSERT INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc) VALUES ('EwayAPIToken', 'sekKey', 't5m7GZkN1pV0a8cQ3yXwL2rE9dF6hJ4sB1nU0oKiP+A=');
+INSERT INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc) VALUES ('EWBProviderToken', '07AAACJ4321K1Z5', 'prov-4b1f9c2e7d');
+INSERT INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc) VALUES ('EInvoiceToken', '07AAACJ4321K1Z5', 'einv-8d3a61f0c5');
+-- e-invoice: the company's GST registration (seller), the customer's (buyer), the bill and its lines
+CREATE TABLE OBLELIN_Company_GSTIN (
+    CompanyCode NVARCHAR(10) PRIMARY KEY, GSTIN NVARCHAR(20), LegalName NVARCHAR(100), TradeName NVARCHAR(100), Address1 NVARCHAR(100),
+    Address2 NVARCHAR(100), Location NVARCHAR(50), Pincode NVARCHAR(10), StateCode NVARCHAR(5), Phone NVARCHAR(20), Email NVARCHAR(100)
+);
+INSERT INTO OBLELIN_Company_GSTIN (CompanyCode, GSTIN, LegalName, TradeName, Address1, Address2, Location, Pincode, StateCode, Phone, Email) VALUES
+    ('C001', '07AAACJ4321K1Z5', 'JALLEREL LOGISTICS PRIVATE LIMITED', 'JALLEREL LOGISTICS', '9 RING ROAD', 'LAJPAT NAGAR', 'NEW DELHI', '110024', '07', '01141000000', 'accounts@jallerel.example');
+ALTER TABLE lannedor_CUSTHDR ADD COLUMN GSTIN NVARCHAR(20);
+ALTER TABLE lannedor_CUSTHDR ADD COLUMN Address1 NVARCHAR(100);
+ALTER TABLE lannedor_CUSTHDR ADD COLUMN Address2 NVARCHAR(100);
+ALTER TABLE lannedor_CUSTHDR ADD COLUMN City NVARCHAR(50);
+ALTER TABLE lannedor_CUSTHDR ADD COLUMN Pincode NVARCHAR(10);
+ALTER TABLE lannedor_CUSTHDR ADD COLUMN StateCode NVARCHAR(5);
+ALTER TABLE lannedor_CUSTHDR ADD COLUMN Phone NVARCHAR(20);
+ALTER TABLE lannedor_CUSTHDR ADD COLUMN Email NVARCHAR(100);
+INSERT INTO lannedor_CUSTHDR (CUSTCD, CUSTNM, GSTIN, Address1, Address2, City, Pincode, StateCode, Phone, Email) VALUES
+    ('C3101', 'SEA VIEW TRADERS', '27AAACS2222B1Z3', '22 NARIMAN POINT', 'FREE PRESS HOUSE', 'MUMBAI', '400021', '27', '02222000000', 'accounts@seaview.example');
+ALTER TABLE lannedor_BILLMST ADD COLUMN CompanyCode NVARCHAR(10);
+INSERT INTO lannedor_BILLMST (BillNO, BGNDT, BBRCD, PTMSCD, PTMSNM, BILLAMT, BillStatus, CompanyCode) VALUES
+    ('BL-EINV-0001', '2026-12-11 00:00:00', 'DEL', 'C3101', 'SEA VIEW TRADERS', 30000, 'Bill Generated', 'C001');
+CREATE TABLE OBLELIN_BillDet (BillNo NVARCHAR(20), SrNo INT, DOCKNO NVARCHAR(20), Description NVARCHAR(100), SAC NVARCHAR(10), Amount DECIMAL(18,2), GSTRate DECIMAL(18,2), PRIMARY KEY (BillNo, SrNo));
+INSERT INTO OBLELIN_BillDet (BillNo, SrNo, DOCKNO, Description, SAC, Amount, GSTRate) VALUES
+    ('BL-EINV-0001', 1, 'EWD0101', 'GOODS TRANSPORT SERVICE DOCKET EWD0101', '996511', 18000, 12),
+    ('BL-EINV-0001', 2, 'EWD0201', 'GOODS TRANSPORT SERVICE DOCKET EWD0201', '996511', 12000, 12);
