@@ -464,6 +464,7 @@ static class Program
         }
         var bytes = Encoding.UTF8.GetBytes(reply.ToJsonString());
         ctx.Response.ContentType = "application/json";
+        ctx.Response.KeepAlive = false;
         ctx.Response.ContentLength64 = bytes.Length;
         ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
         ctx.Response.Close();

@@ -2,9 +2,13 @@
 // mode gives every WCF call HttpContext.Current; Mono's WCF does not. This endpoint behaviour,
 // registered in Web.config, sets HttpContext.Current from the request being served (Mono keeps it
 // on OperationContext.Current.RequestContext, property Context, then Source) before the service
-// instance is built and before each operation runs.
+// instance is built and before each operation runs. It also gives operations that return Task<T> the dispatch
+// IIS's WCF gives them (Mono's WCF would serialize the Task itself): the reply carries T, the task's result.
 using System;
 using System.Configuration;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Configuration;
@@ -27,9 +31,43 @@ namespace JalleRel.Hosting
             serviceType = endpointDispatcher.ChannelDispatcher.Host.Description.ServiceType;
             endpointDispatcher.DispatchRuntime.InstanceProvider = this;
             endpointDispatcher.DispatchRuntime.MessageInspectors.Add(this);
+            foreach (OperationDescription op in endpoint.Contract.Operations)
+                if (TaskResult(op) != null)
+                    endpointDispatcher.DispatchRuntime.Operations[op.Name].Invoker = new TaskInvoker(op.SyncMethod);
         }
 
-        public void AddBindingParameters(ServiceEndpoint endpoint, BindingParameterCollection bindingParameters) { }
+        private static Type TaskResult(OperationDescription op)
+        {
+            Type type = op.SyncMethod == null ? null : op.SyncMethod.ReturnType;
+            return type != null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Task<>) ? type.GetGenericArguments()[0] : null;
+        }
+
+        public void AddBindingParameters(ServiceEndpoint endpoint, BindingParameterCollection bindingParameters)
+        {
+            foreach (OperationDescription op in endpoint.Contract.Operations)
+                if (TaskResult(op) != null)
+                    op.Messages[1].Body.ReturnValue.Type = TaskResult(op);
+        }
+
+        // runs the operation on a pool thread (no synchronization context to come back to) and answers its result
+        private class TaskInvoker : IOperationInvoker
+        {
+            private readonly MethodInfo method;
+            public TaskInvoker(MethodInfo method) { this.method = method; }
+            public bool IsSynchronous { get { return true; } }
+            public object[] AllocateInputs() { return new object[method.GetParameters().Length]; }
+
+            public object Invoke(object instance, object[] inputs, out object[] outputs)
+            {
+                outputs = new object[0];
+                Task task = Task.Factory.StartNew(() => (Task)method.Invoke(instance, inputs)).Result;
+                task.Wait();
+                return task.GetType().GetProperty("Result").GetValue(task, null);
+            }
+
+            public IAsyncResult InvokeBegin(object instance, object[] inputs, AsyncCallback callback, object state) { throw new NotSupportedException(); }
+            public object InvokeEnd(object instance, out object[] outputs, IAsyncResult result) { throw new NotSupportedException(); }
+        }
         public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime) { }
         public void Validate(ServiceEndpoint endpoint) { }
 

@@ -3545,12 +3545,12 @@ UPDATE OBLELIN_EWayBill_Details SET ExpiryDate = @ValidDate WHERE EWayBillNo = @
 SELECT 'Done' AS TranXaction;
 GO
 
--- the monitor screens: due API bills per Mode, the error log and the extension log of a docket
+-- the monitor screens: API bills on the way whose validity has run out, per Mode; the error log and the extension log of a docket
 CREATE PROCEDURE USP_EWAYBILL_ExpiryList
 AS
 SELECT CASE ConsignmentStatus WHEN 'M' THEN '1' ELSE '2' END AS Mode, COUNT(*) AS CNT
 FROM OBLELIN_Docket_EWayBill
-WHERE Batch = 'API' AND Arrived = 0 AND ValidUpto <= date('now', 'localtime') || ' 23:59:59'
+WHERE Batch = 'API' AND Arrived = 0 AND ValidUpto < datetime('now', 'localtime')
 GROUP BY CASE ConsignmentStatus WHEN 'M' THEN '1' ELSE '2' END ORDER BY Mode;
 GO
 

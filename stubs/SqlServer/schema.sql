@@ -1401,14 +1401,17 @@ CREATE TABLE OBLELIN_Docket_EWayBill (
     ConsignmentStatus NVARCHAR(1), TransitType NVARCHAR(1), AddressLine1 NVARCHAR(100), AddressLine2 NVARCHAR(100), AddressLine3 NVARCHAR(100),
     ValidUpto DATETIME, Batch NVARCHAR(10), Arrived BIT
 );
+-- validities relative to the day the database is built: due today, ended yesterday, or later
 INSERT INTO OBLELIN_Docket_EWayBill (DOCKNO, DOCKDT, EWayBillNo, VehicleNo, TransMode, FromPlace, FromState, FromStateCode, FromPincode, RemainingDistance, ConsignmentStatus, TransitType, AddressLine1, AddressLine2, AddressLine3, ValidUpto, Batch, Arrived) VALUES
-    ('EWD0101', '2026-12-10 00:00:00', '331000000101', 'DL01GA1001', '1', 'AHMEDABAD', 'GUJARAT', 24, '380001', 455, 'M', '', '', '', '', '2026-12-13 23:59:00', 'GSP', 0),
-    ('EWD0201', '2026-12-10 00:00:00', '331000000201', 'HR55AB2003', '1', 'JAIPUR', 'RAJASTHAN', 8, '302001', 1562, 'M', '', '', '', '', '2026-12-13 23:59:00', 'API', 0),
-    ('EWD0301', '2026-12-10 00:00:00', '331000000301', 'UP16CD3004', '1', 'BHIWANDI', 'MAHARASHTRA', 27, '421302', 120, 'T', 'W', 'GODOWN 7 KALHER', 'BHIWANDI', 'THANE', '2026-12-13 23:59:00', 'API', 0),
-    ('EWD0302', '2026-12-10 00:00:00', '331000000302', 'DL01GA1002', '1', 'JAIPUR', 'RAJASTHAN', 8, '302001', 540, 'T', 'W', 'TRANSPORT NAGAR', 'JAIPUR', 'RAJASTHAN', '2026-12-13 23:59:00', 'API', 0),
-    ('EWD0401', '2026-12-10 00:00:00', '331000000401', 'RJ14XY5005', '1', 'JAIPUR', 'RAJASTHAN', 8, '302001', 1607, 'M', '', '', '', '', '2026-12-19 23:59:00', 'API', 0),
-    ('EWD0701', '2026-12-09 00:00:00', '331000000701', 'DL01GA1002', '1', 'MUMBAI', 'MAHARASHTRA', 27, '400001', 10, 'M', '', '', '', '', '2026-12-13 23:59:00', 'API', 1),
-    ('EWD0711', '2026-12-09 00:00:00', '331000000701', 'DL01GA1002', '1', 'JAIPUR', 'RAJASTHAN', 8, '302001', 300, 'M', '', '', '', '', '2026-12-13 23:59:00', 'API', 0);
+    ('EWD0101', '2026-12-10 00:00:00', '331000000101', 'DL01GA1001', '1', 'AHMEDABAD', 'GUJARAT', 24, '380001', 455, 'M', '', '', '', '', date('now', 'localtime') || ' 23:59:00', 'GSP', 0),
+    ('EWD0201', '2026-12-10 00:00:00', '331000000201', 'HR55AB2003', '1', 'JAIPUR', 'RAJASTHAN', 8, '302001', 1562, 'M', '', '', '', '', date('now', 'localtime') || ' 23:59:00', 'API', 0),
+    ('EWD0301', '2026-12-10 00:00:00', '331000000301', 'UP16CD3004', '1', 'BHIWANDI', 'MAHARASHTRA', 27, '421302', 120, 'T', 'W', 'GODOWN 7 KALHER', 'BHIWANDI', 'THANE', date('now', 'localtime') || ' 23:59:00', 'API', 0),
+    ('EWD0302', '2026-12-10 00:00:00', '331000000302', 'DL01GA1002', '1', 'JAIPUR', 'RAJASTHAN', 8, '302001', 540, 'T', 'W', 'TRANSPORT NAGAR', 'JAIPUR', 'RAJASTHAN', date('now', 'localtime') || ' 23:59:00', 'API', 0),
+    ('EWD0401', '2026-12-10 00:00:00', '331000000401', 'RJ14XY5005', '1', 'JAIPUR', 'RAJASTHAN', 8, '302001', 1607, 'M', '', '', '', '', date('now', 'localtime', '+6 days') || ' 23:59:00', 'API', 0),
+    ('EWD0501', '2026-12-11 00:00:00', '331000000501', 'DL01GA1001', '1', 'BHIWANDI', 'MAHARASHTRA', 27, '421302', 20, 'M', '', '', '', '', date('now', 'localtime') || ' 23:59:00', 'API', 1),
+    ('EWD0701', '2026-12-09 00:00:00', '331000000701', 'DL01GA1002', '1', 'MUMBAI', 'MAHARASHTRA', 27, '400001', 10, 'M', '', '', '', '', date('now', 'localtime') || ' 23:59:00', 'API', 1),
+    ('EWD0711', '2026-12-09 00:00:00', '331000000701', 'DL01GA1002', '1', 'JAIPUR', 'RAJASTHAN', 8, '302001', 300, 'M', '', '', '', '', date('now', 'localtime', '-1 day') || ' 23:59:00', 'API', 0),
+    ('EWD0712', '2026-12-09 00:00:00', '331000000701', 'DL01GA1002', '1', 'JAIPUR', 'RAJASTHAN', 8, '302001', 300, 'T', 'W', 'TRANSPORT NAGAR', 'JAIPUR', 'RAJASTHAN', date('now', 'localtime', '-1 day') || ' 23:59:00', 'API', 0);
 -- e-way bills read from the provider (INSERT_Generation_EWayBill_DETAILS), by number
 CREATE TABLE OBLELIN_EWayBill_Details (
     EWayBillNo NVARCHAR(20) PRIMARY KEY, EWayBillType NVARCHAR(20), EWayBillDate NVARCHAR(30), ExpiryDate NVARCHAR(30), SupplyType NVARCHAR(20),
