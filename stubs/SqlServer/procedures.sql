@@ -3592,7 +3592,7 @@ SELECT CAST(d.SrNo AS TEXT) AS item_serial_number, d.Description AS product_desc
     CASE WHEN s.StateCode = c.StateCode THEN 0 ELSE ROUND(d.Amount * d.GSTRate / 100, 2) END AS igst_amount,
     CASE WHEN s.StateCode = c.StateCode THEN ROUND(d.Amount * d.GSTRate / 200, 2) ELSE 0 END AS cgst_amount,
     CASE WHEN s.StateCode = c.StateCode THEN ROUND(d.Amount * d.GSTRate / 200, 2) ELSE 0 END AS sgst_amount,
-    ROUND(d.Amount * (1 + d.GSTRate / 100), 2) AS total_item_value
+    ROUND(d.Amount * (1 + d.GSTRate / 100.0), 2) AS total_item_value
 FROM OBLELIN_BillDet d
 JOIN lannedor_BILLMST b ON b.BillNO = d.BillNo
 JOIN OBLELIN_Company_GSTIN s ON s.CompanyCode = b.CompanyCode
