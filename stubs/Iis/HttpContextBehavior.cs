@@ -4,9 +4,14 @@
 // on OperationContext.Current.RequestContext, property Context, then Source) before the service
 // instance is built and before each operation runs. It also gives operations that return Task<T> the dispatch
 // IIS's WCF gives them (Mono's WCF would serialize the Task itself): the reply carries T, the task's result.
+// On the REST endpoint it writes the replies Mono's WCF cannot write without killing the host: the empty
+// reply of a void operation, and a fault (sent as a JSON error with status 500, as the web encoder can't).
 using System;
 using System.Configuration;
 using System.Linq;
+using System.Net;
+using System.Text;
+using System.Xml;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.ServiceModel;
@@ -18,9 +23,10 @@ using System.Web;
 
 namespace JalleRel.Hosting
 {
-    public class HttpContextBehavior : BehaviorExtensionElement, IEndpointBehavior, IDispatchMessageInspector, IInstanceProvider
+    public class HttpContextBehavior : BehaviorExtensionElement, IEndpointBehavior, IDispatchMessageInspector, IInstanceProvider, IErrorHandler
     {
         private Type serviceType;
+        private bool web;
 
         public override Type BehaviorType { get { return typeof(HttpContextBehavior); } }
 
@@ -31,6 +37,9 @@ namespace JalleRel.Hosting
             serviceType = endpointDispatcher.ChannelDispatcher.Host.Description.ServiceType;
             endpointDispatcher.DispatchRuntime.InstanceProvider = this;
             endpointDispatcher.DispatchRuntime.MessageInspectors.Add(this);
+            web = endpoint.Binding is WebHttpBinding;
+            if (web)
+                endpointDispatcher.ChannelDispatcher.ErrorHandlers.Add(this);
             foreach (OperationDescription op in endpoint.Contract.Operations)
                 if (TaskResult(op) != null)
                     endpointDispatcher.DispatchRuntime.Operations[op.Name].Invoker = new TaskInvoker(op.SyncMethod);
@@ -91,7 +100,41 @@ namespace JalleRel.Hosting
             return null;
         }
 
-        public void BeforeSendReply(ref Message reply, object correlationState) { }
+        public void BeforeSendReply(ref Message reply, object correlationState)
+        {
+            if (web && reply != null && reply.IsEmpty)
+                reply = Raw(reply.Version, " ", HttpStatusCode.OK);
+        }
+
+        public bool HandleError(Exception error) { return true; }
+
+        public void ProvideFault(Exception error, MessageVersion version, ref Message fault)
+        {
+            fault = Raw(version, Newtonsoft.Json.JsonConvert.SerializeObject(new { Message = error.Message }), HttpStatusCode.InternalServerError);
+        }
+
+        // a reply whose body is the given text as is (Mono writes no reply of zero bytes)
+        private static Message Raw(MessageVersion version, string text, HttpStatusCode status)
+        {
+            Message message = Message.CreateMessage(version, null, new RawBody(Encoding.UTF8.GetBytes(text)));
+            message.Properties.Add(WebBodyFormatMessageProperty.Name, new WebBodyFormatMessageProperty(WebContentFormat.Raw));
+            var http = new HttpResponseMessageProperty { StatusCode = status };
+            http.Headers[HttpResponseHeader.ContentType] = "application/json; charset=utf-8";
+            message.Properties.Add(HttpResponseMessageProperty.Name, http);
+            return message;
+        }
+
+        private class RawBody : BodyWriter
+        {
+            private readonly byte[] bytes;
+            public RawBody(byte[] bytes) : base(true) { this.bytes = bytes; }
+            protected override void OnWriteBodyContents(XmlDictionaryWriter writer)
+            {
+                writer.WriteStartElement("Binary");
+                writer.WriteBase64(bytes, 0, bytes.Length);
+                writer.WriteEndElement();
+            }
+        }
 
         public object GetInstance(InstanceContext instanceContext, Message message)
         {
