@@ -3701,11 +3701,11 @@ GO
 -- J10 route expenses (Flag 'U' updates row ID, else adds), fuel norms and the average diesel rate of a route
 CREATE PROCEDURE USP_TripRouteExp_InsUp @ID, @RutExpCD, @RutCD, @Blank1, @VT, @FEC, @STDRate, @Flag, @Username, @Blank2
 AS
-UPDATE LANNEDOR_TRIP_ROUTE_EXP SET RutExpCD = @RutExpCD, RutCD = @RutCD, VT = @VT, FEC = @FEC, STDRate = CAST(@STDRate AS REAL), UpdateBy = @Username
-WHERE ID = CAST(@ID AS INT) AND @Flag = 'U';
-INSERT INTO LANNEDOR_TRIP_ROUTE_EXP (RutExpCD, RutCD, VT, FEC, STDRate, EntryBy)
-SELECT @RutExpCD, @RutCD, @VT, @FEC, CAST(@STDRate AS REAL), @Username WHERE COALESCE(@Flag, '') <> 'U';
-SELECT 'Done' AS TranXaction;
+INSERT INTO LANNEDOR_TRIP_ROUTE_EXP (ID, RutExpCD, RutCD, VT, FEC, STDRate, EntryBy)
+SELECT CASE WHEN @Flag = 'U' THEN CAST(@ID AS INT) END, @RutExpCD, @RutCD, @VT, @FEC, CAST(@STDRate AS REAL), @Username
+WHERE COALESCE(@Flag, '') <> 'U' OR EXISTS (SELECT 1 FROM LANNEDOR_TRIP_ROUTE_EXP WHERE ID = CAST(@ID AS INT))
+ON CONFLICT (ID) DO UPDATE SET RutExpCD = excluded.RutExpCD, RutCD = excluded.RutCD, VT = excluded.VT, FEC = excluded.FEC, STDRate = excluded.STDRate, UpdateBy = @Username;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Route expense not found' END AS TranXaction;
 GO
 
 CREATE PROCEDURE usp_TRIPROUTEEXP_VIEW @Id, @RutCD
@@ -3736,11 +3736,11 @@ GO
 
 CREATE PROCEDURE USP_TripRouteFuelExp_InsUp @ID, @RutExpCD, @RutCD, @VT, @KMPL, @Flag, @Username
 AS
-UPDATE LANNEDOR_TRIP_ROUTE_FUEL_EXP SET RutExpCD = @RutExpCD, RutCD = @RutCD, VT = @VT, KMPL = CAST(@KMPL AS REAL), UpdateBy = @Username
-WHERE ID = CAST(@ID AS INT) AND @Flag = 'U';
-INSERT INTO LANNEDOR_TRIP_ROUTE_FUEL_EXP (RutExpCD, RutCD, VT, KMPL, EntryBy)
-SELECT @RutExpCD, @RutCD, @VT, CAST(@KMPL AS REAL), @Username WHERE COALESCE(@Flag, '') <> 'U';
-SELECT 'Done' AS TranXaction;
+INSERT INTO LANNEDOR_TRIP_ROUTE_FUEL_EXP (ID, RutExpCD, RutCD, VT, KMPL, EntryBy)
+SELECT CASE WHEN @Flag = 'U' THEN CAST(@ID AS INT) END, @RutExpCD, @RutCD, @VT, CAST(@KMPL AS REAL), @Username
+WHERE COALESCE(@Flag, '') <> 'U' OR EXISTS (SELECT 1 FROM LANNEDOR_TRIP_ROUTE_FUEL_EXP WHERE ID = CAST(@ID AS INT))
+ON CONFLICT (ID) DO UPDATE SET RutExpCD = excluded.RutExpCD, RutCD = excluded.RutCD, VT = excluded.VT, KMPL = excluded.KMPL, UpdateBy = @Username;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Fuel norm not found' END AS TranXaction;
 GO
 
 CREATE PROCEDURE usp_TRIPROUTEFuelEXP_VIEW @Id, @RutCD
@@ -3912,19 +3912,16 @@ GO
 
 CREATE PROCEDURE usp_LANNEDOR_FLEET_DOCUMENT_DET_Insert_NewPortal @RENEWAL_AUTU_NAME, @DOCUMENT_NO, @START_DT, @EXPRITY_DT, @REMINDER_IN_DAYS, @APPLICABLE_STATE, @DOCU_COST, @REMARKS, @FILENAME, @BaseUserName, @ENTER_BY, @vehicleno, @Flag, @DOCU_TYPE_ID, @DOCU_ID
 AS
-UPDATE LANNEDOR_FLEET_DOCUMENT_DET SET RENEWAL_AUTU_NAME = @RENEWAL_AUTU_NAME, DOCUMENT_NO = @DOCUMENT_NO,
-    START_DT = CASE WHEN @START_DT LIKE '__/__/____%' THEN substr(@START_DT, 7, 4) || '-' || substr(@START_DT, 1, 2) || '-' || substr(@START_DT, 4, 2) || substr(@START_DT, 11) ELSE @START_DT END,
-    EXPRITY_DT = CASE WHEN @EXPRITY_DT LIKE '__/__/____%' THEN substr(@EXPRITY_DT, 7, 4) || '-' || substr(@EXPRITY_DT, 1, 2) || '-' || substr(@EXPRITY_DT, 4, 2) || substr(@EXPRITY_DT, 11) ELSE @EXPRITY_DT END,
-    REMINDER_IN_DAYS = CAST(@REMINDER_IN_DAYS AS REAL), APPLICABLE_STATE = @APPLICABLE_STATE, DOCU_COST = @DOCU_COST, REMARKS = @REMARKS, FILENAME = @FILENAME,
-    ENTER_BY = @ENTER_BY, VEH_INTERNAL_NO = CAST(@vehicleno AS INT), DOCU_TYPE_ID = CAST(@DOCU_TYPE_ID AS INT)
-WHERE @Flag = 'U' AND DOCU_ID = CAST(@DOCU_ID AS INT);
-INSERT INTO LANNEDOR_FLEET_DOCUMENT_DET (VEH_INTERNAL_NO, DOCU_TYPE_ID, RENEWAL_AUTU_NAME, DOCUMENT_NO, START_DT, EXPRITY_DT, REMINDER_IN_DAYS, APPLICABLE_STATE, DOCU_COST, REMARKS, FILENAME, ENTER_BY, EntryBy, EntryDt)
-SELECT CAST(@vehicleno AS INT), CAST(@DOCU_TYPE_ID AS INT), @RENEWAL_AUTU_NAME, @DOCUMENT_NO,
+INSERT INTO LANNEDOR_FLEET_DOCUMENT_DET (DOCU_ID, VEH_INTERNAL_NO, DOCU_TYPE_ID, RENEWAL_AUTU_NAME, DOCUMENT_NO, START_DT, EXPRITY_DT, REMINDER_IN_DAYS, APPLICABLE_STATE, DOCU_COST, REMARKS, FILENAME, ENTER_BY, EntryBy, EntryDt)
+SELECT CASE WHEN @Flag = 'U' THEN CAST(@DOCU_ID AS INT) END, CAST(@vehicleno AS INT), CAST(@DOCU_TYPE_ID AS INT), @RENEWAL_AUTU_NAME, @DOCUMENT_NO,
     CASE WHEN @START_DT LIKE '__/__/____%' THEN substr(@START_DT, 7, 4) || '-' || substr(@START_DT, 1, 2) || '-' || substr(@START_DT, 4, 2) || substr(@START_DT, 11) ELSE @START_DT END,
     CASE WHEN @EXPRITY_DT LIKE '__/__/____%' THEN substr(@EXPRITY_DT, 7, 4) || '-' || substr(@EXPRITY_DT, 1, 2) || '-' || substr(@EXPRITY_DT, 4, 2) || substr(@EXPRITY_DT, 11) ELSE @EXPRITY_DT END,
     CAST(@REMINDER_IN_DAYS AS REAL), @APPLICABLE_STATE, @DOCU_COST, @REMARKS, @FILENAME, @ENTER_BY, @BaseUserName, datetime('now', 'localtime')
-WHERE COALESCE(@Flag, '') <> 'U';
-SELECT 'Done' AS TranXaction;
+WHERE COALESCE(@Flag, '') <> 'U' OR EXISTS (SELECT 1 FROM LANNEDOR_FLEET_DOCUMENT_DET WHERE DOCU_ID = CAST(@DOCU_ID AS INT))
+ON CONFLICT (DOCU_ID) DO UPDATE SET VEH_INTERNAL_NO = excluded.VEH_INTERNAL_NO, DOCU_TYPE_ID = excluded.DOCU_TYPE_ID, RENEWAL_AUTU_NAME = excluded.RENEWAL_AUTU_NAME,
+    DOCUMENT_NO = excluded.DOCUMENT_NO, START_DT = excluded.START_DT, EXPRITY_DT = excluded.EXPRITY_DT, REMINDER_IN_DAYS = excluded.REMINDER_IN_DAYS,
+    APPLICABLE_STATE = excluded.APPLICABLE_STATE, DOCU_COST = excluded.DOCU_COST, REMARKS = excluded.REMARKS, FILENAME = excluded.FILENAME, ENTER_BY = excluded.ENTER_BY;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Document not found' END AS TranXaction;
 GO
 
 CREATE PROCEDURE USP_VEHICLE_WISE_DOC_bkp @VEHNO, @TypeId
@@ -4264,6 +4261,208 @@ AS
 INSERT OR IGNORE INTO FLEET_DOCUMENT_COUNTER (Series, LastNo) VALUES (@Document || '/' || @LocCode || '/' || @FinYear, 0);
 UPDATE FLEET_DOCUMENT_COUNTER SET LastNo = LastNo + 1 WHERE Series = @Document || '/' || @LocCode || '/' || @FinYear;
 SELECT @Document || '/' || @LocCode || '/' || @FinYear || '/' || printf('%06d', LastNo) AS DocumentCode FROM FLEET_DOCUMENT_COUNTER WHERE Series = @Document || '/' || @LocCode || '/' || @FinYear;
+GO
+
+-- J2 trip-sheet close reads: the issue slip and the advances of a trip sheet (ADate dd/mm/yyyy)
+CREATE PROCEDURE USP_Get_IssueslipData @TripSheetNo
+AS
+SELECT * FROM vw_TripSheetClose_Newportal WHERE VSlipNo = @TripSheetNo;
+GO
+
+CREATE PROCEDURE USP_VehicleAdvance @TripSheetNo
+AS
+SELECT strftime('%d/%m/%Y', AdvDate) AS ADate, TripSheetNo, AdvDate, adv_acccode, AdvAmt, EntryDt FROM LANNEDOR_TRIPSHEET_ADVEXP WHERE TripSheetNo = @TripSheetNo ORDER BY EntryDt;
+GO
+
+-- J4 the fuel (SLIPTYPE 1) and oil (SLIPTYPE 2) slips of a trip sheet; the fuel query: slips by trip sheet, entry date, branch and company
+CREATE PROCEDURE USP_Get_FuelSlipData @NO, @Blank1, @Blank2
+AS
+SELECT f.SRNO, f.TRIPSHEETNO, f.FUELSLIPNO, f.FUELVENDOR, v.VENDORNAME, f.QUANTITYINLITER, f.RATE, f.AMOUNT, f.VEHICLENO, f.BILLNO, f.ENTRYDT
+FROM LANNEDOR_FLEET_TRIPSHEET_FUEL_SLIPNO f LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = f.FUELVENDOR
+WHERE f.TRIPSHEETNO = @NO AND f.SLIPTYPE = 1 AND f.CANCELDT IS NULL ORDER BY f.SRNO;
+GO
+
+CREATE PROCEDURE USP_Get_Oil_SlipData @NO, @Blank1, @Blank2
+AS
+SELECT f.SRNO, f.TRIPSHEETNO, f.FUELSLIPNO, f.FUELVENDOR, v.VENDORNAME, f.QUANTITYINLITER, f.RATE, f.AMOUNT, f.VEHICLENO, f.BILLNO, f.ENTRYDT
+FROM LANNEDOR_FLEET_TRIPSHEET_FUEL_SLIPNO f LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = f.FUELVENDOR
+WHERE f.TRIPSHEETNO = @NO AND f.SLIPTYPE = 2 AND f.CANCELDT IS NULL ORDER BY f.SRNO;
+GO
+
+CREATE PROCEDURE USP_FLEET_THC_FUEL_QUERY @THCNO, @FromDate, @ToDate, @BaseLocationCode, @BaseCompanyCode
+AS
+SELECT f.SRNO, f.TRIPSHEETNO, f.SLIPTYPE, f.FUELSLIPNO, f.FUELVENDOR, v.VENDORNAME, f.QUANTITYINLITER, f.RATE, f.AMOUNT, f.VEHICLENO, f.BILLNO, f.ENTRYDT
+FROM LANNEDOR_FLEET_TRIPSHEET_FUEL_SLIPNO f LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = f.FUELVENDOR
+WHERE f.CANCELDT IS NULL AND (COALESCE(@THCNO, '') = '' OR f.TRIPSHEETNO = @THCNO)
+  AND (COALESCE(@BaseLocationCode, '') IN ('', 'ALL') OR f.BRCD = @BaseLocationCode) AND (COALESCE(@BaseCompanyCode, '') = '' OR f.COMPANYCODE = @BaseCompanyCode)
+  AND (COALESCE(@FromDate, '') = '' OR date(f.ENTRYDT) >= date(@FromDate)) AND (COALESCE(@ToDate, '') = '' OR date(f.ENTRYDT) <= date(@ToDate))
+ORDER BY f.SRNO;
+GO
+
+-- J6 job-order look-ups over the fleet masters (work groups of an asset type, task types, a group's tasks, SKUs, spare parts),
+-- the vendors serving a branch, vehicles, the job sheet summary, the number checks and the service centre change of an open job order
+CREATE PROCEDURE usp_Job_AllWorkGroupList_NewPortal @Type
+AS
+SELECT w.W_GRPCD, w.W_GRPDESC, w.ENTRY_BY, trim(w.Asset_Type) AS Asset_Type, g.CodeDesc AS Asset_Type_desc, w.ACTIVE_FLAG
+FROM LANNEDOR_FLEET_WORKGROUPMST w LEFT JOIN lannedor_master_General g ON g.CodeType = 'VEHASSTYP' AND g.CodeId = trim(w.Asset_Type)
+WHERE w.ACTIVE_FLAG = 'Y' AND (COALESCE(@Type, '') IN ('', 'All') OR trim(w.Asset_Type) = @Type) ORDER BY w.W_GRPDESC;
+GO
+
+CREATE PROCEDURE USP_Get_TaskTypeList
+AS
+SELECT t.TaskTypeID, t.TaskType, t.AccCode, (SELECT a.Acccode || ' :' || a.Accdesc FROM lannedor_acctinfo a WHERE a.Acccategory = 'EXPENSE' AND a.Company_Acccode = t.AccCode) AS AccDesc,
+    t.ActiveFlag, t.EntryBy, t.EntryDt
+FROM LANNEDOR_FLEET_TASKTYPEMST t WHERE t.ActiveFlag = 'Y' ORDER BY t.TaskType;
+GO
+
+CREATE PROCEDURE usp_Job_TaskList_NewPortal @GRPCD, @TASKCD
+AS
+SELECT g.W_GRPCD, g.TASKCD, g.TASKDESC, g.LABOUR_HRS, g.ACTIVE_FLAG, g.TASKTYP, t.TaskType AS TASKTYPDesc
+FROM LANNEDOR_FLEET_GENERALTASKMST g LEFT JOIN LANNEDOR_FLEET_TASKTYPEMST t ON t.TaskTypeID = CAST(g.TASKTYP AS INT)
+WHERE g.W_GRPCD = CAST(@GRPCD AS INT) AND g.ACTIVE_FLAG = 'Y' AND (COALESCE(@TASKCD, '') IN ('', '0') OR g.TASKCD = CAST(@TASKCD AS INT))
+ORDER BY g.TASKCD;
+GO
+
+CREATE PROCEDURE usp_Job_AllWorkGroupList_SKU
+AS
+SELECT SKU_ID, MatCat_Id, SKU_Desc, Mfg_Desc, SKU_Type, SKU_Size, UOM_ID, SKU_UOM, Sku_Prefix, SKU_Remark, ActiveFlag, SKU_UDF1, SKU_UDF2, SKU_UDF3, SKU_UDF4, SKU_UDF5
+FROM Lannedor_PO_SKU_Master WHERE ActiveFlag = 'Y' ORDER BY SKU_Desc;
+GO
+
+CREATE PROCEDURE USP_Get_SpareParthdrList @W_GRPDC
+AS
+SELECT Part_Id, Part_Type, Part_Category, Selling_Price, Avg_Cost, Description, Unit_Of_Inventory, Reorder_Point, Reorder_Qty, ExpDt, ExpKms, W_GRPDC, SKU_GRPDC, TaskTypeId
+FROM LANNEDOR_FLEET_SPAREPARTHDR WHERE COALESCE(@W_GRPDC, '') = '' OR W_GRPDC = CAST(@W_GRPDC AS INT) ORDER BY Part_Id;
+GO
+
+-- Type: the part type ('' or 'All': every part); Part_Id '0': every part of it
+CREATE PROCEDURE USP_FLEET_Job_SparePart_NewPortal @Type, @Part_Id
+AS
+SELECT Part_Id, Part_Type, Part_Category, Description, Unit_Of_Inventory, Avg_Cost, Selling_Price, W_GRPDC FROM LANNEDOR_FLEET_SPAREPARTHDR
+WHERE (COALESCE(@Type, '') IN ('', 'All') OR Part_Type = @Type) AND (COALESCE(@Part_Id, '') IN ('', '0') OR Part_Id = @Part_Id) ORDER BY Part_Id;
+GO
+
+CREATE PROCEDURE USP_Get_VendorList @BaseLocation
+AS
+SELECT DISTINCT h.VENDORCODE, h.VENDORNAME FROM lannedor_VENDOR_HDR h JOIN lannedor_VENDOR_det d ON d.VENDORCODE = h.VENDORCODE
+WHERE COALESCE(h.ActiveFlag, 'Y') = 'Y' AND ',' || d.VENDORBRCD || ',' LIKE '%,' || @BaseLocation || ',%' ORDER BY h.VENDORNAME;
+GO
+
+CREATE PROCEDURE USP_Get_VehicleWithStatus @searchTerm
+AS
+SELECT VEH_INTERNAL_NO, VEHNO, TyreSize, Tyre_Attached, Current_KM_Read, ACTIVEFLAG FROM lannedor_VEHICLE_HDR
+WHERE VEHNO LIKE '%' || COALESCE(@searchTerm, '') || '%' ORDER BY VEHNO;
+GO
+
+CREATE PROCEDURE USP_Get_VehicleDetails @Vehicle_NO
+AS
+SELECT VEH_INTERNAL_NO, VEHNO, Vendor_Type, ControlBranch, TyreSize, Current_KM_Read FROM lannedor_VEHICLE_HDR WHERE VEHNO = trim(@Vehicle_NO) AND ACTIVEFLAG = 'Y';
+GO
+
+CREATE PROCEDURE USP_JOBSHEET_SUMMARY @NO
+AS
+SELECT h.JOB_ORDER_NO, h.JOB_ORDER_DT, h.VEHNO, h.JOB_CARD_TYPE, h.ORDER_STATUS, h.KM_READING, h.CLOSE_KM,
+    (SELECT COALESCE(SUM(EST_COST), 0) FROM LANNEDOR_FLEET_PM_JOBORDER_DET d WHERE d.JOB_ORDER_NO = h.JOB_ORDER_NO) AS LABOUR_EST_COST,
+    (SELECT COALESCE(SUM(ACT_COST), 0) FROM LANNEDOR_FLEET_PM_JOBORDER_DET d WHERE d.JOB_ORDER_NO = h.JOB_ORDER_NO) AS LABOUR_ACT_COST,
+    (SELECT COALESCE(SUM(EST_COST), 0) FROM LANNEDOR_FLEET_PM_JOBORDER_SPARE_EST_DET s WHERE s.JOB_ORDER_NO = h.JOB_ORDER_NO) AS SPARE_EST_COST,
+    (SELECT COALESCE(SUM(ACT_COST), 0) FROM LANNEDOR_FLEET_PM_JOBORDER_SPARE_EST_DET s WHERE s.JOB_ORDER_NO = h.JOB_ORDER_NO) AS SPARE_ACT_COST,
+    (SELECT COALESCE(SUM(Adv_Amt), 0) FROM OBLELIN_Job_Order_AdvanceEntry a WHERE a.JOB_ORDER_NO = h.JOB_ORDER_NO) AS ADVANCE_AMT
+FROM LANNEDOR_FLEET_PM_JOBORDER_HDR h WHERE h.JOB_ORDER_NO = @NO;
+GO
+
+CREATE PROCEDURE USP_ValidJobOrderNo @NO
+AS
+SELECT COUNT(*) AS Cnt FROM LANNEDOR_FLEET_PM_JOBORDER_HDR WHERE JOB_ORDER_NO = trim(@NO);
+GO
+
+CREATE PROCEDURE USP_Get_JobOrder_NO @No
+AS
+SELECT JOB_ORDER_NO, JOB_ORDER_DT, VEHNO, JOB_CARD_TYPE, ORDER_STATUS, SERVICE_CENTER_TYPE, VENDOR_CODE, WS_LOCCODE, BRCD
+FROM LANNEDOR_FLEET_PM_JOBORDER_HDR WHERE JOB_ORDER_NO = trim(@No) AND ORDER_STATUS = 'Open';
+GO
+
+CREATE PROCEDURE USP_Update_ServiceType @No, @SERVICE_CENTER_TYPE, @VENDOR_CODE, @WS_LOCCODE
+AS
+UPDATE LANNEDOR_FLEET_PM_JOBORDER_HDR SET SERVICE_CENTER_TYPE = @SERVICE_CENTER_TYPE, VENDOR_CODE = @VENDOR_CODE, WS_LOCCODE = @WS_LOCCODE
+WHERE JOB_ORDER_NO = @No AND ORDER_STATUS = 'Open';
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Job order is not open' END AS TranXaction, @No AS JOB_ORDER_NO;
+GO
+
+-- J7 open job orders with their estimate (waiting for approval of the generated job order); the approval check: the job order's
+-- actual cost against the amount the user's location level may approve for its service centre type (JS_TYPE, the last amount set);
+-- the login user with his location level; mail recipients: Flag '1' the users at locations of that level, '0' those of the job order's branch
+CREATE PROCEDURE usp_JobOrderGenerateApproveList_NewPortal @JobNo, @FromDate, @ToDate, @JobCardType, @BaseLocationCode, @BaseCompanyCode
+AS
+SELECT h.JOB_ORDER_NO, h.JOB_ORDER_DT, h.VEHNO, h.JOB_CARD_TYPE, h.SERVICE_CENTER_TYPE, h.KM_READING, h.BRCD,
+    COALESCE((SELECT SUM(EST_COST) FROM LANNEDOR_FLEET_PM_JOBORDER_DET d WHERE d.JOB_ORDER_NO = h.JOB_ORDER_NO), 0)
+  + COALESCE((SELECT SUM(EST_COST) FROM LANNEDOR_FLEET_PM_JOBORDER_SPARE_EST_DET s WHERE s.JOB_ORDER_NO = h.JOB_ORDER_NO), 0) AS ESTIMATED_COST
+FROM LANNEDOR_FLEET_PM_JOBORDER_HDR h
+WHERE h.ORDER_STATUS = 'Open' AND (COALESCE(@JobNo, '') = '' OR h.JOB_ORDER_NO = @JobNo)
+  AND (COALESCE(@FromDate, '') = '' OR date(h.JOB_ORDER_DT) >= date(@FromDate)) AND (COALESCE(@ToDate, '') = '' OR date(h.JOB_ORDER_DT) <= date(@ToDate))
+  AND (COALESCE(@JobCardType, '') IN ('', 'All') OR h.JOB_CARD_TYPE = @JobCardType)
+  AND (COALESCE(@BaseLocationCode, '') IN ('', 'ALL') OR h.BRCD = @BaseLocationCode)
+ORDER BY h.JOB_ORDER_NO;
+GO
+
+CREATE PROCEDURE USP_dtCheckAmt @JobNo, @UserName
+AS
+SELECT c.JOB_ORDER_NO, c.ACTUAL_COST, c.LOC_APPROVE_AMT, CASE WHEN c.ACTUAL_COST <= COALESCE(c.LOC_APPROVE_AMT, 0) THEN 'Y' ELSE 'N' END AS CanApprove
+FROM (SELECT h.JOB_ORDER_NO,
+        COALESCE((SELECT SUM(ACT_COST) FROM LANNEDOR_FLEET_PM_JOBORDER_DET d WHERE d.JOB_ORDER_NO = h.JOB_ORDER_NO), 0)
+      + COALESCE((SELECT SUM(ACT_COST) FROM LANNEDOR_FLEET_PM_JOBORDER_SPARE_EST_DET s WHERE s.JOB_ORDER_NO = h.JOB_ORDER_NO), 0) AS ACTUAL_COST,
+        (SELECT a.LOC_APPROVE_AMT FROM Lannedor_Fleet_JS_Approval_Hrchy_Amt a JOIN lannedor_location l ON CAST(a.LOC_HRCHY_CODE AS INT) = l.LOC_LEVEL
+         JOIN LanneDor_Master_Users u ON u.BranchCode = l.LocCode WHERE u.UserId = @UserName AND a.JS_TYPE = h.SERVICE_CENTER_TYPE ORDER BY a.ID DESC LIMIT 1) AS LOC_APPROVE_AMT
+      FROM LANNEDOR_FLEET_PM_JOBORDER_HDR h WHERE h.JOB_ORDER_NO = @JobNo) c;
+GO
+
+CREATE PROCEDURE USP_dtLoginUsesDet @UserName
+AS
+SELECT u.UserId, u.Name, u.BranchCode, u.EmailId, l.LOC_LEVEL AS Loc_Level FROM LanneDor_Master_Users u LEFT JOIN lannedor_location l ON l.LocCode = u.BranchCode
+WHERE u.UserId = @UserName;
+GO
+
+CREATE PROCEDURE USP_dtEmails @JobNo, @Loc_Level, @Flag
+AS
+SELECT u.UserId, u.Name, u.EmailId FROM LanneDor_Master_Users u JOIN lannedor_location l ON l.LocCode = u.BranchCode
+JOIN LANNEDOR_FLEET_PM_JOBORDER_HDR h ON h.JOB_ORDER_NO = @JobNo
+WHERE COALESCE(u.EmailId, '') <> '' AND COALESCE(u.ActiveFlag, 'Y') = 'Y'
+  AND CASE WHEN @Flag = '1' THEN l.LOC_LEVEL = CAST(@Loc_Level AS INT) ELSE u.BranchCode = h.BRCD END
+ORDER BY u.UserId;
+GO
+
+-- J11 odometer reasons (general master ODORSN)
+CREATE PROCEDURE USP_TYRE_ODOMETER_REASON
+AS
+SELECT CodeDesc AS Odometer_Reason FROM lannedor_master_General WHERE CodeType = 'ODORSN' AND StatusCode = 'Y' ORDER BY CodeId;
+GO
+
+-- J14 the documents a checklist item can show: the active document types
+CREATE PROCEDURE usp_DocumentNameCode
+AS
+SELECT DOCU_TYPE_ID AS CodeId, DOCU_TYPE AS CodeDesc FROM LANNEDOR_FLEET_DOCU_TYPE_MST WHERE ACTIVE_FLAG = 'Y' ORDER BY DOCU_TYPE;
+GO
+
+-- J16 the states a document applies to, and the documents of every vehicle
+CREATE PROCEDURE USP_DOCMGT_STATE
+AS
+SELECT StateCode AS APPLICABLE_STATE FROM Lannedor_State ORDER BY StateCode;
+GO
+
+CREATE PROCEDURE USP_GetVEHNOALL_LIST
+AS
+SELECT d.DOCU_ID, d.VEH_INTERNAL_NO, v.VEHNO, d.DOCU_TYPE_ID, t.DOCU_TYPE, d.RENEWAL_AUTU_NAME, d.DOCUMENT_NO, d.START_DT, d.EXPRITY_DT, d.REMINDER_IN_DAYS,
+    d.APPLICABLE_STATE, d.DOCU_COST, d.REMARKS, d.FILENAME
+FROM LANNEDOR_FLEET_DOCUMENT_DET d LEFT JOIN lannedor_VEHICLE_HDR v ON v.VEH_INTERNAL_NO = d.VEH_INTERNAL_NO
+LEFT JOIN LANNEDOR_FLEET_DOCU_TYPE_MST t ON t.DOCU_TYPE_ID = d.DOCU_TYPE_ID
+ORDER BY v.VEHNO, d.DOCU_ID;
+GO
+
+-- J18 fitment check: the truck's reading, its fitted tyres and the last fitment time (a new fitment cannot be earlier)
+CREATE PROCEDURE USP_CHEAKFITMENTTIME @TruckNo
+AS
+SELECT v.VEHNO, v.Current_KM_Read, COUNT(t.TYRE_ID) AS Tyres_Fitted, MAX(t.FITMENT_DT) AS Last_Fitment_Dt
+FROM lannedor_VEHICLE_HDR v LEFT JOIN LANNEDOR_FLEET_TYREMST t ON t.VEHNO = v.VEHNO AND t.TYRE_STATUS = 'Fitted'
+WHERE v.VEHNO = @TruckNo GROUP BY v.VEHNO, v.Current_KM_Read;
 GO
 
 -- MasterService (part 2: MasterService.svc.cs, MasterService.2.cs, MasterService.2.svc.cs)

@@ -1533,6 +1533,13 @@ CREATE TABLE IF NOT EXISTS LANNEDOR_VENDORBILL_PAYDET (
 -- document and voucher numbers: the last number given per series
 CREATE TABLE FLEET_DOCUMENT_COUNTER (Series NVARCHAR(100) PRIMARY KEY, LastNo INT);
 
+-- diesel carried forward to a trip sheet; the location hierarchy level (HRCHY: 1 head office, 2 region, 3 branch) that picks the
+-- job-order approval amount and mail recipients; odometer reasons
+CREATE TABLE LANNEDOR_FLEET_VEHICLE_CARRY_FORWARD (Tripsheetno NVARCHAR(30));
+CREATE TABLE lannedor_location (LOC_LEVEL INT);
+UPDATE lannedor_location SET LOC_LEVEL = CASE LocCode WHEN 'HQTR' THEN 1 ELSE 3 END WHERE LOC_LEVEL IS NULL;
+INSERT OR IGNORE INTO lannedor_master_General (CodeType, CodeId, CodeDesc, StatusCode) VALUES ('ODORSN', '1', 'Meter replaced', 'Y'), ('ODORSN', '2', 'Meter fault', 'Y');
+
 -- MasterService (part 2: MasterService.svc.cs, MasterService.2.cs, MasterService.2.svc.cs)
 -- (tables other services or pieces also use are created here only if missing)
 CREATE TABLE OBLELIN_User_EducationalDetails (UserId NVARCHAR(50), Qualification NVARCHAR(100), University NVARCHAR(200), PassingYear NVARCHAR(4));

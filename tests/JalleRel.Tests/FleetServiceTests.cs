@@ -11,6 +11,7 @@ namespace JalleRel.Tests
     public class FleetServiceTests
     {
         private readonly IFleetService fleet = Service.Soap<IFleetService>("FleetService");
+        private readonly IMasterService master = Service.Soap<IMasterService>("MasterService");
         private const string None = "<DocumentElement />";
 
         private int SaveDriver(string name, int id = 0, string mobile = "9800000001")
@@ -75,6 +76,11 @@ namespace JalleRel.Tests
             Assert.Equal(name, trip.DriverName);
             Assert.Equal("Open", trip.Status);
             Assert.Equal(5000m, fleet.DetailsForTrpAdvExp(slip).Single().AdvAmt);
+            Assert.Equal(name, fleet.Get_IssueslipData(slip).Single().DriverName);
+            Assert.Equal("MH04FL0001", fleet.Get_DriverDetail(slip).Single().vehno);
+            var advance = fleet.Get_VehicleAdvanceData(slip).Single();
+            Assert.Equal(5000m, advance.AdvAmt);
+            Assert.Equal(advance.AdvDate.ToString("dd/MM/yyyy"), advance.ADate);
             Assert.Null(fleet.DetailsFromId("NO-SUCH"));
         }
 
@@ -117,6 +123,11 @@ namespace JalleRel.Tests
             int srNo = Convert.ToInt32(saved["SRNO"]);
             Assert.Equal("Done", fleet.USP_FLEET_UPDATE_FUELSLIP_DETAILS(slip, "FS-1", "V0477", 60, 92.5m, 5550, "admin", "DEL", "MH04FL0003", srNo).Rows[0]["TranXaction"]);
             Assert.Equal(60m, Convert.ToDecimal(fleet.Usp_Get_Fuel_Edit_Record(srNo).Rows[0]["QUANTITYINLITER"]));
+            fleet.USP_FLEET_INSERT_FUELSLIP_DETAILS(slip, "OS-1", "V0477", 5, 300, 1500, "admin", "DEL", "MH04FL0003", 2, "C001", "2024", "24_25");
+            Assert.Equal(60m, Convert.ToDecimal(fleet.Get_FuelSlipData(slip).Rows.Cast<DataRow>().Single()["QUANTITYINLITER"]));
+            Assert.Equal("OS-1", fleet.Get_Oil_SlipData(slip).Rows.Cast<DataRow>().Single()["FUELSLIPNO"]);
+            Assert.Equal(2, fleet.USP_FLEET_THC_FUEL_QUERY(slip, "", "", "DEL", "C001").Rows.Count);
+            Assert.Empty(fleet.USP_FLEET_THC_FUEL_QUERY(slip, "", "", "BOM", "C001").Rows);
         }
 
         [Fact]
@@ -136,6 +147,11 @@ namespace JalleRel.Tests
         {
             string no = NewJobOrder();
             Assert.StartsWith("JO/DEL/24/", no);
+            Assert.Equal("1", fleet.Get_ValidJobOrderNo(no));
+            Assert.Equal("0", fleet.Get_ValidJobOrderNo("JO/NO-SUCH"));
+            Assert.Equal("Done", fleet.ServiceCentreType_Changes(no, "EXT", "V0502", "DEL").Rows[0]["TranXaction"]);
+            Assert.Equal("V0502", fleet.GetValid_JobOrder_NO(no).Rows[0]["VENDOR_CODE"]);
+            Assert.Equal(3400m, Convert.ToDecimal(fleet.Get_GenerateApproveList(no, "", "", "All", "DEL", "C001").Rows[0]["ESTIMATED_COST"]));
             Assert.Equal("Open", fleet.Get_JOBORDER_HDRList(no).Single().ORDER_STATUS);
             Assert.Equal(2, fleet.Get_JOBORDER_DETList(no).Count);
             Assert.Equal(2000m, fleet.Get_JOBORDER_Advance(no).Single().Adv_Amt);
@@ -146,15 +162,57 @@ namespace JalleRel.Tests
             Assert.Equal(1600m, header.CLOSE_KM);
             Assert.Equal(1200m, fleet.Get_JOBORDER_DETList(no).Single(t => t.TASKCD == "T01").ACT_COST);
             Assert.Equal(2m, fleet.Get_SPARE_EST_DETList(no).Single().ACT_QTY);
+            DataRow summary = fleet.GetVW_JOBSHEET_SUMMARY(no).Rows[0];
+            Assert.Equal(1600m, Convert.ToDecimal(summary["LABOUR_EST_COST"]));
+            Assert.Equal(1200m, Convert.ToDecimal(summary["LABOUR_ACT_COST"]));
+            Assert.Equal(900m, Convert.ToDecimal(summary["SPARE_ACT_COST"]));
+            Assert.Empty(fleet.GetValid_JobOrder_NO(no).Rows);
+            Assert.Empty(fleet.Get_GenerateApproveList(no, "", "", "All", "DEL", "C001").Rows);
+            Assert.NotEqual("Done", fleet.ServiceCentreType_Changes(no, "INT", "", "DEL").Rows[0]["TranXaction"]);
             Assert.NotEqual("Done", fleet.CloseJobOrder(no, None, None, None, "admin", "DEL", "2024").Rows[0]["TranXaction"]);
+        }
+
+        [Fact]
+        public void JobOrderLookUpsListTheFleetMasters()
+        {
+            string type = Service.Key("TT "), group = Service.Key("WG "), part = Service.Key("SP");
+            string typeId = Convert.ToString(master.AddEditTaskType(0, type, "4001", true, "admin").Rows[0]["TaskTypeID"]);
+            string grp = Convert.ToString(master.AddEditWorkGroup(0, group, true, "admin", "01").Rows[0]["W_GRPCD"]);
+            master.AddEditGeneralTask(Convert.ToDecimal(grp), 0, "Clutch overhaul", 3m, "true", "admin", typeId);
+            master.AddEditSparePart(new Lannedor_Fleet_spareParthdr { Part_Id = part, Part_Type = "CLUTCH", Description = "Clutch plate", W_GRPDC = int.Parse(grp) }, "A");
+            Assert.Contains(fleet.Get_AllWorkGroupList("01"), g => g.W_GRPDESC == group);
+            Assert.DoesNotContain(fleet.Get_AllWorkGroupList("02"), g => g.W_GRPDESC == group);
+            Assert.Equal("4001 :REPAIRS", fleet.Get_TaskTypeList().Single(t => t.TaskType == type).AccDesc);
+            var task = fleet.Get_TaskDescriptionList(grp).Single();
+            Assert.Equal("Clutch overhaul", task.TASKDESC);
+            Assert.Equal(type, task.TASKTYPDesc);
+            Assert.Equal("Clutch plate", fleet.Get_SpareParthdrList(grp).Single().Description);
+            Assert.Contains(fleet.GetSparePart_NO("CLUTCH").Rows.Cast<DataRow>(), r => (string)r["Part_Id"] == part);
+            Assert.Contains(fleet.Get_SKU_MasterList(), s => s.SKU_ID == "SKU00001");
+            Assert.Contains(fleet.Get_Vendor_List("DEL"), v => v.VENDORCODE == "V0502");
+            Assert.DoesNotContain(fleet.Get_Vendor_List("BOM"), v => v.VENDORCODE == "V0502");
+            Assert.Equal("02", fleet.GetValid_Vehicle_NO("DL01FL0007").Rows[0]["Vendor_Type"]);
+            Assert.Empty(fleet.GetValid_Vehicle_NO("NO-SUCH").Rows);
+            Assert.Equal(new[] { "DL01FL0007" }, fleet.Get_Vehicles_List("FL0007").Select(v => v.VEHNO));
         }
 
         [Fact]
         public void ClosedJobOrderAwaitsApprovalAndAnOpenOneIsCancelled()
         {
-            string closed = NewJobOrder(), open = NewJobOrder();
+            string closed = NewJobOrder(), open = NewJobOrder(), centre = Service.Key("JS");
+            fleet.ServiceCentreType_Changes(closed, centre, "", "DEL");
             fleet.CloseJobOrder(closed, None, "<T><D><TASKCD>T01</TASKCD><ACT_COST>700</ACT_COST></D></T>", None, "admin", "DEL", "2024");
             Assert.Equal(700m, Convert.ToDecimal(fleet.Get_ApproveList(closed, "", "", "All", "DEL", "C001").Rows[0]["ACTUAL_COST"]));
+            // admin works at the head office (level 1), which may approve up to 500 for this service centre type
+            Assert.Equal(1, Convert.ToInt32(fleet.Get_dtLoginUsesDet("admin").Rows[0]["Loc_Level"]));
+            master.AddEditJobsheetApprovedAmountMaster(0, "1", 500m, centre, "admin", 0m);
+            DataRow check = fleet.Get_dtCheckAmt(closed, "admin").Rows[0];
+            Assert.Equal(500m, Convert.ToDecimal(check["LOC_APPROVE_AMT"]));
+            Assert.Equal("N", check["CanApprove"]);
+            Func<DataTable, string[]> mails = t => t.Rows.Cast<DataRow>().Select(r => (string)r["EmailId"]).ToArray();
+            Assert.Contains("ravi.kumar@example.com", mails(fleet.Get_dtEmails(closed, 3)));
+            Assert.DoesNotContain("ravi.kumar@example.com", mails(fleet.Get_dtEmails(closed, 1)));
+            Assert.Contains("ravi.kumar@example.com", mails(fleet.Get_dtEmails_1(closed, 1)));
             Assert.Equal("Done", fleet.JobOrder_Cancel("<J><H><JOB_ORDER_NO>" + open + "</JOB_ORDER_NO></H><H><JOB_ORDER_NO>" + closed + "</JOB_ORDER_NO></H></J>", "admin", "C001", "DEL").Rows[0]["TranXaction"]);
             Assert.Equal("Cancelled", fleet.Get_JOBORDER_HDRList(open).Single().ORDER_STATUS);
             Assert.Equal("Closed", fleet.Get_JOBORDER_HDRList(closed).Single().ORDER_STATUS);
@@ -201,8 +259,15 @@ namespace JalleRel.Tests
             Assert.Equal("Toll Tax", expense.Trip_Exp_Header);
             Assert.Equal(1500m, expense.STDRate);
             Assert.Equal("1", fleet.CheckDuplicateFuelTypeCode(route, "32FT", "F"));
+            Assert.Equal("Done", fleet.AddEditTripRutExpence(expense.ID, "1", route, "32FT", "F", 1600, "U", "admin").Rows[0]["TranXaction"]);
+            Assert.Equal(1600m, fleet.GetTripRutExpenceDetails("", route).Single().STDRate);
+            Assert.NotEqual("Done", fleet.AddEditTripRutExpence(0, "1", route, "32FT", "F", 1700, "U", "admin").Rows[0]["TranXaction"]);
             fleet.AddEditTripRouteFuelExp(0, "F", route, "32FT", 4.5m, "I", "admin");
-            Assert.Equal(4.5m, fleet.GetTripRutFuelExpenceDetails("", route).Single().KMPL);
+            var norm = fleet.GetTripRutFuelExpenceDetails("", route).Single();
+            Assert.Equal(4.5m, norm.KMPL);
+            Assert.Equal("Done", fleet.AddEditTripRouteFuelExp(norm.ID, "F", route, "32FT", 5m, "U", "admin").Rows[0]["TranXaction"]);
+            Assert.Equal(5m, fleet.GetTripRutFuelExpenceDetails("", route).Single().KMPL);
+            Assert.NotEqual("Done", fleet.AddEditTripRouteFuelExp(0, "F", route, "32FT", 6m, "U", "admin").Rows[0]["TranXaction"]);
             Assert.Equal("1", fleet.CheckDuplicateVehicleTypeCode("0", route, "32FT"));
             fleet.AddEditDieselRate(0, route, 92.5m, "admin");
             DataRow rate = fleet.GetTripRutFuelDetails(route).Rows.Cast<DataRow>().Single();
@@ -217,6 +282,7 @@ namespace JalleRel.Tests
             Assert.Equal("Done", fleet.TyreOdometersubmit(0, 9106, 1000, 15250, "2024-06-01", "Meter replaced").Rows[0]["TranXaction"]);
             Assert.Equal(15250m, fleet.GetVEHICLE("MH04FL0006").Single().Current_KM_Read);
             Assert.Equal(15250m, Convert.ToDecimal(fleet.GetVEHNOCUKM("MH04FL0006").Rows[0]["Current_KM_Read"]));
+            Assert.Contains(fleet.GetOdometerResion(), r => r.Odometer_Reason == "Meter replaced");
         }
 
         [Fact]
@@ -270,6 +336,7 @@ namespace JalleRel.Tests
             Assert.Equal("Done", fleet.Insert_Docu_Type(type, "State permit", "MH", 1, "Y", "Y").Rows[0]["TranXaction"]);
             var saved = fleet.GetDocumentTypeList("", type).Single();
             Assert.Equal("RTO", saved.RENEW_AUTH);
+            Assert.Contains(fleet.GetCheckList_Document(), d => d.CodeId == saved.DOCU_TYPE_ID.ToString() && d.CodeDesc == type);
             fleet.Update_Docu_Type(saved.DOCU_TYPE_ID, type, "National permit", "ALL", 2, "N", "Y");
             var updated = fleet.GetDocumentTypeList(saved.DOCU_TYPE_ID.ToString(), "").Single();
             Assert.Equal("National permit", updated.DECS);
@@ -287,6 +354,12 @@ namespace JalleRel.Tests
             Assert.Equal("MH04FL0001", saved.VEHNO);
             Assert.Equal(new DateTime(2025, 3, 31), saved.EXPRITY_DT);
             Assert.Contains(fleet.DocumentDetailLIST(9101, type), d => d.DOCUMENT_NO == document);
+            Assert.Equal("Done", fleet.DocumentEntrysubmit("New India", document, new DateTime(2025, 4, 1), new DateTime(2026, 3, 31), 30, "ALL", "16000", "renewed", "policy.pdf", "admin", "admin", 9101, "U", type, saved.DOCU_ID).Rows[0]["TranXaction"]);
+            Assert.Equal(new DateTime(2026, 3, 31), fleet.DocumentDetailLISTAll().Single(d => d.DOCUMENT_NO == document).EXPRITY_DT);
+            Assert.NotEqual("Done", fleet.DocumentEntrysubmit("New India", document, new DateTime(2025, 4, 1), new DateTime(2026, 3, 31), 30, "ALL", "16000", "", "", "admin", "admin", 9101, "U", type, 0).Rows[0]["TranXaction"]);
+            string state = Service.Key("S");
+            master.AddEditStateMaster("<DocumentElement><StateCode>" + state + "</StateCode><StateName>Goa</StateName></DocumentElement>", "<ArrayOfDoc />");
+            Assert.Contains(fleet.GetDOCMGT_STATE(), s => s.APPLICABLE_STATE == state);
         }
 
         [Fact]
@@ -308,6 +381,9 @@ namespace JalleRel.Tests
             Assert.Equal("Done", fleet.UpdateTyre("MH04FL0003", "2024-06-01", 1200, "TY18", "admin", "DEL", 60000).Rows[0]["TranXaction"]);
             Assert.Equal(1200m, fleet.GetTyreDetailVehicleWIse("MH04FL0003").Single(t => t.TYRE_ID == "TY18").FITMENT_KM);
             Assert.Equal("1", fleet.GetTyreRemovalDetail("MH04FL0003").Rows[0]["Tyre_Attached"]);
+            DataRow fitment = fleet.GetValid_Fitment("MH04FL0003").Rows[0];
+            Assert.Equal(1, Convert.ToInt32(fitment["Tyres_Fitted"]));
+            Assert.Equal(new DateTime(2024, 6, 1), Convert.ToDateTime(fitment["Last_Fitment_Dt"]));
             Assert.DoesNotContain(fleet.GetTyreDetailBranchWIse("DEL"), t => t.TYRE_ID == "TY18");
             Assert.Equal("Done", fleet.UpdateDismountTyre("MH04FL0003", 9200, "TY18", "admin", 8000, 0.5m, "DEL", "2024-09-01", 52000).Rows[0]["TranXaction"]);
             Assert.Empty(fleet.GetTyreDetailVehicleWIse("MH04FL0003"));

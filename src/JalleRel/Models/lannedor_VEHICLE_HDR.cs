@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace JalleRel.Models
 {
     /// <summary>
-    /// Vehicle master row with its odometer readings.
+    /// Vehicle master row with its odometer readings; also the shape of the odometer reason list.
     /// </summary>
     public class lannedor_VEHICLE_HDR
     {
@@ -16,5 +16,6 @@ namespace JalleRel.Models
         public decimal Tmp_Current_KM_Read { get; set; }
         public decimal PRS_DRS_THC_KM { get; set; }
         public string ACTIVEFLAG { get; set; }
+        public string Odometer_Reason { get; set; }
     }
 }
