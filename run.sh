@@ -7,7 +7,7 @@ ROOT="$(cd "$(dirname "$0")" && pwd)"
 RUN="$ROOT/.run"
 MODE="${1:-start}"
 cd "$ROOT"  # the folders in Web.config appSettings are relative to the root
-mkdir -p "$RUN" "$ROOT/src/JalleRel/App_Data"
+mkdir -p "$RUN" "$ROOT/src/JalleRel/App_Data" "$ROOT/src/JalleRel/Images/FMScanDocument"
 export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 
 PIDS=()

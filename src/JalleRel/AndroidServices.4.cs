@@ -29,7 +29,7 @@ namespace JalleRel
                     {
                         string json = "";
                         string url = "";
-                        url = System.Configuration.ConfigurationManager.AppSettings["EwayBillListURL"] + "?access_token=" + AcessToken + "&action=GetEwayBillsForTransporterByState&gstin=" + GSTIN + "&document_number=" + dt2.Rows[i]["document_number"].ToString() + "&document_date=" + dt2.Rows[i]["document_date"].ToString() + "&generate_status=" + Convert.ToInt32(1) + "&page=3&limit=20";
+                        url = System.Configuration.ConfigurationManager.AppSettings["EwayBillListURL"] + "?access_token=" + AcessToken + "&action=GetEwayBillsForTransporterByState&gstin=" + GSTIN + "&document_number=" + dt2.Rows[i]["document_number"].ToString() + "&document_date=" + dt2.Rows[i]["document_date"].ToString() + "&generate_status=" + Convert.ToInt32(1) + "&page=1&limit=20";
                         string L_result = url;
                         System.Net.WebRequest request = System.Net.WebRequest.Create(url);
                         request.ContentLength = 0;

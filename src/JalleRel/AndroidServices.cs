@@ -323,7 +323,7 @@ namespace JalleRel
 
                     string ImagesFolder = ConfigurationManager.AppSettings["ServiceImages"];
                     string FolderPath = ImagesFolder + DocNoForDocument;
-                    string FilePath = FolderPath + "\\" + filePath;
+                    string FilePath = FolderPath + "/" + filePath;
                     if (!IsUnderFolder(ImagesFolder, FolderPath) || !IsUnderFolder(FolderPath, FilePath))
                     {
                         throw new Exception("Invalid file name.");

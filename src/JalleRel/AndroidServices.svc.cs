@@ -430,7 +430,7 @@ namespace JalleRel
                         FileName = System.Configuration.ConfigurationManager.AppSettings["FMScanDocument"] + Miniimage;
                         img.Save(FileName);
                     }
-                    FileName = "http://203.0.113.12:5299/TestImage/" + Miniimage;
+                    FileName = System.Configuration.ConfigurationManager.AppSettings["UploadImageURL"] + Miniimage;
                     return "DONE___" + FileName;
                 }
 

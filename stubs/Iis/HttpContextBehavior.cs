@@ -103,37 +103,29 @@ namespace JalleRel.Hosting
         public void BeforeSendReply(ref Message reply, object correlationState)
         {
             if (web && reply != null && reply.IsEmpty)
-                reply = Raw(reply.Version, " ", HttpStatusCode.OK);
+                reply = Raw(" ", HttpStatusCode.OK);
         }
 
         public bool HandleError(Exception error) { return true; }
 
         public void ProvideFault(Exception error, MessageVersion version, ref Message fault)
         {
-            fault = Raw(version, Newtonsoft.Json.JsonConvert.SerializeObject(new { Message = error.Message }), HttpStatusCode.InternalServerError);
+            fault = Raw(Newtonsoft.Json.JsonConvert.SerializeObject(new { Message = error.Message }), HttpStatusCode.InternalServerError);
         }
 
+        // Mono's web encoder writes a raw body only from its own (internal) RawMessage, so the reply is one of those
+        private static readonly Type RawMessage = typeof(WebHttpBinding).Assembly.GetType("System.ServiceModel.Dispatcher.WebMessageFormatter+RawMessage", true);
+
         // a reply whose body is the given text as is (Mono writes no reply of zero bytes)
-        private static Message Raw(MessageVersion version, string text, HttpStatusCode status)
+        private static Message Raw(string text, HttpStatusCode status)
         {
-            Message message = Message.CreateMessage(version, null, new RawBody(Encoding.UTF8.GetBytes(text)));
+            var message = (Message)Activator.CreateInstance(RawMessage, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null,
+                new object[] { new System.IO.MemoryStream(Encoding.UTF8.GetBytes(text)) }, null);
             message.Properties.Add(WebBodyFormatMessageProperty.Name, new WebBodyFormatMessageProperty(WebContentFormat.Raw));
             var http = new HttpResponseMessageProperty { StatusCode = status };
             http.Headers[HttpResponseHeader.ContentType] = "application/json; charset=utf-8";
             message.Properties.Add(HttpResponseMessageProperty.Name, http);
             return message;
-        }
-
-        private class RawBody : BodyWriter
-        {
-            private readonly byte[] bytes;
-            public RawBody(byte[] bytes) : base(true) { this.bytes = bytes; }
-            protected override void OnWriteBodyContents(XmlDictionaryWriter writer)
-            {
-                writer.WriteStartElement("Binary");
-                writer.WriteBase64(bytes, 0, bytes.Length);
-                writer.WriteEndElement();
-            }
         }
 
         public object GetInstance(InstanceContext instanceContext, Message message)

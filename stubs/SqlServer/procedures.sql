@@ -6204,7 +6204,7 @@ GO
 -- import: the e-way bills of dockets not read yet, and the bill as read
 CREATE PROCEDURE GET_EWayBill_DOCUMENT_DETAILS
 AS
-SELECT DISTINCT d.EWayBillNo AS eway_bill_number, '' AS document_number, '' AS document_date
+SELECT DISTINCT d.EWayBillNo AS eway_bill_number, d.DocNo AS document_number, d.DocDate AS document_date
 FROM OBLELIN_Docket_EWayBill d
 WHERE NOT EXISTS (SELECT 1 FROM OBLELIN_EWayBill_Details e WHERE e.EWayBillNo = d.EWayBillNo)
 ORDER BY d.EWayBillNo;
@@ -6342,4 +6342,134 @@ JOIN OBLELIN_Company_GSTIN s ON s.CompanyCode = b.CompanyCode
 JOIN lannedor_CUSTHDR c ON c.CUSTCD = b.PTMSCD
 WHERE d.BillNo = @BillNo
 ORDER BY d.SrNo;
+GO
+
+-- AndroidServices (app operations)
+-- POD upload check: the docket, with the link of its last scan when one is uploaded
+CREATE PROCEDURE Usp_CheckGCForPODUpload @GCNO
+AS
+SELECT d.DOCKNO, d.DOCKSF, d.DOCKDT, d.ORGNCD, d.DESTCD, d.PKGSNO,
+    (SELECT (SELECT CodeDesc FROM Lannedor_Master_General WHERE CodeType = 'PODLink') || s.DocumentPath FROM Lannedor_FM_Scan_Documents s WHERE s.DOCKNO = d.DOCKNO ORDER BY s.ID DESC LIMIT 1) AS PODLink
+FROM lannedor_docket d WHERE d.DOCKNO = @GCNO;
+GO
+
+-- the scan (ImagePath: under the scanned documents' folder) of a docket uploaded through uploadImage
+CREATE PROCEDURE Lannedor_SP_FM_ScanDocuments_new_NewPortal @Mode, @DocumentNo, @DOCKNO, @Flag, @ImagePath, @Remarks
+AS
+INSERT INTO Lannedor_FM_Scan_Documents (DocumentNo, DOCKNO, DocumentPath, EntryDate)
+SELECT @DocumentNo, COALESCE(NULLIF(@DOCKNO, ''), @DocumentNo), @ImagePath, datetime('now', 'localtime')
+WHERE COALESCE(@DocumentNo, '') <> '' AND COALESCE(@ImagePath, '') <> '';
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Docket No And Image Name Are Required' END AS Status;
+GO
+
+-- DKT: the tracking events of docket @DocNo, @PageSize a page
+CREATE PROCEDURE lannedorNet_Tracking_Ver1 @P1, @P2, @P3, @P4, @P5, @P6, @DocNo, @P8, @P9, @P10, @DocType, @PageNo, @PageSize
+AS
+SELECT * FROM vw_OperationTrack WHERE @DocType = 'DKT' AND DOCKNO = @DocNo ORDER BY ASDTDate, ASDTTime
+LIMIT CAST(@PageSize AS INTEGER) OFFSET (CAST(@PageNo AS INTEGER) - 1) * CAST(@PageSize AS INTEGER);
+GO
+
+-- delivery status of the dockets (comma separated) on their DRS
+CREATE PROCEDURE USP_Get_Docket_Delivered_Status @Dockets
+AS
+SELECT DOCKNO, DOCKSF, DRS, Delivered, DELYDATE, DELYTIME, DELYPERSON FROM LanneDor_Trans_Docket_Status
+WHERE ',' || REPLACE(@Dockets, ' ', '') || ',' LIKE '%,' || DOCKNO || ',%' ORDER BY DOCKNO;
+GO
+
+CREATE PROCEDURE USP_GetApiDocketDetails @DockNo
+AS
+SELECT d.CompanyCode AS TRNS_CODE, g.TradeName AS TRANS_NAME, d.DOCKDT AS SHIP_DATE, c.CUSTNM AS DEALER, t.ACTIVITY AS CURRENT_STATUS,
+    s.DELYDATE AS DELIVERY_DATE, d.DOCKNO AS LR_NUMBER, d.ORGNCD AS FROM_LOCATION, d.DESTCD AS TO_LOCATION, t.sourcehb AS CURRENT_LOCATION,
+    CAST(julianday(COALESCE(NULLIF(s.DELYDATE, ''), date('now', 'localtime'))) - julianday(date(d.DOCKDT)) AS INTEGER) AS TRANSDAYS, d.PKGSNO
+FROM lannedor_docket d
+LEFT JOIN lannedor_docket_tracking t ON t.ID = (SELECT MAX(ID) FROM lannedor_docket_tracking WHERE DOCKNO = d.DOCKNO)
+LEFT JOIN LanneDor_Trans_Docket_Status s ON s.DOCKNO = d.DOCKNO AND s.Delivered = 'Y'
+LEFT JOIN lannedor_CUSTHDR c ON c.CUSTCD = d.EntryBy
+LEFT JOIN OBLELIN_Company_GSTIN g ON g.CompanyCode = d.CompanyCode
+WHERE d.DOCKNO = @DockNo;
+GO
+
+CREATE PROCEDURE USP_GetPincodeDetails @Pincode
+AS
+SELECT pincode, cityname, statecode, Area FROM lannedor_pincode_master WHERE pincode = @Pincode AND ActiveFlag = 'Y';
+GO
+
+CREATE PROCEDURE USP_Get_Cust_List @Search
+AS
+SELECT CUSTCD, CUSTNM FROM lannedor_CUSTHDR WHERE CUSTCD LIKE '%' || @Search || '%' OR CUSTNM LIKE '%' || @Search || '%' ORDER BY CUSTNM;
+GO
+
+-- the customer (EntryBy) adds a preferred location (BRCD)
+CREATE PROCEDURE Usp_Submit_PreferedLocation @Xml, @BRCD, @EntryBy
+AS
+INSERT OR IGNORE INTO OBLELIN_Customer_PreferedLocation (EntryBy, BRCD, EntryDate)
+SELECT @EntryBy, @BRCD, datetime('now', 'localtime') WHERE COALESCE(@EntryBy, '') <> '' AND COALESCE(@BRCD, '') <> '';
+SELECT CASE WHEN changes() > 0 THEN 1 ELSE 0 END AS STATUS, CASE WHEN changes() > 0 THEN 'DONE' ELSE 'Prefered Location Not Added' END AS MESSAGE;
+SELECT BRCD, EntryBy FROM OBLELIN_Customer_PreferedLocation WHERE EntryBy = @EntryBy ORDER BY BRCD;
+GO
+
+CREATE PROCEDURE USP_GetCustPreferedLocation @CustCode, @BRCD
+AS
+SELECT BRCD, EntryBy FROM OBLELIN_Customer_PreferedLocation WHERE EntryBy = @CustCode AND (COALESCE(@BRCD, '') = '' OR BRCD = @BRCD) ORDER BY BRCD;
+GO
+
+-- the pickup addresses of the customer's earlier pickup requests at the preferred location (else the branch)
+CREATE PROCEDURE USP_Distinct_Customer_Address @CustomerCode, @Brcd, @PreferedLocation
+AS
+SELECT DISTINCT COALESCE(CustomerCode, CustCode) AS CustomerCode, BRCD, PickupAddress FROM OBLELIN_PickupRequest
+WHERE COALESCE(CustomerCode, CustCode) = @CustomerCode AND COALESCE(PickupAddress, '') <> ''
+  AND BRCD = COALESCE(NULLIF(@PreferedLocation, ''), NULLIF(@Brcd, ''), BRCD)
+ORDER BY PickupAddress;
+GO
+
+CREATE PROCEDURE USP_Driver_Login_Details @UserName, @Pass
+AS
+SELECT Driver_Id, Driver_Name, Manual_Driver_Code, Driver_Location, VEHNO, FirstTimeLogin FROM LANNEDOR_FLEET_DRIVERMST
+WHERE (Manual_Driver_Code = @UserName OR CAST(Driver_Id AS TEXT) = @UserName) AND Password = @Pass AND ActiveFlag = 'Y';
+GO
+
+-- Flag A: the driver (and vehicle) takes the pickup request; D: the driver declines it and it is open again
+CREATE PROCEDURE USP_Assign_Declaine_Driver @DriverID, @VehicleNo, @UserName, @Brcd, @PRQNo, @Flag
+AS
+UPDATE OBLELIN_PickupRequest
+SET DriverID = CASE WHEN @Flag = 'D' THEN NULL ELSE @DriverID END, VehicleNo = CASE WHEN @Flag = 'D' THEN NULL ELSE @VehicleNo END,
+    DriverName = CASE WHEN @Flag = 'D' THEN NULL ELSE DriverName END, AssignBy = @UserName, Status = CASE WHEN @Flag = 'D' THEN 'OPEN' ELSE 'ASSIGNED' END
+WHERE PRQNo = @PRQNo AND (@Flag = 'A' OR (@Flag = 'D' AND DriverID = @DriverID));
+SELECT CASE WHEN changes() > 0 THEN 1 ELSE 0 END AS STATUS,
+    CASE WHEN changes() > 0 AND @Flag = 'D' THEN 'Driver Removed From PRQ' WHEN changes() > 0 THEN 'Driver Assigned To PRQ'
+        WHEN @Flag = 'D' THEN 'PRQ Not Assigned To This Driver' ELSE 'PRQ Not Found' END AS MESSAGE;
+GO
+
+-- the driver closes a pickup request assigned to him with what was picked up
+CREATE PROCEDURE USP_Complete_PRQ @UserName, @Brcd, @DriverId, @PrqNo, @ActualWeight, @ActualPKGS
+AS
+UPDATE OBLELIN_PickupRequest SET Status = 'COMPLETED', Weight = CAST(@ActualWeight AS REAL), PKGS = CAST(@ActualPKGS AS INTEGER)
+WHERE PRQNo = @PrqNo AND DriverID = @DriverId AND Status = 'ASSIGNED';
+SELECT CASE WHEN changes() > 0 THEN 1 ELSE 0 END AS STATUS, CASE WHEN changes() > 0 THEN 'PRQ Completed' ELSE 'PRQ Not Assigned To This Driver' END AS MESSAGE;
+GO
+
+-- books a docket of the customer from <quick><docket> (the quick docket numbering) with its booking event
+CREATE PROCEDURE USP_Direct_QUICK_DOCKET_ENTRY @Xml, @FinYear, @EntryBy, @CompanyCode, @Brcd
+AS
+INSERT INTO lannedor_docket (DOCKNO, DOCKSF, DOCKDT, ORGNCD, DESTCD, PKGSNO, ACTUWT, EntryBy, CompanyCode)
+SELECT 'Q' || printf('%07d', (SELECT COUNT(*) FROM lannedor_docket) + 1), '.', datetime('now', 'localtime'), xml_value(@Xml, '/quick/docket/orgncd'),
+    xml_value(@Xml, '/quick/docket/destcd'), CAST(xml_value(@Xml, '/quick/docket/pkgsno') AS INTEGER), CAST(xml_value(@Xml, '/quick/docket/actuwt') AS REAL),
+    xml_value(@Xml, '/quick/docket/party_code'), @CompanyCode
+WHERE CAST(xml_value(@Xml, '/quick/docket/pkgsno') AS INTEGER) > 0;
+INSERT INTO lannedor_docket_tracking (DOCKNO, sourcehb, ACTIVITY, ASDTDate, ASDTTime, tobh_code, TRACK_CODE)
+SELECT DOCKNO, ORGNCD, 'DOCKET BOOKED', date(DOCKDT), time(DOCKDT), DESTCD, 'BKG' FROM lannedor_docket WHERE rowid = last_insert_rowid() AND changes() > 0;
+SELECT CASE WHEN changes() > 0 THEN 1 ELSE 0 END AS Status, CASE WHEN changes() > 0 THEN 'Docket Generated Successfully' ELSE 'Please Enter No Of Packages' END AS Message,
+    CASE WHEN changes() > 0 THEN (SELECT DOCKNO FROM lannedor_docket ORDER BY rowid DESC LIMIT 1) END AS DockNo;
+GO
+
+-- the customer's (UserName's) dockets not yet delivered, booked between the dates (yyyy-MM-dd); InvoiceNO: no invoices are kept
+CREATE PROCEDURE Usp_UndeliverGC @StartDate, @EndDate, @DOCKNO, @InvoiceNO, @UserName
+AS
+SELECT d.DOCKNO, d.DOCKSF, d.DOCKDT, d.ORGNCD, d.DESTCD, d.PKGSNO, d.ACTUWT, t.ACTIVITY AS CURRENT_STATUS, t.sourcehb AS CURRENT_LOCATION
+FROM lannedor_docket d
+LEFT JOIN lannedor_docket_tracking t ON t.ID = (SELECT MAX(ID) FROM lannedor_docket_tracking WHERE DOCKNO = d.DOCKNO)
+WHERE NOT EXISTS (SELECT 1 FROM LanneDor_Trans_Docket_Status s WHERE s.DOCKNO = d.DOCKNO AND s.Delivered = 'Y')
+  AND (COALESCE(@UserName, '') = '' OR d.EntryBy = @UserName) AND (COALESCE(@DOCKNO, '') = '' OR d.DOCKNO = @DOCKNO)
+  AND (COALESCE(@StartDate, '') = '' OR date(d.DOCKDT) >= @StartDate) AND (COALESCE(@EndDate, '') = '' OR date(d.DOCKDT) <= @EndDate)
+ORDER BY d.DOCKNO;
 GO

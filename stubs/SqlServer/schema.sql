@@ -1949,3 +1949,23 @@ CREATE TABLE OBLELIN_BillDet (BillNo NVARCHAR(20), SrNo INT, DOCKNO NVARCHAR(20)
 INSERT INTO OBLELIN_BillDet (BillNo, SrNo, DOCKNO, Description, SAC, Amount, GSTRate) VALUES
     ('BL-EINV-0001', 1, 'EWD0101', 'GOODS TRANSPORT SERVICE DOCKET EWD0101', '996511', 18000, 12),
     ('BL-EINV-0001', 2, 'EWD0201', 'GOODS TRANSPORT SERVICE DOCKET EWD0201', '996511', 12000, 12);
+
+-- AndroidServices (app operations)
+-- the preferred pickup locations (branches) the customers of the customer app chose
+CREATE TABLE OBLELIN_Customer_PreferedLocation (EntryBy NVARCHAR(50), BRCD NVARCHAR(10), EntryDate DATETIME, PRIMARY KEY (EntryBy, BRCD));
+-- driver app login (Manual_Driver_Code or Driver_Id, Password)
+CREATE TABLE LANNEDOR_FLEET_DRIVERMST (Password NVARCHAR(100), FirstTimeLogin INT);
+UPDATE LANNEDOR_FLEET_DRIVERMST SET Password = 'Drv@2026', FirstTimeLogin = 1 WHERE Driver_Id = 501;
+-- the document (consignor's invoice) of a docket's e-way bill, as the bill carries it
+CREATE TABLE OBLELIN_Docket_EWayBill (DocNo NVARCHAR(30), DocDate NVARCHAR(10));
+UPDATE OBLELIN_Docket_EWayBill SET (DocNo, DocDate) = (SELECT v.column2, v.column3 FROM (VALUES ('331000000101', 'KE/2026/1041', '10/12/2026'),
+    ('331000000201', 'UV/2026/0077', '10/12/2026'), ('331000000301', 'NS/2026/0301', '10/12/2026'), ('331000000302', 'CP/2026/0302', '10/12/2026'),
+    ('331000000401', 'JP/2026/0401', '10/12/2026'), ('331000000501', 'KE/2026/1102', '11/12/2026'), ('331000000701', 'CP/2026/0701', '09/12/2026')) v
+    WHERE v.column1 = OBLELIN_Docket_EWayBill.EWayBillNo);
+-- operation tracking: a docket with each of its tracking events
+CREATE VIEW vw_OperationTrack AS
+SELECT d.DOCKNO, d.DOCKSF, d.DOCKDT, d.ORGNCD, d.DESTCD, d.PKGSNO, d.ACTUWT, d.EntryBy AS PARTY_CODE, c.CUSTNM AS PARTY_NAME,
+    t.sourcehb AS LOCATION, t.ACTIVITY, t.ASDTDate, t.ASDTTime, t.tobh_code AS NEXT_LOCATION, t.TRACK_CODE
+FROM lannedor_docket d
+JOIN lannedor_docket_tracking t ON t.DOCKNO = d.DOCKNO
+LEFT JOIN lannedor_CUSTHDR c ON c.CUSTCD = d.EntryBy;

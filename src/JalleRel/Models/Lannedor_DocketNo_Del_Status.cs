@@ -8,5 +8,12 @@ namespace JalleRel.Models
     /// </summary>
     public class Lannedor_DocketNo_Del_Status
     {
+        public string DOCKNO { get; set; }
+        public string DOCKSF { get; set; }
+        public string DRS { get; set; }
+        public string Delivered { get; set; }
+        public string DELYDATE { get; set; }
+        public string DELYTIME { get; set; }
+        public string DELYPERSON { get; set; }
     }
 }

@@ -8,5 +8,8 @@ namespace JalleRel.Models
     /// </summary>
     public class OBLELINPickupRequest_Address
     {
+        public string CustomerCode { get; set; }
+        public string BRCD { get; set; }
+        public string PickupAddress { get; set; }
     }
 }

@@ -8,5 +8,8 @@ namespace JalleRel.Models
     /// </summary>
     public class lannedor_Vehicle_Type_Android
     {
+        public string Type_Code { get; set; }
+        public string Type_Name { get; set; }
+        public string ActiveFlag { get; set; }
     }
 }

@@ -176,7 +176,7 @@ namespace TorbeTra.Classes
         public Stream ReturnJSONStreamError<T>(T obj, string message = null)
         {
             if (WebOperationContext.Current != null)
-                WebOperationContext.Current.OutgoingResponse.StatusDescription = message ?? Convert.ToString(obj);
+                WebOperationContext.Current.OutgoingResponse.StatusDescription = (message ?? Convert.ToString(obj) ?? "").Replace("\r", " ").Replace("\n", " ");
             return JsonStream(JsonConvert.SerializeObject(new { Message = message ?? Convert.ToString(obj), Data = message == null ? default(T) : obj }));
         }
 

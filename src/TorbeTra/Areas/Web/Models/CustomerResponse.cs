@@ -8,5 +8,7 @@ namespace TorbeTra.Areas.Web.Models
     /// </summary>
     public class CustomerResponse
     {
+        public string CUSTCD { get; set; }
+        public string CUSTNM { get; set; }
     }
 }
