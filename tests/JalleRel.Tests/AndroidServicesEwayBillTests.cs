@@ -104,6 +104,9 @@ namespace JalleRel.Tests
         [Fact]
         public void BillsAreImportedOnceAndTheTransporterListIsRead()
         {
+            // the provider's list, matched on each docket bill's own document number and date (the first row is skipped by the code)
+            Assert.Equal("success", (string)Get("GETAPIToGetEWayBillsList"));
+            Assert.Equal(JTokenType.Null, Get("GETAPIToGetEWayBillsList").Type);
             Assert.Equal("success", (string)Get("GETAPIToGetEWayBillsData"));
             Assert.Equal(JTokenType.Null, Get("GETAPIToGetEWayBillsData").Type);
             Assert.Equal("Success", (string)Get("GetEWBDetailsMasterIndia", "EWBNo", "331000000401"));

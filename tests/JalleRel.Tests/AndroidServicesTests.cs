@@ -42,13 +42,13 @@ namespace JalleRel.Tests
             return Post(op, body, "text/plain");
         }
 
-        private static string Upload(string fileName)
+        private static string Upload(string fileName, string op = "POD_UploadImage")
         {
             var form = new MultipartFormDataContent();
             var file = new ByteArrayContent(Photo);
             file.Headers.ContentType = new MediaTypeHeaderValue("image/jpeg");
             form.Add(file, "file", fileName);
-            return (string)Read(Http.PostAsync(Url + "POD_UploadImage", form).Result);
+            return (string)Read(Http.PostAsync(Url + op, form).Result);
         }
 
         private static string BookDocket(string origin, int packages)
@@ -105,6 +105,19 @@ namespace JalleRel.Tests
 
             JToken pod = Get("GC_POD_List", "BRCD", "DEL", "UserName", "PODUSER", "CompanyCode", "C001", "FromDate", "", "ToDate", "", "GCNo", docket).Single();
             Assert.Equal(link, (string)pod["PODLink"]);
+
+            Assert.StartsWith("DONE___", Upload("IMG3_" + docket + "_REF8_POD.jpg", "POD_UploadImage123"));
+            Assert.Equal(Photo.Take(8), Http.GetByteArrayAsync("http://127.0.0.1:8080/Images/" + docket + "/IMG3_" + docket + "_REF8_POD.jpg").Result.Take(8));
+
+            // a booked docket is checked, its scan uploaded, then recorded against it
+            string booked = BookDocket("DEL", 1), scan = "SCAN_" + booked + ".jpg";
+            Assert.Null((string)Get("CheckGCValidationForPODUpdate", "GCNO", booked).Single()["PODLink"]);
+            Assert.Empty(Get("CheckGCValidationForPODUpdate", "GCNO", "NO-SUCH"));
+            string scanLink = Upload(scan, "uploadImage").Substring("DONE___".Length);
+            Assert.Equal("http://127.0.0.1:8080/Images/FMScanDocument/" + scan, scanLink);
+            Assert.Equal(Photo.Take(8), Http.GetByteArrayAsync(scanLink).Result.Take(8));
+            Assert.Equal("Done", (string)Get("GetGCForPODUpdate", "GCNO", booked, "ImageName", scan).Single()["Status"]);
+            Assert.Equal(scanLink, (string)Get("CheckGCValidationForPODUpdate", "GCNO", booked).Single()["PODLink"]);
         }
 
         [Fact]
@@ -129,6 +142,17 @@ namespace JalleRel.Tests
             Assert.Equal("SHARMA TEXTILES", (string)header["CLIENTNAME"]);
             Assert.Equal("DOCKET BOOKED", (string)track["Detail"].Single()["ACTIVITY"]);
             Assert.Equal("Docket No not found.", (string)Get("TrackingWebsite_API_Json", "DOCKNO", "NO-SUCH")["ActionFlag"]);
+            JToken operation = Get("DocketTracking", "DocketNo", docket)["Data"].Single();
+            Assert.Equal("DOCKET BOOKED", (string)operation["ACTIVITY"]);
+            Assert.Equal("SHARMA TEXTILES", (string)operation["PARTY_NAME"]);
+            Assert.Equal("0", (string)Get("DocketTracking", "DocketNo", "NO-SUCH")["Status"]);
+            JToken api = Get("GetApiDocketDetails", "DockNo", docket)["docketDetails"];
+            Assert.Equal("JALLEREL LOGISTICS", (string)api["TRANS_NAME"]);
+            Assert.Equal("BOM", (string)api["TO_LOCATION"]);
+            Assert.Equal(2, (int)api["PKGSNO"]);
+            Assert.Equal("No Record Found", (string)Get("GetApiDocketDetails", "DockNo", "NO-SUCH")["Message"]);
+            Assert.Equal("DOCKET BOOKED", (string)Get("UnDeliveredGC", "StartDate", "", "EndDate", "", "DOCKNO", docket, "InvoiceNO", "", "UserName", "C1001").Single()["CURRENT_STATUS"]);
+            Assert.Equal(0, (int)Get("UnDeliveredGC", "StartDate", "", "EndDate", "", "DOCKNO", docket, "InvoiceNO", "", "UserName", "C1002")["odnn"]);
 
             byte[] label = Convert.FromBase64String((string)Get("GetCustomerDocketTracking", "Dockno", docket, "id", "1").Single()["LABEL"]);
             Assert.Equal(new byte[] { 0xFF, 0xD8 }, label.Take(2));
@@ -159,6 +183,9 @@ namespace JalleRel.Tests
             Assert.Equal(0, (int)Get("GetCustomerPincodeMapping", "CustomerCode", "C1001", "Pincode", "110003")["Status"]);
 
             Assert.Equal(new[] { "110001", "110002" }, Get("Pincode_List", "CityCode", "NEW DELHI").Select(p => (string)p["pincode"]));
+            Assert.Equal("CONNAUGHT PLACE", (string)Get("GetPincodeDetails", "Pincode", "110001").Single()["Area"]);
+            Assert.Equal("Pincode not Found.", (string)Get("GetPincodeDetails", "Pincode", "110003")["Message"]);
+            Assert.Equal("C1002", (string)Get("GetCustList", "Search", "GUPTA").Single()["CUSTCD"]);
         }
 
         [Fact]
@@ -175,6 +202,18 @@ namespace JalleRel.Tests
             JToken listed = Get("PRQ_List", "CustomerCode", customer).Single();
             Assert.Equal(prq, (string)listed["PRQNo"]);
             Assert.Equal("28.6129", (string)listed["OriginLat"]);
+
+            foreach (string branch in new[] { "DEL", "BOM" })
+                Assert.Equal(1, (int)Post("CustomerPreferedLocation_Submit_API", new { Obj_CCPL = new { BRCD = branch, EntryBy = customer } })["STATUS"]);
+            JToken again = Post("CustomerPreferedLocation_Submit_API", new { Obj_CCPL = new { BRCD = "BOM", EntryBy = customer } });
+            Assert.Equal(0, (int)again["STATUS"]);
+            Assert.Equal(new[] { "BOM", "DEL" }, again["Data"].Select(l => (string)l["BRCD"]));
+            Assert.Equal("BOM", (string)Get("PreferedLocation_List", "CustCode", customer, "BRCD", "BOM").Single()["BRCD"]);
+            var portal = Service.Soap<IOperationService>("OperationService");
+            foreach (string address in new[] { "OKHLA PHASE 2", "NEHRU PLACE", "OKHLA PHASE 2" })
+                portal.SubmitPRQRequest("<root><PRQ><CustCode>" + customer + "</CustCode><PickupAddress>" + address + "</PickupAddress><PKGS>1</PKGS></PRQ></root>", "DEL", "admin", "2024-2025", "P");
+            Assert.Equal(new[] { "NEHRU PLACE", "OKHLA PHASE 2" }, Get("CustAddress_List", "CustomerCode", customer, "Brcd", "BOM", "PreferedLocation", "DEL").Select(a => (string)a["PickupAddress"]));
+            Assert.Empty(Get("CustAddress_List", "CustomerCode", customer, "Brcd", "DEL", "PreferedLocation", "BOM"));
         }
 
         [Fact]
@@ -189,6 +228,30 @@ namespace JalleRel.Tests
             Assert.Equal("1", (string)assigned["statueCode"]);
             Assert.Equal("DL01GA1001", (string)assigned["PRQ"]["VehicleNo"]);
             Assert.Equal(prq, (string)Get("Driver_AssignPRQ_List", "DriverID", driver, "UserName", driver, "BRCD", "DEL", "PRQNo", "").Single()["PRQNo"]);
+
+            Func<string, string, JToken> take = (id, flag) => Post("PRQAssignRemoveDriver", new { DriverID = id, VehicleNo = "DL01GA1002", UserName = id, Brcd = "DEL", PRQNo = prq, Flag = flag });
+            Assert.Equal(1, (int)take(driver, "D")["statueCode"]);
+            Assert.Empty(Get("Driver_AssignPRQ_List", "DriverID", driver, "UserName", driver, "BRCD", "DEL", "PRQNo", ""));
+            Assert.Equal(0, (int)take(driver, "D")["statueCode"]);
+            JToken login = Get("DALDAZA_Driver_Login", "UserId", "DRV501", "Password", "Drv@2026").Single();
+            Assert.Equal(1, (int)login["FirstTimeLogin"]);
+            string type = Service.Key("VT");
+            Service.Soap<IMasterService>("MasterService").AddEditVehicleTypeMaster("<DocumentElement><Type_Code>" + type + "</Type_Code><Type_Name>TATA ACE</Type_Name><ActiveFlag>Y</ActiveFlag></DocumentElement>", "N", "2024");
+            Assert.Equal("TATA ACE", (string)Get("Vehicle_Type_List").Single(t => (string)t["Type_Code"] == type)["Type_Name"]);
+            Assert.Equal(0, (int)Get("DALDAZA_Driver_Login", "UserId", "DRV501", "Password", "drv@2026")["odnn"]);
+            string me = (string)login["Driver_Id"];
+            Assert.Equal(1, (int)take(me, "A")["statueCode"]);
+            Func<string, JToken> complete = id => Post("CompletePRQSubmit", new { UserName = id, Brcd = "DEL", DriverId = id, PrqNo = prq, ActualWeight = 18.5m, ActualPKGS = 3 });
+            Assert.Equal(0, (int)complete(driver)["statueCode"]);
+            Assert.Equal(1, (int)complete(me)["statueCode"]);
+            JToken done = Get("PRQ_List", "PRQNo", prq).Single();
+            Assert.Equal("COMPLETED", (string)done["Status"]);
+            Assert.Equal("DL01GA1002", (string)done["VehicleNo"]);
+
+            // a fault comes back as the JSON error with status 500
+            HttpResponseMessage fault = Http.PostAsync(Url + "Vehicle_Driver_Assign_PRQ_API", new StringContent("{\"PRQNo\":\"NO-SUCH\"}", Encoding.UTF8, "application/json")).Result;
+            Assert.Equal(500, (int)fault.StatusCode);
+            Assert.Equal("Sequence contains no elements", (string)JToken.Parse(fault.Content.ReadAsStringAsync().Result)["Message"]);
         }
 
         [Fact]
@@ -201,6 +264,13 @@ namespace JalleRel.Tests
             Assert.Equal(new[] { 1, 2, 3 }, docket["BarCodeSerial"].Select(b => (int)b["PkgSrNo"]));
             Assert.All(docket["BarCodeSerial"], b => Assert.Equal((string)docket["DockNo"], (string)b["DockNo"]));
             Assert.Equal("0", (string)Post("QuickDocketEntry", new { Orgncd = "DEL", Destcd = "BOM", PKGS = 0 })["Success"]);
+
+            JToken direct = Post("QuickDocketGeneration", new { CustomerCode = "C1002", City = "DELHI", Orgncd = "DEL", Destcd = "BLR", PKGS = 4, Weight = 30m, FinStartYear = "2026" });
+            Assert.Equal(1, (int)direct["StatusCode"]);
+            JToken booked = Get("TrackingWebsite_API_Json", "DOCKNO", (string)direct["DocketNo"])["Header"].Single();
+            Assert.Equal("GUPTA AGENCIES", (string)booked["CLIENTNAME"]);
+            Assert.Equal("BLR", (string)booked["DESTINATION"]);
+            Assert.Equal(0, (int)Post("QuickDocketGeneration", new { CustomerCode = "C1002", Orgncd = "DEL", Destcd = "BLR", PKGS = 0 })["StatusCode"]);
         }
 
         [Fact]
@@ -221,6 +291,9 @@ namespace JalleRel.Tests
             Func<string, JToken> deliver = docket => PostRaw("DRS_DOCKET_Delivered_API", new { DRS_Delivered_Json = new[] { new { DOCKNO = docket, DRS = "DRS/DEL/0001", DOCKSF = ".", DELYDATE = "2026-12-13", DELYTIME = "10:30", DELYPERSON = "RAVI" } } });
             Assert.Equal("1", (string)deliver("D7001")["status"]);
             Assert.Equal("1", (string)deliver("D7002")["status"]);
+            JToken status = PostRaw("Check_Docket_Status_API", new { Docket_List = new[] { new { DOCKNO = "D7001" } } }).Single();
+            Assert.Equal("Y", (string)status["Delivered"]);
+            Assert.Equal("OK RAVI", (string)status["DELYPERSON"]);
             JToken last = deliver("D7003");
             Assert.Equal("0", (string)last["status"]);
             Assert.Equal(1, (int)last["onn"]);
