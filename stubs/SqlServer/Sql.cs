@@ -140,7 +140,7 @@ sealed partial class Session
     // T-SQL select-list items `alias = expr` become `expr AS alias` (SELECT CodeId='All', X=(CASE ... END) FROM ...).
     static readonly HashSet<string> ListEnd = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "FROM", "INTO", "WHERE", "GROUP", "ORDER", "HAVING", "UNION", "EXCEPT", "INTERSECT" };
 
-    static string AliasAssign(string sql)
+    static string AliasAssign(string sql, bool vars = false)
     {
         var toks = Lexer.Lex(sql).Where(t => t.K != TK.WS && t.K != TK.Comment).ToList();
         var edits = new List<(int s, int e, string text)>();
@@ -157,7 +157,7 @@ sealed partial class Session
             int a = k + 1;
             if (a < toks.Count && (toks[a].Is("DISTINCT") || toks[a].Is("ALL"))) a++;
             if (a + 1 < toks.Count && toks[a].Is("TOP")) a = toks[a + 1].IsSym('(') ? Close(a + 1) + 1 : a + 2;
-            if (a + 2 >= toks.Count || toks[a].K != TK.Ident || !toks[a + 1].IsSym('=') || toks[a + 2].IsSym('=')) continue;
+            if (a + 2 >= toks.Count || !(toks[a].K == TK.Ident || (vars && toks[a].K == TK.Var)) || !toks[a + 1].IsSym('=') || toks[a + 2].IsSym('=')) continue;
             int j = a + 2;
             for (int d = 0; j < toks.Count; j++)
             {
@@ -166,7 +166,7 @@ sealed partial class Session
                 if (d == 0 && (toks[j].IsSym(',') || (toks[j].K == TK.Ident && toks[j].Text[0] != '[' && ListEnd.Contains(toks[j].Text)))) break;
             }
             if (j == a + 2) continue;
-            edits.Add((toks[a].S, toks[j - 1].E, sql.Substring(toks[a + 2].S, toks[j - 1].E - toks[a + 2].S) + " AS " + toks[a].Text));
+            edits.Add((toks[a].S, toks[j - 1].E, sql.Substring(toks[a + 2].S, toks[j - 1].E - toks[a + 2].S) + " AS " + (toks[a].K == TK.Var ? "\"" + toks[a].Text + "\"" : toks[a].Text)));
             k = j - 1;
         }
         for (int e = edits.Count - 1; e >= 0; e--) sql = sql.Substring(0, edits[e].s) + edits[e].text + sql.Substring(edits[e].e);
@@ -183,6 +183,16 @@ sealed partial class Session
         int depth = 0;
         int SigAt(int k, int step) { for (k += step; k >= 0 && k < toks.Count; k += step) if (toks[k].K != TK.WS && toks[k].K != TK.Comment) return k; return -1; }
         Tok Sig(int k, int step) { int x = SigAt(k, step); return x < 0 ? null : toks[x]; }
+        // ContractService (Getcontactpay): `+` beside a CHAR(..) or REPLACE(..) call joins strings, as beside a literal
+        bool StrFn(int x) => x >= 0 && (toks[x].Is("CHAR") || toks[x].Is("REPLACE"));
+        bool StrCall(int k)
+        {
+            int n = SigAt(k, 1), p = SigAt(k, -1);
+            if (StrFn(n) && Sig(n, 1)?.IsSym('(') == true) return true;
+            if (p < 0 || !toks[p].IsSym(')')) return false;
+            for (int d = 0; p >= 0; p--) { if (toks[p].IsSym(')')) d++; if (toks[p].IsSym('(') && --d == 0) break; }
+            return p >= 0 && StrFn(SigAt(p, -1));
+        }
         // FROM [dbo.]Split(list, sep) becomes a subquery over json_each giving the list's items
         var splits = new HashSet<int>();
         for (int k = 0; k < toks.Count; k++)
@@ -192,7 +202,7 @@ sealed partial class Session
             { parts.Add(("'" + date.ToString("yyyy-MM-dd 00:00:00") + "'", false)); continue; }
             if (t.K == TK.Str) { parts.Add((t.N ? t.Text.Substring(1) : t.Text, false)); continue; }
             if (t.K == TK.Comment) { parts.Add((t.Text, false)); continue; }
-            if (t.IsSym('+') && (Sig(k, -1)?.K == TK.Str || Sig(k, 1)?.K == TK.Str)) { parts.Add(("||", true)); continue; }
+            if (t.IsSym('+') && (Sig(k, -1)?.K == TK.Str || Sig(k, 1)?.K == TK.Str || StrCall(k))) { parts.Add(("||", true)); continue; }
             if (t.Is("Split") && Sig(k, 1)?.IsSym('(') == true) { parts.Add(("(SELECT value FROM json_each('[\"'||replace", false)); splits.Add(depth + 1); continue; }
             if (t.IsSym(')') && splits.Remove(depth)) { parts.Add((",'\",\"')||'\"]'))", false)); depth--; continue; }
             if (t.IsSym('(')) depth++;
@@ -302,6 +312,15 @@ sealed partial class Session
                 vars[toks[1].Text.Substring(1)] = Eval(piece, toks, 3, toks.Count, vars); continue;
             }
             if (first.Is("DECLARE")) { Declare(piece, toks, vars); continue; }
+            // ContractService (Getcontactpay): SELECT @a = expr, ... [FROM ...] sets the variables from the last row, returns no rows
+            if (first.Is("SELECT") && toks.Count > 2 && toks[1].K == TK.Var && toks[2].IsSym('='))
+            {
+                db.Run(Rewrite(AliasAssign(piece, true)), vars, rs =>
+                {
+                    for (int c = 0; c < rs.Names.Length && rs.Rows.Count > 0; c++) vars[rs.Names[c].TrimStart('@')] = rs.Rows[^1][c];
+                }, (_, _) => { });
+                continue;
+            }
             if (first.Is("SET") || first.Is("PRINT") || first.Is("USE") || first.Is("GO")) continue; // SET NOCOUNT ON and the like
             db.Run(Rewrite(piece), vars, rs => r.Result(rs, doneTok), (n, cmd) => r.Done(doneTok, Resp.More | Resp.Count, cmd, n));
         }

@@ -272,7 +272,8 @@ UPDATE Oblelin_Quotation_Header SET QuotationNo = 'QT' || printf('%06d', Id) WHE
 DELETE FROM Oblelin_Quotation_Details
 WHERE QuotationNo = COALESCE((SELECT QuotationNo FROM Oblelin_Quotation_Header WHERE QuotationNo = xml_value(@xmlHeaderString, '//DocumentElement[1]/QuotationNo')),
                              (SELECT QuotationNo FROM Oblelin_Quotation_Header WHERE Id = (SELECT MAX(Id) FROM Oblelin_Quotation_Header)));
-INSERT INTO Oblelin_Quotation_Details (Id, QuotationNo, SrNo, DispatchLocation, DestinationLocation, [From], [To], TransportMode, LoadType, WeightVolumeMetrics, WeightVolumeMetrics_Unit, Quantity, TransitTime, RateType, Rate, PricePerUnit, TotalPrice, AdditionalRemarks)
+INSERT INTO Oblelin_Quotation_Details (Id, QuotationNo, SrNo, DispatchLocation, DestinationLocation, [From], [To], TransportMode, LoadType, WeightVolumeMetrics, WeightVolumeMetrics_Unit, Quantity, TransitTime, RateType, Rate, PricePerUnit, TotalPrice, AdditionalRemarks,
+    SCHG01, SCHG02, SCHG03, SCHG04, SCHG05, SCHG06, SCHG07, SCHG08, SCHG09, SCHG10)
 SELECT (SELECT COALESCE(MAX(Id), 0) FROM Oblelin_Quotation_Details) + x.i,
     COALESCE((SELECT QuotationNo FROM Oblelin_Quotation_Header WHERE QuotationNo = xml_value(@xmlHeaderString, '//DocumentElement[1]/QuotationNo')),
              (SELECT QuotationNo FROM Oblelin_Quotation_Header WHERE Id = (SELECT MAX(Id) FROM Oblelin_Quotation_Header))),
@@ -291,7 +292,17 @@ SELECT (SELECT COALESCE(MAX(Id), 0) FROM Oblelin_Quotation_Details) + x.i,
     NULLIF(xml_value(@xmlDetailsString, '//Oblelin_Quotation_Details[' || x.i || ']/Rate'), ''),
     NULLIF(xml_value(@xmlDetailsString, '//Oblelin_Quotation_Details[' || x.i || ']/PricePerUnit'), ''),
     NULLIF(xml_value(@xmlDetailsString, '//Oblelin_Quotation_Details[' || x.i || ']/TotalPrice'), ''),
-    xml_value(@xmlDetailsString, '//Oblelin_Quotation_Details[' || x.i || ']/AdditionalRemarks')
+    xml_value(@xmlDetailsString, '//Oblelin_Quotation_Details[' || x.i || ']/AdditionalRemarks'),
+    NULLIF(xml_value(@xmlDetailsString, '//Oblelin_Quotation_Details[' || x.i || ']/SCHG01'), ''),
+    NULLIF(xml_value(@xmlDetailsString, '//Oblelin_Quotation_Details[' || x.i || ']/SCHG02'), ''),
+    NULLIF(xml_value(@xmlDetailsString, '//Oblelin_Quotation_Details[' || x.i || ']/SCHG03'), ''),
+    NULLIF(xml_value(@xmlDetailsString, '//Oblelin_Quotation_Details[' || x.i || ']/SCHG04'), ''),
+    NULLIF(xml_value(@xmlDetailsString, '//Oblelin_Quotation_Details[' || x.i || ']/SCHG05'), ''),
+    NULLIF(xml_value(@xmlDetailsString, '//Oblelin_Quotation_Details[' || x.i || ']/SCHG06'), ''),
+    NULLIF(xml_value(@xmlDetailsString, '//Oblelin_Quotation_Details[' || x.i || ']/SCHG07'), ''),
+    NULLIF(xml_value(@xmlDetailsString, '//Oblelin_Quotation_Details[' || x.i || ']/SCHG08'), ''),
+    NULLIF(xml_value(@xmlDetailsString, '//Oblelin_Quotation_Details[' || x.i || ']/SCHG09'), ''),
+    NULLIF(xml_value(@xmlDetailsString, '//Oblelin_Quotation_Details[' || x.i || ']/SCHG10'), '')
 FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@xmlDetailsString, '//Oblelin_Quotation_Details')) SELECT i FROM n) x
 WHERE x.i <= xml_count(@xmlDetailsString, '//Oblelin_Quotation_Details');
 SELECT 'Done' AS TranXaction, Id, QuotationNo
@@ -620,6 +631,460 @@ AS
 SELECT Id, Level, UserId, DiscPer
 FROM OBLELIN_Master_QuotationDiscountLayer
 ORDER BY Level, Id;
+GO
+
+-- Masters by name prefix, single-table saves (one-row XML: fields anywhere under the root, //Field), mail look-ups.
+CREATE PROCEDURE USP_GetRelationshipManager @Prefix
+AS
+SELECT r.*, l.LocName AS LocationName FROM Oblelin_Quotation_Master_RelationshipManager r LEFT JOIN lannedor_location l ON l.LocCode = r.Location
+WHERE r.activeflag = 1 AND r.ManagerName LIKE @Prefix || '%' ORDER BY r.ManagerName;
+GO
+
+CREATE PROCEDURE USP_GetRMMailFromName @name
+AS
+SELECT ManagerCode, ManagerName, EmailId, MailSignature FROM Oblelin_Quotation_Master_RelationshipManager WHERE ManagerName = @name;
+GO
+
+CREATE PROCEDURE Usp_AddEdit_Quotation_Master_Company @xmlString, @BaseUserCode
+AS
+INSERT OR REPLACE INTO Oblelin_Quotation_Master_Company (CompanyCode, CompanyName, MangerCode, ClientName, ClientLegalEntity, AddressStreet1, AddressStreet2, CityCode, CityName,
+    StateCode, StateName, CountryCode, CountryName, Pincode, MobileNumber, EmailId, CompanyEmail, CustomerCode, IsKYC, activeflag, EntryBy, EntryDate, UpdateBy, UpdateDate)
+SELECT COALESCE(c.CompanyCode, (SELECT COALESCE(MAX(CompanyCode), 0) + 1 FROM Oblelin_Quotation_Master_Company)), xml_value(@xmlString, '//CompanyName'),
+    NULLIF(xml_value(@xmlString, '//MangerCode'), ''), xml_value(@xmlString, '//ClientName'), xml_value(@xmlString, '//ClientLegalEntity'),
+    xml_value(@xmlString, '//AddressStreet1'), xml_value(@xmlString, '//AddressStreet2'), NULLIF(xml_value(@xmlString, '//CityCode'), ''),
+    xml_value(@xmlString, '//CityName'), xml_value(@xmlString, '//StateCode'), xml_value(@xmlString, '//StateName'), xml_value(@xmlString, '//CountryCode'),
+    xml_value(@xmlString, '//CountryName'), xml_value(@xmlString, '//Pincode'), xml_value(@xmlString, '//MobileNumber'), xml_value(@xmlString, '//EmailId'),
+    xml_value(@xmlString, '//CompanyEmail'), xml_value(@xmlString, '//CustomerCode'), lower(xml_value(@xmlString, '//IsKYC')) IN ('true', '1'),
+    lower(xml_value(@xmlString, '//activeflag')) IN ('true', '1'), COALESCE(c.EntryBy, @BaseUserCode), COALESCE(c.EntryDate, datetime('now', 'localtime')),
+    CASE WHEN c.CompanyCode IS NOT NULL THEN @BaseUserCode END, CASE WHEN c.CompanyCode IS NOT NULL THEN datetime('now', 'localtime') END
+FROM (SELECT CAST(xml_value(@xmlString, '//CompanyCode') AS INTEGER) AS Code) k LEFT JOIN Oblelin_Quotation_Master_Company c ON c.CompanyCode = k.Code;
+SELECT 'Done' AS TranXaction, CompanyCode FROM Oblelin_Quotation_Master_Company WHERE rowid = last_insert_rowid() AND changes() > 0;
+GO
+
+CREATE PROCEDURE USP_Quotation_Master_Company_List
+AS
+SELECT c.*, m.ManagerName FROM Oblelin_Quotation_Master_Company c LEFT JOIN Oblelin_Quotation_Master_RelationshipManager m ON m.ManagerCode = c.MangerCode ORDER BY c.CompanyCode;
+GO
+
+CREATE PROCEDURE USP_GetQuotationCompanyList @Prefix
+AS
+SELECT c.*, m.ManagerName FROM Oblelin_Quotation_Master_Company c LEFT JOIN Oblelin_Quotation_Master_RelationshipManager m ON m.ManagerCode = c.MangerCode
+WHERE c.activeflag = 1 AND c.CompanyName LIKE @Prefix || '%' ORDER BY c.CompanyName;
+GO
+
+CREATE PROCEDURE USP_Get_Company_GSTHistory_List @Id
+AS
+SELECT g.*, s.StateName FROM Oblelin_GST_ContactCompliance_State_GST g LEFT JOIN Lannedor_State s ON s.StateCode = g.StateCD WHERE g.CompanyCode = @Id ORDER BY g.Id;
+GO
+
+-- @flag C: @Code is the company code; otherwise the customer code of the company
+CREATE PROCEDURE USP_GetStateWiseGSTDetails_CustKYC @flag, @Code
+AS
+SELECT g.CompanyCode, c.CompanyName, c.CustomerCode, g.Id, g.StateCD, s.StateName, g.GSTNo, g.ARNNo, g.StateAdd, g.GSTEffectiveFromDate, g.GSTEffectiveToDate
+FROM Oblelin_GST_ContactCompliance_State_GST g JOIN Oblelin_Quotation_Master_Company c ON c.CompanyCode = g.CompanyCode LEFT JOIN Lannedor_State s ON s.StateCode = g.StateCD
+WHERE CASE WHEN upper(@flag) = 'C' THEN g.CompanyCode = @Code ELSE c.CustomerCode = @Code END ORDER BY g.StateCD;
+GO
+
+-- KYC: the company's address and contact fields given, its GST header and state GST rows (replaced when given); the company is KYC-done
+CREATE PROCEDURE USP_OBLELIN_Edit_CompanyKYC @CompanyCode, @xmlDocCompanyDet, @xmlDocGST_ContactCompliance_Header, @xmlDocCompanyKYCStateGST
+AS
+INSERT INTO Oblelin_GST_ContactCompliance_Header (CompanyCode, CompanyIDNo, PANNo, TANNo, NatureOfINV, ServiceRegion, NameinPAN, IECCode)
+SELECT CompanyCode, xml_value(@xmlDocGST_ContactCompliance_Header, '//CompanyIDNo'), xml_value(@xmlDocGST_ContactCompliance_Header, '//PANNo'),
+    xml_value(@xmlDocGST_ContactCompliance_Header, '//TANNo'), xml_value(@xmlDocGST_ContactCompliance_Header, '//NatureOfINV'),
+    xml_value(@xmlDocGST_ContactCompliance_Header, '//ServiceRegion'), xml_value(@xmlDocGST_ContactCompliance_Header, '//NameinPAN'), xml_value(@xmlDocGST_ContactCompliance_Header, '//IECCode')
+FROM Oblelin_Quotation_Master_Company WHERE CompanyCode = @CompanyCode AND xml_count(@xmlDocGST_ContactCompliance_Header, '/*/*') > 0
+ON CONFLICT (CompanyCode) DO UPDATE SET CompanyIDNo = excluded.CompanyIDNo, PANNo = excluded.PANNo, TANNo = excluded.TANNo, NatureOfINV = excluded.NatureOfINV,
+    ServiceRegion = excluded.ServiceRegion, NameinPAN = excluded.NameinPAN, IECCode = excluded.IECCode;
+DELETE FROM Oblelin_GST_ContactCompliance_State_GST WHERE CompanyCode = @CompanyCode AND xml_count(@xmlDocCompanyKYCStateGST, '/*/*') > 0;
+INSERT INTO Oblelin_GST_ContactCompliance_State_GST (Id, CompanyCode, ARNNo, GSTNo, StateAdd, StateCD, GSTEffectiveFromDate, HistoryDate)
+SELECT (SELECT COALESCE(MAX(Id), 0) FROM Oblelin_GST_ContactCompliance_State_GST) + x.i, @CompanyCode, xml_value(@xmlDocCompanyKYCStateGST, '/*/*[' || x.i || ']/ARNNo'),
+    xml_value(@xmlDocCompanyKYCStateGST, '/*/*[' || x.i || ']/GSTNo'), xml_value(@xmlDocCompanyKYCStateGST, '/*/*[' || x.i || ']/StateAdd'),
+    xml_value(@xmlDocCompanyKYCStateGST, '/*/*[' || x.i || ']/StateCD'), datetime(NULLIF(xml_value(@xmlDocCompanyKYCStateGST, '/*/*[' || x.i || ']/GSTEffectiveFromDate'), '')),
+    datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@xmlDocCompanyKYCStateGST, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@xmlDocCompanyKYCStateGST, '/*/*') AND EXISTS (SELECT 1 FROM Oblelin_Quotation_Master_Company WHERE CompanyCode = @CompanyCode);
+UPDATE Oblelin_Quotation_Master_Company SET ClientName = COALESCE(xml_value(@xmlDocCompanyDet, '//ClientName'), ClientName),
+    ClientLegalEntity = COALESCE(xml_value(@xmlDocCompanyDet, '//ClientLegalEntity'), ClientLegalEntity),
+    AddressStreet1 = COALESCE(xml_value(@xmlDocCompanyDet, '//AddressStreet1'), AddressStreet1), AddressStreet2 = COALESCE(xml_value(@xmlDocCompanyDet, '//AddressStreet2'), AddressStreet2),
+    CityName = COALESCE(xml_value(@xmlDocCompanyDet, '//CityName'), CityName), StateCode = COALESCE(xml_value(@xmlDocCompanyDet, '//StateCode'), StateCode),
+    Pincode = COALESCE(xml_value(@xmlDocCompanyDet, '//Pincode'), Pincode), MobileNumber = COALESCE(xml_value(@xmlDocCompanyDet, '//MobileNumber'), MobileNumber),
+    EmailId = COALESCE(xml_value(@xmlDocCompanyDet, '//EmailId'), EmailId), IsKYC = 1, UpdateDate = datetime('now', 'localtime')
+WHERE CompanyCode = @CompanyCode;
+SELECT 'Done' AS TranXaction, CompanyCode, IsKYC FROM Oblelin_Quotation_Master_Company WHERE CompanyCode = @CompanyCode AND changes() > 0;
+GO
+
+-- the KYC link goes by mail to the company's address
+CREATE PROCEDURE Usp_SendCustomerKycLink @CompanyCode, @strLink
+AS
+INSERT INTO Oblelin_MailSms_Notification (Id, DocumentNo, DocumentType, ToMailId, Subject, MailBody, SubmitType, EntryDate)
+SELECT (SELECT COALESCE(MAX(Id), 0) + 1 FROM Oblelin_MailSms_Notification), CompanyCode, 'KYC', COALESCE(NULLIF(CompanyEmail, ''), EmailId), 'Customer KYC', @strLink, 1, datetime('now', 'localtime')
+FROM Oblelin_Quotation_Master_Company WHERE CompanyCode = @CompanyCode;
+SELECT 'Done' AS TranXaction, Id, ToMailId FROM Oblelin_MailSms_Notification WHERE Id = (SELECT MAX(Id) FROM Oblelin_MailSms_Notification) AND changes() > 0;
+GO
+
+CREATE PROCEDURE USP_GetCompany_List @Prefix
+AS
+SELECT CompanyCode, CompanyName FROM LANNEDOR_COMPANY_MASTER WHERE CompanyName LIKE @Prefix || '%' OR CompanyCode LIKE @Prefix || '%' ORDER BY CompanyName;
+GO
+
+CREATE PROCEDURE Usp_AddEdit_Quotation_Master_Contact @xmlString, @BaseUserCode
+AS
+INSERT OR REPLACE INTO Oblelin_Quotation_Master_Contact (ContactCode, FirstName, LastName, CompnyCode, MobileNumber, EmailId, CompanyEmail, CustomerCode, activeflag, EntryBy, EntryDate, UpdateBy, UpdateDate)
+SELECT COALESCE(c.ContactCode, (SELECT COALESCE(MAX(ContactCode), 0) + 1 FROM Oblelin_Quotation_Master_Contact)), xml_value(@xmlString, '//FirstName'),
+    xml_value(@xmlString, '//LastName'), NULLIF(xml_value(@xmlString, '//CompnyCode'), ''), xml_value(@xmlString, '//MobileNumber'), xml_value(@xmlString, '//EmailId'),
+    xml_value(@xmlString, '//CompanyEmail'), xml_value(@xmlString, '//CustomerCode'), lower(xml_value(@xmlString, '//activeflag')) IN ('true', '1'),
+    COALESCE(c.EntryBy, @BaseUserCode), COALESCE(c.EntryDate, datetime('now', 'localtime')),
+    CASE WHEN c.ContactCode IS NOT NULL THEN @BaseUserCode END, CASE WHEN c.ContactCode IS NOT NULL THEN datetime('now', 'localtime') END
+FROM (SELECT CAST(xml_value(@xmlString, '//ContactCode') AS INTEGER) AS Code) k LEFT JOIN Oblelin_Quotation_Master_Contact c ON c.ContactCode = k.Code;
+SELECT 'Done' AS TranXaction, ContactCode FROM Oblelin_Quotation_Master_Contact WHERE rowid = last_insert_rowid() AND changes() > 0;
+GO
+
+CREATE PROCEDURE USP_Quotation_Master_AllContact_List
+AS
+SELECT c.*, o.CompanyName FROM Oblelin_Quotation_Master_Contact c LEFT JOIN Oblelin_Quotation_Master_Company o ON o.CompanyCode = c.CompnyCode ORDER BY c.ContactCode;
+GO
+
+-- active contacts by name prefix, of one company (none or 0: every company)
+CREATE PROCEDURE USP_GetQuotationContactList @Prefix, @CompanyCode
+AS
+SELECT c.*, o.CompanyName FROM Oblelin_Quotation_Master_Contact c LEFT JOIN Oblelin_Quotation_Master_Company o ON o.CompanyCode = c.CompnyCode
+WHERE c.activeflag = 1 AND c.FirstName || ' ' || COALESCE(c.LastName, '') LIKE @Prefix || '%' AND (COALESCE(@CompanyCode, '') IN ('', '0') OR c.CompnyCode = @CompanyCode)
+ORDER BY c.FirstName;
+GO
+
+CREATE PROCEDURE USP_GetContactMailFromCode @code
+AS
+SELECT ContactCode, FirstName, LastName, EmailId, CompanyEmail FROM Oblelin_Quotation_Master_Contact WHERE ContactCode = @code;
+GO
+
+-- Enquiry lines (tracked as <EnquiryNo>-<n>): the rows of @xmlString (/*/*[i]) replace the enquiry's lines
+CREATE PROCEDURE Usp_AddEdit_Quotation_Details_Tracker @xmlString, @BaseLocationCode, @BaseUserCode
+AS
+DELETE FROM Oblelin_Quotation_Details_Tracker WHERE EnquiryNo = xml_value(@xmlString, '/*/*[1]/EnquiryNo');
+INSERT INTO Oblelin_Quotation_Details_Tracker (Id, EnquiryNo, TrackCode, SrNo, DispatchLocation, DestinationLocation, LoadType, WeightVolumeMetrics, WeightVolumeMetrics_Unit,
+    Quantity, TransitTime, AdditionalRemarks, BranchCode, EntryBy, EntryDate)
+SELECT (SELECT COALESCE(MAX(Id), 0) FROM Oblelin_Quotation_Details_Tracker) + x.i, xml_value(@xmlString, '/*/*[1]/EnquiryNo'), xml_value(@xmlString, '/*/*[1]/EnquiryNo') || '-' || x.i, x.i,
+    xml_value(@xmlString, '/*/*[' || x.i || ']/DispatchLocation'), xml_value(@xmlString, '/*/*[' || x.i || ']/DestinationLocation'), xml_value(@xmlString, '/*/*[' || x.i || ']/LoadType'),
+    NULLIF(xml_value(@xmlString, '/*/*[' || x.i || ']/WeightVolumeMetrics'), ''), xml_value(@xmlString, '/*/*[' || x.i || ']/WeightVolumeMetrics_Unit'),
+    NULLIF(xml_value(@xmlString, '/*/*[' || x.i || ']/Quantity'), ''), NULLIF(xml_value(@xmlString, '/*/*[' || x.i || ']/TransitTime'), ''),
+    xml_value(@xmlString, '/*/*[' || x.i || ']/AdditionalRemarks'), @BaseLocationCode, @BaseUserCode, datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@xmlString, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@xmlString, '/*/*') AND xml_value(@xmlString, '/*/*[1]/EnquiryNo') <> '';
+SELECT 'Done' AS TranXaction, EnquiryNo, COUNT(*) AS Lines FROM Oblelin_Quotation_Details_Tracker WHERE EnquiryNo = xml_value(@xmlString, '/*/*[1]/EnquiryNo') GROUP BY EnquiryNo;
+GO
+
+-- the enquiry (with the quotation @Quotation made from it, if any) and its lines
+CREATE PROCEDURE USP_Quotation_GetEnquiryForQuotation @EnquiryNo, @Quotation
+AS
+SELECT e.*, o.CompanyName, h.QuotationNo, h.QuotationDate FROM Oblelin_Quotation_EnquirySummary e
+LEFT JOIN Oblelin_Quotation_Master_Company o ON o.CompanyCode = e.CompanyCode LEFT JOIN Oblelin_Quotation_Header h ON h.QuotationNo = @Quotation AND h.EnquiryNo = e.EnquiryNo
+WHERE e.EnquiryNo = @EnquiryNo;
+SELECT * FROM Oblelin_Quotation_Details_Tracker WHERE EnquiryNo = @EnquiryNo ORDER BY SrNo;
+GO
+
+-- Quotation lists (Oblelin_Quotation_Header rows); empty filters select all
+CREATE PROCEDURE USP_Quotation_List @Location, @UserName
+AS
+SELECT * FROM vw_Quotation_Header_List WHERE IsRateQuot = 0 AND IsQuickQuotation = 0 AND (COALESCE(@Location, '') = '' OR BranchCode = @Location) ORDER BY Id DESC;
+GO
+
+-- submitted quotations not approved yet, which can be called back
+CREATE PROCEDURE USP_QuotationRecall_List @Location, @UserName, @FromDate, @ToDate, @EnquiryNo, @QuotNo, @BaseCompanyCode
+AS
+SELECT * FROM vw_Quotation_Header_List
+WHERE IsSubmited = 1 AND IsApproval = 0 AND IsActive = 1 AND (COALESCE(@Location, '') = '' OR BranchCode = @Location)
+  AND (COALESCE(@FromDate, '') = '' OR date(QuotationDate) >= @FromDate) AND (COALESCE(@ToDate, '') = '' OR date(QuotationDate) <= @ToDate)
+  AND (COALESCE(@EnquiryNo, '') = '' OR EnquiryNo = @EnquiryNo) AND (COALESCE(@QuotNo, '') = '' OR QuotationNo = @QuotNo)
+ORDER BY Id;
+GO
+
+CREATE PROCEDURE Get_Quotation_List @FromDate, @ToDate, @QuotationNo
+AS
+SELECT * FROM vw_Quotation_Header_List WHERE date(QuotationDate) BETWEEN @FromDate AND @ToDate AND (COALESCE(@QuotationNo, '') = '' OR QuotationNo = @QuotationNo) ORDER BY Id;
+GO
+
+-- quotations whose status (Usp_Quotation_StatusUpdate) is not set yet / is set
+CREATE PROCEDURE Get_UnUpdatedQuotation_List @FromDate, @ToDate, @QuotationNo
+AS
+SELECT * FROM vw_Quotation_Header_List WHERE QuotationStatus IS NULL AND date(QuotationDate) BETWEEN @FromDate AND @ToDate
+  AND (COALESCE(@QuotationNo, '') = '' OR QuotationNo = @QuotationNo) ORDER BY Id;
+GO
+
+CREATE PROCEDURE Get_UpdatedQuotation_List @FromDate, @ToDate, @QuotationNo
+AS
+SELECT * FROM vw_Quotation_Header_List WHERE QuotationStatus IS NOT NULL AND date(QuotationDate) BETWEEN @FromDate AND @ToDate
+  AND (COALESCE(@QuotationNo, '') = '' OR QuotationNo = @QuotationNo) ORDER BY Id;
+GO
+
+-- approved active quotations a docket can be booked from at @Location (branch or dispatch location)
+CREATE PROCEDURE USP_QuotationForDocket_List_ByCriteria @Location, @UserName, @FromDate, @ToDate, @QuotNo, @CompanyCode
+AS
+SELECT * FROM vw_Quotation_Header_List
+WHERE IsApproval = 1 AND IsActive = 1 AND (COALESCE(@Location, '') = '' OR BranchCode = @Location OR DispatchLocation = @Location)
+  AND (COALESCE(@FromDate, '') = '' OR date(QuotationDate) >= @FromDate) AND (COALESCE(@ToDate, '') = '' OR date(QuotationDate) <= @ToDate)
+  AND (COALESCE(@QuotNo, '') = '' OR QuotationNo = @QuotNo) AND (COALESCE(@CompanyCode, '') IN ('', '0') OR CompanyCode = CAST(@CompanyCode AS INTEGER))
+ORDER BY Id;
+GO
+
+CREATE PROCEDURE USP_Quotation_GetQuotationLocationDetailForDocket @Quotation
+AS
+SELECT Id, QuotationNo, CompanyCode, CompanyName, CustomerCode, CustomerName, EffectiveFromDate, EffectiveToDate FROM vw_Quotation_Header_List WHERE QuotationNo = @Quotation;
+SELECT DISTINCT d.DispatchLocation, f.LocName AS DispatchLocationName, d.DestinationLocation, t.LocName AS DestinationLocationName
+FROM Oblelin_Quotation_Details d LEFT JOIN lannedor_location f ON f.LocCode = d.DispatchLocation LEFT JOIN lannedor_location t ON t.LocCode = d.DestinationLocation
+WHERE d.QuotationNo = @Quotation;
+GO
+
+-- A quotation: header and lines (by number or by Id), lines alone, lines with location names for the mail, everything with its rates
+CREATE PROCEDURE USP_QuotationItemDetailsForApproveReject @Quotation
+AS
+SELECT * FROM vw_Quotation_Header_List WHERE QuotationNo = @Quotation;
+SELECT * FROM Oblelin_Quotation_Details WHERE QuotationNo = @Quotation ORDER BY SrNo;
+GO
+
+CREATE PROCEDURE USP_QuotationItemDetailForMailApproveReject @Id
+AS
+SELECT * FROM vw_Quotation_Header_List WHERE Id = CAST(@Id AS INTEGER);
+SELECT d.* FROM Oblelin_Quotation_Details d JOIN Oblelin_Quotation_Header h ON h.QuotationNo = d.QuotationNo WHERE h.Id = @Id ORDER BY d.SrNo;
+GO
+
+CREATE PROCEDURE USP_GetQuotation_Details @DocumentNo
+AS
+SELECT * FROM Oblelin_Quotation_Details WHERE QuotationNo = @DocumentNo ORDER BY SrNo;
+GO
+
+CREATE PROCEDURE USP_Get_QuotationTableDetailsForMail @DocumentNo
+AS
+SELECT d.SrNo, COALESCE(f.LocName, d.DispatchLocation) AS DispatchLocation, COALESCE(t.LocName, d.DestinationLocation) AS DestinationLocation, d.TransportMode, d.LoadType,
+    d.WeightVolumeMetrics, d.WeightVolumeMetrics_Unit, d.Quantity, d.TransitTime, d.Rate, d.PricePerUnit, d.TotalPrice
+FROM Oblelin_Quotation_Details d LEFT JOIN lannedor_location f ON f.LocCode = d.DispatchLocation LEFT JOIN lannedor_location t ON t.LocCode = d.DestinationLocation
+WHERE d.QuotationNo = @DocumentNo ORDER BY d.SrNo;
+GO
+
+CREATE PROCEDURE USP_Get_All_Data_From_QuotationNo @QuotationNo, @BaseUserName
+AS
+SELECT * FROM vw_Quotation_Header_List WHERE QuotationNo = @QuotationNo;
+SELECT * FROM Oblelin_Quotation_Details WHERE QuotationNo = @QuotationNo ORDER BY SrNo;
+SELECT * FROM OBLELIN_QuickWuotationRateCharge WHERE QuotationNo = @QuotationNo ORDER BY Id;
+SELECT Level, DiscPer FROM OBLELIN_Master_QuotationDiscountLayer WHERE UserId = @BaseUserName ORDER BY Level;
+GO
+
+CREATE PROCEDURE USP_Quotation_GetDetailsForRateQuot @Id
+AS
+SELECT * FROM vw_Quotation_Header_List WHERE Id = CAST(@Id AS INTEGER);
+SELECT r.* FROM Oblelin_RateQuot_Details r JOIN Oblelin_Quotation_Header h ON h.QuotationNo = r.QuotationNo WHERE h.Id = @Id ORDER BY r.SrNo;
+GO
+
+-- Charges (vw_Quotation_Charges): of a quotation (of a docket booked from it), of one of its lines
+CREATE PROCEDURE USP_GetQuotation_Charge_Unpivot @QuotationNo
+AS
+SELECT chargecode, chargename, SUM(Rate) AS Rate FROM vw_Quotation_Charges WHERE QuotationNo = @QuotationNo GROUP BY chargecode, chargename ORDER BY chargecode;
+GO
+
+CREATE PROCEDURE USP_Get_Quotation_Charge_Unpivot @Dockno, @EmpId
+AS
+SELECT QuotationNo, chargecode, chargename, SUM(Rate) AS Rate FROM vw_Quotation_Charges WHERE QuotationNo = @Dockno GROUP BY chargecode, chargename ORDER BY chargecode;
+GO
+
+CREATE PROCEDURE USP_GetQuotationDetail_Charge_Unpivot @QuotationNo, @Id
+AS
+SELECT DetailId AS Id, chargecode, chargename, Rate FROM vw_Quotation_Charges WHERE QuotationNo = @QuotationNo AND (COALESCE(@Id, '') = '' OR DetailId = CAST(@Id AS INTEGER)) ORDER BY DetailId, chargecode;
+GO
+
+-- Status, approval, closure, active flag: a row comes back when the quotation changed
+CREATE PROCEDURE Usp_Quotation_ActiveUpdate @QuotationNo, @QuotationStatus, @BaseUserCode
+AS
+UPDATE Oblelin_Quotation_Header SET IsActive = lower(@QuotationStatus) IN ('1', 'true', 'y', 'active'), UpdateBy = @BaseUserCode, UpdateDate = datetime('now', 'localtime')
+WHERE QuotationNo = @QuotationNo;
+SELECT 'Done' AS TranXaction, QuotationNo, IsActive FROM Oblelin_Quotation_Header WHERE QuotationNo = @QuotationNo AND changes() > 0;
+GO
+
+CREATE PROCEDURE Usp_Quotation_StatusUpdate @xmlString, @BaseUserCode
+AS
+UPDATE Oblelin_Quotation_Header SET QuotationStatus = xml_value(@xmlString, '//QuotationStatus'), StatusReason = COALESCE(xml_value(@xmlString, '//StatusReason'), StatusReason),
+    UpdateBy = @BaseUserCode, UpdateDate = datetime('now', 'localtime')
+WHERE QuotationNo = xml_value(@xmlString, '//QuotationNo') AND xml_value(@xmlString, '//QuotationStatus') <> '';
+SELECT 'Done' AS TranXaction, QuotationNo, QuotationStatus FROM Oblelin_Quotation_Header WHERE QuotationNo = xml_value(@xmlString, '//QuotationNo') AND changes() > 0;
+GO
+
+CREATE PROCEDURE Usp_Quotation_Approve @QuotationNo, @BaseUserCode
+AS
+UPDATE Oblelin_Quotation_Header SET IsApproval = 1, IsRejection = 0, ApproveCloseBy = @BaseUserCode, UpdateBy = @BaseUserCode, UpdateDate = datetime('now', 'localtime')
+WHERE QuotationNo = @QuotationNo AND IsActive = 1;
+SELECT 'Done' AS TranXaction, QuotationNo, IsApproval FROM Oblelin_Quotation_Header WHERE QuotationNo = @QuotationNo AND changes() > 0;
+GO
+
+CREATE PROCEDURE Usp_Quotation_Close @xmlString, @BaseUserCode
+AS
+UPDATE Oblelin_Quotation_Header SET QuotationStatus = COALESCE(NULLIF(xml_value(@xmlString, '//QuotationStatus'), ''), 'Closed'),
+    ClosureDate = COALESCE(datetime(NULLIF(xml_value(@xmlString, '//ClosureDate'), '')), datetime('now', 'localtime')),
+    ClosureActualRevenue = NULLIF(xml_value(@xmlString, '//ClosureActualRevenue'), ''), StatusReason = xml_value(@xmlString, '//StatusReason'),
+    ClosureCompetitor = xml_value(@xmlString, '//ClosureCompetitor'), ClosureDescription = xml_value(@xmlString, '//ClosureDescription'),
+    ApproveCloseBy = @BaseUserCode, UpdateBy = @BaseUserCode, UpdateDate = datetime('now', 'localtime')
+WHERE QuotationNo = xml_value(@xmlString, '//QuotationNo');
+SELECT 'Done' AS TranXaction, QuotationNo, QuotationStatus FROM Oblelin_Quotation_Header WHERE QuotationNo = xml_value(@xmlString, '//QuotationNo') AND changes() > 0;
+GO
+
+-- the customer's answer through the mail link (by quotation Id or number): approve or reject, reason or feedback, target price, vehicle date
+CREATE PROCEDURE Usp_MailQuotationApproveReject @QuotationId, @MailStatus, @Feedback, @RejectionReason, @TargetPrice, @VehPlaceDate, @QuotNo
+AS
+UPDATE Oblelin_Quotation_Header SET MailAction = @MailStatus, IsApproval = @MailStatus LIKE 'approv%', IsRejection = @MailStatus LIKE 'reject%',
+    StatusReason = COALESCE(NULLIF(@RejectionReason, ''), NULLIF(@Feedback, ''), StatusReason), TargetPrice = NULLIF(@TargetPrice, ''),
+    VehPlaceDate = datetime(NULLIF(@VehPlaceDate, '')), UpdateDate = datetime('now', 'localtime')
+WHERE Id = @QuotationId OR QuotationNo = @QuotNo;
+SELECT 'Done' AS TranXaction, QuotationNo, MailAction FROM Oblelin_Quotation_Header WHERE (Id = @QuotationId OR QuotationNo = @QuotNo) AND changes() > 0;
+GO
+
+-- Discounts: quotations with one (and the lowest layer whose limit covers it), their charges, the charges the user's layer may approve
+CREATE PROCEDURE USP_QuotationDiscountList @FromDate, @ToDate, @QuotationNo
+AS
+SELECT h.Id, h.QuotationNo, h.QuotationDate, h.BranchCode, h.CompanyName, h.DetailTotal, h.DiscountPercentage, h.DiscountAmount, h.TotalAmount, h.IsApproval, h.IsRejection,
+    h.IsSubmited, (SELECT MIN(Level) FROM OBLELIN_Master_QuotationDiscountLayer WHERE DiscPer >= h.DiscountPercentage) AS Level
+FROM vw_Quotation_Header_List h
+WHERE (COALESCE(h.DiscountPercentage, 0) > 0 OR COALESCE(h.DiscountAmount, 0) > 0) AND date(h.QuotationDate) BETWEEN @FromDate AND @ToDate
+  AND (COALESCE(@QuotationNo, '') = '' OR h.QuotationNo = @QuotationNo)
+ORDER BY h.Id;
+GO
+
+CREATE PROCEDURE USP_GetQuotationDiscount_Charge_Unpivot @Id
+AS
+SELECT h.QuotationNo, c.chargecode, c.chargename, SUM(c.Rate) AS Rate, h.DiscountPercentage AS DiscPer
+FROM Oblelin_Quotation_Header h JOIN vw_Quotation_Charges c ON c.QuotationNo = h.QuotationNo WHERE h.Id = @Id GROUP BY c.chargecode, c.chargename ORDER BY c.chargecode;
+GO
+
+CREATE PROCEDURE USP_GetQuotationDiscount_Charge_Unpivot_UserWise @userName
+AS
+SELECT h.QuotationNo, c.chargecode, c.chargename, SUM(c.Rate) AS Rate, h.DiscountPercentage AS DiscPer
+FROM Oblelin_Quotation_Header h JOIN vw_Quotation_Charges c ON c.QuotationNo = h.QuotationNo
+WHERE h.IsSubmited = 1 AND h.IsApproval = 0 AND h.IsRejection = 0
+  AND COALESCE(h.DiscountPercentage, 0) <= (SELECT MAX(DiscPer) FROM OBLELIN_Master_QuotationDiscountLayer WHERE UserId = @userName)
+GROUP BY h.QuotationNo, c.chargecode, c.chargename ORDER BY h.QuotationNo, c.chargecode;
+GO
+
+-- users (0: all active ones; else the user of discount-layer row @Id)
+CREATE PROCEDURE USP_GetUserList @Id
+AS
+SELECT u.UserId, u.Name, u.User_Type, u.BranchCode, l.LocName AS BrachName, u.EmpId, u.EmailId, u.PhoneNo, u.CompanyCode
+FROM LanneDor_Master_Users u LEFT JOIN lannedor_location l ON l.LocCode = u.BranchCode
+WHERE u.ActiveFlag = 'Y' AND (@Id = 0 OR u.UserId = (SELECT UserId FROM OBLELIN_Master_QuotationDiscountLayer WHERE Id = @Id)) ORDER BY u.Name;
+GO
+
+CREATE PROCEDURE USP_GetMappedLocationsFromCityName @CityName
+AS
+SELECT l.LocCode, l.LocName FROM Lannedor_master_CityLocationMapping m JOIN lannedor_location l ON l.LocCode = m.LocCode WHERE m.City = @CityName AND l.ActiveFlag = 'Y';
+GO
+
+CREATE PROCEDURE USP_GetMappedCityListForLocation @LocCode
+AS
+SELECT LocCode, City, City AS CityName, EntryBy, EntryDate FROM Lannedor_master_CityLocationMapping WHERE LocCode = @LocCode ORDER BY City;
+GO
+
+-- Mail: a mail queued with its attachments (paths separated by , or ;); the quick quotation's rates for its mail
+CREATE PROCEDURE USP_Quotation_Mail_Process @MailBody, @Sub, @Myprofile, @ToMailId, @Attacments
+AS
+INSERT INTO Oblelin_MailSms_Notification (Id, DocumentType, ToMailId, Subject, MailBody, SubmitType, EntryBy, EntryDate)
+VALUES ((SELECT COALESCE(MAX(Id), 0) + 1 FROM Oblelin_MailSms_Notification), 'Mail', @ToMailId, @Sub, @MailBody, 1, @Myprofile, datetime('now', 'localtime'));
+INSERT INTO Oblelin_Mail_Notification_Attachments (Id, NotificationId, FileName, FilePath)
+SELECT (SELECT COALESCE(MAX(Id), 0) FROM Oblelin_Mail_Notification_Attachments) + j.key + 1, (SELECT MAX(Id) FROM Oblelin_MailSms_Notification),
+    replace(j.value, rtrim(j.value, replace(replace(j.value, '/', ''), '\', '')), ''), trim(j.value)
+FROM json_each('["' || replace(replace(replace(COALESCE(@Attacments, ''), '\', '\\'), ';', ','), ',', '","') || '"]') j WHERE trim(j.value) <> '';
+SELECT 'Done' AS TranXaction, Id, ToMailId FROM Oblelin_MailSms_Notification WHERE Id = (SELECT MAX(Id) FROM Oblelin_MailSms_Notification);
+GO
+
+CREATE PROCEDURE USP_GetMailDetailFromQuickQuotation @DocumentNo, @DocumentType
+AS
+SELECT h.QuotationNo, h.CompanyName, h.ContactName, h.Email AS ToMailId, n.Subject, n.MailBody, r.FromName, r.ToName, r.TransportType, r.RateType, r.FreightRate, r.chargename, r.Rate
+FROM vw_Quotation_Header_List h LEFT JOIN OBLELIN_QuickWuotationRateCharge r ON r.QuotationNo = h.QuotationNo
+LEFT JOIN Oblelin_MailSms_Notification n ON n.Id = (SELECT MAX(Id) FROM Oblelin_MailSms_Notification WHERE DocumentNo = h.QuotationNo AND DocumentType = @DocumentType)
+WHERE h.QuotationNo = @DocumentNo AND h.IsQuickQuotation = 1 ORDER BY r.Id;
+GO
+
+-- Rate card (OBLELIN_QuickWuotationRateCharge rows without a quotation): freight rows (no chargecode) and charge rows per lane and mode;
+-- a row replaces the card's row of its lane, mode and charge (trigger trg_Quotation_RateCard). XML rows: /*/*[i].
+CREATE PROCEDURE USP_AddEdit_Quotation_Rate @xmlQuolst, @BaseUserCode
+AS
+INSERT INTO OBLELIN_QuickWuotationRateCharge (Id, [From], [To], FromName, ToName, MatrixType, TransportType, ZoneType, RateType, FreightRate, OriginalFreightRate, MinPer)
+SELECT (SELECT COALESCE(MAX(Id), 0) FROM OBLELIN_QuickWuotationRateCharge) + x.i, xml_value(@xmlQuolst, '/*/*[' || x.i || ']/From'), xml_value(@xmlQuolst, '/*/*[' || x.i || ']/To'),
+    xml_value(@xmlQuolst, '/*/*[' || x.i || ']/FromName'), xml_value(@xmlQuolst, '/*/*[' || x.i || ']/ToName'), xml_value(@xmlQuolst, '/*/*[' || x.i || ']/MatrixType'),
+    xml_value(@xmlQuolst, '/*/*[' || x.i || ']/TransportType'), xml_value(@xmlQuolst, '/*/*[' || x.i || ']/ZoneType'), xml_value(@xmlQuolst, '/*/*[' || x.i || ']/RateType'),
+    NULLIF(xml_value(@xmlQuolst, '/*/*[' || x.i || ']/FreightRate'), ''), NULLIF(xml_value(@xmlQuolst, '/*/*[' || x.i || ']/OriginalFreightRate'), ''),
+    NULLIF(xml_value(@xmlQuolst, '/*/*[' || x.i || ']/MinPer'), '')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@xmlQuolst, '/*/*')) SELECT i FROM n) x WHERE x.i <= xml_count(@xmlQuolst, '/*/*');
+SELECT 'Done' AS TranXaction, changes() AS Rows WHERE changes() > 0;
+GO
+
+CREATE PROCEDURE USP_AddEdit_Quotation_Charge_Rate @xmlQuolst, @BaseUserCode
+AS
+INSERT INTO OBLELIN_QuickWuotationRateCharge (Id, [From], [To], FromName, ToName, MatrixType, TransportType, ZoneType, chargecode, chargename, Rate)
+SELECT (SELECT COALESCE(MAX(Id), 0) FROM OBLELIN_QuickWuotationRateCharge) + x.i, xml_value(@xmlQuolst, '/*/*[' || x.i || ']/From'), xml_value(@xmlQuolst, '/*/*[' || x.i || ']/To'),
+    xml_value(@xmlQuolst, '/*/*[' || x.i || ']/FromName'), xml_value(@xmlQuolst, '/*/*[' || x.i || ']/ToName'), xml_value(@xmlQuolst, '/*/*[' || x.i || ']/MatrixType'),
+    xml_value(@xmlQuolst, '/*/*[' || x.i || ']/TransportType'), xml_value(@xmlQuolst, '/*/*[' || x.i || ']/ZoneType'), xml_value(@xmlQuolst, '/*/*[' || x.i || ']/chargecode'),
+    xml_value(@xmlQuolst, '/*/*[' || x.i || ']/chargename'), NULLIF(xml_value(@xmlQuolst, '/*/*[' || x.i || ']/Rate'), '')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@xmlQuolst, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@xmlQuolst, '/*/*') AND xml_value(@xmlQuolst, '/*/*[' || x.i || ']/chargecode') <> '';
+SELECT 'Done' AS TranXaction, changes() AS Rows WHERE changes() > 0;
+GO
+
+-- freight rows and charge rows (both as above) at once
+CREATE PROCEDURE Usp_AddEdit_Quotation_Rate_Charges @xmlRate, @xmlCharges, @BaseUserCode
+AS
+INSERT INTO OBLELIN_QuickWuotationRateCharge (Id, [From], [To], FromName, ToName, MatrixType, TransportType, ZoneType, RateType, FreightRate, OriginalFreightRate, MinPer, chargecode, chargename, Rate)
+SELECT (SELECT COALESCE(MAX(Id), 0) FROM OBLELIN_QuickWuotationRateCharge) + 2 * x.i + r.k, xml_value(r.x, '/*/*[' || x.i || ']/From'), xml_value(r.x, '/*/*[' || x.i || ']/To'),
+    xml_value(r.x, '/*/*[' || x.i || ']/FromName'), xml_value(r.x, '/*/*[' || x.i || ']/ToName'), xml_value(r.x, '/*/*[' || x.i || ']/MatrixType'),
+    xml_value(r.x, '/*/*[' || x.i || ']/TransportType'), xml_value(r.x, '/*/*[' || x.i || ']/ZoneType'), xml_value(r.x, '/*/*[' || x.i || ']/RateType'),
+    NULLIF(xml_value(r.x, '/*/*[' || x.i || ']/FreightRate'), ''), NULLIF(xml_value(r.x, '/*/*[' || x.i || ']/OriginalFreightRate'), ''),
+    NULLIF(xml_value(r.x, '/*/*[' || x.i || ']/MinPer'), ''), NULLIF(xml_value(r.x, '/*/*[' || x.i || ']/chargecode'), ''), xml_value(r.x, '/*/*[' || x.i || ']/chargename'),
+    NULLIF(xml_value(r.x, '/*/*[' || x.i || ']/Rate'), '')
+FROM (SELECT @xmlRate AS x, 0 AS k UNION ALL SELECT @xmlCharges, 1) r
+JOIN (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < max(xml_count(@xmlRate, '/*/*'), xml_count(@xmlCharges, '/*/*'))) SELECT i FROM n) x ON x.i <= xml_count(r.x, '/*/*');
+SELECT 'Done' AS TranXaction, changes() AS Rows WHERE changes() > 0;
+GO
+
+-- the rate master screens: freight rows / charge rows of the rate card, as above
+CREATE PROCEDURE Usp_InsertQuotationContractFreightRates @XML
+AS
+INSERT INTO OBLELIN_QuickWuotationRateCharge (Id, [From], [To], FromName, ToName, MatrixType, TransportType, ZoneType, RateType, FreightRate, OriginalFreightRate, MinPer)
+SELECT (SELECT COALESCE(MAX(Id), 0) FROM OBLELIN_QuickWuotationRateCharge) + x.i, xml_value(@XML, '/*/*[' || x.i || ']/From'), xml_value(@XML, '/*/*[' || x.i || ']/To'),
+    xml_value(@XML, '/*/*[' || x.i || ']/FromName'), xml_value(@XML, '/*/*[' || x.i || ']/ToName'), xml_value(@XML, '/*/*[' || x.i || ']/MatrixType'),
+    xml_value(@XML, '/*/*[' || x.i || ']/TransportType'), xml_value(@XML, '/*/*[' || x.i || ']/ZoneType'), xml_value(@XML, '/*/*[' || x.i || ']/RateType'),
+    NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/FreightRate'), ''), NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/OriginalFreightRate'), ''),
+    NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/MinPer'), '')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction, changes() AS Rows WHERE changes() > 0;
+GO
+
+CREATE PROCEDURE Usp_InsertQuotationContractChargesRates @XML
+AS
+INSERT INTO OBLELIN_QuickWuotationRateCharge (Id, [From], [To], FromName, ToName, MatrixType, TransportType, ZoneType, chargecode, chargename, Rate)
+SELECT (SELECT COALESCE(MAX(Id), 0) FROM OBLELIN_QuickWuotationRateCharge) + x.i, xml_value(@XML, '/*/*[' || x.i || ']/From'), xml_value(@XML, '/*/*[' || x.i || ']/To'),
+    xml_value(@XML, '/*/*[' || x.i || ']/FromName'), xml_value(@XML, '/*/*[' || x.i || ']/ToName'), xml_value(@XML, '/*/*[' || x.i || ']/MatrixType'),
+    xml_value(@XML, '/*/*[' || x.i || ']/TransportType'), xml_value(@XML, '/*/*[' || x.i || ']/ZoneType'), xml_value(@XML, '/*/*[' || x.i || ']/chargecode'),
+    xml_value(@XML, '/*/*[' || x.i || ']/chargename'), NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/Rate'), '')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*') AND xml_value(@XML, '/*/*[' || x.i || ']/chargecode') <> '';
+SELECT 'Done' AS TranXaction, changes() AS Rows WHERE changes() > 0;
+GO
+
+-- the rate card's freight rates side by side per mode (AIR, ROAD, TRAIN) for each lane, and its charges
+CREATE PROCEDURE USP_GET_Pivoted_Quotation_Rate
+AS
+SELECT [From], [To], FromName, ToName, MatrixType, RateType, MAX(CASE WHEN upper(TransportType) = 'AIR' THEN FreightRate END) AS AIR,
+    MAX(CASE WHEN upper(TransportType) = 'ROAD' THEN FreightRate END) AS ROAD, MAX(CASE WHEN upper(TransportType) = 'TRAIN' THEN FreightRate END) AS TRAIN
+FROM OBLELIN_QuickWuotationRateCharge WHERE QuotationNo IS NULL AND COALESCE(chargecode, '') = ''
+GROUP BY [From], [To], FromName, ToName, MatrixType, RateType ORDER BY [From], [To];
+SELECT [From], [To], TransportType, chargecode, chargename, Rate FROM OBLELIN_QuickWuotationRateCharge WHERE QuotationNo IS NULL AND COALESCE(chargecode, '') <> ''
+ORDER BY [From], [To], chargecode;
+GO
+
+-- the uploaded sheet's rows (/*/*[i]: Oblelin_Quotation_Lists) whose ADDITIONAL_CHARGES names an active charge of the charge master
+CREATE PROCEDURE USP_CheckQuotationUploadExcelData @Xml_Mst_Details
+AS
+SELECT r.* FROM (SELECT trim(xml_value(@Xml_Mst_Details, '/*/*[' || x.i || ']/ADDITIONAL_CHARGES')) AS ADDITIONAL_CHARGES,
+    xml_value(@Xml_Mst_Details, '/*/*[' || x.i || ']/TransitMode') AS TransitMode, xml_value(@Xml_Mst_Details, '/*/*[' || x.i || ']/Rate') AS Rate,
+    xml_value(@Xml_Mst_Details, '/*/*[' || x.i || ']/SURFACEEXPRESS') AS SURFACEEXPRESS, xml_value(@Xml_Mst_Details, '/*/*[' || x.i || ']/AIR') AS AIR,
+    xml_value(@Xml_Mst_Details, '/*/*[' || x.i || ']/TRAIN') AS TRAIN
+    FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_Mst_Details, '/*/*')) SELECT i FROM n) x
+    WHERE x.i <= xml_count(@Xml_Mst_Details, '/*/*')) r
+WHERE EXISTS (SELECT 1 FROM lannedor_master_charge m WHERE upper(m.chargename) = upper(r.ADDITIONAL_CHARGES) AND m.activeflag = 'Y');
 GO
 
 -- FixAssetService
@@ -1717,7 +2182,7 @@ WHERE x.i <= xml_count(@XML, '/*/*') AND NULLIF(xml_value(@XML, '/*/*[' || x.i |
 SELECT 'Done' AS TranXaction;
 GO
 
--- the rows are the whole grid of one contract, charge, basis and matrix type: it replaces the grid saved before
+-- the rows are the whole grid of one contract, charge, basis and matrix type: it replaces the grid saved before; srno numbers the rows of all grids
 CREATE PROCEDURE USP_CCM_Validate_MatrixCombination @XML
 AS
 DELETE FROM Lannedor_CustContract_FRTMatrix_SingleSlab
@@ -1726,7 +2191,7 @@ WHERE contractid = xml_value(@XML, '/*/*[1]/contractid') AND basedon1 = xml_valu
   AND chargecode = xml_value(@XML, '/*/*[1]/chargecode') AND loc_reg = xml_value(@XML, '/*/*[1]/loc_reg');
 INSERT INTO Lannedor_CustContract_FRTMatrix_SingleSlab (srno, contractid, basedon1, basecode1, basedon2, basecode2, chargetype, chargecode, loc_reg, fromloc, toloc, billloc,
     trans_type, ratetype, rate, trdays, PinCode, ItemCode, ChargesWight, MinFreightCharges, ODAType)
-SELECT x.i, xml_value(@XML, '/*/*[' || x.i || ']/contractid'), xml_value(@XML, '/*/*[' || x.i || ']/basedon1'), xml_value(@XML, '/*/*[' || x.i || ']/basecode1'),
+SELECT (SELECT COALESCE(MAX(srno), 0) FROM Lannedor_CustContract_FRTMatrix_SingleSlab) + x.i, xml_value(@XML, '/*/*[' || x.i || ']/contractid'), xml_value(@XML, '/*/*[' || x.i || ']/basedon1'), xml_value(@XML, '/*/*[' || x.i || ']/basecode1'),
     xml_value(@XML, '/*/*[' || x.i || ']/basedon2'), xml_value(@XML, '/*/*[' || x.i || ']/basecode2'), xml_value(@XML, '/*/*[' || x.i || ']/chargetype'),
     xml_value(@XML, '/*/*[' || x.i || ']/chargecode'), xml_value(@XML, '/*/*[' || x.i || ']/loc_reg'), xml_value(@XML, '/*/*[' || x.i || ']/fromloc'),
     xml_value(@XML, '/*/*[' || x.i || ']/toloc'), xml_value(@XML, '/*/*[' || x.i || ']/billloc'), xml_value(@XML, '/*/*[' || x.i || ']/trans_type'),
@@ -1749,7 +2214,8 @@ WHERE NOT EXISTS (SELECT 1 FROM lannedor_custcontract_frtmatrix_slabhdr WHERE co
 SELECT 'Done' AS TranXaction;
 GO
 
--- one row per lane with its rates Slab1..Slab6, kept as one row per lane and slab; replaces the grid of that contract, basis, matrix type and mode
+-- one row per lane with its rates Slab1..Slab6, kept as one row per lane and slab; replaces the grid of that contract, basis, matrix type and mode;
+-- srno numbers the lanes of all grids
 CREATE PROCEDURE USP_INSERT_CUSTCONTRACT_SUNDRY_MULTISLAB_DETAILS @XML
 AS
 DELETE FROM lannedor_custcontract_frtmatrix_slabdet
@@ -1760,7 +2226,7 @@ INSERT INTO lannedor_custcontract_frtmatrix_slabdet (contractid, basedon1, basec
 SELECT xml_value(@XML, '/*/*[' || x.i || ']/contractid'), xml_value(@XML, '/*/*[' || x.i || ']/basedon1'), xml_value(@XML, '/*/*[' || x.i || ']/basecode1'),
     xml_value(@XML, '/*/*[' || x.i || ']/basedon2'), xml_value(@XML, '/*/*[' || x.i || ']/basecode2'), xml_value(@XML, '/*/*[' || x.i || ']/loc_reg'),
     xml_value(@XML, '/*/*[' || x.i || ']/from_loccode'), xml_value(@XML, '/*/*[' || x.i || ']/to_loccode'), xml_value(@XML, '/*/*[' || x.i || ']/trans_type'),
-    x.i, 'SLAB' || s.j, xml_value(@XML, '/*/*[' || x.i || ']/Slab' || s.j), NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/trdays'), '')
+    (SELECT COALESCE(MAX(srno), 0) FROM lannedor_custcontract_frtmatrix_slabdet) + x.i, 'SLAB' || s.j, xml_value(@XML, '/*/*[' || x.i || ']/Slab' || s.j), NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/trdays'), '')
 FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x,
     (SELECT 1 AS j UNION ALL SELECT 2 UNION ALL SELECT 3 UNION ALL SELECT 4 UNION ALL SELECT 5 UNION ALL SELECT 6) s
 WHERE x.i <= xml_count(@XML, '/*/*') AND NULLIF(xml_value(@XML, '/*/*[' || x.i || ']/Slab' || s.j), '') IS NOT NULL;
@@ -1844,6 +2310,105 @@ JOIN lannedor_custcontract_hdr h ON h.contractid = c.contractid
 WHERE h.custcode = @CustCode AND h.activeflag = 'Y'
   AND NOT EXISTS (SELECT 1 FROM OBLELIN_Contract_DieselHike_HDR d WHERE d.ContractId = c.contractid AND d.RateApplied = 0)
 ORDER BY h.Contract_Stdate DESC;
+GO
+
+-- Customers by name or code prefix whose payment bases (custcat) include @Type (none: any); also MasterService.GetCustomerList
+CREATE PROCEDURE sp_GetLike_GetCustomer @Name, @Type
+AS
+SELECT CUSTCD, CUSTNM, custcat, CUSTCD AS Custcode, CUSTNM AS Name FROM lannedor_custhdr
+WHERE (CUSTNM LIKE @Name || '%' OR CUSTCD LIKE @Name || '%') AND (COALESCE(@Type, '') = '' OR ',' || custcat || ',' LIKE '%,' || @Type || ',%')
+ORDER BY CUSTNM;
+GO
+
+CREATE PROCEDURE sp_Getwebx_CUSTHDR
+AS
+SELECT CUSTCD, CUSTNM, custcat FROM lannedor_custhdr ORDER BY CUSTNM;
+GO
+
+-- contracts whose id or customer code starts with @str
+CREATE PROCEDURE sp_Getwebx_custcontract_hdr @str
+AS
+SELECT c.CUSTNM AS Name, h.custcode AS Custcode, h.contractid AS ContractId, h.contract_type, g.CodeDesc AS contracttype, IFNULL(h.activeflag, 'N') AS activeflag,
+    CASE h.activeflag WHEN 'Y' THEN 'Active' ELSE 'InActive' END AS Status, h.Contract_Stdate, h.Contract_Eddate, h.Contract_Effectdate, h.Image_Path
+FROM lannedor_custcontract_hdr h LEFT JOIN lannedor_custhdr c ON c.CUSTCD = h.custcode LEFT JOIN lannedor_master_general g ON g.CodeType = 'PAYTYP' AND g.CodeId = h.contract_type
+WHERE h.contractid LIKE @str || '%' OR h.custcode LIKE @str || '%' ORDER BY h.contractid;
+GO
+
+-- the payment bases (PAYTYP) the customer allows (custcat: codes separated by commas)
+CREATE PROCEDURE Get_ContractPaymentBasis @CustCode
+AS
+SELECT g.CodeId, g.CodeDesc FROM lannedor_master_general g JOIN lannedor_custhdr c ON ',' || c.custcat || ',' LIKE '%,' || g.CodeId || ',%'
+WHERE g.CodeType = 'PAYTYP' AND c.CUSTCD = @CustCode ORDER BY g.CodeId;
+GO
+
+-- the customer's contract of that payment basis gets the dates (a new CN number when it has none); answers the contract
+CREATE PROCEDURE AddUpdateContract @PaymentBasis, @StartDate, @EndDate, @CustCode
+AS
+UPDATE lannedor_custcontract_hdr SET Contract_Stdate = datetime(@StartDate), Contract_Effectdate = datetime(@StartDate), Contract_Eddate = datetime(@EndDate)
+WHERE custcode = @CustCode AND contract_type = @PaymentBasis;
+INSERT INTO lannedor_custcontract_hdr (contractid, custcode, contract_type, Contract_Stdate, Contract_Eddate, Contract_Effectdate, activeflag)
+SELECT 'CN' || printf('%010d', COALESCE((SELECT MAX(CAST(substr(contractid, 3) AS INTEGER)) FROM lannedor_custcontract_hdr WHERE contractid NOT LIKE 'P0%' AND length(contractid) > 8), 0) + 1),
+    @CustCode, @PaymentBasis, datetime(@StartDate), datetime(@EndDate), datetime(@StartDate), 'Y'
+WHERE changes() = 0 AND EXISTS (SELECT 1 FROM lannedor_custhdr WHERE CUSTCD = @CustCode);
+SELECT 'Done' AS TranXaction, contractid, custcode, contract_type FROM lannedor_custcontract_hdr WHERE custcode = @CustCode AND contract_type = @PaymentBasis;
+GO
+
+-- contract @CoustomerCode (its id) gets the header fields of the XML that are given
+CREATE PROCEDURE Usp_Update_lannedor_custcontract_hdr @CoustomerCode, @XML
+AS
+UPDATE lannedor_custcontract_hdr SET contract_type = COALESCE(NULLIF(xml_value(@XML, '//contract_type'), ''), contract_type),
+    Contract_Stdate = COALESCE(datetime(NULLIF(xml_value(@XML, '//Contract_Stdate'), '')), Contract_Stdate),
+    Contract_Eddate = COALESCE(datetime(NULLIF(xml_value(@XML, '//Contract_Eddate'), '')), Contract_Eddate),
+    Contract_Effectdate = COALESCE(datetime(NULLIF(xml_value(@XML, '//Contract_Effectdate'), '')), Contract_Effectdate),
+    activeflag = COALESCE(NULLIF(xml_value(@XML, '//activeflag'), ''), activeflag)
+WHERE contractid = @CoustomerCode;
+SELECT 'Done' AS TranXaction, contractid FROM lannedor_custcontract_hdr WHERE contractid = @CoustomerCode AND changes() > 0;
+GO
+
+CREATE PROCEDURE ADD_IMAGECostmorContract @ContractId, @DocumentUploadedPath
+AS
+UPDATE lannedor_custcontract_hdr SET Image_Path = @DocumentUploadedPath WHERE contractid = @ContractId;
+SELECT 'Done' AS TranXaction, contractid, Image_Path FROM lannedor_custcontract_hdr WHERE contractid = @ContractId AND changes() > 0;
+GO
+
+-- @Flag Active: the contract is active (Y), anything else: inactive (N)
+CREATE PROCEDURE USP_Customer_Contract_Active_Deactive @CostCode, @ContractID, @Flag, @BaseUserName
+AS
+UPDATE lannedor_custcontract_hdr SET activeflag = CASE WHEN @Flag = 'Active' THEN 'Y' ELSE 'N' END WHERE contractid = @ContractID AND custcode = @CostCode;
+SELECT 'Done' AS TranXaction, contractid, activeflag FROM lannedor_custcontract_hdr WHERE contractid = @ContractID AND changes() > 0;
+GO
+
+-- the diesel hikes entered on the contract (Usp_Insert_CustomerContractDieselHikeProcess), each ending where the next begins
+CREATE PROCEDURE USP_GetDieselrateList @Contractid
+AS
+SELECT d.Srno AS srno, d.IncreaseRate AS DieselHikePercentage, d.EffectiveDate AS EffectedDate,
+    (SELECT MIN(n.EffectiveDate) FROM OBLELIN_Contract_DieselHike_HDR n WHERE n.ContractId = d.ContractId AND n.EffectiveDate > d.EffectiveDate) AS EffectedEndDate
+FROM OBLELIN_Contract_DieselHike_HDR d WHERE d.ContractId = @Contractid ORDER BY d.EffectiveDate;
+GO
+
+-- active locations by code or name prefix
+CREATE PROCEDURE GetLocationList @Name
+AS
+SELECT LocCode AS CodeId, LocName AS CodeDesc FROM lannedor_location WHERE ActiveFlag = 'Y' AND (LocCode LIKE @Name || '%' OR LocName LIKE @Name || '%') ORDER BY LocName;
+GO
+
+-- one rate row (the srno the lists give) of the single-slab, multi-slab (zone-wise) and FTL matrices
+CREATE PROCEDURE USP_Delete_Single_Slab_Rates @ID, @Location, @CompanyCode, @UserId
+AS
+DELETE FROM Lannedor_CustContract_FRTMatrix_SingleSlab WHERE srno = @ID;
+SELECT 'Done' AS TranXaction, changes() AS Rows WHERE changes() > 0;
+GO
+
+CREATE PROCEDURE Delete_freightSlab_ZoneWise @ID, @Location, @CompanyCode, @UserId
+AS
+DELETE FROM lannedor_custcontract_frtmatrix_slabdet WHERE srno = @ID;
+SELECT 'Done' AS TranXaction, changes() AS Rows WHERE changes() > 0;
+GO
+
+CREATE PROCEDURE USP_Delete_Sundry_Single_Slab_Rates @ID, @Location, @CompanyCode, @UserId
+AS
+DELETE FROM lannedor_custcontract_frtmatrix_ftlslabhdr WHERE srno = @ID;
+SELECT 'Done' AS TranXaction, changes() AS Rows WHERE changes() > 0;
 GO
 
 -- BranchAccountingService

@@ -285,6 +285,42 @@ CREATE TABLE OBLELIN_Master_QuotationDiscountLayer (
     EntryDate DATETIME
 );
 
+-- Quotation status, closure and the customer's answer by mail; the charge slots of a quotation line; enquiry lines.
+CREATE TABLE Oblelin_Quotation_Header (QuotationStatus NVARCHAR(20), StatusReason NVARCHAR(500), ClosureDate DATETIME, ClosureActualRevenue DECIMAL(18,2),
+    ClosureCompetitor NVARCHAR(200), ClosureDescription NVARCHAR(1000), RecallingCount INT, MailAction NVARCHAR(20), TargetPrice DECIMAL(18,2), VehPlaceDate DATETIME);
+CREATE TABLE Oblelin_Quotation_Details (SCHG01 DECIMAL(18,2), SCHG02 DECIMAL(18,2), SCHG03 DECIMAL(18,2), SCHG04 DECIMAL(18,2), SCHG05 DECIMAL(18,2),
+    SCHG06 DECIMAL(18,2), SCHG07 DECIMAL(18,2), SCHG08 DECIMAL(18,2), SCHG09 DECIMAL(18,2), SCHG10 DECIMAL(18,2));
+CREATE TABLE Oblelin_Quotation_Details_Tracker (
+    Id BIGINT PRIMARY KEY, EnquiryNo NVARCHAR(30), TrackCode NVARCHAR(40), SrNo INT, DispatchLocation NVARCHAR(100), DestinationLocation NVARCHAR(100),
+    LoadType NVARCHAR(50), WeightVolumeMetrics DECIMAL(18,2), WeightVolumeMetrics_Unit NVARCHAR(20), Quantity DECIMAL(18,2), TransitTime DECIMAL(18,2),
+    AdditionalRemarks NVARCHAR(1000), BranchCode NVARCHAR(10), EntryBy NVARCHAR(50), EntryDate DATETIME
+);
+-- quotation headers with the names of their manager, company and contact (the lists of Oblelin_Quotation_Header)
+CREATE VIEW vw_Quotation_Header_List AS
+SELECT h.*, m.ManagerName, o.CompanyName, TRIM(c.FirstName || ' ' || COALESCE(c.LastName, '')) AS ContactName, c.EmailId AS Email, c.MobileNumber AS ContactNo
+FROM Oblelin_Quotation_Header h
+LEFT JOIN Oblelin_Quotation_Master_RelationshipManager m ON m.ManagerCode = h.ManagerCode
+LEFT JOIN Oblelin_Quotation_Master_Company o ON o.CompanyCode = h.CompanyCode
+LEFT JOIN Oblelin_Quotation_Master_Contact c ON c.ContactCode = h.ContactCode;
+-- the charges of a quotation: the SCHG01..SCHG10 slots of its lines (one row a slot with a value) and its quick-quotation charge rows
+CREATE VIEW vw_Quotation_Charges AS
+SELECT * FROM (SELECT d.QuotationNo, d.Id AS DetailId, s.column1 AS chargecode, mc.chargename,
+    CASE s.column1 WHEN 'SCHG01' THEN d.SCHG01 WHEN 'SCHG02' THEN d.SCHG02 WHEN 'SCHG03' THEN d.SCHG03 WHEN 'SCHG04' THEN d.SCHG04 WHEN 'SCHG05' THEN d.SCHG05
+        WHEN 'SCHG06' THEN d.SCHG06 WHEN 'SCHG07' THEN d.SCHG07 WHEN 'SCHG08' THEN d.SCHG08 WHEN 'SCHG09' THEN d.SCHG09 ELSE d.SCHG10 END AS Rate
+    FROM Oblelin_Quotation_Details d
+    CROSS JOIN (VALUES ('SCHG01'), ('SCHG02'), ('SCHG03'), ('SCHG04'), ('SCHG05'), ('SCHG06'), ('SCHG07'), ('SCHG08'), ('SCHG09'), ('SCHG10')) s
+    LEFT JOIN lannedor_master_charge mc ON mc.chargecode = s.column1) u
+WHERE COALESCE(u.Rate, 0) <> 0
+UNION ALL
+SELECT QuotationNo, NULL, chargecode, chargename, Rate FROM OBLELIN_QuickWuotationRateCharge WHERE QuotationNo IS NOT NULL AND COALESCE(chargecode, '') <> '';
+
+-- the rate card: a row without a quotation replaces the card's row of its lane, mode and charge
+CREATE TRIGGER trg_Quotation_RateCard AFTER INSERT ON OBLELIN_QuickWuotationRateCharge WHEN NEW.QuotationNo IS NULL
+BEGIN
+    DELETE FROM OBLELIN_QuickWuotationRateCharge WHERE QuotationNo IS NULL AND Id <> NEW.Id AND [From] IS NEW.[From] AND [To] IS NEW.[To]
+        AND MatrixType IS NEW.MatrixType AND TransportType IS NEW.TransportType AND COALESCE(chargecode, '') = COALESCE(NEW.chargecode, '');
+END;
+
 -- FixAssetService
 CREATE TABLE lannedor_assetmaster (
     assetcd NVARCHAR(20),
@@ -726,6 +762,9 @@ CREATE TABLE OBLELIN_Contract_DieselHike_HDR (
     Srno INTEGER PRIMARY KEY AUTOINCREMENT, CustCode NVARCHAR(20), ContractId NVARCHAR(20), NewContractId NVARCHAR(20), EffectiveDate DATETIME,
     IncreaseType NVARCHAR(20), IncreaseRate DECIMAL(18,2), RateApplied BIT, EntryBy NVARCHAR(50), EntryDate DATETIME
 );
+
+CREATE TABLE IF NOT EXISTS lannedor_rules_docket (code NVARCHAR(50), paybas NVARCHAR(10), defaultvalue NVARCHAR(50));
+INSERT INTO lannedor_rules_docket (code, paybas, defaultvalue) VALUES ('FLAG_MULTI_PICKUPDEL', '', 'Y');
 
 -- BranchAccountingService
 -- Expense types (the int ExpenceType the service sends) and bill statuses.
