@@ -1,6 +1,6 @@
 // SQL Server stand-in for this project: a plain replacement (SQLite in memory behind the TDS protocol),
 // not SQL Server. This file: T-SQL statement handling: splitting batches, EXEC of the procedures of
-// procedures.sql, sp_executesql, DECLARE/SET of variables, BEGIN TRAN/COMMIT/ROLLBACK, and the small
+// procedures.sql, sp_executesql, DECLARE/SET/SELECT @v = of variables, BEGIN TRAN/COMMIT/ROLLBACK, and the small
 // list of T-SQL -> SQLite rewrites applied to all other statement text.
 using System;
 using System.Collections.Generic;
@@ -95,7 +95,7 @@ sealed partial class Session
 {
     // ==== T-SQL -> SQLite rewrites: the one place to add more ==========================================
     // Applied to statement text outside string literals and comments (never to procedure bodies, which are
-    // SQLite already). Besides these: N'..' loses its N, `+` beside a string literal becomes ||, and
+    // SQLite already). Besides these: N'..' loses its N, `+` beside a string literal or CHAR/REPLACE call becomes ||, and
     // SELECT [DISTINCT] TOP n / TOP (n) becomes ... LIMIT n (at the end of its statement or subquery, or of the
     // first arm of a UNION), and a select-list item `alias = expr` becomes `expr AS alias`.
     static readonly (Regex find, string replace)[] Rewrites =

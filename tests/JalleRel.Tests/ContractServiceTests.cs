@@ -56,6 +56,28 @@ namespace JalleRel.Tests
         }
 
         [Fact]
+        public void ContractHeaderIsSearchedEditedAndSwitchedOff()
+        {
+            Assert.Equal(new[] { "PAID", "TBB" }, ccm.Getcontactpay("C00001").Select(p => p.CodeDesc));
+            Assert.Equal(new[] { "P01", "P03" }, ccm.Get_ContractPaymentBasis("C00001").Select(p => p.CodeId));
+            Assert.Equal("C00001", ccm.GetCustCont("ACME", "P03").Single().Custcode);
+            Assert.Empty(ccm.GetCustCont("ACME", "P02"));
+            Assert.Contains(ccm.Getwebx_CUSTHDR(), h => h.CUSTNM == "ACME TRADERS");
+            Assert.Contains("DELHI", ccm.Getlocationlist("DEL").Select(l => l.CodeDesc));
+            Assert.Empty(ccm.Getlocationlist("CLOSED"));
+            Assert.Equal("Y", ccm.CustomerCharge());
+            string cid = (string)ccm.AddUpdateContract("P02", "2024-04-01", "2025-03-31", "C00001").Rows[0]["contractid"];
+            Assert.Equal(cid, ccm.AddUpdateContract("P02", "2024-06-01", "2025-05-31", "C00001").Rows.Cast<DataRow>().Single()["contractid"]);
+            Assert.Equal(new DateTime(2025, 5, 31), ccm.GetCustomerCodeList(cid).Single().Contract_Eddate);
+            Done(ccm.UpdateCustomerCode(cid, "<DocumentElement><Contract_Eddate>2026-03-31</Contract_Eddate></DocumentElement>"));
+            Done(ccm.AddUploadFile(cid, "/files/contract.pdf"));
+            Done(ccm.CustomerChnageStatus("C00001", cid, "Deactive", "admin"));
+            var c = ccm.GetCustomerContract(cid).Single();
+            Assert.Equal(new object[] { new DateTime(2026, 3, 31), "/files/contract.pdf", "InActive", "TO PAY" }, new object[] { c.Contract_Eddate, c.Image_Path, c.Status, c.contracttype });
+            Assert.Empty(ccm.UpdateCustomerCode("NO-SUCH", "<DocumentElement><activeflag>Y</activeflag></DocumentElement>").Rows);
+        }
+
+        [Fact]
         public void ServicesAndModeWiseChargesAreSaved()
         {
             string cid = Contract(oda1: "1");
@@ -119,6 +141,8 @@ namespace JalleRel.Tests
             Assert.Equal(new[] { 10m, 12m }, rows.Select(r => r.rate).OrderBy(r => r));
             Assert.Equal("DEL", rows.Single(r => r.rate == 10m).BillingState);
             Assert.Equal(12m, ccm.GetSinlgeslab(cid, "NONE", "NONE", "NONE", "NONE", "BKG", "SCHG01", "L", "2", "B", "", "").Single().rate);
+            Done(ccm.Delete_Single_Slab_Rates(rows.Single(r => r.rate == 10m).srno, "DEL", "C001", "admin"));
+            Assert.Equal(new[] { 12m }, ccm.GetSinlgeslab(cid, "NONE", "NONE", "NONE", "NONE", "BKG", "SCHG01", "L", "A", "", "", "").Select(r => r.rate));
         }
 
         [Fact]
@@ -144,6 +168,12 @@ namespace JalleRel.Tests
             Done(ccm.USP_INSERT_CUSTCONTRACT_SUNDRY_MULTISLAB_DETAILS(Xml(lane("DEL", "BOM", 10, 9, 8), lane("BOM", "DEL", 12, 11, 10))));
             var rows = ccm.GetFreightlab(cid, "NONE", "NONE", "NONE", "NONE", "L", "2", "", "");
             Assert.Equal(new[] { "DEL-BOM 10 9 8 0", "BOM-DEL 12 11 10 0" }, rows.Select(r => r.FromLoc + "-" + r.toloc + " " + r.Slab1 + " " + r.Slab2 + " " + r.Slab3 + " " + r.Slab4));
+            Done(ccm.USP_INSERT_CUSTCONTRACT_SUNDRY_MULTISLAB_DETAILS(Xml(lane("NZ", "WZ", 20, 18, 16).Replace(">L<", ">R<"))));
+            var zone = ccm.GetFreightlab(cid, "NONE", "NONE", "NONE", "NONE", "R", "2", "", "").Single();
+            Assert.Equal(18m, zone.Slab2);
+            Done(ccm.DeletefreightSlabZoneWise(zone.srno, "DEL", "C001", "admin"));
+            Assert.Empty(ccm.GetFreightlab(cid, "NONE", "NONE", "NONE", "NONE", "R", "2", "", ""));
+            Assert.Equal(2, ccm.GetFreightlab(cid, "NONE", "NONE", "NONE", "NONE", "L", "2", "", "").Count);
         }
 
         [Fact]
@@ -156,6 +186,9 @@ namespace JalleRel.Tests
                 ftl("R", "NZ", "WZ", "2", "32FT", 60000)), "admin"));
             var one = ccm.ListSundryFTL("L", "20FT", cid, "2", "DEL", "").Single();
             Assert.Equal(new object[] { "DEL", "BOM", 25000m, "2", "20FT" }, new object[] { one.FromLoc, one.toloc, one.rate, one.TransMode, one.FTL });
+            Done(ccm.Delete_Sundry_Single_Slab_Rates(one.srno, "DEL", "C001", "admin"));
+            Assert.Empty(ccm.ListSundryFTL("L", "20FT", cid, "2", "DEL", ""));
+            Assert.Single(ccm.ListSundryFTL("L", "32FT", cid, "2", "DEL", ""));
         }
 
         [Fact]
@@ -208,6 +241,8 @@ namespace JalleRel.Tests
             Done(ccm.InsertCustomerContractDieselHikeProcess("<ArrayOfDocumentElement><DocumentElement><CustCode>" + cust + "</CustCode><ContractId>" + cid
                 + "</ContractId><EffectiveDate>2024-05-01T00:00:00</EffectiveDate><IncreaseType>PERCENT</IncreaseType><IncreaseRate>2.5</IncreaseRate><RateApplied>false</RateApplied></DocumentElement></ArrayOfDocumentElement>"));
             Assert.Null(ccm.CheckCustomerForDieselHikeProcess(cust));
+            var hike = ccm.GetDieselrateList(cid).Single();
+            Assert.Equal(new object[] { 2.5m, "2024-05-01 00:00:00" }, new object[] { hike.DieselHikePercentage, hike.EffectedDate });
         }
     }
 }
