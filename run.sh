@@ -8,6 +8,7 @@ RUN="$ROOT/.run"
 MODE="${1:-start}"
 cd "$ROOT"  # the folders in Web.config appSettings are relative to the root
 mkdir -p "$RUN" "$ROOT/src/JalleRel/App_Data"
+rm -f "$ROOT/src/JalleRel/App_Data/"*.xml  # the XML caches start empty, as the stand-in database does
 export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 
 PIDS=()
