@@ -371,7 +371,7 @@ namespace JalleRel
                 // not recorded through SaveRequestServices. Its result is discarded.
                 DataTable dt1 = GF.GetDataTableFromSP(query1);
             }
-            DataTable dt = new DataTable();
+            DataTable dt = new DataTable("Table");
             // When every input is empty, nothing is logged or executed and an empty DataTable is
             // returned.
             if (query != "")
@@ -405,7 +405,7 @@ namespace JalleRel
                 query1 = "exec Lannedor_InsertUpdate_Vendor_Contract_Connectivity_ExeceptionSlab_Matrix'" + SqlEscape(SlabExeceptionBasis) + "','" + SqlEscape(Flag) + "','" + SqlEscape(XmlDC) + "','" + SqlEscape(VendorCode) + "'";
                 DataTable dt1 = GF.GetDataTableFromSP(query1);
             }
-            DataTable dt = new DataTable();
+            DataTable dt = new DataTable("Table");
             if (query != "")
             {
                 int _val = GF.SaveRequestServices(query.Replace("'", "''"), "AddEditODAVendorContractBased", "", "");
@@ -437,7 +437,7 @@ namespace JalleRel
                 query1 = "exec Lannedor_InsertUpdate_Vendor_Contract_Connectivity_ExeceptionSlab_Matrix'" + SqlEscape(SlabExeceptionBasis) + "','" + SqlEscape(Flag) + "','" + SqlEscape(XmlDC) + "','" + SqlEscape(VendorCode) + "'";
                 DataTable dt1 = GF.GetDataTableFromSP(query1);
             }
-            DataTable dt = new DataTable();
+            DataTable dt = new DataTable("Table");
             if (query != "")
             {
                 int _val = GF.SaveRequestServices(query.Replace("'", "''"), "AddEditODAVendorContractBased", "", "");

@@ -411,7 +411,7 @@ namespace JalleRel
                 return dt_Ship;
             }
             else {
-                DataTable dt_Ship = new DataTable();
+                DataTable dt_Ship = new DataTable("Table");
                 return dt_Ship;
             }
         }

@@ -4967,13 +4967,18 @@ GO
 
 CREATE PROCEDURE usp_Insert_TyreMaster_NewPortal @XML, @EditFlag, @EntryBy
 AS
-INSERT INTO LANNEDOR_FLEET_TYREMST (TYRE_NO, MFG_ID, TYRE_MODEL_ID, Tyre_SizeID, TYRE_PATTERNID, EntryBy, EntryDate)
-SELECT xml_value(@XML, '/*/*[' || x.i || ']/TYRE_NO'), CAST(xml_value(@XML, '/*/*[' || x.i || ']/MFG_ID') AS INTEGER),
-    CAST(xml_value(@XML, '/*/*[' || x.i || ']/TYRE_MODEL_ID') AS INTEGER), xml_value(@XML, '/*/*[' || x.i || ']/Tyre_SizeID'),
-    CAST(xml_value(@XML, '/*/*[' || x.i || ']/TYRE_PATTERNID') AS INTEGER), @EntryBy, datetime('now', 'localtime')
+-- a new tyre gets an id and enters the stock of the user's branch, with the name of its size (as the fleet's stock lists read them)
+INSERT INTO LANNEDOR_FLEET_TYREMST (TYRE_ID, TYRE_NO, MFG_ID, TYRE_MODEL_ID, Tyre_SizeID, TYRE_SIZE, TYRE_PATTERNID, TYRE_STATUS, BRCD, ACTIVEFLAG, EntryBy, EntryDate)
+SELECT 'TYM' || printf('%05d', (SELECT COUNT(*) FROM LANNEDOR_FLEET_TYREMST) + x.i), xml_value(@XML, '/*/*[' || x.i || ']/TYRE_NO'),
+    CAST(xml_value(@XML, '/*/*[' || x.i || ']/MFG_ID') AS INTEGER), CAST(xml_value(@XML, '/*/*[' || x.i || ']/TYRE_MODEL_ID') AS INTEGER),
+    xml_value(@XML, '/*/*[' || x.i || ']/Tyre_SizeID'), COALESCE((SELECT Tyre_SizeName FROM LANNEDOR_FLEET_TYRESIZEMST
+        WHERE Tyre_SizeID = xml_value(@XML, '/*/*[' || x.i || ']/Tyre_SizeID')), xml_value(@XML, '/*/*[' || x.i || ']/Tyre_SizeID')),
+    CAST(xml_value(@XML, '/*/*[' || x.i || ']/TYRE_PATTERNID') AS INTEGER), 'Stock', (SELECT BranchCode FROM LanneDor_Master_Users WHERE UserId = @EntryBy), 'Y',
+    @EntryBy, datetime('now', 'localtime')
 FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
 WHERE x.i <= xml_count(@XML, '/*/*')
-ON CONFLICT (TYRE_NO) DO UPDATE SET MFG_ID = excluded.MFG_ID, TYRE_MODEL_ID = excluded.TYRE_MODEL_ID, Tyre_SizeID = excluded.Tyre_SizeID, TYRE_PATTERNID = excluded.TYRE_PATTERNID;
+ON CONFLICT (TYRE_NO) DO UPDATE SET MFG_ID = excluded.MFG_ID, TYRE_MODEL_ID = excluded.TYRE_MODEL_ID, Tyre_SizeID = excluded.Tyre_SizeID,
+    TYRE_SIZE = excluded.TYRE_SIZE, TYRE_PATTERNID = excluded.TYRE_PATTERNID;
 SELECT '1' AS Status;
 SELECT TYRE_ID, TYRE_NO, MFG_ID, TYRE_MODEL_ID, Tyre_SizeID, TYRE_PATTERNID FROM LANNEDOR_FLEET_TYREMST ORDER BY TYRE_ID;
 SELECT TYRE_ID, TYRE_NO FROM LANNEDOR_FLEET_TYREMST WHERE TYRE_NO IN (SELECT xml_value(@XML, '/*/*[' || x.i || ']/TYRE_NO')
@@ -5293,8 +5298,9 @@ AS
 UPDATE lannedor_DCR_HDR SET Alloted_Type = CASE WHEN COALESCE(@EmpCd, '') = '' THEN 'L' ELSE 'E' END,
     Alloted_To = COALESCE(NULLIF(@EmpCd, ''), @Alloted_To), Alloted_By = @Alloted_By WHERE DOC_KEY = CAST(@DOC_KEY AS INTEGER);
 INSERT INTO lannedor_DCR_History (DOC_KEY, Action_Desc, Action_Date, Alloted_Type, Alloted_Loc, Alloted_To, EntryBy)
-VALUES (CAST(@DOC_KEY AS INTEGER), 'ALLOTTED', datetime('now', 'localtime'), CASE WHEN COALESCE(@EmpCd, '') = '' THEN 'L' ELSE 'E' END, @Alloted_To, NULLIF(@EmpCd, ''), @Alloted_By);
-SELECT 'Done' AS TranXaction;
+SELECT CAST(@DOC_KEY AS INTEGER), 'ALLOTTED', datetime('now', 'localtime'), CASE WHEN COALESCE(@EmpCd, '') = '' THEN 'L' ELSE 'E' END, @Alloted_To, NULLIF(@EmpCd, ''), @Alloted_By
+WHERE changes() > 0;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'No such book' END AS TranXaction;
 GO
 
 CREATE PROCEDURE usp_AllotToList @Location
@@ -5408,7 +5414,8 @@ GO
 
 CREATE PROCEDURE USP_BankCODE @BRCD, @Category
 AS
-SELECT Acccode, Accdesc FROM lannedor_acctinfo WHERE Acccategory = @Category AND (COALESCE(brcd, '') = '' OR brcd = @BRCD) AND COALESCE(ActiveFlag, 'Y') = 'Y' ORDER BY Accdesc;
+SELECT Acccode, Accdesc FROM lannedor_acctinfo WHERE Acccategory = @Category AND (upper(COALESCE(brcd, '')) IN ('', 'ALL') OR ',' || brcd || ',' LIKE '%,' || @BRCD || ',%')
+    AND COALESCE(ActiveFlag, 'Y') = 'Y' ORDER BY Accdesc;
 GO
 
 -- Branch loading/unloading charges: detail rows ContractType, RateType, Rate, MaxAmount, VendorCode, MonthlyAmount, IsMonthlyFixed, CheckCharge, IsMathadi.
@@ -5507,6 +5514,251 @@ SELECT PartyCode, AccCode, Location, printf('%02d_%02d', CAST(substr(@BaseFinYea
     max(OpenDebit - OpenCredit, 0), max(OpenCredit - OpenDebit, 0), CompanyCode, @BaseUserName, datetime('now', 'localtime')
 FROM OBLELIN_Party_OpeningBalance WHERE AccCode = @Ledger AND YearSuffix = @BaseFinYear AND CompanyCode = @BaseCompanyCode;
 SELECT 'Done' AS TranXaction;
+GO
+
+-- Route schedules: to edit, every schedule with its stops; routes without a schedule (for a new one) and with one (to edit).
+CREATE PROCEDURE GetRutScheduleEdit
+AS
+SELECT h.ScheduleId, h.RUTCD, d.LocCode, d.ArrivalTime, d.DepartureTime
+FROM Lannedor_Route_Schedule_Hdr h LEFT JOIN Lannedor_Route_Schedule_Det d ON d.ScheduleId = h.ScheduleId ORDER BY h.ScheduleId, d.rowid;
+GO
+
+CREATE PROCEDURE USP_GetRutecode
+AS
+SELECT RUTCD, RUTNM FROM lannedor_rutmas WHERE RUTCD NOT IN (SELECT RUTCD FROM Lannedor_Route_Schedule_Hdr WHERE RUTCD IS NOT NULL) ORDER BY RUTCD;
+GO
+
+CREATE PROCEDURE USP_GetRutecodeEdit
+AS
+SELECT RUTCD, RUTNM FROM lannedor_rutmas WHERE RUTCD IN (SELECT RUTCD FROM Lannedor_Route_Schedule_Hdr) ORDER BY RUTCD;
+GO
+
+-- The dockets of a customer bill, for a credit note.
+CREATE PROCEDURE CreditNoteDocketList @BIllno
+AS
+SELECT row_number() OVER (ORDER BY d.DOCKNO) AS Srno, d.DOCKNO AS DocketNo, substr(k.DOCKDT, 1, 10) AS DocketDate, b.BillNO AS BillNo,
+    substr(b.BGNDT, 1, 10) AS BillDate, b.PTMSCD AS CustCode, b.PTMSNM AS CustName, c.StateCode, c.GSTIN AS CustGSTNo, b.BILLAMT AS BillAmt
+FROM lannedor_BILLMST b JOIN lannedor_BILLDET d ON d.BillNO = b.BillNO
+LEFT JOIN lannedor_master_docket k ON k.DOCKNO = d.DOCKNO LEFT JOIN lannedor_CUSTHDR c ON c.CUSTCD = b.PTMSCD
+WHERE b.BillNO = @BIllno ORDER BY d.DOCKNO;
+GO
+
+-- Trips (THCs not yet arrived) of the vehicles registered for SIM-based tracking.
+CREATE PROCEDURE USP_GetSIMBase_VehicleTrip_Det
+AS
+SELECT s.MobileNumber, s.VehicleNo, s.DriverName, s.Concent, t.THCNO, t.THCDT, t.THCBR, t.TOBH_CODE
+FROM SIM_BaseTrack_RegisterMobile s JOIN lannedor_THC_SUMMARY t ON t.vehno = s.VehicleNo
+WHERE COALESCE(t.ARRV_DT, '') = '' ORDER BY t.THCDT, t.THCNO;
+GO
+
+-- The branches of each company (CodeType: the company, CodeId/CodeDesc: the branch).
+CREATE PROCEDURE USP_GeneralMaster_Company_List
+AS
+SELECT c.CompanyCode AS CodeType, c.LocCode AS CodeId, l.LocName AS CodeDesc
+FROM Lannedor_Loc_Company c JOIN lannedor_location l ON l.LocCode = c.LocCode WHERE l.ActiveFlag = 'Y' ORDER BY c.CompanyCode, c.LocCode;
+GO
+
+-- Queues the mail of a docket's pending demurrage discount request.
+CREATE PROCEDURE USP_SQL_DEM_DISC_Mail @DOCKNO, @EntryBy, @DiscountRatio, @MailId1
+AS
+INSERT INTO Oblelin_MailSms_Notification (Id, DocumentNo, DocumentType, ToMailId, Subject, MailBody, SubmitType, BranchCode, EntryBy, EntryDate)
+SELECT (SELECT COALESCE(MAX(Id), 0) + 1 FROM Oblelin_MailSms_Notification), @DOCKNO, 'DEMURRAGE DISCOUNT', @MailId1, 'Demurrage discount request: docket ' || @DOCKNO,
+    @EntryBy || ' requests a discount of ' || @DiscountRatio || '% on the demurrage of docket ' || @DOCKNO || '.', 1, RequestLocation, @EntryBy, datetime('now', 'localtime')
+FROM OBLELIN_Demurrage_Request WHERE DocketNo = @DOCKNO AND DMStatus = 0 AND COALESCE(@MailId1, '') <> '' LIMIT 1;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'No pending request or mail address' END AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_GetVendorBillListForITCInvoiceBooking @FromDate, @ToDate, @VendorCode, @GSTType, @GSTPer, @BillNo
+AS
+SELECT b.BILLNO, substr(b.BILLDT, 1, 10) AS BillDate, b.VENDORCODE AS VendorCode, v.VENDORNAME AS VendorName, b.GSTType, b.GSTPercentage,
+    b.NETAMT AS BillAmt, b.GSTAMT AS GSTAmt, b.NETAMT - b.GSTAMT AS SubTotal, b.PENDAMT AS PendingAmt
+FROM lannedor_VENDORBILL_HDR b LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = b.VENDORCODE
+WHERE date(b.BILLDT) BETWEEN @FromDate AND @ToDate
+    AND (COALESCE(@VendorCode, '') = '' OR b.VENDORCODE = @VendorCode)
+    AND (COALESCE(@GSTType, '') = '' OR b.GSTType = @GSTType)
+    AND (COALESCE(@GSTPer, '') = '' OR b.GSTPercentage = CAST(@GSTPer AS REAL))
+    AND (COALESCE(@BillNo, '') = '' OR b.BILLNO = @BillNo)
+ORDER BY b.BILLNO;
+GO
+
+CREATE PROCEDURE USP_Vendor_master_details @Vendor_HDR
+AS
+SELECT VENDORCODE, VENDORNAME, RateType, RateID FROM lannedor_VENDOR_HDR WHERE COALESCE(@Vendor_HDR, '') = '' OR VENDORCODE = @Vendor_HDR ORDER BY VENDORCODE;
+GO
+
+-- Customers whose code or name holds the search text; a customer logs in with its code (UserId).
+CREATE PROCEDURE USP_GetCustomerList @Search, @Type
+AS
+SELECT CUSTCD, CUSTNM, custcat, CUSTCD AS UserId, CUSTNM AS Name FROM lannedor_CUSTHDR
+WHERE CUSTCD LIKE '%' || COALESCE(@Search, '') || '%' OR CUSTNM LIKE '%' || COALESCE(@Search, '') || '%' ORDER BY CUSTNM;
+GO
+
+-- ITC statuses: all of them, and those the ITC set-ups now have.
+CREATE PROCEDURE USP_GetDataITCStatusMast
+AS
+SELECT CodeId AS Status, CodeDesc AS StatusName FROM Lannedor_Master_General WHERE CodeType = 'ITCSTATUS' AND COALESCE(StatusCode, 'Y') = 'Y' ORDER BY CodeId;
+GO
+
+CREATE PROCEDURE USP_GetITCCurrentStatus
+AS
+SELECT CodeId AS Status, CodeDesc AS StatusName FROM Lannedor_Master_General
+WHERE CodeType = 'ITCSTATUS' AND COALESCE(StatusCode, 'Y') = 'Y' AND CodeId IN (SELECT Status FROM OBLELIN_ITC_Setup) ORDER BY CodeId;
+GO
+
+CREATE PROCEDURE USP_GetTDSAccountDetails
+AS
+SELECT Acccode, Accdesc, Acccategory, Company_Acccode, groupcode, brcd, ActiveFlag FROM lannedor_acctinfo
+WHERE Acccategory = 'TDS' AND COALESCE(ActiveFlag, 'Y') = 'Y' ORDER BY Accdesc;
+GO
+
+CREATE PROCEDURE USP_Get_GSTState_From_Customer @CustomerCode
+AS
+SELECT CustCode, StateCode, GSTNo FROM OblelinCustomerGSTDetails WHERE CustCode = @CustomerCode ORDER BY StateCode;
+GO
+
+CREATE PROCEDURE USP_PincodeLocationMaster
+AS
+SELECT m.pincode, p.cityname, p.Area, m.LocCode, l.LocName FROM lannedor_Pincode_Loc_Master m
+LEFT JOIN lannedor_pincode_master p ON p.pincode = m.pincode LEFT JOIN lannedor_location l ON l.LocCode = m.LocCode ORDER BY m.pincode;
+GO
+
+-- Whom a DCR book can be allotted to: Category L the other active locations, else the active users of the location.
+CREATE PROCEDURE USP_AllotToList_NewPortal @Loccode, @Category
+AS
+SELECT @Category AS Alloted_Type, UserId AS Alloted_To FROM LanneDor_Master_Users WHERE @Category <> 'L' AND BranchCode = @Loccode AND ActiveFlag = 'Y'
+UNION ALL
+SELECT 'L', LocCode FROM lannedor_location WHERE @Category = 'L' AND ActiveFlag = 'Y' AND LocCode <> @Loccode
+ORDER BY 2;
+GO
+
+-- A book's state (empty filters select all).
+CREATE PROCEDURE usp_get_DCR_Status @BookCode, @DocType, @DocKey
+AS
+SELECT DOC_KEY, DOC_TYPE, BookCode, DOC_SR_FROM, DOC_SR_TO, TOT_LEAF, Suffix, Alloted_Type, Alloted_To, Alloted_By FROM vw_DCR_Register
+WHERE (COALESCE(@BookCode, '') = '' OR BookCode = @BookCode) AND (COALESCE(@DocType, '') = '' OR DOC_TYPE = @DocType)
+    AND (COALESCE(@DocKey, '') = '' OR DOC_KEY = CAST(@DocKey AS INTEGER)) ORDER BY DOC_KEY;
+GO
+
+-- Split: the book ends at LastDocNo; its last diffQty leaves (from DOC_NEW_SR_FROM) become a new book, allotted as given.
+CREATE PROCEDURE usp_DCR_Split @DOC_KEY, @BookCode, @LastDocNo, @diffQty, @NewBookCode, @Suffix, @DOC_NEW_SR_FROM, @TOT_LEAF, @AllotedBy, @Alloted_Type, @Alloted_To, @Business_Type_ID, @UserName
+AS
+UPDATE lannedor_DCR_HDR SET DOC_SR_TO = @LastDocNo, TOT_LEAF = TOT_LEAF - CAST(@diffQty AS INTEGER)
+WHERE DOC_KEY = CAST(@DOC_KEY AS INTEGER) AND BookCode = @BookCode AND CAST(@diffQty AS INTEGER) BETWEEN 1 AND TOT_LEAF - 1
+    AND CAST(@LastDocNo AS INTEGER) + CAST(@diffQty AS INTEGER) = CAST(DOC_SR_TO AS INTEGER) AND CAST(@DOC_NEW_SR_FROM AS INTEGER) = CAST(@LastDocNo AS INTEGER) + 1;
+INSERT INTO lannedor_DCR_HDR (DOC_TYPE, BookCode, DOC_SR_FROM, DOC_SR_TO, TOT_LEAF, Suffix, Alloted_Type, Alloted_To, Alloted_By, EntryBy, EntryDate)
+SELECT DOC_TYPE, @NewBookCode, @DOC_NEW_SR_FROM, printf('%0' || length(@DOC_NEW_SR_FROM) || 'd', CAST(@DOC_NEW_SR_FROM AS INTEGER) + CAST(@diffQty AS INTEGER) - 1),
+    CAST(@diffQty AS INTEGER), COALESCE(NULLIF(@Suffix, ''), Suffix), NULLIF(@Alloted_Type, ''), NULLIF(@Alloted_To, ''), @AllotedBy, @UserName, datetime('now', 'localtime')
+FROM lannedor_DCR_HDR WHERE DOC_KEY = CAST(@DOC_KEY AS INTEGER) AND changes() > 0;
+INSERT INTO lannedor_DCR_History (DOC_KEY, Action_Desc, Action_Date, EntryBy)
+SELECT DOC_KEY, 'SPLIT', datetime('now', 'localtime'), @UserName FROM lannedor_DCR_HDR WHERE changes() > 0 AND DOC_KEY IN (CAST(@DOC_KEY AS INTEGER), last_insert_rowid());
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'The series does not split there' END AS TranXaction, (SELECT MAX(DOC_KEY) FROM lannedor_DCR_HDR) AS DOC_KEY;
+GO
+
+-- Re-allots a book to a location (type L) or a person (its location is the person's branch).
+CREATE PROCEDURE usp_Series_ReAllocate_new @DOC_KEY, @Alloted_By, @Alloted_Type, @Alloted_To, @UserName
+AS
+UPDATE lannedor_DCR_HDR SET Alloted_Type = @Alloted_Type, Alloted_To = @Alloted_To, Alloted_By = @Alloted_By WHERE DOC_KEY = CAST(@DOC_KEY AS INTEGER);
+INSERT INTO lannedor_DCR_History (DOC_KEY, Action_Desc, Action_Date, Alloted_Type, Alloted_Loc, Alloted_To, EntryBy)
+SELECT DOC_KEY, 'REALLOTTED', datetime('now', 'localtime'), @Alloted_Type,
+    CASE WHEN @Alloted_Type = 'L' THEN @Alloted_To ELSE (SELECT BranchCode FROM LanneDor_Master_Users WHERE UserId = @Alloted_To) END,
+    CASE WHEN @Alloted_Type = 'L' THEN NULL ELSE @Alloted_To END, @UserName
+FROM lannedor_DCR_HDR WHERE DOC_KEY = CAST(@DOC_KEY AS INTEGER) AND changes() > 0;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'No such book' END AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_RateMatrix_List1 @FromCity, @ToCity, @Kg
+AS
+SELECT FromCity, ToCity, FromKg, ToKg, Rate FROM lannedor_RateMatrix
+WHERE FromCity = @FromCity AND ToCity = @ToCity AND (COALESCE(@Kg, '') = '' OR CAST(@Kg AS REAL) BETWEEN FromKg AND ToKg) ORDER BY FromKg;
+GO
+
+-- Handling charges of a branch (rows ContractType, LoadingBy, RateType, Rate, MaxAmount, VendorCode, MonthlyAmount, IsMonthlyFixed): CheckCharge 1.
+CREATE PROCEDURE USP_Insert_HandlingChrge_Loading_Unloading @detail_XML, @Branch, @Type, @BaseUserName
+AS
+INSERT INTO OBLELIN_HandlingCharge_Branch (Type, ContractType, BranchCode, LoadingBy, RateType, Rate, MaxAmount, VendorCode, MonthlyAmount, IsMonthlyFixed, CheckCharge,
+    EntryBy, EntryDate, IsMathadi)
+SELECT @Type, xml_value(@detail_XML, '/*/*[' || x.i || ']/ContractType'), @Branch, xml_value(@detail_XML, '/*/*[' || x.i || ']/LoadingBy'),
+    xml_value(@detail_XML, '/*/*[' || x.i || ']/RateType'), CAST(xml_value(@detail_XML, '/*/*[' || x.i || ']/Rate') AS REAL),
+    CAST(xml_value(@detail_XML, '/*/*[' || x.i || ']/MaxAmount') AS REAL), xml_value(@detail_XML, '/*/*[' || x.i || ']/VendorCode'),
+    CAST(xml_value(@detail_XML, '/*/*[' || x.i || ']/MonthlyAmount') AS REAL), xml_value(@detail_XML, '/*/*[' || x.i || ']/IsMonthlyFixed'), 1, @BaseUserName,
+    datetime('now', 'localtime'), 0
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@detail_XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@detail_XML, '/*/*');
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'No charge rows' END AS TranXaction;
+GO
+
+-- The branch's loading/unloading rates (not Mathadi); chargeType is the rate type, TypeModule the contract (document) type; empty filters select all.
+CREATE PROCEDURE Get_LoadinUnloadingCharge @brdc, @loadingby, @chargeType, @TypeModule, @Vendorcode, @loadunloadType
+AS
+SELECT h.Rate, h.MaxAmount AS MaxLimit, h.RateType AS LoadedRateType, h.LoadingBy AS LoadedBy, h.VendorCode, v.VENDORNAME AS VendName,
+    upper(COALESCE(h.IsMonthlyFixed, '')) IN ('Y', '1', 'TRUE') AS IsMonthly
+FROM OBLELIN_HandlingCharge_Branch h LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = h.VendorCode
+WHERE h.BranchCode = @brdc AND COALESCE(h.IsMathadi, 0) = 0 AND (COALESCE(@loadingby, '') = '' OR h.LoadingBy = @loadingby)
+    AND (COALESCE(@chargeType, '') = '' OR h.RateType = @chargeType) AND (COALESCE(@TypeModule, '') = '' OR h.ContractType = @TypeModule)
+    AND (COALESCE(@Vendorcode, '') = '' OR h.VendorCode = @Vendorcode) AND (COALESCE(@loadunloadType, '') = '' OR h.Type = @loadunloadType)
+ORDER BY h.Id;
+GO
+
+-- A docket's loading charge at the branch: rate x charged (else actual) weight (W), x packages (P), else flat; at most MaxAmount when set.
+CREATE PROCEDURE USP_GetChargesFromCNoteNo @DockNo, @RateType, @LoadType, @LoadingBy, @TypeModule, @Vendorcode, @BRCD
+AS
+SELECT d.DOCKNO AS Check_Dockno, h.Rate, h.MaxAmount AS MaxLimit, h.RateType AS LoadedRateType, h.LoadingBy AS LoadedBy, h.VendorCode,
+    round(min(CASE h.RateType WHEN 'W' THEN h.Rate * COALESCE(d.CHRGWT, d.ACTUWT, 0) WHEN 'P' THEN h.Rate * COALESCE(d.PKGSNO, 0) ELSE h.Rate END,
+        CASE WHEN COALESCE(h.MaxAmount, 0) > 0 THEN h.MaxAmount ELSE 1e18 END), 2) AS Loadingcharge
+FROM lannedor_master_docket d JOIN OBLELIN_HandlingCharge_Branch h ON h.BranchCode = @BRCD AND COALESCE(h.IsMathadi, 0) = 0
+WHERE d.DOCKNO = @DockNo AND (COALESCE(@RateType, '') = '' OR h.RateType = @RateType) AND (COALESCE(@LoadType, '') = '' OR h.Type = @LoadType)
+    AND (COALESCE(@LoadingBy, '') = '' OR h.LoadingBy = @LoadingBy) AND (COALESCE(@TypeModule, '') = '' OR h.ContractType = @TypeModule)
+    AND (COALESCE(@Vendorcode, '') = '' OR h.VendorCode = @Vendorcode)
+ORDER BY h.Id;
+GO
+
+-- Groups of a main category for the add/edit screens (with parent), and one group to edit.
+CREATE PROCEDURE usp_getGroupListFromMainCategory_AddEdit @searchTerm, @Maincategory, @locationCode
+AS
+SELECT Groupcode, Groupdesc, Company_Groupcode, Main_Category, Parentcode FROM lannedor_groups
+WHERE Main_Category = @Maincategory AND Groupdesc LIKE '%' || COALESCE(@searchTerm, '') || '%' ORDER BY Groupdesc;
+GO
+
+CREATE PROCEDURE usp_getGroupEntry @mainGroup, @GroupCodeforMainGroup, @GroupCode, @CompanyCode
+AS
+SELECT g.Groupcode, g.Groupdesc, g.Company_Groupcode, g.Main_Category, g.Parentcode, p.Groupdesc AS ParentGroupdesc, g.CompanyCode FROM lannedor_groups g
+LEFT JOIN lannedor_groups p ON p.Groupcode = g.Parentcode
+WHERE g.Groupcode = @GroupCode AND (COALESCE(@mainGroup, '') = '' OR g.Main_Category = @mainGroup)
+    AND (COALESCE(@GroupCodeforMainGroup, '') = '' OR g.Parentcode = @GroupCodeforMainGroup) AND (COALESCE(@CompanyCode, '') = '' OR COALESCE(g.CompanyCode, @CompanyCode) = @CompanyCode);
+GO
+
+-- Customer to service mapping by customer: the active services, the customers; MapType customers with (Mode 1) or without a mapping.
+CREATE PROCEDURE USP_ByCustomerServiceList
+AS
+SELECT ServiceCode, ServiceName FROM LanneDor_Master_Service WHERE Active = 'Y' ORDER BY ServiceCode;
+GO
+
+CREATE PROCEDURE USP_ByCustomerList
+AS
+SELECT CUSTCD, CUSTNM, custcat FROM lannedor_CUSTHDR ORDER BY CUSTNM;
+GO
+
+CREATE PROCEDURE USP_GetCustMapingServiceList @MapType, @Mode
+AS
+SELECT CUSTCD, CUSTNM, custcat FROM lannedor_CUSTHDR
+WHERE (CUSTCD IN (SELECT CUSTCD FROM Lannedor_Cust_Service_Mapping WHERE MapType = @MapType)) = (@Mode = '1') ORDER BY CUSTCD;
+GO
+
+CREATE PROCEDURE USP_GetCustomerTypeList
+AS
+SELECT Acccode, Accdesc, Acccategory, Company_Acccode, groupcode, brcd, ActiveFlag FROM lannedor_acctinfo
+WHERE Acccategory = 'CUSTOMER' AND COALESCE(ActiveFlag, 'Y') = 'Y' ORDER BY Accdesc;
+GO
+
+-- Active vendors with the rate type they are paid on.
+CREATE PROCEDURE usp_GetEffectiveVendorTypeList
+AS
+SELECT VENDORCODE, VENDORNAME, RateType, RateID FROM lannedor_VENDOR_HDR WHERE COALESCE(RateType, '') <> '' AND COALESCE(ActiveFlag, 'Y') = 'Y' ORDER BY VENDORNAME;
+GO
+
+CREATE PROCEDURE VoucherBackDateAccess @Username, @ModuleName
+AS
+SELECT UserId, ModuleName, BackDays FROM Oblelin_Master_Voucher_BackDate_Access WHERE UserId = @Username AND ModuleName = @ModuleName;
 GO
 
 -- OperationService (part 2: purchasing, billing and accounts)

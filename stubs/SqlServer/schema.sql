@@ -1771,6 +1771,27 @@ CREATE TABLE OBLELIN_Party_OpeningBalance (
     CompanyCode NVARCHAR(10), EntryBy NVARCHAR(50), EntryDate DATETIME, PRIMARY KEY (PartyCode, AccCode, Location, YearSuffix, CompanyCode)
 );
 
+-- look-ups no operation writes: pincodes served by a location, city-to-city rates by weight slab, back-dated voucher rights
+CREATE TABLE lannedor_Pincode_Loc_Master (pincode NVARCHAR(10) PRIMARY KEY, LocCode NVARCHAR(10));
+INSERT INTO lannedor_Pincode_Loc_Master (pincode, LocCode) VALUES ('110001', 'DEL'), ('110002', 'DEL'), ('400001', 'BOM');
+CREATE TABLE lannedor_RateMatrix (FromCity NVARCHAR(100), ToCity NVARCHAR(100), FromKg DECIMAL(18,2), ToKg DECIMAL(18,2), Rate DECIMAL(18,2));
+INSERT INTO lannedor_RateMatrix (FromCity, ToCity, FromKg, ToKg, Rate) VALUES
+    ('NEW DELHI', 'MUMBAI', 0, 100, 12), ('NEW DELHI', 'MUMBAI', 100.01, 1000, 9.5), ('MUMBAI', 'NEW DELHI', 0, 1000, 10);
+CREATE TABLE Oblelin_Master_Voucher_BackDate_Access (UserId NVARCHAR(50), ModuleName NVARCHAR(100), BackDays INT, PRIMARY KEY (UserId, ModuleName));
+INSERT INTO Oblelin_Master_Voucher_BackDate_Access (UserId, ModuleName, BackDays) VALUES ('admin', 'Manual Vouchers', 30), ('admin', 'Cash Voucher', 3);
+
+-- ITC statuses (general master ITCSTATUS), the GST of vendor bills for ITC notes, TDS and customer ledger categories
+INSERT OR IGNORE INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc, StatusCode) VALUES
+    ('ITCSTATUS', 'OPEN', 'OPEN', 'Y'), ('ITCSTATUS', 'CLOSED', 'CLOSED', 'Y'), ('ITCSTATUS', 'CANCELLED', 'CANCELLED', 'Y');
+CREATE TABLE lannedor_VENDORBILL_HDR (GSTType NVARCHAR(10), GSTPercentage DECIMAL(18,2));
+INSERT INTO lannedor_VENDORBILL_HDR (BILLNO, BILLDT, BILLTYPE, VENDORCODE, BRCD, NETAMT, GSTAMT, PAIDAMT, PENDAMT, GSTType, GSTPercentage) VALUES
+    ('VBITC001', '2024-06-10 00:00:00', 'EXPENSE', 'VSU01', 'DEL', 1180, 180, 0, 1180, 'IGST', 18),
+    ('VBITC002', '2024-06-12 00:00:00', 'EXPENSE', 'VSU01', 'DEL', 1120, 120, 1120, 0, 'CGST', 12);
+INSERT OR IGNORE INTO lannedor_Acccategory_master (Acccategory, ActiveFlag) VALUES ('TDS', 'Y'), ('CUSTOMER', 'Y');
+-- the vendors that load or unload at a branch (from its handling charges)
+CREATE VIEW VW_getBranchWiseLoadingUnloadingVendorList AS
+SELECT h.BranchCode, h.Type, v.VENDORCODE, v.VENDORNAME FROM OBLELIN_HandlingCharge_Branch h JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = h.VendorCode;
+
 -- OperationService (part 2: purchasing, billing and accounts)
 -- THC and PRS/DRS finance columns (financial edit) and the vendor contract types they name (VCTYP).
 CREATE TABLE IF NOT EXISTS lannedor_THC_SUMMARY (THCNO NVARCHAR(30), CONTTYP NVARCHAR(10), ADVAMT DECIMAL(18,2), BALAMT DECIMAL(18,2), fincmplbr NVARCHAR(10), balamtbrcd NVARCHAR(10), FinStatus NVARCHAR(5), Financial_Edit NVARCHAR(200));

@@ -63,11 +63,17 @@ namespace JalleRel.Tests
         [Fact]
         public void TyreIsSavedWithItsMake()
         {
-            string make = Service.Key("Make "), tyre = Service.Key("T");
+            string make = Service.Key("Make "), tyre = Service.Key("T"), size = Service.Key("S");
             Assert.True(master.InsertUpdateTYREMFG(Doc("<MFG_ID>0</MFG_ID><MFG_Name>" + make + "</MFG_Name>")));
+            Assert.True(master.InsertUpdateTyreSize(Doc("<Tyre_SizeName>" + size + " 10R20</Tyre_SizeName>"), size));
             int mfg = master.GetTYREMFGList().Single(m => m.MFG_Name == make).MFG_ID;
-            Assert.True(master.InsertTyreMst(Rows("<TYRE_NO>" + tyre + "</TYRE_NO><MFG_ID>" + mfg + "</MFG_ID><Tyre_SizeID>TS001</Tyre_SizeID>"), "N", "admin"));
-            Assert.Equal(mfg, master.GetTyreMSTList().Single(t => t.TYRE_NO == tyre).MFG_ID);
+            Assert.True(master.InsertTyreMst(Rows("<TYRE_NO>" + tyre + "</TYRE_NO><MFG_ID>" + mfg + "</MFG_ID><Tyre_SizeID>" + size + "</Tyre_SizeID>"), "N", "admin"));
+            var saved = master.GetTyreMSTList().Single(t => t.TYRE_NO == tyre);
+            Assert.Equal(mfg, saved.MFG_ID);
+            // a new tyre is in the stock of the branch of the user who entered it (admin: HQTR), by its size's name
+            var stock = Service.Soap<IFleetService>("FleetService").GetTyreDetailBranchWIse("HQTR").Single(t => t.TYRE_NO == tyre);
+            Assert.Equal(saved.TYRE_ID, stock.TYRE_ID);
+            Assert.Equal(size + " 10R20", stock.TYRE_SIZE);
         }
 
         [Fact]
@@ -96,6 +102,26 @@ namespace JalleRel.Tests
         }
 
         [Fact]
+        public void LookupListsAreServed()
+        {
+            string cust = Service.Key("C");
+            master.AddEditCustomerMaster(Doc("<CUSTCD>" + cust + "</CUSTCD><CUSTNM>Lookup " + cust + "</CUSTNM>"),
+                Rows("<StateCode>DL</StateCode><GSTNo>07AAAC1</GSTNo>", "<StateCode>MH</StateCode><GSTNo>27AAAC1</GSTNo>"), "", "admin");
+            Assert.Equal(cust, master.GetCustomerListFromSearch("lookup " + cust).Single().UserId);
+            Assert.Equal(2, master.GetCustomerGSTStateList(cust).Count);
+            Assert.Contains(master.GetByCustomerList(), c => c.CUSTCD == cust);
+            var services = master.GetByCustomerServiceList().Rows.Cast<DataRow>().Select(r => (string)r["ServiceCode"]).ToList();
+            Assert.Contains("S01", services);
+            Assert.DoesNotContain("S02", services); // inactive
+            Assert.Equal("MUMBAI", master.GetPincodeLocationObject().Single(p => p.pincode == "400001").LocName);
+            Assert.Equal(9.5m, master.GetRateMatrixObject("NEW DELHI", "MUMBAI", "150").Single().Rate);
+            Assert.Equal(30, master.GetVoucherBackDateAccess("admin", "Manual Vouchers").BackDays);
+            Assert.Null(master.GetVoucherBackDateAccess("admin", "Bank Voucher").UserId);
+            Assert.Equal("PER KG", master.GetEffectiveVendorTypeList().Single(v => v.VENDORCODE == "V0001").RateType);
+            Assert.Equal("SPEED CARRIERS", master.Vendor_master_Details("V0001").Single().VENDORNAME);
+        }
+
+        [Fact]
         public void EmployeeAndLocationAreMappedToCompanies()
         {
             string emp = Service.Key("E"), loc = Service.Key("L");
@@ -114,6 +140,7 @@ namespace JalleRel.Tests
             Assert.Null(master.GetRuleObject("FLAG_NONE").code);
             Assert.Equal("Invoice number", master.GetFieldObject("invoice_no").FieldName);
             Assert.Null(master.GetFieldObject("NO_FIELD").FieldCode);
+            Assert.Equal("Y", master.GetModuleRule().Single(r => r.Module_Name == "Account Master" && r.RULE_DESC == "Set Branch Code For Account Head").RULE_Y_N);
         }
 
         [Fact]
@@ -155,6 +182,7 @@ namespace JalleRel.Tests
             Assert.Equal("411001", rows(1).Single()["BAPinCode"]);
             Assert.Equal(new[] { "NORMAL", "ODA" }, rows(2).Select(r => (string)r["Kind"]));
             Assert.Equal(2m, rows(3).Single()["SlabRate"]);
+            Assert.Equal(0, master.AddEditHandlingVendorContractConnectivity("", "", "", "", "A", "08", dc, "VBA01").Rows.Count); // nothing given, nothing saved
         }
 
         [Fact]
@@ -169,6 +197,13 @@ namespace JalleRel.Tests
             Assert.Equal("", history[0].Alloted_Loc);
             Assert.Equal("BOM : MUMBAI", history[1].Alloted_Loc);
             Assert.Equal("admin : ADMINISTRATOR", history[1].Alloted_To);
+            Assert.Contains(master.GetNewPersonAssignedObject("HQTR", "E"), p => p.Alloted_To == "admin");
+            int part = Convert.ToInt32(master.DCRSplitDetail(key, book, "5039", 10, "", "5040", 50, "admin", "BOM", "L", 1, "admin").Rows[0]["DOC_KEY"]);
+            Assert.Equal("5039", master.GetDCRSplitObject(key.ToString()).Single().DOC_SR_TO);
+            var split = master.GetDCRSplitObject(part.ToString()).Single();
+            Assert.Equal(new object[] { "5040", "5049", 10, "BOM" }, new object[] { split.DOC_SR_FROM, split.DOC_SR_TO, split.TOT_LEAF, split.Alloted_To });
+            Assert.Equal("Done", master.DCRReallocationDetail(part.ToString(), "admin", "E", "admin", "admin").Rows[0]["TranXaction"]);
+            Assert.Equal("HQTR : HEAD OFFICE", master.GetDCRHistoryObject(part.ToString()).Last().Alloted_Loc);
             Assert.Equal(new[] { "DOCKET", "THC" }, master.GetDCRNameObject().Select(d => d.CodeDesc)); // active document types only
         }
 
@@ -193,8 +228,10 @@ namespace JalleRel.Tests
             master.AddCustMappingService("1", service, "C00001", "ACME TRADERS", "admin", "");
             Assert.Equal("ACME TRADERS", master.MappingCustomerListByService("1", "1", service).Single().CUSTNM);
             Assert.DoesNotContain(master.MappingCustomerListByService("1", "0", service), c => c.CUSTCD == "C00001");
+            Assert.Contains(master.MappingServiceList("1", "1"), c => c.CUSTCD == "C00001");
             master.DeleteCustMappingService("1", service, "C00001");
             Assert.Empty(master.MappingCustomerListByService("1", "1", service));
+            Assert.Contains(master.MappingServiceList("1", "0"), c => c.CUSTCD == "C00001");
         }
 
         [Fact]
@@ -230,6 +267,17 @@ namespace JalleRel.Tests
             Assert.Equal(0.5m, saved.Rate);
             Assert.Equal("MUMBAI", saved.LocName);
             Assert.Equal(3m, master.GetBrachWiseMathadiCharge("BOM", "VENDOR", contract, "LOADING").Single().Rate);
+            Assert.Equal("Done", master.InsertHandlingChrge(Rows("<ContractType>" + contract + "</ContractType><LoadingBy>LABOUR</LoadingBy><RateType>W</RateType><Rate>2</Rate><MaxAmount>200</MaxAmount><VendorCode>VMK01</VendorCode>"),
+                "BOM", "UNLOADING", "admin").Rows[0]["TranXaction"]);
+            Assert.Equal("RAJ ROADWAYS", master.GetLoadingCharge("BOM", "LABOUR", "W", contract, "VMK01", "UNLOADING").Single().VendName);
+            Assert.Contains(master.getBranchWiseLoadingUnloadingVendorListJson(), v => v.VENDORCODE == "VMK01");
+            string docket = Service.Key("D");
+            Service.Soap<IOperationService>("OperationService").SubmitPRQ("<root><Docket><DOCKNO>" + docket + "</DOCKNO><PARTY_CODE>CUST01</PARTY_CODE><DESTCD>DEL</DESTCD><PKGSNO>5</PKGSNO>" +
+                "<ACTUWT>120</ACTUWT><CHRGWT>150</CHRGWT></Docket></root>", "2024-2025", "admin", "C001", "BOM", "Q");
+            Assert.Equal(75m, master.GetChargesFromCNoteNo(docket, "", "LOADING", "VENDOR", contract, "", "BOM").Single().Loadingcharge); // 0.5 x 150 kg
+            Assert.Equal(200m, master.GetChargesFromCNoteNo(docket, "W", "UNLOADING", "LABOUR", contract, "", "BOM").Single().Loadingcharge); // 300, at most 200
+            master.DeleteHandlingChrge();
+            Assert.Empty(master.GetLoadingCharge("BOM", "LABOUR", "", contract, "", ""));
         }
 
         [Fact]
@@ -257,6 +305,14 @@ namespace JalleRel.Tests
             Assert.Equal(name, listed.GroupdescMain);
             master.Insert_Account_Master(account, "HDFC current", group, "BANK", "BOM", "admin", "Y", "501001", "BOM", "CA1");
             Assert.Equal("HDFC current : " + account, master.Get_AccountGroupListAll("A").Single(a => a.Groupcode == account).Groupdesc);
+            Assert.Equal(name, master.GetGroupEntrytoEdit("A", "", group, "C001").Rows[0]["Groupdesc"]);
+            Assert.Equal(group, master.AddEditGetGroupListObject(name, "A", "BOM").Rows[0]["Groupcode"]);
+            string tds = Service.Key("TD"), debtors = Service.Key("CU");
+            master.Insert_Account_Master(tds, "TDS payable", group, "TDS", "ALL", "admin", "Y", "", "", tds);
+            master.Insert_Account_Master(debtors, "Sundry debtors", group, "CUSTOMER", "ALL", "admin", "Y", "", "", debtors);
+            Assert.Contains(master.GetTDSAccountDetails(), a => a.Acccode == tds);
+            Assert.Equal(new[] { debtors }, master.CustomerTypeList().Where(a => a.Acccode == tds || a.Acccode == debtors).Select(a => a.Acccode));
+            Assert.Contains(master.CashBankAccount("DEL", "TDS").Rows.Cast<DataRow>(), r => (string)r["Acccode"] == tds); // an account of every branch
         }
 
         [Fact]
@@ -270,6 +326,7 @@ namespace JalleRel.Tests
             master.LedgerSumbitType("L", account, "V", "24_25", "admin", "C001");
             Assert.Equal(2100m, Convert.ToDecimal(balance("25_26")["OpenCredit"]));
             Assert.Equal(0m, Convert.ToDecimal(balance("25_26")["OpenDebit"]));
+            Assert.Equal(0, master.SettingOpeningBalance("Other", "1", "0", account, "VBA01", "BOM", "admin", "C001", "24_25").Rows.Count);
         }
     }
 }

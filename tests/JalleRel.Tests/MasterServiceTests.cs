@@ -145,6 +145,8 @@ namespace JalleRel.Tests
         public void RouteScheduleIsSavedWithItsStops()
         {
             string route = Service.Key("R");
+            master.AddEditRut(Doc("<RUTCD>" + route + "</RUTCD><RUTNM>DEL-BOM</RUTNM>"), "<DocumentElement/>", "N", "2024-2025");
+            Assert.Contains(master.GetRuteCodeName(), r => r.RUTCD == route);
             object id = master.AddEditRuteSchedule(Doc("<ScheduleId>0</ScheduleId><RUTCD>" + route + "</RUTCD>"),
                 "<ArrayOfStop><Lannedor_Route_Schedule_Det><LocCode>DEL</LocCode><DepartureTime>08:00</DepartureTime></Lannedor_Route_Schedule_Det><Lannedor_Route_Schedule_Det><LocCode>BOM</LocCode><ArrivalTime>20:00</ArrivalTime></Lannedor_Route_Schedule_Det></ArrayOfStop>",
                 "N", "2024-2025", "admin").Rows[0]["ScheduleId"];
@@ -152,6 +154,9 @@ namespace JalleRel.Tests
             Assert.Equal(new[] { "DEL", "BOM" }, stops.Select(s => s.LocCode));
             Assert.Equal(route, stops[1].RUTCD);
             Assert.Equal("20:00", stops[1].ArrivalTime);
+            Assert.DoesNotContain(master.GetRuteCodeName(), r => r.RUTCD == route);
+            Assert.Equal("DEL-BOM", master.GetRuteCodeNameEdit().Single(r => r.RUTCD == route).RUTNM);
+            Assert.Equal(new[] { "DEL", "BOM" }, master.GetRutScheduleMstDetailsEdit().Where(s => s.RUTCD == route).Select(s => s.LocCode));
         }
 
         [Fact]
@@ -185,6 +190,9 @@ namespace JalleRel.Tests
             Assert.Equal(note, listed.DeductionNoteNo);
             Assert.Equal(100m, listed.NetAmount);
             Assert.StartsWith("DN/DEL/", note);
+            var docket = master.CreditNoteDocketList("BLOPO001").Single();
+            Assert.Equal("DKTOPO01", docket.DocketNo);
+            Assert.Equal("OP OCTROI TRADERS", docket.CustName);
         }
 
         [Fact]
@@ -196,11 +204,16 @@ namespace JalleRel.Tests
         [Fact]
         public void SimTrackingMobileIsRegisteredAndConsentEdited()
         {
-            string mobile = Service.Key("9");
-            Assert.Equal("Done", master.Submit_SIM_BaseTrack("<ArrayOfSIM_BaseTrack_RegisterMobile><SIM_BaseTrack_RegisterMobile><MobileNumber>" + mobile + "</MobileNumber><VehicleNo>MH12AB1234</VehicleNo><DriverName>Ravi</DriverName></SIM_BaseTrack_RegisterMobile></ArrayOfSIM_BaseTrack_RegisterMobile>", "admin").Rows[0]["TranXaction"]);
+            string mobile = Service.Key("9"), vehicle = Service.Key("MH");
+            Assert.Equal("Done", master.Submit_SIM_BaseTrack("<ArrayOfSIM_BaseTrack_RegisterMobile><SIM_BaseTrack_RegisterMobile><MobileNumber>" + mobile + "</MobileNumber><VehicleNo>" + vehicle + "</VehicleNo><DriverName>Ravi</DriverName></SIM_BaseTrack_RegisterMobile></ArrayOfSIM_BaseTrack_RegisterMobile>", "admin").Rows[0]["TranXaction"]);
             Assert.Equal("PENDING", master.GetSIMBaseObject().Single(s => s.MobileNumber == mobile).Concent);
             master.EditConcent(mobile, "Y", "admin");
             Assert.Equal("Y", master.GetSIMBaseObject().Single(s => s.MobileNumber == mobile).Concent);
+            string thc = (string)Service.Soap<IOperationService>("OperationService").ChallanEntry("<root><HDR><VEHNO>" + vehicle + "</VEHNO><TOBH_CODE>BOM</TOBH_CODE></HDR></root>",
+                "<root/>", "", "DEL", "2024-2025", "THC", "C001", false).Rows[0]["DocNo"];
+            var trip = master.Get_SIMBase_VehicleTrip_Det().Single(t => t.VehicleNo == vehicle);
+            Assert.Equal(thc, trip.THCNO);
+            Assert.Equal(mobile, trip.MobileNumber);
         }
 
         [Fact]
@@ -210,8 +223,11 @@ namespace JalleRel.Tests
             var filter = new DocketDiscFilterViewModel { userId = "admin", DocketNo = docket };
             Assert.Equal("Done", master.InsertUpdateDemurrageRequest(docket, "DEL", "clerk", 10).Rows[0]["TranXaction"]);
             Assert.Equal(10, master.GET_PENDING_DOCK_LIST(filter).Single().DiscountRatio);
+            Assert.Equal("Done", master.USP_SQL_DEM_DISC_Mail(docket, "clerk", 10, "ops@example.com").Rows[0]["TranXaction"]);
+            Assert.Equal("ops@example.com", Service.Soap<ICRMService>("CRMService").GetMailDetailFromQuotation(docket, "DEMURRAGE DISCOUNT").Rows[0]["ToMailId"]);
             master.SubmitDemurrageChargesChange(docket, 450, 50, 0, 500, "approved", 1, "manager");
             Assert.Empty(master.GET_PENDING_DOCK_LIST(filter));
+            Assert.NotEqual("Done", master.USP_SQL_DEM_DISC_Mail(docket, "clerk", 10, "ops@example.com").Rows[0]["TranXaction"]);
             var history = master.GET_DOCK_HISTORY(docket).Single();
             Assert.Equal(1, history.DMStatus);
             Assert.Equal(50, history.Discount);
@@ -232,6 +248,10 @@ namespace JalleRel.Tests
             Assert.Equal("BL/DEL/0001", master.ITCNote("2024-05-01", "2024-05-31", "C0001", "IGST", "", "").Single().BILLNO);
             Assert.Equal(1000m, master.ITCNote("2024-05-01", "2024-05-31", "C0001", "", "12", "").Single().WithoutGSTAmt);
             Assert.Equal("ITC/0002", master.ITCSetupDetail("2024-06-01", "2024-06-30", "", "C", "CLOSED").Single().ITCNo);
+            Assert.Equal("VBITC001", master.ITCNoteVendorDetail("2024-06-01", "2024-06-30", "VSU01", "IGST", "", "").Single().BILLNO);
+            Assert.Equal(1000m, master.ITCNoteVendorDetail("2024-06-01", "2024-06-30", "", "", "12", "").Single().SubTotal);
+            Assert.Equal(new[] { "CANCELLED", "CLOSED", "OPEN" }, master.GetItcStatusMasterObject().Select(t => t.Status));
+            Assert.Equal(new[] { "CLOSED", "OPEN" }, master.GetItcStatusMasterForCurrent().Select(t => t.StatusName));
         }
 
         [Fact]

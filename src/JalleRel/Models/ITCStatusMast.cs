@@ -8,5 +8,7 @@ namespace JalleRel.Models
     /// </summary>
     public class ITCStatusMast
     {
+        public string Status { get; set; }
+        public string StatusName { get; set; }
     }
 }

@@ -8,5 +8,8 @@ namespace JalleRel.Models
     /// </summary>
     public class Oblelin_Master_Voucher_BackDate_Access
     {
+        public string UserId { get; set; }
+        public string ModuleName { get; set; }
+        public int BackDays { get; set; }
     }
 }

@@ -8,5 +8,10 @@ namespace JalleRel.Models
     /// </summary>
     public class lannedor_Pincode_Loc_Master
     {
+        public string pincode { get; set; }
+        public string cityname { get; set; }
+        public string Area { get; set; }
+        public string LocCode { get; set; }
+        public string LocName { get; set; }
     }
 }

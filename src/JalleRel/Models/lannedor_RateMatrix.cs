@@ -8,5 +8,10 @@ namespace JalleRel.Models
     /// </summary>
     public class lannedor_RateMatrix
     {
+        public string FromCity { get; set; }
+        public string ToCity { get; set; }
+        public decimal FromKg { get; set; }
+        public decimal ToKg { get; set; }
+        public decimal Rate { get; set; }
     }
 }
