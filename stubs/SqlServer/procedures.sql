@@ -758,6 +758,97 @@ WHERE allotcd IN (SELECT allotcd FROM r);
 SELECT 'Done' AS TranXaction;
 GO
 
+-- Asset POs with their GRN generated and not yet in a vendor bill (@PoNo: one PO); empty filters select all.
+CREATE PROCEDURE usp_PO_ListingGST @PoNo, @VendorCode, @FromDate, @ToDate, @Location
+AS
+SELECT pocode AS POCode, podate AS PODate, vendorcode AS VendorCode, vendorname AS VendorName, loccode AS Location, totalamt AS Amount, GRNNO AS GRNNo
+FROM lannedor_POASSET_HDR h
+WHERE GRNNO IS NOT NULL AND IFNULL(cancelled, 'N') <> 'Y' AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = h.pocode)
+  AND (IFNULL(@PoNo, '') = '' OR pocode = @PoNo) AND (IFNULL(@VendorCode, '') = '' OR vendorcode = @VendorCode)
+  AND date(podate) BETWEEN date(@FromDate) AND date(@ToDate) AND (IFNULL(@Location, '') = '' OR loccode = @Location)
+ORDER BY pocode;
+GO
+
+-- The lines of an asset PO not yet received.
+CREATE PROCEDURE usp_PO_Asset_Listing @PoCode
+AS
+SELECT d.pocode AS POCode, d.assetcd AS ICode, m.assetname AS IName, d.qty AS Qty, d.rate AS Rate, d.total AS Amount
+FROM lannedor_POASSET_det d
+LEFT JOIN lannedor_assetmaster m ON m.assetcd = d.assetcd
+WHERE d.pocode = @PoCode AND IFNULL(d.activeflag, 'N') = 'N'
+ORDER BY d.srno;
+GO
+
+-- Received units not yet assigned (activeflag 'N'), by GRN or PO (@DocNo), vendor, GRN date and location.
+CREATE PROCEDURE USP_Asset_Listing_For_Assign @DocNo, @VendorCode, @FromDate, @ToDate, @Location
+AS
+SELECT a.FIXEDASSETCD AS GRNNo, h.pocode AS POCode, h.vendorcode AS VendorCode, a.allotcd AS AllotCode, a.assetcd AS ICode, m.assetname AS IName,
+    a.loccode AS Location, a.billamt AS Amount, a.EmpCode, a.MFGSrNo
+FROM lannedor_FAALLOT_DET a
+LEFT JOIN lannedor_POASSET_HDR h ON h.GRNNO = a.FIXEDASSETCD
+LEFT JOIN lannedor_assetmaster m ON m.assetcd = a.assetcd
+WHERE a.activeflag = 'N' AND (IFNULL(@DocNo, '') = '' OR @DocNo IN (a.FIXEDASSETCD, h.pocode)) AND (IFNULL(@VendorCode, '') = '' OR h.vendorcode = @VendorCode)
+  AND date(a.ENTRYON) BETWEEN date(@FromDate) AND date(@ToDate) AND (IFNULL(@Location, '') = '' OR a.loccode = @Location)
+ORDER BY a.allotcd;
+GO
+
+-- Assigned units (activeflag 'Y'), by GRN or PO, vendor, install (else GRN) date and location.
+CREATE PROCEDURE USP_Asset_Listing_For_Assign_ViewPrint @DocNo, @VendorCode, @FromDate, @ToDate, @Location
+AS
+SELECT a.FIXEDASSETCD AS GRNNo, h.pocode AS POCode, h.vendorcode AS VendorCode, a.allotcd AS AllotCode, a.assetcd AS ICode, m.assetname AS IName,
+    a.loccode AS Location, a.billamt AS Amount, a.EmpCode, a.MFGSrNo
+FROM lannedor_FAALLOT_DET a
+LEFT JOIN lannedor_POASSET_HDR h ON h.GRNNO = a.FIXEDASSETCD
+LEFT JOIN lannedor_assetmaster m ON m.assetcd = a.assetcd
+WHERE a.activeflag = 'Y' AND (IFNULL(@DocNo, '') = '' OR @DocNo IN (a.FIXEDASSETCD, h.pocode)) AND (IFNULL(@VendorCode, '') = '' OR h.vendorcode = @VendorCode)
+  AND date(IFNULL(a.InstallDate, a.ENTRYON)) BETWEEN date(@FromDate) AND date(@ToDate) AND (IFNULL(@Location, '') = '' OR a.loccode = @Location)
+ORDER BY a.allotcd;
+GO
+
+-- Assigns the received unit @allocd: location, department, employee, install date, description, manufacturer's serial number.
+CREATE PROCEDURE usp_InsertUpdateAssets @AssignLoc, @dpartname, @Employee, @instdate, @desc, @MFGSrNo, @allocd, @GRCD
+AS
+UPDATE lannedor_FAALLOT_DET
+SET loccode = COALESCE(NULLIF(@AssignLoc, ''), loccode), Department = @dpartname, EmpCode = @Employee, InstallDate = datetime(NULLIF(@instdate, '')),
+    description_detail = COALESCE(NULLIF(@desc, ''), description_detail), MFGSrNo = @MFGSrNo, activeflag = 'Y'
+WHERE allotcd = @allocd;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'No such unit' END AS TranXaction;
+GO
+
+-- How many units carry the manufacturer's serial number @DocNo.
+CREATE PROCEDURE CheckMFGSrNoDuplicate @DocNo
+AS
+SELECT COUNT(*) AS DuplicateCount FROM lannedor_FAALLOT_DET WHERE MFGSrNo = @DocNo;
+GO
+
+-- Dumped units whose dump document falls in the dates, by item and location; empty filters select all.
+CREATE PROCEDURE Usp_GetDumpDetail @FromDate, @ToDate, @ITEMCODE, @LocCode
+AS
+SELECT a.allotcd, a.assetcd, a.loccode, a.FIXEDASSETCD, a.billamt, a.activeflag, a.EmpCode, a.description_detail
+FROM lannedor_FAALLOT_DET a
+WHERE a.activeflag = 'D' AND (IFNULL(@ITEMCODE, '') = '' OR a.assetcd = @ITEMCODE) AND (IFNULL(@LocCode, '') = '' OR a.loccode = @LocCode)
+  AND EXISTS (SELECT 1 FROM OBLELIN_FixAssetType t WHERE t.allotcd = a.allotcd AND t.IsDump = 'Y' AND date(t.DocumentDate) BETWEEN date(@FromDate) AND date(@ToDate))
+ORDER BY a.allotcd;
+GO
+
+-- Asset codes in use (no expiry or a future one).
+CREATE PROCEDURE USP_GetASSETCODE
+AS
+SELECT assetcd, assetname FROM lannedor_assetmaster WHERE ExpiryDate IS NULL OR ExpiryDate > datetime('now', 'localtime') ORDER BY assetcd;
+GO
+
+-- Assign / reassign / dump documents by number, GRN, date and type; empty filters select all.
+CREATE PROCEDURE USP_GetFIXASSETVIEWPRINTDETAILS @DocumentNo, @GRNNo, @FromDate, @ToDate, @TYPE
+AS
+SELECT t.DocumentNo, t.DocumentDate, t.Type, t.allotcd, t.assetcd, m.assetname, t.FIXEDASSETCD, t.FromLocation, t.ToLocation, t.EmpCode, t.IsDump, t.Dump
+FROM OBLELIN_FixAssetType t
+LEFT JOIN lannedor_assetmaster m ON m.assetcd = t.assetcd
+WHERE (IFNULL(@DocumentNo, '') = '' OR t.DocumentNo = @DocumentNo) AND (IFNULL(@GRNNo, '') = '' OR t.FIXEDASSETCD = @GRNNo)
+  AND (IFNULL(@FromDate, '') = '' OR date(t.DocumentDate) >= date(@FromDate)) AND (IFNULL(@ToDate, '') = '' OR date(t.DocumentDate) <= date(@ToDate))
+  AND (IFNULL(@TYPE, '') = '' OR t.Type = @TYPE)
+ORDER BY t.DocumentNo, t.allotcd;
+GO
+
 -- PaymentService
 -- XML arguments are lists <ArrayOfDocumentElement><DocumentElement>...</DocumentElement>...</ArrayOfDocumentElement>
 -- and single headers <DocumentElement>...</DocumentElement>. Dates come as yyyy-MM-dd (or dd MMM yyyy where the C# sends that).

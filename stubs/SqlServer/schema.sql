@@ -382,6 +382,8 @@ CREATE TABLE OBLELIN_FixAssetType (
     FinYear NVARCHAR(10),
     EntryBy NVARCHAR(50)
 );
+-- unit details given when a received unit is assigned (InsertUpdateAssets)
+CREATE TABLE lannedor_FAALLOT_DET (Department NVARCHAR(100), InstallDate DATETIME, MFGSrNo NVARCHAR(50));
 -- PaymentService
 CREATE TABLE lannedor_VENDOR_HDR (
     VENDORCODE NVARCHAR(20) PRIMARY KEY,

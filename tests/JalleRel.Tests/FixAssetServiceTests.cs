@@ -53,6 +53,7 @@ namespace JalleRel.Tests
             Assert.Equal(15m, asset.DEPRATE);
             Assert.Equal("DSK", asset.prefix);
             Assert.Contains(fa.ListAsserMaster(), a => a.assetcd == asset.assetcd);
+            Assert.Equal("Desk " + account, fa.GetAssetCode().Single(a => a.assetcd == asset.assetcd).assetname);
         }
 
         [Fact]
@@ -73,6 +74,9 @@ namespace JalleRel.Tests
             Assert.Equal(po, listed.pocode);
             Assert.Equal(1250m, listed.totalamt);
             Assert.Empty(fa.Get_PO_Listing_For_View_Print("0", vendor, "2020-01-01", "2020-12-31", ""));
+            var lines = fa.GetPOPendingList(po);
+            Assert.Equal(new[] { 2m, 1m }, lines.Select(l => l.Qty));
+            Assert.Equal(new[] { "FA00001", "LAPTOP", "1000" }, new[] { lines[0].ICode, lines[0].IName, lines[0].Amount.ToString("0") });
         }
 
         [Fact]
@@ -95,6 +99,9 @@ namespace JalleRel.Tests
             vm_FixAssetList po = fa.Get_PO_Listing_For_View_Print("1", "", "", "", units[0].FIXEDASSETCD).Single();
             Assert.Equal(units[0].pocode, po.pocode);
             Assert.Equal("PO GRN GENERATED", po.POSTATUS);
+            Assert.Empty(fa.GetPOPendingList(po.pocode));
+            var billable = new FuelBillEntyQuery { VehicleNo = po.pocode, FromDate = DateTime.Today, ToDate = DateTime.Today, Location = "DEL" };
+            Assert.Equal(units[0].FIXEDASSETCD, fa.GetPOForBillEntry(billable).Single().GRNNo);
         }
 
         [Fact]
@@ -105,6 +112,21 @@ namespace JalleRel.Tests
             var first = Receive(asset, 11).Select(u => u.allotcd);
             Assert.Equal(Enumerable.Range(0, 11).Select(i => prefix + i.ToString("00000")), first);
             Assert.Equal(prefix + "00011", Receive(asset, 1).Single().allotcd);
+        }
+
+        [Fact]
+        public void ReceivedUnitIsAssignedWithItsSerialNumber()
+        {
+            var units = Receive(NewAsset(Service.Key("AC"), Service.Key("P")), 2);
+            string grn = units[0].FIXEDASSETCD, serial = Service.Key("SN");
+            var query = new FuelBillEntyQuery { VehicleNo = grn, FromDate = DateTime.Today, ToDate = DateTime.Today, Location = "DEL" };
+            Assert.Equal(units.Select(u => u.allotcd), fa.GetAssignAssect(query).Select(u => u.AllotCode));
+            Assert.Equal("'" + grn + "'", fa.InsertUpdateAssets("BOM", grn, "Accounts", "", Today, units[0].allotcd, "E1", "desk", serial, ""));
+            Assert.Equal(units[1].allotcd, fa.GetAssignAssect(query).Single().AllotCode);
+            query.Location = "BOM";
+            var assigned = fa.GetAssignAssectViewPrint(query).Single();
+            Assert.Equal(new[] { units[0].allotcd, "E1", serial }, new[] { assigned.AllotCode, assigned.EmpCode, assigned.MFGSrNo });
+            Assert.Equal(1, Convert.ToInt32(fa.CheckMFGSrNoDuplicate(serial).Rows[0]["DuplicateCount"]));
         }
 
         [Fact]
@@ -122,6 +144,8 @@ namespace JalleRel.Tests
             Assert.Equal(emp, doc.EmpCode);
             string dumped = Move(units[1].allotcd, "", "", "Y", "D");
             Assert.Equal("Y", fa.GetFixAssetDetail(new AssetUTILITYViewModel { FromDate = DateTime.Today, ToDate = DateTime.Today, TYPE = "D" }).Single(d => d.DocumentNo == dumped).IsDump);
+            Assert.Equal(units[1].allotcd, fa.GetDumpDetail(Today, Today, units[1].assetcd, "DEL").Single().allotcd);
+            Assert.Equal("broken", fa.Get_FixAssetViewPrintListView(dumped, units[1].FIXEDASSETCD, Today, Today, "D").Single().Dump);
         }
 
         [Fact]
