@@ -2744,6 +2744,409 @@ WHERE ActiveFlag = 'Y' AND ExpenseName LIKE '%' || COALESCE(@searchTerm, '') || 
 ORDER BY ExpenseName;
 GO
 
+-- Approval of the expense types below: an OBLELIN_Branch_Expense_Approval row for a pending bill of that type (Bill_Status_ID:
+-- the status it takes); this trigger gives each line the ApprovedAmount of the XML2 row with its SrNo (else what it had, else its
+-- Amount), the bill their total, the status and who approved it.
+CREATE TRIGGER OBLELIN_Branch_Expense_Approve AFTER INSERT ON OBLELIN_Branch_Expense_Approval
+BEGIN
+UPDATE OBLELIN_Branch_Expenses_EntryDET
+SET ApprovedAmount = COALESCE(NULLIF(xml_value(NEW.XML2, '/*/*[SrNo = ' || SrNo || ']/ApprovedAmount'), ''), ApprovedAmount, Amount)
+WHERE BillNo = NEW.BillNo;
+UPDATE OBLELIN_Branch_Expenses_EntryHDR
+SET ApprovedAmount = COALESCE((SELECT SUM(ApprovedAmount) FROM OBLELIN_Branch_Expenses_EntryDET d WHERE d.BillNo = NEW.BillNo), TotalAmount), Bill_Status_ID = NEW.Bill_Status_ID,
+    ApprovedBy = CASE WHEN NEW.Bill_Status_ID = 2 THEN NEW.UserName ELSE ApprovedBy END, ApprovedDate = CASE WHEN NEW.Bill_Status_ID = 2 THEN datetime('now', 'localtime') ELSE ApprovedDate END,
+    BranchApprovedBy = CASE WHEN NEW.Bill_Status_ID = 1 THEN NEW.UserName ELSE BranchApprovedBy END, BranchApprovedDate = CASE WHEN NEW.Bill_Status_ID = 1 THEN datetime('now', 'localtime') ELSE BranchApprovedDate END
+WHERE BillNo = NEW.BillNo;
+END;
+GO
+
+CREATE PROCEDURE Usp_Insert_Travelling_Tour_Approval @XML1, @XML2, @BaseLocationCode, @UserName, @FinYear, @BillNo, @EXpenceType
+AS
+INSERT INTO OBLELIN_Branch_Expense_Approval (BillNo, XML2, UserName, Bill_Status_ID)
+SELECT BillNo, @XML2, @UserName, 2 FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BillNo = @BillNo AND ExpenseType = CAST(@EXpenceType AS INTEGER) AND Bill_Status_ID = 1;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill is not pending for approval' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_Food_Expence_Approval @XML1, @XML2, @BaseLocationCode, @UserName, @FinYear, @BillNo, @EXpenceType
+AS
+INSERT INTO OBLELIN_Branch_Expense_Approval (BillNo, XML2, UserName, Bill_Status_ID)
+SELECT BillNo, @XML2, @UserName, 2 FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BillNo = @BillNo AND ExpenseType = CAST(@EXpenceType AS INTEGER) AND Bill_Status_ID = 1;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill is not pending for approval' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_Detension_Expence_Approval @XML1, @XML2, @BaseLocationCode, @UserName, @FinYear, @BillNo, @EXpenceType
+AS
+INSERT INTO OBLELIN_Branch_Expense_Approval (BillNo, XML2, UserName, Bill_Status_ID)
+SELECT BillNo, @XML2, @UserName, 2 FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BillNo = @BillNo AND ExpenseType = CAST(@EXpenceType AS INTEGER) AND Bill_Status_ID = 1;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill is not pending for approval' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_MarketVehicleCharges_Approval @XML1, @XML2, @BaseLocationCode, @UserName, @FinYear, @BillNo, @EXpenceType
+AS
+INSERT INTO OBLELIN_Branch_Expense_Approval (BillNo, XML2, UserName, Bill_Status_ID)
+SELECT BillNo, @XML2, @UserName, 2 FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BillNo = @BillNo AND ExpenseType = CAST(@EXpenceType AS INTEGER) AND Bill_Status_ID = 1;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill is not pending for approval' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_TripsheetDisputedAmount_Approval @XML1, @XML2, @BaseLocationCode, @UserName, @FinYear, @BillNo, @EXpenceType
+AS
+INSERT INTO OBLELIN_Branch_Expense_Approval (BillNo, XML2, UserName, Bill_Status_ID)
+SELECT BillNo, @XML2, @UserName, 2 FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BillNo = @BillNo AND ExpenseType = CAST(@EXpenceType AS INTEGER) AND Bill_Status_ID = 1;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill is not pending for approval' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_HandlingLoading_Unloading_Expence_Approval @XML1, @XML2, @BaseLocationCode, @UserName, @FinYear, @BillNo, @EXpenceType
+AS
+INSERT INTO OBLELIN_Branch_Expense_Approval (BillNo, XML2, UserName, Bill_Status_ID)
+SELECT BillNo, @XML2, @UserName, 2 FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BillNo = @BillNo AND ExpenseType = CAST(@EXpenceType AS INTEGER) AND Bill_Status_ID = 1;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill is not pending for approval' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+-- Driver incentive: the branch approves a pending bill (it stays pending, BranchApprovedBy set), then its expense approval follows.
+CREATE PROCEDURE Usp_Insert_DriverIncentiveTSP_Branch_Approval @XML1, @XML2, @BaseLocationCode, @UserName, @FinYear, @BillNo, @EXpenceType
+AS
+INSERT INTO OBLELIN_Branch_Expense_Approval (BillNo, XML2, UserName, Bill_Status_ID)
+SELECT BillNo, @XML2, @UserName, 1 FROM OBLELIN_Branch_Expenses_EntryHDR
+WHERE BillNo = @BillNo AND ExpenseType = CAST(@EXpenceType AS INTEGER) AND Bill_Status_ID = 1 AND BranchApprovedBy IS NULL;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill is not pending for branch approval' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_DriverIncentiveTSP_Expence_Approval @XML1, @XML2, @BaseLocationCode, @UserName, @FinYear, @BillNo, @EXpenceType
+AS
+INSERT INTO OBLELIN_Branch_Expense_Approval (BillNo, XML2, UserName, Bill_Status_ID)
+SELECT BillNo, @XML2, @UserName, 2 FROM OBLELIN_Branch_Expenses_EntryHDR
+WHERE BillNo = @BillNo AND ExpenseType = CAST(@EXpenceType AS INTEGER) AND Bill_Status_ID = 1 AND BranchApprovedBy IS NOT NULL;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill is not approved by its branch' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_DriverIncentiveTSP_Branch_Rejection @XML1, @XML2, @BaseLocationCode, @UserName, @FinYear, @BillNo, @EXpenceType
+AS
+UPDATE OBLELIN_Branch_Expenses_EntryHDR
+SET Bill_Status_ID = 3, RejectedBy = @UserName, RejectedDate = datetime('now', 'localtime'), RejectRemarks = xml_value(@XML1, '//Remarks')
+WHERE BillNo = @BillNo AND BRCD = @BaseLocationCode AND ExpenseType = CAST(@EXpenceType AS INTEGER) AND Bill_Status_ID = 1 AND BranchApprovedBy IS NULL;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill cannot be rejected' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_DriverIncentiveTSP_Expence_Rejection @Brcd, @UserName, @BillNo, @ExpenceType, @XML
+AS
+UPDATE OBLELIN_Branch_Expenses_EntryHDR
+SET Bill_Status_ID = 3, RejectedBy = @UserName, RejectedDate = datetime('now', 'localtime'), RejectRemarks = xml_value(@XML, '//Remarks')
+WHERE BillNo = @BillNo AND BRCD = @Brcd AND ExpenseType = CAST(@ExpenceType AS INTEGER) AND Bill_Status_ID IN (1, 2);
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill cannot be rejected' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_Travelling_Tour_Rejection @Brcd, @UserName, @BillNo, @ExpenceType, @XML
+AS
+UPDATE OBLELIN_Branch_Expenses_EntryHDR
+SET Bill_Status_ID = 3, RejectedBy = @UserName, RejectedDate = datetime('now', 'localtime'), RejectRemarks = xml_value(@XML, '//Remarks')
+WHERE BillNo = @BillNo AND BRCD = @Brcd AND ExpenseType = CAST(@ExpenceType AS INTEGER) AND Bill_Status_ID IN (1, 2);
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill cannot be rejected' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_Food_Expenses_Reject @Brcd, @UserName, @BillNo, @ExpenceType, @XML
+AS
+UPDATE OBLELIN_Branch_Expenses_EntryHDR
+SET Bill_Status_ID = 3, RejectedBy = @UserName, RejectedDate = datetime('now', 'localtime'), RejectRemarks = xml_value(@XML, '//Remarks')
+WHERE BillNo = @BillNo AND BRCD = @Brcd AND ExpenseType = CAST(@ExpenceType AS INTEGER) AND Bill_Status_ID IN (1, 2);
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill cannot be rejected' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_Detension_Expenses_Reject @Brcd, @UserName, @BillNo, @ExpenceType, @XML
+AS
+UPDATE OBLELIN_Branch_Expenses_EntryHDR
+SET Bill_Status_ID = 3, RejectedBy = @UserName, RejectedDate = datetime('now', 'localtime'), RejectRemarks = xml_value(@XML, '//Remarks')
+WHERE BillNo = @BillNo AND BRCD = @Brcd AND ExpenseType = CAST(@ExpenceType AS INTEGER) AND Bill_Status_ID IN (1, 2);
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill cannot be rejected' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE USP_MarketVehicleCharges_Rejection @Brcd, @UserName, @BillNo, @ExpenceType, @XML
+AS
+UPDATE OBLELIN_Branch_Expenses_EntryHDR
+SET Bill_Status_ID = 3, RejectedBy = @UserName, RejectedDate = datetime('now', 'localtime'), RejectRemarks = xml_value(@XML, '//Remarks')
+WHERE BillNo = @BillNo AND BRCD = @Brcd AND ExpenseType = CAST(@ExpenceType AS INTEGER) AND Bill_Status_ID IN (1, 2);
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill cannot be rejected' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_Tripsheet_Disputed_Amount_Expenses_Reject @Brcd, @UserName, @BillNo, @ExpenceType, @XML
+AS
+UPDATE OBLELIN_Branch_Expenses_EntryHDR
+SET Bill_Status_ID = 3, RejectedBy = @UserName, RejectedDate = datetime('now', 'localtime'), RejectRemarks = xml_value(@XML, '//Remarks')
+WHERE BillNo = @BillNo AND BRCD = @Brcd AND ExpenseType = CAST(@ExpenceType AS INTEGER) AND Bill_Status_ID IN (1, 2);
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill cannot be rejected' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+-- Any type's bill rejected from the approval queue (no remarks).
+CREATE PROCEDURE USP_Branch_Reject @No, @Brcd, @UserName, @ExpenceType
+AS
+UPDATE OBLELIN_Branch_Expenses_EntryHDR SET Bill_Status_ID = 3, RejectedBy = @UserName, RejectedDate = datetime('now', 'localtime')
+WHERE BillNo = @No AND BRCD = @Brcd AND ExpenseType = CAST(@ExpenceType AS INTEGER) AND Bill_Status_ID IN (1, 2);
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill cannot be rejected' END AS TranXaction, @No AS BillNo;
+GO
+
+-- Queues: pending bills (one when @No is given) of a branch, then their lines; by type and status for the conveyance and porter screens.
+CREATE PROCEDURE USP_Get_Approv_List @No, @Brcd, @UserName
+AS
+SELECT * FROM OBLELIN_Branch_Expenses_Bill WHERE BRCD = @Brcd AND Bill_Status_ID = 1 AND (IFNULL(@No, '') = '' OR BillNo = @No) ORDER BY ID;
+SELECT * FROM OBLELIN_Branch_Expenses_Line WHERE BRCD = @Brcd AND Bill_Status_ID = 1 AND (IFNULL(@No, '') = '' OR BillNo = @No) ORDER BY BillNo, SrNo;
+GO
+
+CREATE PROCEDURE USP_Get_Approv_Reject_List @No, @Brcd, @UserName, @ExpenseType
+AS
+SELECT * FROM OBLELIN_Branch_Expenses_Bill
+WHERE BRCD = @Brcd AND ExpenseType = CAST(@ExpenseType AS INTEGER) AND Bill_Status_ID = 1 AND (IFNULL(@No, '') = '' OR BillNo = @No) ORDER BY ID;
+SELECT * FROM OBLELIN_Branch_Expenses_Line
+WHERE BRCD = @Brcd AND ExpenseType = CAST(@ExpenseType AS INTEGER) AND Bill_Status_ID = 1 AND (IFNULL(@No, '') = '' OR BillNo = @No) ORDER BY BillNo, SrNo;
+GO
+
+CREATE PROCEDURE USP_Get_Approv_Reject_List_Conveyance @No, @Bill_Status_ID
+AS
+SELECT * FROM OBLELIN_Branch_Expenses_Bill WHERE ExpenseType = 2 AND BillNo = @No AND Bill_Status_ID = CAST(@Bill_Status_ID AS INTEGER);
+SELECT * FROM OBLELIN_Branch_Expenses_Line WHERE ExpenseType = 2 AND BillNo = @No AND Bill_Status_ID = CAST(@Bill_Status_ID AS INTEGER) ORDER BY SrNo;
+GO
+
+CREATE PROCEDURE USP_Get_Approv_Reject_List_Porter @No, @Bill_Status_ID
+AS
+SELECT * FROM OBLELIN_Branch_Expenses_Bill WHERE ExpenseType = 4 AND BillNo = @No AND Bill_Status_ID = CAST(@Bill_Status_ID AS INTEGER);
+SELECT * FROM OBLELIN_Branch_Expenses_Line WHERE ExpenseType = 4 AND BillNo = @No AND Bill_Status_ID = CAST(@Bill_Status_ID AS INTEGER) ORDER BY SrNo;
+GO
+
+-- Approved bills of a type and branch in the dates; driver incentive bills approved by their branch, waiting for the expense approval.
+CREATE PROCEDURE USP_BrancAcct_Aprroval_List @ExpenceType, @Brcd, @FromDate, @ToDate, @BaseLocationCode
+AS
+SELECT * FROM OBLELIN_Branch_Expenses_Bill
+WHERE BRCD = @Brcd AND ExpenseType = CAST(@ExpenceType AS INTEGER) AND Bill_Status_ID = 2 AND date(BillDate) BETWEEN date(@FromDate) AND date(@ToDate)
+ORDER BY ID;
+GO
+
+CREATE PROCEDURE Get_BrancAcct_DriverIncetive_List @FromDate, @ToDate, @UserName, @ExpenceType, @Brcd, @BaseLocationCode
+AS
+SELECT b.* FROM OBLELIN_Branch_Expenses_Bill b JOIN OBLELIN_Branch_Expenses_EntryHDR h ON h.ID = b.ID
+WHERE b.BRCD = @Brcd AND b.ExpenseType = CAST(@ExpenceType AS INTEGER) AND b.Bill_Status_ID = 1 AND h.BranchApprovedBy IS NOT NULL
+    AND date(b.BillDate) BETWEEN date(@FromDate) AND date(@ToDate)
+ORDER BY b.ID;
+GO
+
+-- Staff with conveyance / porter bills pending at the branch, and the months of those bills (Code the month, Name 'Mon yyyy').
+CREATE PROCEDURE USP_Get_Staff_Conveyance @Branch, @SubmitType
+AS
+SELECT DISTINCT EmpCode AS Code, EmpName AS Name FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BRCD = @Branch AND ExpenseType = 2 AND Bill_Status_ID = 1 ORDER BY EmpName;
+GO
+
+CREATE PROCEDURE USP_Get_Month_Conveyance @Branch, @SubmitType
+AS
+SELECT DISTINCT Month AS Code, substr('JanFebMarAprMayJunJulAugSepOctNovDec', Month * 3 - 2, 3) || ' ' || Year AS Name
+FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BRCD = @Branch AND ExpenseType = 2 AND Bill_Status_ID = 1 ORDER BY Year, Month;
+GO
+
+CREATE PROCEDURE USP_Get_Staff_PoretrExpense @Branch, @SubmitType
+AS
+SELECT DISTINCT EmpCode AS Code, EmpName AS Name FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BRCD = @Branch AND ExpenseType = 4 AND Bill_Status_ID = 1 ORDER BY EmpName;
+GO
+
+CREATE PROCEDURE USP_Get_Month_Porter @Branch, @SubmitType
+AS
+SELECT DISTINCT Month AS Code, substr('JanFebMarAprMayJunJulAugSepOctNovDec', Month * 3 - 2, 3) || ' ' || Year AS Name
+FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BRCD = @Branch AND ExpenseType = 4 AND Bill_Status_ID = 1 ORDER BY Year, Month;
+GO
+
+-- Checks answering from the bills: how many bills (not rejected) hold the document / the employee's monthly pass / the vehicle in the month,
+-- the office expense head in the month (@id: the bill being edited, not counted); the bill of that type and branch.
+CREATE PROCEDURE USP_CheckDocumentNoStatusDetails @DocumentNo, @Type, @OppNonOpp_Type, @BaseLocationCode, @BaseUserName
+AS
+SELECT COUNT(*) AS BillCount, MAX(BillNo) AS BillNo FROM OBLELIN_Branch_Expenses_Line
+WHERE DocumentNo = @DocumentNo AND Bill_Status_ID <> 3 AND (IFNULL(@Type, '') = '' OR ExpenseType = CAST(@Type AS INTEGER));
+GO
+
+CREATE PROCEDURE USP_MonthlyPassValidation @EmpCode, @Month
+AS
+SELECT COUNT(*) AS BillCount FROM OBLELIN_Branch_Expenses_EntryHDR WHERE ExpenseType = 2 AND EmpCode = @EmpCode AND Month = CAST(@Month AS INTEGER) AND Bill_Status_ID <> 3;
+GO
+
+CREATE PROCEDURE USP_Vehicle_No_Details @DocumentNo, @For_The_Month_Of
+AS
+SELECT COUNT(*) AS BillCount, MAX(BillNo) AS BillNo FROM OBLELIN_Branch_Expenses_Line
+WHERE ExpenseType = 9 AND DocumentNo = @DocumentNo AND Month = CAST(@For_The_Month_Of AS INTEGER) AND Bill_Status_ID <> 3;
+GO
+
+CREATE PROCEDURE USP_Is_Office_Exepance_Available @Type, @Month, @Year, @BRCD, @Name, @ExpenseType, @id, @EMPCode
+AS
+SELECT COUNT(DISTINCT l.BillNo) AS BillCount FROM OBLELIN_Branch_Expenses_Line l JOIN OBLELIN_Branch_Expenses_EntryHDR h ON h.BillNo = l.BillNo
+WHERE l.BRCD = @BRCD AND l.ExpenseType = CAST(@Type AS INTEGER) AND l.Month = CAST(@Month AS INTEGER) AND l.Year = CAST(@Year AS INTEGER) AND l.Bill_Status_ID <> 3
+    AND h.ID <> CAST(@id AS INTEGER) AND (IFNULL(@Name, '') = '' OR l.Particular = @Name) AND (IFNULL(@EMPCode, '') = '' OR h.EmpCode = @EMPCode);
+GO
+
+CREATE PROCEDURE USP_Check_ValidNo @Type, @NO, @Location
+AS
+SELECT BillNo, Bill_Status_ID, Bill_Status FROM OBLELIN_Branch_Expenses_Bill WHERE BillNo = @NO AND ExpenseType = CAST(@Type AS INTEGER) AND BRCD = @Location;
+GO
+
+-- A tripsheet (LANNEDOR_FLEET_VEHICLE_ISSUE) with the disputed-amount bill already holding it.
+CREATE PROCEDURE USP_Check_Tripsheet_No_Details @DocumentNo, @BaseLocationCode, @BaseUserName
+AS
+SELECT v.VSlipNo, v.VehicleNo, v.Status, v.BRCD,
+    (SELECT MAX(l.BillNo) FROM OBLELIN_Branch_Expenses_Line l WHERE l.DocumentNo = v.VSlipNo AND l.ExpenseType = 10 AND l.Bill_Status_ID <> 3) AS BillNo
+FROM LANNEDOR_FLEET_VEHICLE_ISSUE v WHERE v.VSlipNo = @DocumentNo;
+GO
+
+-- The particulars of a disputed amount are the trip expense heads.
+CREATE PROCEDURE GET_PARTICULAR_TripsheetDisputedAmount
+AS
+SELECT ID AS ChargeID, Trip_Exp_Header AS Particular FROM Lannedor_Trip_Expense_Master WHERE ActiveFlag = 'Y' ORDER BY ID;
+GO
+
+CREATE PROCEDURE USP_GET_DRIVER_LIST @Prefix
+AS
+SELECT Driver_Id, Driver_Name, Manual_Driver_Code, Driver_Location FROM LANNEDOR_FLEET_DRIVERMST
+WHERE ActiveFlag = 'Y' AND Manual_Driver_Code || ' ' || Driver_Name LIKE '%' || IFNULL(@Prefix, '') || '%' ORDER BY Driver_Name;
+GO
+
+-- Premises look-ups: landlords of a branch's premises; how many premises / equipment rows / porter rates a branch has.
+CREATE PROCEDURE USP_Get_landLoardDetails_Branch_wise @BRCD, @Category
+AS
+SELECT ID, BRCD, Category, Address, MeterNo, LandLordName, LandLordMobile, ActiveFlag FROM OBLELIN_Elect_Office_Godown_Details
+WHERE BRCD = @BRCD AND Category = @Category AND IFNULL(LandLordName, '') <> '' ORDER BY ID;
+GO
+
+CREATE PROCEDURE CheckBaseLocationCodeForOfficeGodownDetails @BRCD
+AS
+SELECT COUNT(*) AS Cnt FROM OBLELIN_Elect_Office_Godown_Details WHERE BRCD = @BRCD;
+GO
+
+CREATE PROCEDURE CheckBaseLocationCodeForEquipment @BRCD
+AS
+SELECT COUNT(*) AS Cnt FROM OBLELIN_Electric_Equipments_Gadgets WHERE BRCD = @BRCD;
+GO
+
+CREATE PROCEDURE USP_CHEAKPorterExpenseRateCharged @BRCD
+AS
+SELECT COUNT(*) AS Cnt FROM OBLELIN_Porter_Expense WHERE Location = @BRCD AND ActiveFlag = 'Y';
+GO
+
+-- Travelling: open advances (type 13 bills without lines) by bill, or of a branch, staff and dates (the C# sends DateTime.ToString(),
+-- MM/dd/yyyy HH:mm:ss); closed travelling bills (with lines).
+CREATE PROCEDURE USP_Get_Travelling_Expense_Advance_List @BillNo
+AS
+SELECT BillNo, BillDate, BRCD, EmpCode, EmpName, Remarks, TotalAmount, Bill_Status_ID FROM OBLELIN_Branch_Expenses_EntryHDR h
+WHERE BillNo = @BillNo AND ExpenseType = 13 AND NOT EXISTS (SELECT 1 FROM OBLELIN_Branch_Expenses_EntryDET d WHERE d.BillNo = h.BillNo);
+GO
+
+CREATE PROCEDURE USP_Get_Travelling_Expense_Advance_BillList @BRCD, @BillNo, @FromDate, @ToDate, @Staff
+AS
+SELECT BillNo, BillDate, BRCD, EmpCode, EmpName, Remarks, TotalAmount, Bill_Status_ID FROM OBLELIN_Branch_Expenses_EntryHDR h
+WHERE BRCD = @BRCD AND ExpenseType = 13 AND NOT EXISTS (SELECT 1 FROM OBLELIN_Branch_Expenses_EntryDET d WHERE d.BillNo = h.BillNo)
+    AND (IFNULL(@BillNo, '') = '' OR BillNo = @BillNo) AND (IFNULL(@Staff, '') = '' OR EmpCode = @Staff)
+    AND date(BillDate) BETWEEN COALESCE(date(@FromDate), substr(@FromDate, 7, 4) || '-' || substr(@FromDate, 1, 2) || '-' || substr(@FromDate, 4, 2))
+        AND COALESCE(date(@ToDate), substr(@ToDate, 7, 4) || '-' || substr(@ToDate, 1, 2) || '-' || substr(@ToDate, 4, 2))
+ORDER BY ID;
+GO
+
+CREATE PROCEDURE Get_Travelling_Expenses_Close_List @BillNo, @FromDate, @ToDate, @Branch, @Staff
+AS
+SELECT * FROM OBLELIN_Branch_Expenses_Bill b
+WHERE ExpenseType = 13 AND EXISTS (SELECT 1 FROM OBLELIN_Branch_Expenses_EntryDET d WHERE d.BillNo = b.BillNo) AND (IFNULL(@BillNo, '') = '' OR BillNo = @BillNo)
+    AND (IFNULL(@Branch, '') = '' OR BRCD = @Branch) AND (IFNULL(@Staff, '') = '' OR EmpCode = @Staff)
+    AND (IFNULL(@FromDate, '') = '' OR date(BillDate) >= date(@FromDate)) AND (IFNULL(@ToDate, '') = '' OR date(BillDate) <= date(@ToDate))
+ORDER BY ID;
+GO
+
+-- Branch advance lines of a type (and bill) at a branch.
+CREATE PROCEDURE USP_BR_Advance_List @DocumentNo, @ExpanceType, @BRCD, @UserName
+AS
+SELECT BillNo, BillDate, BRCD, Bill_Status_ID, SrNo, EmpCode, EmpName, Amount, Remarks FROM OBLELIN_Branch_Expenses_Line
+WHERE ExpenseType = CAST(@ExpanceType AS INTEGER) AND BRCD = @BRCD AND (IFNULL(@DocumentNo, '') = '' OR BillNo = @DocumentNo)
+ORDER BY BillNo, SrNo;
+GO
+
+-- Payment of an approved travelling tour bill (//BillNo of @Xml_Other_Details) and the advances it adjusts (//BillNo of
+-- @Advance_XML): one voucher as usp_Generate_ManualAccountDetail_Ver4_BRCD_Accouting posts it; all become accounted.
+CREATE PROCEDURE usp_TravellingTour_Exp_payments @Xml_Acccode_Details, @Xml_Other_Details, @Advance_XML
+AS
+INSERT INTO OBLELIN_Branch_Voucher (VoucherNo, VoucherDate, BRCD, FinYear, ExpenseType, Acccode, Debit, Credit, Narration, EntryBy, EntryDate)
+SELECT 'BV' || printf('%06d', (SELECT COUNT(DISTINCT VoucherNo) FROM OBLELIN_Branch_Voucher) + 1),
+    COALESCE(datetime(NULLIF(xml_value(@Xml_Other_Details, '//VoucherDate'), '')), datetime('now', 'localtime')),
+    xml_value(@Xml_Other_Details, '//BRCD'), xml_value(@Xml_Other_Details, '//FinYear'), 3,
+    xml_value(@Xml_Acccode_Details, '/*/*[' || x.i || ']/Acccode'),
+    COALESCE(NULLIF(xml_value(@Xml_Acccode_Details, '/*/*[' || x.i || ']/Debit'), ''), 0),
+    COALESCE(NULLIF(xml_value(@Xml_Acccode_Details, '/*/*[' || x.i || ']/Credit'), ''), 0),
+    xml_value(@Xml_Acccode_Details, '/*/*[' || x.i || ']/Narration'), xml_value(@Xml_Other_Details, '//EntryBy'), datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_Acccode_Details, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml_Acccode_Details, '/*/*') AND EXISTS (SELECT 1 FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BillNo = xml_value(@Xml_Other_Details, '//BillNo') AND ExpenseType = 3 AND Bill_Status_ID = 2);
+UPDATE OBLELIN_Branch_Expenses_EntryHDR SET Bill_Status_ID = 4, VoucherNo = (SELECT MAX(VoucherNo) FROM OBLELIN_Branch_Voucher)
+WHERE ExpenseType = 13 AND xml_count(@Advance_XML, '//BillNo[. = "' || BillNo || '"]') > 0
+    AND EXISTS (SELECT 1 FROM OBLELIN_Branch_Expenses_EntryHDR t WHERE t.BillNo = xml_value(@Xml_Other_Details, '//BillNo') AND t.ExpenseType = 3 AND t.Bill_Status_ID = 2);
+UPDATE OBLELIN_Branch_Expenses_EntryHDR SET Bill_Status_ID = 4, VoucherNo = (SELECT MAX(VoucherNo) FROM OBLELIN_Branch_Voucher)
+WHERE BillNo = xml_value(@Xml_Other_Details, '//BillNo') AND ExpenseType = 3 AND Bill_Status_ID = 2;
+SELECT CASE WHEN changes() > 0 THEN (SELECT MAX(VoucherNo) FROM OBLELIN_Branch_Voucher) ELSE 'Bill is not approved' END AS VoucherNo;
+GO
+
+-- The head (B1) of a bill's type at its branch; the expense ledgers; a screen's title (type, branch, limit).
+CREATE PROCEDURE USP_GetBRCDAcc_FormBill @BillNo, @Type, @BRCD
+AS
+SELECT m.ID, m.BRCD, m.ExpenseType, t.ExpenseName, m.MaxLimit, m.Acccode, m.ActiveFlag
+FROM OBLELIN_Branch_Expenses_EntryHDR h
+JOIN OBLELIN_Branch_Accounting_Master m ON m.BRCD = h.BRCD AND m.ExpenseType = h.ExpenseType
+JOIN OBLELIN_Branch_Expense_Type t ON t.ExpenseType = m.ExpenseType
+WHERE h.BillNo = @BillNo AND h.ExpenseType = CAST(@Type AS INTEGER) AND h.BRCD = @BRCD;
+GO
+
+CREATE PROCEDURE USP_GetAccountCodeList_Expence @Search, @Flag
+AS
+SELECT Acccode, Accdesc, Acccategory FROM lannedor_acctinfo
+WHERE upper(Acccategory) = 'EXPENSE' AND IFNULL(ActiveFlag, 'Y') = 'Y' AND Acccode || ' ' || Accdesc LIKE '%' || IFNULL(@Search, '') || '%' ORDER BY Accdesc;
+GO
+
+CREATE PROCEDURE USP_Get_BranchAccounting_Title @BRCD, @UserName, @ExpanceType, @Type, @FinYear
+AS
+SELECT t.ExpenseType, t.ExpenseName, l.LocCode, l.LocName, m.MaxLimit, m.Acccode, @FinYear AS FinYear
+FROM OBLELIN_Branch_Expense_Type t
+LEFT JOIN lannedor_location l ON l.LocCode = @BRCD
+LEFT JOIN OBLELIN_Branch_Accounting_Master m ON m.BRCD = @BRCD AND m.ExpenseType = t.ExpenseType
+WHERE t.ExpenseType = CAST(@ExpanceType AS INTEGER);
+GO
+
+-- A bill with its line count; the office expense bills of a branch and type.
+CREATE PROCEDURE USP_Get_BRCD_ACCT_TotalCount @NO
+AS
+SELECT b.*, (SELECT COUNT(*) FROM OBLELIN_Branch_Expenses_EntryDET d WHERE d.BillNo = b.BillNo) AS TotalCount FROM OBLELIN_Branch_Expenses_Bill b WHERE b.BillNo = @NO;
+GO
+
+CREATE PROCEDURE USP_Get_OfficeExpance_HDR_Details @Location, @UserName, @ExpanceType
+AS
+SELECT * FROM OBLELIN_Branch_Expenses_Bill WHERE BRCD = @Location AND ExpenseType = CAST(@ExpanceType AS INTEGER) ORDER BY ID;
+GO
+
+-- Bank details: is there an account for the payee (staff, vendor or driver code); the payee of a bill; a vendor's.
+CREATE PROCEDURE USP_ISBank_Details_Available @BRCD, @UserName, @ExpanceType, @Empcode
+AS
+SELECT COUNT(*) AS IsAvailable FROM OBLELIN_Branch_Payee_Bank WHERE Code = @Empcode AND IFNULL(Bank_AC_Number, '') <> '';
+GO
+
+CREATE PROCEDURE USP_Get_BankDetails @No, @Location, @UserName, @Type
+AS
+SELECT h.BillNo, p.Code, p.Name, p.Name_Of_bank, p.Bank_AC_Number, p.IFSC_Code
+FROM OBLELIN_Branch_Expenses_EntryHDR h JOIN OBLELIN_Branch_Payee_Bank p ON p.Code = h.EmpCode
+WHERE h.BillNo = @No AND (IFNULL(@Location, '') = '' OR h.BRCD = @Location);
+GO
+
+CREATE PROCEDURE USP_Get_Vendor_BankDetails @No
+AS
+SELECT VENDORCODE, VENDORNAME, Name_Of_bank, Bank_AC_Number, IFSC_Code FROM lannedor_VENDOR_HDR WHERE VENDORCODE = @No;
+GO
+
+-- The landlords (vendors) of a branch's active rent premises.
+CREATE PROCEDURE USP_GetRent_Expense_Vendor @BRCD, @Blank
+AS
+SELECT ID, BRCD, VendorCode, VendorName, Address, MonthlyRent FROM OBLELIN_Rent_Expense_Master WHERE BRCD = @BRCD AND ActiveFlag = 'Y' ORDER BY VendorName;
+GO
+
+-- The report file of an expense type's view/print (@Name: a bill, which must be of that type and branch @Location).
+CREATE PROCEDURE Usp_BranchAccounting_ViewPrint @Name, @Location, @Type
+AS
+SELECT t.ReportName FROM OBLELIN_Branch_Expense_Type t
+WHERE t.ExpenseType = CAST(@Type AS INTEGER) AND (IFNULL(@Name, '') = '' OR EXISTS (SELECT 1 FROM OBLELIN_Branch_Expenses_EntryHDR h
+    WHERE h.BillNo = @Name AND h.ExpenseType = t.ExpenseType AND (IFNULL(@Location, '') = '' OR h.BRCD = @Location)));
+GO
+
 -- OperationService
 -- XML arguments: rows are the children of the root element, whatever their names, read as '/*/*[i]/FIELD';
 -- header fields are read as '//FIELD'. New document numbers are type + branch + a running number.

@@ -988,6 +988,27 @@ FROM OBLELIN_Branch_Expenses_EntryHDR h
 LEFT JOIN OBLELIN_Branch_Expense_Type t ON t.ExpenseType = h.ExpenseType
 LEFT JOIN OBLELIN_Branch_Bill_Status s ON s.Bill_Status_ID = h.Bill_Status_ID;
 
+-- Approvals: a row is one approval call; its trigger (procedures.sql) sets the lines' and the bill's approved amounts and the bill's
+-- status (1 with BranchApprovedBy: a driver incentive bill approved by its branch, waiting for the expense approval).
+CREATE TABLE OBLELIN_Branch_Expense_Approval (ID INTEGER PRIMARY KEY, BillNo NVARCHAR(30), XML2 NVARCHAR, UserName NVARCHAR(50), Bill_Status_ID INT);
+CREATE TABLE OBLELIN_Branch_Expenses_EntryHDR (BranchApprovedBy NVARCHAR(50), BranchApprovedDate DATETIME);
+-- A bill line with its bill's branch, type and status.
+CREATE VIEW OBLELIN_Branch_Expenses_Line AS
+SELECT d.BillNo, d.SrNo, d.ChargeID, d.Particular, d.DocumentNo, d.EmpCode, d.EmpName, d.FromDate, d.ToDate, d.Qty, d.Rate, d.Amount, d.ApprovedAmount, d.Remarks,
+    h.BRCD, h.ExpenseType, h.BillDate, h.Month, h.Year, h.Bill_Status_ID
+FROM OBLELIN_Branch_Expenses_EntryDET d JOIN OBLELIN_Branch_Expenses_EntryHDR h ON h.BillNo = d.BillNo;
+-- Bank details of the payees (staff, vendors, drivers); the report file of each expense type's view/print.
+CREATE TABLE LanneDor_Master_Users (Name_Of_bank NVARCHAR(50), Bank_AC_Number NVARCHAR(30), IFSC_Code NVARCHAR(20));
+CREATE TABLE lannedor_VENDOR_HDR (Name_Of_bank NVARCHAR(50), Bank_AC_Number NVARCHAR(30), IFSC_Code NVARCHAR(20));
+UPDATE LanneDor_Master_Users SET Name_Of_bank = 'HDFC BANK', Bank_AC_Number = '50100012345678', IFSC_Code = 'HDFC0000001' WHERE UserId = 'E1001';
+UPDATE lannedor_VENDOR_HDR SET Name_Of_bank = 'STATE BANK OF INDIA', Bank_AC_Number = '30012345678', IFSC_Code = 'SBIN0000691' WHERE VENDORCODE = 'V0101';
+CREATE VIEW OBLELIN_Branch_Payee_Bank AS
+SELECT UserId AS Code, Name, Name_Of_bank, Bank_AC_Number, IFSC_Code FROM LanneDor_Master_Users
+UNION ALL SELECT VENDORCODE, VENDORNAME, Name_Of_bank, Bank_AC_Number, IFSC_Code FROM lannedor_VENDOR_HDR
+UNION ALL SELECT Manual_Driver_Code, Driver_Name, Name_Of_bank, Bank_AC_Number, IFSC_Code FROM LANNEDOR_FLEET_DRIVERMST;
+CREATE TABLE OBLELIN_Branch_Expense_Type (ReportName NVARCHAR(100));
+UPDATE OBLELIN_Branch_Expense_Type SET ReportName = 'BR_' || replace(ExpenseName, ' ', '_') || '_ViewPrint';
+
 -- OperationService
 ALTER TABLE lannedor_location ADD COLUMN Delivery_Control_Loc NVARCHAR(10);
 

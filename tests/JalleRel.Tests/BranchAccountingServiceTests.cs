@@ -40,6 +40,30 @@ namespace JalleRel.Tests
                 (h, l) => ba.Insert_Office_Fixed_Expence(h, l, br, "admin", FinYear), (b, l) => ba.Insert_Office_Fixed_Expenses_Approval("", l, br, "mgr", FinYear, b, 5), (b, x) => ba.Office_Fixed_Expenses_Reject(br, "mgr", b, 5, x));
             c[6] = Tuple.Create<Func<string, string, DataTable>, Func<string, string, DataTable>, Func<string, string, DataTable>>(
                 (h, l) => ba.Insert_Office_Other_Expence(h, l, br, "admin", FinYear), (b, l) => ba.Insert_Office_Other_Expenses_Approval("", l, br, "mgr", FinYear, b, 6), (b, x) => ba.Office_Other_Expenses_Reject(br, "mgr", b, 6, x));
+            c[3] = Tuple.Create<Func<string, string, DataTable>, Func<string, string, DataTable>, Func<string, string, DataTable>>(
+                (h, l) => ba.Travelling_Tour_Expence(h, l, br, "admin", FinYear), (b, l) => ba.Travelling_Tour_Expence_Approval("", l, br, "mgr", FinYear, b, 3), (b, x) => ba.Travelling_Tour_Expence_Reject(br, "mgr", b, 3, x));
+            c[7] = Tuple.Create<Func<string, string, DataTable>, Func<string, string, DataTable>, Func<string, string, DataTable>>(
+                (h, l) => ba.Insert_Food_Expence(h, l, br, "admin", FinYear), (b, l) => ba.Insert_Food_Expenses_Approval("", l, br, "mgr", FinYear, b, 7), (b, x) => ba.Food_Expenses_Reject(br, "mgr", b, 7, x));
+            c[8] = Tuple.Create<Func<string, string, DataTable>, Func<string, string, DataTable>, Func<string, string, DataTable>>(
+                (h, l) => ba.Insert_Detension_Expence(h, l, br, "admin", FinYear), (b, l) => ba.Insert_Detension_Expenses_Approval("", l, br, "mgr", FinYear, b, 8), (b, x) => ba.Detension_Expenses_Reject(br, "mgr", b, 8, x));
+            c[9] = Tuple.Create<Func<string, string, DataTable>, Func<string, string, DataTable>, Func<string, string, DataTable>>(
+                (h, l) => ba.Insert_MarketVehicleCharges_Expence(h, l, br, "admin", FinYear), (b, l) => ba.Insert_MarketVehicleCharges_Approval("", l, br, "mgr", FinYear, b, 9), (b, x) => ba.Insert_MarketVehicleCharges_Reject(br, "mgr", b, 9, x));
+            c[10] = Tuple.Create<Func<string, string, DataTable>, Func<string, string, DataTable>, Func<string, string, DataTable>>(
+                (h, l) => ba.Insert_TripsheetDisputedAmount(h, l, br, "admin", FinYear), (b, l) => ba.Insert_TripsheetDisputedAmount_Approval("", l, br, "mgr", FinYear, b, 10), (b, x) => ba.Tripsheet_Disputed_Amount_Expenses_Reject(br, "mgr", b, 10, x));
+            c[11] = Tuple.Create<Func<string, string, DataTable>, Func<string, string, DataTable>, Func<string, string, DataTable>>(
+                (h, l) => ba.Insert_HandlingLoading_Unloading_Expence(h, l, br, "admin", FinYear), (b, l) => ba.Insert_HandlingLoading_Unloading_Expenses_Approval("", l, br, "mgr", FinYear, b, 11), (b, x) => ba.USP_Branch_Reject(b, br, "mgr", 11));
+            // driver incentive: the branch approves (the amounts), then the expense approval; the branch can no longer reject it
+            c[12] = Tuple.Create<Func<string, string, DataTable>, Func<string, string, DataTable>, Func<string, string, DataTable>>(
+                (h, l) => ba.Insert_DriverIncentiveTSP_Unloading_Expence(h, l, br, "admin", FinYear),
+                (b, l) =>
+                {
+                    Assert.NotEqual("Done", ba.Insert_DriverIncentiveTSP_Approval("", "", br, "mgr", FinYear, b, 12).Rows[0]["TranXaction"]);
+                    Done(ba.Insert_DriverIncentiveTSP_Branch_Approval("", l, br, "brmgr", FinYear, b, 12));
+                    Assert.Equal(b, ba.Get_DriverIncetive_List("2024-05-01", "2024-05-31", "mgr", "12", br, br).Single().BillNo);
+                    Assert.NotEqual("Done", ba.Insert_DriverIncentiveTSP_Branch_Reject(Header, "", br, "brmgr", FinYear, b, 12).Rows[0]["TranXaction"]);
+                    return ba.Insert_DriverIncentiveTSP_Approval("", "<ArrayOfDocumentElement />", br, "mgr", FinYear, b, 12);
+                },
+                (b, x) => ba.USP_DriverIncentiveTSP_Branch_Reject(br, "mgr", b, 12, x));
             return c;
         }
 
@@ -68,6 +92,8 @@ namespace JalleRel.Tests
             DataRow equipment = ba.GetElctricID(br).Rows.Cast<DataRow>().Single();
             Assert.Equal("Air Conditioner", equipment["EquipmentName"]);
             Assert.Equal(2, Convert.ToInt32(equipment["Quantity"]));
+            Assert.Equal(new[] { 2, 1 }, new[] { ba.Check_OfficeGodown(br), ba.Check_EqupmentGodown(br) }.Select(t => Convert.ToInt32(t.Rows[0]["Cnt"])));
+            Assert.Equal("M-100", ba.Get_landLoardDeatails(br, "Office").Single().MeterNo);
         }
 
         [Fact]
@@ -101,7 +127,7 @@ namespace JalleRel.Tests
             Assert.StartsWith("BR/" + br + "/", Done(ba.Travelling_Expenses_Open(Header, br, "admin", FinYear)));
         }
 
-        [Theory, InlineData(1), InlineData(2), InlineData(4), InlineData(5), InlineData(6)]
+        [Theory, InlineData(1), InlineData(2), InlineData(3), InlineData(4), InlineData(5), InlineData(6), InlineData(7), InlineData(8), InlineData(9), InlineData(10), InlineData(11), InlineData(12)]
         public void ExpenseBillIsApprovedOrRejected(int type)
         {
             string br = Service.Key("CY");
@@ -113,6 +139,52 @@ namespace JalleRel.Tests
             Assert.Equal("Approved", bill["Bill_Status"]);
             Assert.Equal(300m, Convert.ToDecimal(bill["ApprovedAmount"]));
             Assert.Equal("Rejected", ba.GetBill_Detailes(rejected).Rows[0]["Bill_Status"]);
+            Assert.Equal(approved, ba.GetBrancAcct_AprrovalComplite_List(type.ToString(), br, "2024-05-01", "2024-05-31", br).Single().BillNo);
+        }
+
+        [Fact]
+        public void ApprovalQueueShowsPendingBillsWithTheirLines()
+        {
+            string br = Service.Key("AQ");
+            string emp = Service.Key("E");
+            string conveyance = Done(ba.Insert_Conveyance_Expence(Header.Replace("E1001", emp), Lines, br, "admin", FinYear)), porter = Done(ba.InsertPortelExpence(Header, Lines, br, "admin", FinYear));
+            DataSet queue = ba.GetBrancAcct_Aprroval("", br, "mgr");
+            Assert.Equal(new object[] { conveyance, porter }, queue.Tables[0].Rows.Cast<DataRow>().Select(r => r["BillNo"]));
+            Assert.Equal(4, queue.Tables[1].Rows.Count);
+            Assert.Equal(2, ba.GetBrancAcct_Aprroval_Reject(porter, br, "mgr", 4).Tables[1].Rows.Count);
+            Assert.Equal("Courier", ba.GetBrancAcct_Aprroval_Reject_Conveyance(conveyance, 1).Tables[1].Rows[1]["Particular"]);
+            Assert.Equal(emp, ba.GetStaffListFor_Conveyance(br, "").Single().Code);
+            Assert.Equal("May 2024", ba.GetMonth_For_Porter(br, "").Single().Name);
+            Assert.Equal("1", ba.MonthlyPassValidation(emp, "5"));
+            Assert.Equal(2, ba.GetBRCDPortelExp(porter, br).Single().TotalCount);
+            Assert.Equal("Pending For Approval", ba.Check_ValidNo(4, porter, br).Rows[0]["Bill_Status"]);
+            Assert.Equal(1, Convert.ToInt32(ba.Get_ISBank_Details_Available(br, "admin", 2, "E1001", 1, 0, 0, "").Rows[0]["IsAvailable"]));
+            Assert.Equal("HDFC0000001", ba.Get_Bank_Details(porter, br, "admin", 1).Rows[0]["IFSC_Code"]);
+            Assert.Equal("BR_Porter_ViewPrint", ba.Get_BranchAccounting_Report_Name(porter, br, "4"));
+            Done(ba.USP_Branch_Reject(porter, br, "mgr", 4));
+            Assert.Empty(ba.GetBrancAcct_Aprroval_Reject_Porter(porter, 1).Tables[0].Rows);
+            Assert.Single(ba.GetBrancAcct_Aprroval_Reject_Porter(porter, 3).Tables[0].Rows);
+        }
+
+        [Fact]
+        public void TravellingTourIsPaidWithItsAdvance()
+        {
+            string br = Service.Key("TT");
+            string advance = Done(ba.Travelling_Expenses_Open(Header, br, "admin", FinYear));
+            Assert.Equal(advance, ba.Get_Travelling_Tour_Advance_Details(br, "", new DateTime(2024, 5, 1), new DateTime(2024, 5, 31), "E1001").Single().BillNo);
+            Assert.Equal("RAVI SHARMA", ba.GetTravelling_Expense_Advance_BillList(advance).Single().EmpName);
+            string closed = Done(ba.Travelling_Expenses_Close(Header, Lines, br, "admin", FinYear));
+            Assert.Equal(closed, ba.Get_Travelling_Expenses_Close_List("", "2024-05-01", "2024-05-31", br, "E1001").Single().BillNo);
+            string tour = Done(ba.Travelling_Tour_Expence(Header, Lines, br, "admin", FinYear));
+            string other = "<DocumentElement><BRCD>" + br + "</BRCD><FinYear>2024_25</FinYear><EntryBy>admin</EntryBy><BillNo>" + tour + "</BillNo></DocumentElement>";
+            string entries = List("<Acccode>EXP-TRV</Acccode><Debit>350.50</Debit>", "<Acccode>CASH</Acccode><Credit>350.50</Credit>"), advances = List("<BillNo>" + advance + "</BillNo>");
+            Assert.Equal("Bill is not approved", ba.TravellingTour_Exp_payments(entries, other, advances));
+            Done(ba.Travelling_Tour_Expence_Approval("", "", br, "mgr", FinYear, tour, 3));
+            string voucher = ba.TravellingTour_Exp_payments(entries, other, advances);
+            Assert.StartsWith("BV", voucher);
+            Assert.All(new[] { tour, advance }, b => Assert.Equal(new object[] { "Accounted", voucher }, new[] { ba.GetBill_Detailes(b).Rows[0]["Bill_Status"], ba.GetBill_Detailes(b).Rows[0]["VoucherNo"] }));
+            Done(ba.BR_Advance(br, FinYear, List("<EmpCode>E1002</EmpCode><EmpName>ANIL MEHTA</EmpName><Amount>2000</Amount>"), "C001", "24", "BR", "", "admin"));
+            Assert.Equal(2000m, ba.Get_BR_AdvanceList("", "14", br, "admin").Single().Amount);
         }
 
         [Fact]
@@ -142,6 +214,10 @@ namespace JalleRel.Tests
             DataSet process = ba.GetBrancAcct(bill, br, "admin", 5);
             Assert.Equal("EXP-OFF", process.Tables[0].Rows[0]["Acccode"]);
             Assert.Equal(2, process.Tables[1].Rows.Count);
+            Assert.Equal("EXP-OFF", ba.GetBRCDAcc_FormBill(bill, 5, br).Single().Acccode);
+            Assert.Equal("EXP-OFF", ba.Get_BranchAccounting_Title(br, "admin", 5, "", FinYear).Rows[0]["Acccode"]);
+            Assert.Equal(bill, ba.Get_OfficeExpance_HDR_Details(br, "admin", 5).Rows[0]["BillNo"]);
+            Assert.Equal(1, Convert.ToInt32(ba.GetIs_Office_Exepance_Available(5, 5, 2024, br, "Courier", "", 0, "").Rows[0]["BillCount"]));
             string voucher = ba.Insert_Branch_Voucher_Details(
                 List("<Acccode>EXP-OFF</Acccode><Debit>350.50</Debit><Narration>Tea & Snacks</Narration>", "<Acccode>CASH</Acccode><Credit>350.50</Credit><Narration>Tea & Snacks</Narration>"),
                 "<DocumentElement><BRCD>" + br + "</BRCD><FinYear>2024_25</FinYear><EntryBy>admin</EntryBy></DocumentElement>", bill, 5);
@@ -169,6 +245,7 @@ namespace JalleRel.Tests
             Done(ba.Porter_Master_Expense(List("<ID>0</ID><Porter_Type>Loading</Porter_Type><NameOfStation>Azadpur</NameOfStation><RateType>Per Package</RateType><Rate>4</Rate>"), "admin", "HQTR", br));
             Assert.Equal("Azadpur", ba.GetPorterExpenseMasterDetails(br).Single().NameOfStation);
             Assert.Equal(4m, Convert.ToDecimal(ba.Get_PorterData_Details("Loading", "Azadpur", "admin", br).Rows[0]["Rate"]));
+            Assert.Equal(1, Convert.ToInt32(ba.GetCHEAKPorterExpense(br).Rows[0]["Cnt"]));
             Done(ba.AddEDITDriverIncentiveTSP_Expense(List("<ID>0</ID><Particular>Night halt</Particular><Amount>250</Amount>"), br, "admin"));
             Assert.Equal(250m, Convert.ToDecimal(ba.GetDriverIncentiveTSP_Expense().Rows.Cast<DataRow>().Single(r => (string)r["BRCD"] == br)["Amount"]));
         }
@@ -179,6 +256,8 @@ namespace JalleRel.Tests
             string br = Service.Key("RN");
             Done(ba.InserRentExpenseDetailsMaster(List("<ID>0</ID><VendorCode>V0101</VendorCode><Address>Shop 4 Lajpat Nagar</Address><MonthlyRent>25000</MonthlyRent><AgreementFrom>2024-04-01</AgreementFrom><AgreementTo>2025-03-31</AgreementTo>"), "N", FinYear, br, "admin"));
             Assert.Equal("SHREE PROPERTIES", ba.GetRentExpenseDetails(br).Single().VendorName);
+            Assert.Equal("V0101", ba.GetRentExpenseVendor(br).Single().VendorCode);
+            Assert.Equal("SBIN0000691", ba.Get_Vendor_Details("V0101").Rows[0]["IFSC_Code"]);
             Done(ba.Insert_Rent_Expence(List("<VendorCode>V0101</VendorCode><RentDate>2024-05-01</RentDate><Amount>25000</Amount>", "<VendorCode>V0101</VendorCode><RentDate>2024-06-01</RentDate><Amount>25000</Amount>"), br, "admin", FinYear));
             var rents = ba.Get_Rent_List("2024-05-01", "2024-06-30", "V0101", br);
             Assert.Equal(rents.Select(r => r.RentNo), ba.Get_Rent_List("2024-05-01", "2024-06-30", br).Select(r => r.RentNo));
@@ -224,6 +303,9 @@ namespace JalleRel.Tests
             Assert.Contains(ba.GetAllRoute("BOM"), r => r.RUTCD == "R001");
             Assert.Contains(ba.GetAllExpense(), e => e.ExpenseType == 4 && e.ExpenseName == "Porter");
             Assert.Contains(ba.GetAllBRStatus("Reject"), s => s.Bill_Status_ID == 3);
+            Assert.Contains(ba.GetDriverList("SURESH"), d => d.Driver_Id == 501);
+            Assert.Contains(ba.GetPARTICULAR_TripsheetDisputedAmountDetail(), p => p.Particular == "Toll Tax");
+            Assert.Contains(ba.GetAccountCodeList_Expence_FromSearch(), a => a.Acccode == "4001");
         }
     }
 }

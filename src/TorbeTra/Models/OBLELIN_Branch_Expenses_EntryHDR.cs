@@ -26,5 +26,6 @@ namespace TorbeTra.Models
         public string RejectRemarks { get; set; }
         public string VoucherNo { get; set; }
         public string EntryBy { get; set; }
+        public int TotalCount { get; set; }
     }
 }

@@ -4,9 +4,17 @@ using System.Collections.Generic;
 namespace TorbeTra.Models
 {
     /// <summary>
-    /// Travelling tour advance row; filled only from USP_Get_Travelling_Expense_Advance_List / _BillList, whose columns no job here reads.
+    /// Travelling advance (an open travelling expense bill).
     /// </summary>
     public class OBLELIN_Branch_Travelling_Tour_HDR
     {
+        public string BillNo { get; set; }
+        public DateTime BillDate { get; set; }
+        public string BRCD { get; set; }
+        public string EmpCode { get; set; }
+        public string EmpName { get; set; }
+        public string Remarks { get; set; }
+        public decimal TotalAmount { get; set; }
+        public int Bill_Status_ID { get; set; }
     }
 }
