@@ -1176,7 +1176,7 @@ ORDER BY h.POCode;
 GO
 
 -- GRN against approved POs: POs with quantity still to receive, their lines, the GRN (header Xml_ReqMST: POCode, GRNDate,
--- VendorCode, Remarks; lines Xml_ReqDET: assetcd, Qty, narration; serial numbers Xml_StkDET: assetcd, SerialNo)
+-- VendorCode, Remarks, ManualGRNNo; lines Xml_ReqDET: assetcd, Qty, narration; serial numbers Xml_StkDET: assetcd, SerialNo)
 CREATE PROCEDURE USP_GETPO_For_GRN_GENERATION_SRNO @Blank, @FromDate, @ToDate, @POCode, @ManualPOCode, @VendCd, @POType, @Approval_YN, @BranchCode, @CompanyCode
 AS
 SELECT h.POCode, h.PODate, h.ManualPOCode, h.POType, h.Vendorcode, h.Vendorname, h.Location, h.POAmount, h.Approved, h.ApprovedBy,
@@ -1198,9 +1198,9 @@ GO
 
 CREATE PROCEDURE Usp_InsertSrNoGRN @Xml_ReqMST, @Xml_ReqDET, @Xml_StkDET, @LocationCode, @finYear, @type
 AS
-INSERT INTO lannedor_GRN_HDR (GRNDate, POCode, VendorCode, BRCD, FinYear, GRNType, Remarks, EntryDate)
+INSERT INTO lannedor_GRN_HDR (GRNDate, POCode, VendorCode, BRCD, FinYear, GRNType, Remarks, EntryDate, ManualGRNNo)
 VALUES (COALESCE(datetime(xml_value(@Xml_ReqMST, '//GRNDate')), datetime('now', 'localtime')), xml_value(@Xml_ReqMST, '//POCode'), xml_value(@Xml_ReqMST, '//VendorCode'),
-    @LocationCode, @finYear, @type, xml_value(@Xml_ReqMST, '//Remarks'), datetime('now', 'localtime'));
+    @LocationCode, @finYear, @type, xml_value(@Xml_ReqMST, '//Remarks'), datetime('now', 'localtime'), xml_value(@Xml_ReqMST, '//ManualGRNNo'));
 UPDATE lannedor_GRN_HDR SET GRNNo = 'GRN' || printf('%06d', Id) WHERE GRNNo IS NULL;
 INSERT INTO lannedor_GRN_DET (GRNNo, POCode, assetcd, Qty, narration)
 SELECT h.GRNNo, h.POCode, xml_value(@Xml_ReqDET, '//DocumentElement[' || x.i || ']/assetcd'), xml_value(@Xml_ReqDET, '//DocumentElement[' || x.i || ']/Qty'), xml_value(@Xml_ReqDET, '//DocumentElement[' || x.i || ']/narration')
@@ -1282,6 +1282,302 @@ WHERE BillStatus = 'Bill Submitted' AND (@BillNo = '' OR BillNO = @BillNo) AND (
   AND (@BaseLocationCode = '' OR BBRCD = @BaseLocationCode)
   AND (@FromDate = '' OR date(BGNDT) >= COALESCE(date(@FromDate), printf('%s-%02d-%s', substr(@FromDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@FromDate, 4, 3)) + 2) / 3, substr(@FromDate, 1, 2)))) AND (@ToDate = '' OR date(BGNDT) <= COALESCE(date(@ToDate), printf('%s-%02d-%s', substr(@ToDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@ToDate, 4, 3)) + 2) / 3, substr(@ToDate, 1, 2))))
 ORDER BY BillNO;
+GO
+
+-- vendor contracts (MasterService's vendor contract screens) with the FTL types of their rates (CodeId, CodeDesc)
+CREATE PROCEDURE Usp_GetVendorContractDetail @VendorCode, @ContractId, @ContractType
+AS
+SELECT DISTINCT s.CONTRACTCD AS ContractId, s.VendorCode, v.VENDORNAME AS VendorName, s.ContractType, f.FTL_Type AS CodeId, f.FTL_Type AS CodeDesc
+FROM Lannedor_Vendor_Contract_Summary_Ver1 s
+LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = s.VendorCode
+LEFT JOIN (SELECT CONTRACTCD, FTL_Type FROM Lannedor_Vendor_Contract_RouteBased UNION SELECT CONTRACTCD, FTL_Type FROM Lannedor_Vendor_Contract_CityBased
+    UNION SELECT CONTRACTCD, FTL_Type FROM Lannedor_Vendor_Contract_DistanceBased) f ON f.CONTRACTCD = s.CONTRACTCD AND IFNULL(f.FTL_Type, '') <> ''
+WHERE s.VendorCode = @VendorCode AND (IFNULL(@ContractId, '') = '' OR s.CONTRACTCD = @ContractId) AND (IFNULL(@ContractType, '') = '' OR s.ContractType = @ContractType)
+ORDER BY s.CONTRACTCD, f.FTL_Type;
+GO
+
+CREATE PROCEDURE Usp_GetVendorServiceNoAndPanNo @VendorCode
+AS
+SELECT VENDORCODE, VENDORNAME, servtaxno, Pan_no FROM lannedor_VENDOR_HDR WHERE VENDORCODE = @VendorCode;
+GO
+
+-- ledgers: of a category usable at a location (brcd ALL or a list holding it), by search text, the expense ledgers for other bills
+CREATE PROCEDURE USP_GetLedgerListFromCategory @Category, @Location, @VehicleNo, @ModuleType
+AS
+SELECT Acccode AS CodeId, Accdesc AS CodeDesc FROM lannedor_acctinfo
+WHERE Acccategory = @Category AND IFNULL(ActiveFlag, 'Y') = 'Y'
+  AND (IFNULL(@Location, '') = '' OR upper(brcd) = 'ALL' OR instr(',' || replace(brcd, ' ', '') || ',', ',' || @Location || ',') > 0)
+ORDER BY Accdesc;
+GO
+
+CREATE PROCEDURE USP_GetLedgerList @SearchTerm, @Flag
+AS
+SELECT Acccode, Accdesc, Acccategory FROM lannedor_acctinfo
+WHERE IFNULL(ActiveFlag, 'Y') = 'Y' AND Acccode || ' ' || Accdesc LIKE '%' || IFNULL(@SearchTerm, '') || '%' ORDER BY Accdesc;
+GO
+
+CREATE PROCEDURE USP_GetLedgerList_Other
+AS
+SELECT Acccode, Accdesc, Acccategory FROM lannedor_acctinfo WHERE upper(Acccategory) = 'EXPENSE' AND IFNULL(ActiveFlag, 'Y') = 'Y' ORDER BY Accdesc;
+GO
+
+CREATE PROCEDURE USP_GetLedgerList_Other_New
+AS
+SELECT Acccode, Accdesc, Acccategory FROM lannedor_acctinfo WHERE upper(Acccategory) = 'EXPENSE' AND IFNULL(ActiveFlag, 'Y') = 'Y' ORDER BY Accdesc;
+GO
+
+-- an uploaded sundry bill sheet (/*/*[i]: Acccode, Amount, Narration) checked against the ledgers: IsValid Y for an active ledger
+CREATE PROCEDURE OBLELIN_USP_CheckOtherUploadExcelData @xmlDoc
+AS
+SELECT r.Acccode, a.Accdesc, r.Amount, r.Narration, CASE WHEN a.Acccode IS NOT NULL AND IFNULL(a.ActiveFlag, 'Y') = 'Y' THEN 'Y' ELSE 'N' END AS IsValid
+FROM (SELECT x.i, xml_value(@xmlDoc, '/*/*[' || x.i || ']/Acccode') AS Acccode, xml_value(@xmlDoc, '/*/*[' || x.i || ']/Amount') AS Amount,
+          xml_value(@xmlDoc, '/*/*[' || x.i || ']/Narration') AS Narration
+      FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@xmlDoc, '/*/*')) SELECT i FROM n) x
+      WHERE x.i <= xml_count(@xmlDoc, '/*/*')) r
+LEFT JOIN lannedor_acctinfo a ON a.Acccode = r.Acccode
+ORDER BY r.i;
+GO
+
+-- trip sheets (LANNEDOR_FLEET_VEHICLE_ISSUE) by number or vehicle; vehicles with fuel slips not in a vendor bill
+CREATE PROCEDURE USP_AUTO_ManualTSNumber @SearchTerm
+AS
+SELECT VSlipNo AS TripSheetNo, VSlipDt AS TripSheetDate, VehicleNo, Status FROM LANNEDOR_FLEET_VEHICLE_ISSUE
+WHERE VSlipNo || ' ' || IFNULL(VehicleNo, '') LIKE '%' || IFNULL(@SearchTerm, '') || '%' ORDER BY VSlipNo;
+GO
+
+CREATE PROCEDURE USP_FLEET_TRIP_FUEL_SLIP_VEHICLENO
+AS
+SELECT DISTINCT VehicleNo AS CodeId, VehicleNo AS CodeDesc FROM LANNEDOR_FLEET_FUEL_SLIP s
+WHERE NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = s.SlipNo) ORDER BY VehicleNo;
+GO
+
+-- approved general POs not yet in a vendor bill
+CREATE PROCEDURE usp_PO_Listing_BillEntryGST @PoNo, @VendorCode, @FromDate, @ToDate, @Location
+AS
+SELECT POCode, PODate, Vendorcode AS VendorCode, Vendorname AS VendorName, Location, POAmount AS Amount FROM lannedor_GENERAL_POASSET_HDR h
+WHERE Approved = 'Y' AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = h.POCode)
+  AND (IFNULL(@PoNo, '') = '' OR POCode = @PoNo) AND (IFNULL(@VendorCode, '') = '' OR Vendorcode = @VendorCode) AND (IFNULL(@Location, '') = '' OR Location = @Location)
+  AND date(PODate) BETWEEN date(@FromDate) AND date(@ToDate)
+ORDER BY POCode;
+GO
+
+-- workshop job orders of the vendor (closed, not in a vendor bill) with their actual cost
+CREATE PROCEDURE usp_JobOrderListForBillGenGST @VehicleNo, @FromDate, @ToDate, @VendorCode, @StateCode, @GSTType
+AS
+SELECT j.JOB_ORDER_NO AS DocNo, j.JOB_ORDER_DT AS DocDate, 'JOB' AS DocType, j.VEHNO AS VehicleNo, j.VENDOR_CODE AS VendorCode,
+    (SELECT IFNULL(SUM(ACT_COST), 0) FROM LANNEDOR_FLEET_PM_JOBORDER_DET d WHERE d.JOB_ORDER_NO = j.JOB_ORDER_NO)
+    + (SELECT IFNULL(SUM(ACT_COST), 0) FROM LANNEDOR_FLEET_PM_JOBORDER_SPARE_EST_DET s WHERE s.JOB_ORDER_NO = j.JOB_ORDER_NO) AS Amount
+FROM LANNEDOR_FLEET_PM_JOBORDER_HDR j
+WHERE j.VENDOR_CODE = @VendorCode AND j.CLOSE_DT IS NOT NULL AND j.CANCEL_DT IS NULL AND (IFNULL(@VehicleNo, '') = '' OR j.VEHNO = @VehicleNo)
+  AND date(j.JOB_ORDER_DT) BETWEEN date(@FromDate) AND date(@ToDate) AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = j.JOB_ORDER_NO)
+ORDER BY j.JOB_ORDER_NO;
+GO
+
+-- GRNs of general POs not yet in a vendor bill (lines priced at the PO's rate): by vendor, dates, PO, location; of one PO; its lines
+CREATE PROCEDURE USP_GetPO_BillEntryListGST @PONo, @ManualPONo, @VendorCode, @FromDate, @ToDate, @MatCat, @BRCD, @StateCode, @CompanyCode
+AS
+SELECT g.GRNNo, g.GRNDate, g.POCode, p.ManualPOCode, g.VendorCode, p.Vendorname AS VendorName,
+    (SELECT SUM(d.Qty * r.rate) FROM lannedor_GRN_DET d JOIN lannedor_GENERAL_POASSET_det r ON r.pocode = d.POCode AND r.assetcd = d.assetcd WHERE d.GRNNo = g.GRNNo) AS Amount
+FROM lannedor_GRN_HDR g JOIN lannedor_GENERAL_POASSET_HDR p ON p.POCode = g.POCode
+WHERE g.VendorCode = @VendorCode AND date(g.GRNDate) BETWEEN date(@FromDate) AND date(@ToDate) AND (IFNULL(@PONo, '') = '' OR g.POCode = @PONo)
+  AND (IFNULL(@ManualPONo, '') = '' OR p.ManualPOCode = @ManualPONo) AND (IFNULL(@BRCD, '') = '' OR g.BRCD = @BRCD)
+  AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = g.GRNNo)
+ORDER BY g.GRNNo;
+GO
+
+CREATE PROCEDURE usp_GRN_Listing_BillEntry_Ver1 @PONo
+AS
+SELECT g.GRNNo, g.GRNDate, g.POCode, p.ManualPOCode, g.VendorCode, p.Vendorname AS VendorName,
+    (SELECT SUM(d.Qty * r.rate) FROM lannedor_GRN_DET d JOIN lannedor_GENERAL_POASSET_det r ON r.pocode = d.POCode AND r.assetcd = d.assetcd WHERE d.GRNNo = g.GRNNo) AS Amount
+FROM lannedor_GRN_HDR g JOIN lannedor_GENERAL_POASSET_HDR p ON p.POCode = g.POCode
+WHERE g.POCode = @PONo AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = g.GRNNo)
+ORDER BY g.GRNNo;
+GO
+
+CREATE PROCEDURE usp_GET_POGRN_BillEntry_ListingGST @PONo
+AS
+SELECT d.GRNNo, g.GRNDate, d.POCode, g.VendorCode, d.assetcd AS ICode, d.Qty, r.rate AS Rate, d.Qty * r.rate AS Amount
+FROM lannedor_GRN_DET d JOIN lannedor_GRN_HDR g ON g.GRNNo = d.GRNNo
+JOIN lannedor_GENERAL_POASSET_det r ON r.pocode = d.POCode AND r.assetcd = d.assetcd
+WHERE d.POCode = @PONo AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = d.GRNNo)
+ORDER BY d.GRNNo, d.assetcd;
+GO
+
+-- the GST lines of a document: IGST at @Percentage, else CGST and SGST at half each
+CREATE PROCEDURE USP_GetDynamicChargesNew @DocumentType, @GSTType, @Percentage
+AS
+SELECT 'IGST' AS ChargeCode, 'IGST' AS ChargeName, @DocumentType AS DocumentType, CAST(@Percentage AS REAL) AS ChargeRate WHERE upper(@GSTType) = 'IGST'
+UNION ALL SELECT 'CGST', 'CGST', @DocumentType, CAST(@Percentage AS REAL) / 2 WHERE upper(@GSTType) <> 'IGST'
+UNION ALL SELECT 'SGST', 'SGST', @DocumentType, CAST(@Percentage AS REAL) / 2 WHERE upper(@GSTType) <> 'IGST';
+GO
+
+-- THC/PRS/DRS bill entries (the 'Bill Entry' transactions) by bill date, vendor, document and location
+CREATE PROCEDURE USP_THC_PDC_FOR_FINALIZATION_NewPortal @Module, @FromDate, @ToDate, @VendorCode, @DocumentNo, @FinYear, @Flag, @Location, @LocationLevel, @Flag2
+AS
+SELECT f.DOCNO AS DocNo, f.DOCTYPE AS DocType, h.BILLNO AS BillNo, h.BILLDT AS BillDate, h.VENDORCODE AS VendorCode, v.VENDORNAME AS VendorName, f.Amount
+FROM LANNEDOR_THC_PDC_FIN_DET f JOIN lannedor_VENDORBILL_HDR h ON h.BILLNO = f.VoucherNo LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = h.VENDORCODE
+WHERE f.TransactionType = 'Bill Entry' AND date(h.BILLDT) BETWEEN date(@FromDate) AND date(@ToDate) AND (IFNULL(@VendorCode, '') = '' OR h.VENDORCODE = @VendorCode)
+  AND (IFNULL(@DocumentNo, '') = '' OR f.DOCNO = @DocumentNo) AND (IFNULL(@Location, '') = '' OR f.BRCD = @Location)
+ORDER BY f.Id;
+GO
+
+-- PRS/DRS loading charges of a vendor (the unloading vendor, else the challan's) at a branch not yet in a vendor bill (BillType: P or D);
+-- monthly: one row a month
+CREATE PROCEDURE usp_LoadUnloadBill_Listing @FromDate, @ToDate, @VendorCode, @BillType, @Branch
+AS
+SELECT PDCNO AS DocNo, PDCDT AS DocDate, PDCTY AS DocType, vehno AS VehicleNo, COALESCE(NULLIF(VendorCode_new, ''), VendorCode) AS VendorCode, LoadingCharge AS Amount
+FROM lannedor_PDCHDR p
+WHERE LoadingCharge > 0 AND COALESCE(NULLIF(VendorCode_new, ''), VendorCode) = @VendorCode AND (IFNULL(@BillType, '') = '' OR PDCTY = @BillType) AND (IFNULL(@Branch, '') = '' OR PDCBR = @Branch)
+  AND date(PDCDT) BETWEEN date(@FromDate) AND date(@ToDate) AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = p.PDCNO)
+ORDER BY PDCNO;
+GO
+
+CREATE PROCEDURE usp_MonthlyLoadUnloadBill_Listing @FromDate, @ToDate, @VendorCode, @BillType, @Branch
+AS
+SELECT strftime('%Y-%m', PDCDT) AS DocNo, MIN(PDCDT) AS DocDate, 'MONTH' AS DocType, COALESCE(NULLIF(VendorCode_new, ''), VendorCode) AS VendorCode, SUM(LoadingCharge) AS Amount
+FROM lannedor_PDCHDR p
+WHERE LoadingCharge > 0 AND COALESCE(NULLIF(VendorCode_new, ''), VendorCode) = @VendorCode AND (IFNULL(@BillType, '') = '' OR PDCTY = @BillType) AND (IFNULL(@Branch, '') = '' OR PDCBR = @Branch)
+  AND date(PDCDT) BETWEEN date(@FromDate) AND date(@ToDate) AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = p.PDCNO)
+GROUP BY strftime('%Y-%m', PDCDT)
+ORDER BY 1;
+GO
+
+-- PRS/DRS of an attached vendor (@Id: its PDC_attached_vendor_master row) not yet in a vendor bill
+CREATE PROCEDURE usp_PRSDRS_AttechedContraVendorbill_Listing @FromDate, @ToDate, @VendorCode, @DocType, @BillType, @Branch, @Id
+AS
+SELECT PDCNO, PDCTY, strftime('%d ', PDCDT) || substr('JanFebMarAprMayJunJulAugSepOctNovDec', strftime('%m', PDCDT) * 3 - 2, 3) || ' ' || substr(strftime('%Y', PDCDT), 3) AS PRSDate, Manualpdcno
+FROM lannedor_PDCHDR p
+WHERE COALESCE(NULLIF(VendorCode_new, ''), VendorCode) = @VendorCode AND (IFNULL(@DocType, '') = '' OR PDCTY = @DocType) AND (IFNULL(@Branch, '') = '' OR PDCBR = @Branch)
+  AND (IFNULL(@Id, '') IN ('', '0') OR COALESCE(NULLIF(VendorCode_new, ''), VendorCode) IN (SELECT VendorCode FROM PDC_attached_vendor_master WHERE Id = CAST(@Id AS INTEGER)))
+  AND date(PDCDT) BETWEEN date(@FromDate) AND date(@ToDate) AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = p.PDCNO)
+ORDER BY PDCNO;
+GO
+
+-- THCs of a vendor at a location not yet in a vendor bill, for the connectivity bill
+CREATE PROCEDURE USP_GetVendorWiseTHCListforConnectivityBill @FromDate, @ToDate, @VendorCode, @BaseLocationCode
+AS
+SELECT THCNO AS THCNo, THCDT AS THCDate, VehicleNo, VendorCode, BRCD, ContractAmt AS Amount FROM lannedor_THC_HDR t
+WHERE VendorCode = @VendorCode AND (IFNULL(@BaseLocationCode, '') = '' OR BRCD = @BaseLocationCode) AND date(THCDT) BETWEEN date(@FromDate) AND date(@ToDate)
+  AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = t.THCNO)
+ORDER BY THCNO;
+GO
+
+-- cheque transactions of the bank ledgers not yet cleared (for the core banking upload)
+CREATE PROCEDURE USP_Get_CBSDetails
+AS
+SELECT t.srno, t.voucherno, t.acccode, t.debit, t.credit, t.Chqno, t.chqdate, t.chqcleardate, t.ChqIssueddate, t.Comment, t.voucher_cancel
+FROM lannedor_acctrans t JOIN lannedor_acctinfo a ON a.Acccode = t.acccode
+WHERE upper(a.Acccategory) = 'BANK' AND IFNULL(t.Chqno, '') <> '' AND t.chqcleardate IS NULL AND IFNULL(t.voucher_cancel, 'N') <> 'Y'
+ORDER BY t.srno;
+GO
+
+-- the exception payment screen: the same bills and the same payment as usp_Bill_Listing / Usp_BillEntry_PaymentGST
+CREATE PROCEDURE usp_Bill_Listing_EXception @BillNo, @VendorCode, @FromDate, @ToDate, @Location, @VBillNo, @BillType
+AS
+SELECT h.BILLNO AS BillNo, h.BILLDT AS BillDate, h.BILLTYPE AS BillType, h.VENDORCODE AS VendorCode, v.VENDORNAME AS VendorName,
+    h.VENDORBILLNO AS VendorBillNo, h.NETAMT AS NetAmt, h.PAIDAMT AS PaidAmt, h.PENDAMT AS PendingAmt
+FROM lannedor_VENDORBILL_HDR h LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = h.VENDORCODE
+WHERE h.PENDAMT > 0 AND (@BillNo = '' OR h.BILLNO = @BillNo) AND (@VendorCode = '' OR h.VENDORCODE = @VendorCode)
+  AND (@Location = '' OR h.BRCD = @Location) AND (@VBillNo = '' OR h.VENDORBILLNO = @VBillNo) AND (@BillType = '' OR h.BILLTYPE = @BillType)
+  AND (@FromDate = '' OR date(h.BILLDT) >= date(@FromDate)) AND (@ToDate = '' OR date(h.BILLDT) <= date(@ToDate))
+ORDER BY h.Id;
+GO
+
+CREATE PROCEDURE Usp_BillEntry_PaymentGSTExe @BRCD, @Xml_PAY_Det, @Xml_PAY_MST, @FinYear, @UserName, @Xml_DebitNote
+AS
+INSERT INTO lannedor_VENDORBILL_PAYMENT (VoucherDate, BILLNO, PayAmt, DNAdjAmt, PaymentMode, ChqNo, ChqDate, BRCD, FinYear, EntryBy, EntryDate)
+SELECT COALESCE(datetime(xml_value(@Xml_PAY_MST, '//VoucherDate')), datetime('now', 'localtime')), b.BillNo, b.PayAmt,
+    COALESCE(xml_value(@Xml_DebitNote, 'sum(//DocumentElement[BillNo="' || b.BillNo || '"]/Amount)'), 0),
+    xml_value(@Xml_PAY_MST, '//PaymentMode'), xml_value(@Xml_PAY_MST, '//ChqNo'), datetime(xml_value(@Xml_PAY_MST, '//ChqDate')), @BRCD, @FinYear, @UserName, datetime('now', 'localtime')
+FROM (SELECT xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/BillNo') AS BillNo, COALESCE(xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/PayAmt'), 0) AS PayAmt
+      FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_PAY_Det, '//DocumentElement')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml_PAY_Det, '//DocumentElement')) b;
+UPDATE lannedor_VENDORBILL_PAYMENT SET VoucherNo = 'VP' || printf('%06d', (SELECT MIN(Id) FROM lannedor_VENDORBILL_PAYMENT WHERE VoucherNo IS NULL)) WHERE VoucherNo IS NULL;
+UPDATE lannedor_VENDORBILL_HDR SET PAIDAMT = PAIDAMT + (SELECT SUM(p.PayAmt + p.DNAdjAmt) FROM lannedor_VENDORBILL_PAYMENT p
+        WHERE p.BILLNO = lannedor_VENDORBILL_HDR.BILLNO AND p.VoucherNo = (SELECT VoucherNo FROM lannedor_VENDORBILL_PAYMENT WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_PAYMENT)))
+WHERE BILLNO IN (SELECT BILLNO FROM lannedor_VENDORBILL_PAYMENT WHERE VoucherNo = (SELECT VoucherNo FROM lannedor_VENDORBILL_PAYMENT WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_PAYMENT)));
+UPDATE lannedor_VENDORBILL_HDR SET PENDAMT = NETAMT - PAIDAMT
+WHERE BILLNO IN (SELECT BILLNO FROM lannedor_VENDORBILL_PAYMENT WHERE VoucherNo = (SELECT VoucherNo FROM lannedor_VENDORBILL_PAYMENT WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_PAYMENT)));
+UPDATE OBLELIN_DebitNote SET AdjustedAmt = AdjustedAmt + xml_value(@Xml_DebitNote, 'sum(//DocumentElement[DNNo="' || DNNo || '"]/Amount)')
+WHERE xml_count(@Xml_DebitNote, '//DocumentElement[DNNo="' || DNNo || '"]') > 0;
+SELECT VoucherNo, 'Done' AS TranXaction FROM lannedor_VENDORBILL_PAYMENT WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_PAYMENT);
+GO
+
+-- octroi agent bill entered docket by docket: the header (//AgentCode, //BillDate, //FinYear), then the dockets (Insert_lannedor_oct_det_*),
+-- then transaction 1 totals the bill
+CREATE PROCEDURE sp_Insert_BillEntry @userName, @brcd, @XML
+AS
+INSERT INTO lannedor_oct_hdr (ocbilldt, ocagcd, brcd, finyear, billamt, cancel_yn, entryby, entrydt)
+VALUES (COALESCE(datetime(xml_value(@XML, '//BillDate')), datetime('now', 'localtime')), xml_value(@XML, '//AgentCode'), @brcd, xml_value(@XML, '//FinYear'), 0, 'N', @userName, datetime('now', 'localtime'));
+UPDATE lannedor_oct_hdr SET ocbillno = 'OCB' || printf('%06d', Id) WHERE ocbillno IS NULL;
+SELECT 'Done' AS TranXaction, ocbillno AS BillNo FROM lannedor_oct_hdr WHERE Id = (SELECT MAX(Id) FROM lannedor_oct_hdr);
+GO
+
+CREATE PROCEDURE usp_Octroi_Agentbill_Transaction @TranType, @BillNo, @FinYear
+AS
+UPDATE lannedor_oct_hdr SET billamt = (SELECT IFNULL(SUM(octamt), 0) FROM lannedor_oct_det d WHERE d.ocbillno = lannedor_oct_hdr.ocbillno), finyear = IFNULL(finyear, @FinYear)
+WHERE ocbillno = @BillNo AND cancel_yn = 'N' AND CAST(@TranType AS INTEGER) = 1;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'No such bill' END AS TranXaction, @BillNo AS BillNo, (SELECT billamt FROM lannedor_oct_hdr WHERE ocbillno = @BillNo) AS BillAmt;
+GO
+
+-- payments made against vendor bills (BillTyp is not used)
+CREATE PROCEDURE usp_VendorBillPaymentListView @BillNo, @VendorCode, @FromDate, @ToDate, @Location, @VBillNo, @BillType, @BillTyp, @VoucherNo
+AS
+SELECT p.VoucherNo, p.VoucherDate, p.BILLNO AS BillNo, h.BILLTYPE AS BillType, h.VENDORCODE AS VendorCode, v.VENDORNAME AS VendorName, h.VENDORBILLNO AS VendorBillNo,
+    p.PayAmt, p.DNAdjAmt, p.PaymentMode, p.ChqNo
+FROM lannedor_VENDORBILL_PAYMENT p JOIN lannedor_VENDORBILL_HDR h ON h.BILLNO = p.BILLNO LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = h.VENDORCODE
+WHERE (@BillNo = '' OR p.BILLNO = @BillNo) AND (@VendorCode = '' OR h.VENDORCODE = @VendorCode) AND (@Location = '' OR p.BRCD = @Location)
+  AND (@VBillNo = '' OR h.VENDORBILLNO = @VBillNo) AND (@BillType = '' OR h.BILLTYPE = @BillType) AND (@VoucherNo = '' OR p.VoucherNo = @VoucherNo)
+  AND (@FromDate = '' OR date(p.VoucherDate) >= date(@FromDate)) AND (@ToDate = '' OR date(p.VoucherDate) <= date(@ToDate))
+ORDER BY p.Id;
+GO
+
+-- a user's PO approval limit (0 when none is set)
+CREATE PROCEDURE Usp_CheckPOLimit @UserName
+AS
+SELECT @UserName AS UserId, IFNULL((SELECT POLimit FROM OBLELIN_PO_Approval_Limit WHERE UserId = @UserName), 0) AS POLimit;
+GO
+
+-- portable home POs with quantity still to receive, as USP_GETPO_For_GRN_GENERATION_SRNO; a PO's header
+CREATE PROCEDURE USP_GETPO_For_Portable_Home_GRN_GENERATION_NewPortal @FromDate, @ToDate, @POCode, @ManualPOCode, @VendCd, @POType, @Approval_YN, @BranchCode
+AS
+SELECT h.POCode, h.PODate, h.ManualPOCode, h.POType, h.Vendorcode, h.Vendorname, h.Location, h.POAmount, h.Approved, h.ApprovedBy, SUM(d.qty - d.ReceivedQty) AS PendingQty
+FROM lannedor_GENERAL_POASSET_HDR h JOIN lannedor_GENERAL_POASSET_det d ON d.pocode = h.POCode
+WHERE (@POType = '' OR h.POType = @POType) AND (@Approval_YN = '' OR h.Approved = @Approval_YN) AND (@POCode = '' OR h.POCode = @POCode)
+  AND (@ManualPOCode = '' OR h.ManualPOCode = @ManualPOCode) AND (@VendCd = '' OR h.Vendorcode = @VendCd) AND (@BranchCode = '' OR h.Location = @BranchCode)
+  AND (@FromDate = '' OR date(h.PODate) >= date(@FromDate)) AND (@ToDate = '' OR date(h.PODate) <= date(@ToDate))
+GROUP BY h.POCode HAVING SUM(d.qty - d.ReceivedQty) > 0
+ORDER BY h.POCode;
+GO
+
+CREATE PROCEDURE GetPODetailFromPocode @pocode
+AS
+SELECT POCode, PODate, ManualPOCode, POType, Vendorcode, Vendorname, Location, POAmount, Approved, ApprovedBy FROM lannedor_GENERAL_POASSET_HDR WHERE POCode = @pocode;
+GO
+
+-- how many GRNs already hold serial number @NO of the item
+CREATE PROCEDURE usp_check_SrNo_ONGRN @SKUID, @NO, @CompanyCode
+AS
+SELECT COUNT(*) AS Cnt FROM lannedor_GRN_STOCK WHERE assetcd = @SKUID AND SerialNo = @NO;
+GO
+
+-- GRN view/print: Type 0 by vendor and GRN dates, 1 by GRN number, 2 by manual GRN number; the POs whose GRNs are in a vendor bill
+CREATE PROCEDURE USP_GRN_Listing_For_View_Print @Type, @VendorCode, @FromDate, @ToDate, @GRNCode, @ManualGRNCode
+AS
+SELECT g.GRNNo, g.GRNDate, g.ManualGRNNo, g.POCode, g.VendorCode, v.VENDORNAME AS VendorName, g.BRCD
+FROM lannedor_GRN_HDR g LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = g.VendorCode
+WHERE (@Type = '0' AND g.VendorCode = @VendorCode AND date(g.GRNDate) BETWEEN date(@FromDate) AND date(@ToDate))
+   OR (@Type = '1' AND g.GRNNo = @GRNCode) OR (@Type = '2' AND g.ManualGRNNo = @ManualGRNCode)
+ORDER BY g.GRNNo;
+GO
+
+CREATE PROCEDURE USP_GRNBillEntry_Listing_For_View_Print @FromDate, @ToDate, @GRNCode
+AS
+SELECT DISTINCT h.POCode, h.PODate, h.ManualPOCode, h.POType, h.Vendorcode, h.Vendorname, h.Location, h.POAmount, h.Approved, h.ApprovedBy
+FROM lannedor_GRN_HDR g JOIN lannedor_GENERAL_POASSET_HDR h ON h.POCode = g.POCode JOIN lannedor_VENDORBILL_DET b ON b.DOCNO = g.GRNNo
+WHERE (IFNULL(@GRNCode, '') = '' OR g.GRNNo = @GRNCode) AND (IFNULL(@FromDate, '') = '' OR date(g.GRNDate) >= date(@FromDate))
+  AND (IFNULL(@ToDate, '') = '' OR date(g.GRNDate) <= date(@ToDate))
+ORDER BY h.POCode;
 GO
 
 -- MasterService

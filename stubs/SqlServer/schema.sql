@@ -524,6 +524,19 @@ CREATE TABLE lannedor_acctrans (
 INSERT INTO lannedor_acctrans (voucherno, transdate, acccode, debit, credit, brcd, finyear, voucher_cancel) VALUES
     ('OPBOM2324', '2023-04-01 00:00:00', 'CASH', 1000, 0, 'BOM', '23_24', 'N'),
     ('OPBOM2425', '2024-04-01 00:00:00', 'CASH', 5000, 0, 'BOM', '24_25', 'N');
+-- vendors' PAN and service tax numbers; the ledger of each vendor type; TDS payable ledgers; users' PO approval limits; manual GRN numbers
+CREATE TABLE lannedor_VENDOR_HDR (Pan_no NVARCHAR(20), servtaxno NVARCHAR(30));
+UPDATE lannedor_VENDOR_HDR SET Pan_no = 'AAACO1234F', servtaxno = '07AAACO1234F1Z5' WHERE VENDORCODE = 'VSU01';
+CREATE TABLE IF NOT EXISTS lannedor_acctinfo (Acccode NVARCHAR(20) PRIMARY KEY, Accdesc NVARCHAR(100), Acccategory NVARCHAR(20), brcd NVARCHAR(200), ActiveFlag NVARCHAR(1));
+INSERT OR IGNORE INTO lannedor_acctinfo (Acccode, Accdesc, Acccategory, brcd, ActiveFlag) VALUES
+    ('CRS0001', 'SUNDRY CREDITORS SUPPLIERS', 'SUNDRY CREDITORS', 'ALL', 'Y'), ('CRS0002', 'SUNDRY CREDITORS MARKET VEHICLES', 'SUNDRY CREDITORS', 'ALL', 'Y'),
+    ('TDS0001', 'TDS PAYABLE 194C', 'TDS PAYABLE', 'ALL', 'Y'), ('TDS0002', 'TDS PAYABLE 194I', 'TDS PAYABLE', 'ALL', 'Y');
+CREATE TABLE lannedor_AcctHead (Codeid NVARCHAR(20) PRIMARY KEY, AcctHead NVARCHAR(20));
+INSERT INTO lannedor_AcctHead (Codeid, AcctHead) VALUES ('SUPPLIER', 'CRS0001'), ('MARKET', 'CRS0002');
+CREATE VIEW vw_tds_payable AS SELECT Acccode, Accdesc FROM lannedor_acctinfo WHERE Acccategory = 'TDS PAYABLE' AND IFNULL(ActiveFlag, 'Y') = 'Y';
+CREATE TABLE OBLELIN_PO_Approval_Limit (UserId NVARCHAR(50) PRIMARY KEY, POLimit DECIMAL(18,2));
+INSERT INTO OBLELIN_PO_Approval_Limit (UserId, POLimit) VALUES ('admin', 100000), ('approver', 25000);
+CREATE TABLE lannedor_GRN_HDR (ManualGRNNo NVARCHAR(30));
 -- MasterService
 CREATE TABLE LanneDor_Master_Users (
     UserId NVARCHAR(50) PRIMARY KEY,

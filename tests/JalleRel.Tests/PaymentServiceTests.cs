@@ -81,6 +81,11 @@ namespace JalleRel.Tests
 
             Assert.Matches(@"^VB\d{6}~DONE$", Pay(Thc("THC05", "<KM>100</KM><RatePerKM>20</RatePerKM>"), "BE_KM"));
             Assert.False(pay.IsValidDocument("THC05"));
+            var billed = pay.FinalizeBillList(new FinalizeBillQuery { FromDate = DateTime.Today, ToDate = DateTime.Today, VendorCode = "VMK01", Location = "DEL" }, "2024");
+            Assert.Equal(2000m, billed.Single(b => b.DocNo == "THC05").Amount);
+            var connectivity = pay.GetVendorWiseTHCforConnectivityBillEntry(new FuelBillEntyQuery { FromDate = new DateTime(2024, 5, 1), ToDate = new DateTime(2024, 5, 31), VendorCode = "VMK01" }, "DEL");
+            Assert.Contains(connectivity, t => t.THCNo == "THC01");
+            Assert.DoesNotContain(connectivity, t => t.THCNo == "THC05");
         }
 
         [Fact]
@@ -110,6 +115,42 @@ namespace JalleRel.Tests
             Assert.Empty(pay.BillEntryList(bills, "", "", ""));
             Assert.DoesNotContain(pay.DebitNoteEntryList(notes), n => n.DNNo == "DN0001");
             Assert.Equal("1", pay.Duplicate_ChqNO(cheque, "2024-05-20"));
+            var payment = pay.Get_VendorBillPaymentListView(billNo, "", "", "", "", "", "", "", "").Single();
+            Assert.Equal(new[] { 800m, 200m }, new[] { payment.PayAmt, payment.DNAdjAmt });
+            Assert.Equal((string)paid["VoucherNo"], payment.VoucherNo);
+        }
+
+        [Fact]
+        public void ExceptionPaymentSettlesTheBill()
+        {
+            string billNo = (string)pay.Insert_BillEntry("<DocumentElement><VendorCode>VSU01</VendorCode><VendorBillNo>" + Service.Key("S") + "</VendorBillNo></DocumentElement>",
+                Rows("<DocType>EXP</DocType><AccCode>EXP001</AccCode><Amount>700</Amount>"), "<ArrayOfDocumentElement />", "EXPENSE", "DEL", "2024", "2024", "admin").Rows[0]["BillNo"];
+            var bills = new BillEntryPaymentFilter { BillNo = billNo };
+            Assert.Equal(700m, pay.BillEntryListEXE(bills, "", "", "").Single().PendingAmt);
+            Assert.Equal("Done", pay.Insert_BillEntry_Payment_Data_Exe("<DocumentElement><PaymentMode>Cash</PaymentMode></DocumentElement>", Rows("<BillNo>" + billNo + "</BillNo><PayAmt>700</PayAmt>"), "", "BOM", "admin", "2024", "").Rows[0]["TranXaction"]);
+            Assert.Empty(pay.BillEntryListEXE(bills, "", "", ""));
+        }
+
+        [Fact]
+        public void VendorContractLedgersAndTaxesAreLookedUp()
+        {
+            var master = Service.Soap<IMasterService>("MasterService");
+            string contract = Service.Key("VC");
+            Assert.Equal("Done", master.AddEditVendorContract("<DocumentElement><CONTRACTCD>" + contract + "</CONTRACTCD><VendorCode>VMK01</VendorCode><ContractType>FTL</ContractType></DocumentElement>", "A").Rows[0]["TranXaction"]);
+            master.AddEditVendorContractBased(Rows("<CONTRACTCD>" + contract + "</CONTRACTCD><RouteCode>R001</RouteCode><FTL_Type>32FT</FTL_Type><Chg_Rate>25000</Chg_Rate>"), "A", "RB", "", "VMK01");
+            Assert.Equal("32FT", pay.GetFTLVehiclefromContract("VMK01", contract, "").Single().CodeId);
+            Assert.Equal("RAJ ROADWAYS", pay.GetVendorContract("VMK01").VendorName);
+            var vendor = pay.GetVendorTypeLedger("VSU01").Single();
+            Assert.Equal(new[] { "CRS0001", "AAACO1234F" }, new[] { vendor.Acccode, vendor.Pan_no });
+            Assert.Equal("07AAACO1234F1Z5", pay.GetVendorServiceNoAndPanNo("VSU01").Rows[0]["servtaxno"]);
+            Assert.Equal(new[] { "TDS0001", "TDS0002" }, pay.GetTDSLedger().Select(l => l.CodeId).OrderBy(c => c));
+            Assert.Equal("TDS PAYABLE 194I", pay.LedgerListFromCategory("TDS PAYABLE", "DEL", "", "").Last().CodeDesc);
+            Assert.Equal("TDS0001", pay.GetLedgerBySerach("194C").Single().Acccode);
+            var sheet = pay.InsertSundryFTLExcel(Rows("<Acccode>TDS0001</Acccode><Amount>150</Amount>", "<Acccode>NOSUCH</Acccode><Amount>20</Amount>"));
+            Assert.Equal(new[] { "Y", "N" }, sheet.Select(r => r.IsValid));
+            Assert.Equal("TDS PAYABLE 194C", sheet[0].Accdesc);
+            Assert.Equal(new[] { "CGST9", "SGST9" }, pay.GetGSTDynamicCharges("BE", "CGST", 18).Select(c => c.ChargeCode + c.ChargeRate.ToString("0")));
+            Assert.Equal(100000m, Convert.ToDecimal(pay.GetPOAprovalLimit("admin").Rows[0]["POLimit"]));
         }
 
         [Fact]
@@ -132,6 +173,16 @@ namespace JalleRel.Tests
         }
 
         [Fact]
+        public void AgentBillEnteredDocketByDocketIsTotalled()
+        {
+            string bill = (string)pay.Insert_Agent_BillEntry("admin", "DEL", "<DocumentElement><AgentCode>VOC01</AgentCode><BillDate>2024-05-12</BillDate></DocumentElement>").Rows[0]["BillNo"];
+            string docket = Service.Key("D");
+            pay.Insert_lannedor_oct_det_3(bill, docket, 350, "R7", "2024-05-06", 9000, "VOC01", "2024-05-12");
+            Assert.Equal(bill, pay.Insert_lannedor_oct_det_2(docket).Rows[0]["ocbillno"]);
+            Assert.Equal(350m, Convert.ToDecimal(pay.Insert_lannedor_oct_det_6(bill, "2024").Rows[0]["BillAmt"]));
+        }
+
+        [Fact]
         public void CheckDocketNoRejectsBadDockets()
         {
             Assert.Equal("InValidDocket|Docket not found|", pay.checkDocketNo("NOSUCH", "2024-2025", "2024"));
@@ -150,13 +201,24 @@ namespace JalleRel.Tests
         }
 
         [Fact]
-        public void GrnReceivesWhatThePoOrdered()
+        public void GrnReceivesWhatThePoOrderedAndIsBilled()
         {
+            var po = new FuelBillEntyQuery { FromDate = new DateTime(2024, 5, 1), ToDate = new DateTime(2024, 5, 31), VendorCode = "VSU01", PoNo = "PO0002" };
+            Assert.Equal(500m, pay.GetPOForBillEntry(po).Single().Amount);
+            Assert.Equal("MPO2", pay.GetPODetailFromPocode("PO0002").Single().ManualPOCode);
             Assert.Equal(5m, pay.GETPOForGRNGENERATION("", "", "PO0002", "", "", "", "Y", "DEL", "C001").Single().PendingQty);
-            DataRow grn = pay.InsertGRN("<DocumentElement><POCode>PO0002</POCode><GRNDate>2024-05-15</GRNDate><VendorCode>VSU01</VendorCode><Remarks>Delhi's store</Remarks></DocumentElement>",
-                Rows("<assetcd>SKU00001</assetcd><Qty>5</Qty><narration>5 boxes, vendor's packing</narration>"), Rows("<assetcd>SKU00001</assetcd><SerialNo>SN1</SerialNo>"), "DEL", "2024", "PO").Rows[0];
+            DataRow grn = pay.InsertGRN("<DocumentElement><POCode>PO0002</POCode><GRNDate>2024-05-15</GRNDate><VendorCode>VSU01</VendorCode><Remarks>Delhi's store</Remarks><ManualGRNNo>MG-7</ManualGRNNo></DocumentElement>",
+                Rows("<assetcd>SKU00001</assetcd><Qty>5</Qty><narration>5 boxes, vendor's packing</narration>"), Rows("<assetcd>SKU00001</assetcd><SerialNo>4711</SerialNo>"), "DEL", "2024", "PO").Rows[0];
             Assert.Equal("Done", grn["TranXaction"]);
             Assert.Empty(pay.GETPOForGRNGENERATION("", "", "PO0002", "", "", "", "Y", "DEL", "C001"));
+            Assert.Equal(1, Convert.ToInt32(pay.CheckExistanceBox("SKU00001", "C001", 4711).Rows[0]["Cnt"]));
+            Assert.Equal(grn["GRNNo"], pay.Get_GRNViewList("2", "", "", "", "", "MG-7").Single().GRNNo);
+            Assert.Equal(500m, pay.GetPOGRNForBillEntry("PO0002").Single().Amount);
+            Assert.Equal(500m, pay.GetGRNForBillEntry(po, "DEL", "C001").Single().Amount);
+            pay.Insert_BillEntry("<DocumentElement><VendorCode>VSU01</VendorCode><VendorBillNo>" + Service.Key("G") + "</VendorBillNo></DocumentElement>",
+                Rows("<DocNo>" + grn["GRNNo"] + "</DocNo><DocType>GRN</DocType><AccCode>EXP001</AccCode><Amount>500</Amount>"), "<ArrayOfDocumentElement />", "GRN", "DEL", "2024", "2024", "admin");
+            Assert.Empty(pay.GetPOGRNForBillEntryDetails("PO0002"));
+            Assert.Equal("PO0002", pay.Get_GRNBillEntryList("2024-05-15", "2024-05-15", (string)grn["GRNNo"]).Single().POCode);
         }
 
         [Fact]

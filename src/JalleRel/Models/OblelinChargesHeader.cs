@@ -8,5 +8,9 @@ namespace JalleRel.Models
     /// </summary>
     public class OblelinChargesHeader
     {
+        public string ChargeCode { get; set; }
+        public string ChargeName { get; set; }
+        public string DocumentType { get; set; }
+        public decimal ChargeRate { get; set; }
     }
 }

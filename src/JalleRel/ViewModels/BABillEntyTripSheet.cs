@@ -8,5 +8,9 @@ namespace JalleRel.ViewModels
     /// </summary>
     public class BABillEntyTripSheet
     {
+        public string TripSheetNo { get; set; }
+        public DateTime TripSheetDate { get; set; }
+        public string VehicleNo { get; set; }
+        public string Status { get; set; }
     }
 }

@@ -8,5 +8,11 @@ namespace JalleRel.ViewModels
     /// </summary>
     public class ConnectivityBillEntryDetails
     {
+        public string THCNo { get; set; }
+        public DateTime THCDate { get; set; }
+        public string VehicleNo { get; set; }
+        public string VendorCode { get; set; }
+        public string BRCD { get; set; }
+        public decimal Amount { get; set; }
     }
 }

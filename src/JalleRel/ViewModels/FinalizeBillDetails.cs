@@ -8,5 +8,12 @@ namespace JalleRel.ViewModels
     /// </summary>
     public class FinalizeBillDetails
     {
+        public string DocNo { get; set; }
+        public string DocType { get; set; }
+        public string BillNo { get; set; }
+        public DateTime BillDate { get; set; }
+        public string VendorCode { get; set; }
+        public string VendorName { get; set; }
+        public decimal Amount { get; set; }
     }
 }

@@ -8,5 +8,15 @@ namespace JalleRel.ViewModels
     /// </summary>
     public class GRNBillEntryDetails
     {
+        public string GRNNo { get; set; }
+        public DateTime GRNDate { get; set; }
+        public string POCode { get; set; }
+        public string ManualPOCode { get; set; }
+        public string VendorCode { get; set; }
+        public string VendorName { get; set; }
+        public string ICode { get; set; }
+        public decimal Qty { get; set; }
+        public decimal Rate { get; set; }
+        public decimal Amount { get; set; }
     }
 }

@@ -8,5 +8,11 @@ namespace JalleRel.ViewModels
     /// </summary>
     public class JOBBillEntryDetails
     {
+        public string DocNo { get; set; }
+        public DateTime DocDate { get; set; }
+        public string DocType { get; set; }
+        public string VehicleNo { get; set; }
+        public string VendorCode { get; set; }
+        public decimal Amount { get; set; }
     }
 }

@@ -8,5 +8,10 @@ namespace JalleRel.ViewModels
     /// </summary>
     public class OtherBillEntryLedger
     {
+        public string Acccode { get; set; }
+        public string Accdesc { get; set; }
+        public decimal Amount { get; set; }
+        public string Narration { get; set; }
+        public string IsValid { get; set; }
     }
 }

@@ -8,5 +8,9 @@ namespace JalleRel.ViewModels
     /// </summary>
     public class VendorContractDetails
     {
+        public string ContractId { get; set; }
+        public string VendorCode { get; set; }
+        public string VendorName { get; set; }
+        public string ContractType { get; set; }
     }
 }

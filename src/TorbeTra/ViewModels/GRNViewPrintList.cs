@@ -8,5 +8,12 @@ namespace TorbeTra.ViewModels
     /// </summary>
     public class GRNViewPrintList
     {
+        public string GRNNo { get; set; }
+        public DateTime GRNDate { get; set; }
+        public string ManualGRNNo { get; set; }
+        public string POCode { get; set; }
+        public string VendorCode { get; set; }
+        public string VendorName { get; set; }
+        public string BRCD { get; set; }
     }
 }
