@@ -1223,6 +1223,97 @@ WHERE allotcd IN (SELECT allotcd FROM r);
 SELECT 'Done' AS TranXaction;
 GO
 
+-- Asset POs with their GRN generated and not yet in a vendor bill (@PoNo: one PO); empty filters select all.
+CREATE PROCEDURE usp_PO_ListingGST @PoNo, @VendorCode, @FromDate, @ToDate, @Location
+AS
+SELECT pocode AS POCode, podate AS PODate, vendorcode AS VendorCode, vendorname AS VendorName, loccode AS Location, totalamt AS Amount, GRNNO AS GRNNo
+FROM lannedor_POASSET_HDR h
+WHERE GRNNO IS NOT NULL AND IFNULL(cancelled, 'N') <> 'Y' AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = h.pocode)
+  AND (IFNULL(@PoNo, '') = '' OR pocode = @PoNo) AND (IFNULL(@VendorCode, '') = '' OR vendorcode = @VendorCode)
+  AND date(podate) BETWEEN date(@FromDate) AND date(@ToDate) AND (IFNULL(@Location, '') = '' OR loccode = @Location)
+ORDER BY pocode;
+GO
+
+-- The lines of an asset PO not yet received.
+CREATE PROCEDURE usp_PO_Asset_Listing @PoCode
+AS
+SELECT d.pocode AS POCode, d.assetcd AS ICode, m.assetname AS IName, d.qty AS Qty, d.rate AS Rate, d.total AS Amount
+FROM lannedor_POASSET_det d
+LEFT JOIN lannedor_assetmaster m ON m.assetcd = d.assetcd
+WHERE d.pocode = @PoCode AND IFNULL(d.activeflag, 'N') = 'N'
+ORDER BY d.srno;
+GO
+
+-- Received units not yet assigned (activeflag 'N'), by GRN or PO (@DocNo), vendor, GRN date and location.
+CREATE PROCEDURE USP_Asset_Listing_For_Assign @DocNo, @VendorCode, @FromDate, @ToDate, @Location
+AS
+SELECT a.FIXEDASSETCD AS GRNNo, h.pocode AS POCode, h.vendorcode AS VendorCode, a.allotcd AS AllotCode, a.assetcd AS ICode, m.assetname AS IName,
+    a.loccode AS Location, a.billamt AS Amount, a.EmpCode, a.MFGSrNo
+FROM lannedor_FAALLOT_DET a
+LEFT JOIN lannedor_POASSET_HDR h ON h.GRNNO = a.FIXEDASSETCD
+LEFT JOIN lannedor_assetmaster m ON m.assetcd = a.assetcd
+WHERE a.activeflag = 'N' AND (IFNULL(@DocNo, '') = '' OR @DocNo IN (a.FIXEDASSETCD, h.pocode)) AND (IFNULL(@VendorCode, '') = '' OR h.vendorcode = @VendorCode)
+  AND date(a.ENTRYON) BETWEEN date(@FromDate) AND date(@ToDate) AND (IFNULL(@Location, '') = '' OR a.loccode = @Location)
+ORDER BY a.allotcd;
+GO
+
+-- Assigned units (activeflag 'Y'), by GRN or PO, vendor, install (else GRN) date and location.
+CREATE PROCEDURE USP_Asset_Listing_For_Assign_ViewPrint @DocNo, @VendorCode, @FromDate, @ToDate, @Location
+AS
+SELECT a.FIXEDASSETCD AS GRNNo, h.pocode AS POCode, h.vendorcode AS VendorCode, a.allotcd AS AllotCode, a.assetcd AS ICode, m.assetname AS IName,
+    a.loccode AS Location, a.billamt AS Amount, a.EmpCode, a.MFGSrNo
+FROM lannedor_FAALLOT_DET a
+LEFT JOIN lannedor_POASSET_HDR h ON h.GRNNO = a.FIXEDASSETCD
+LEFT JOIN lannedor_assetmaster m ON m.assetcd = a.assetcd
+WHERE a.activeflag = 'Y' AND (IFNULL(@DocNo, '') = '' OR @DocNo IN (a.FIXEDASSETCD, h.pocode)) AND (IFNULL(@VendorCode, '') = '' OR h.vendorcode = @VendorCode)
+  AND date(IFNULL(a.InstallDate, a.ENTRYON)) BETWEEN date(@FromDate) AND date(@ToDate) AND (IFNULL(@Location, '') = '' OR a.loccode = @Location)
+ORDER BY a.allotcd;
+GO
+
+-- Assigns the received unit @allocd: location, department, employee, install date, description, manufacturer's serial number.
+CREATE PROCEDURE usp_InsertUpdateAssets @AssignLoc, @dpartname, @Employee, @instdate, @desc, @MFGSrNo, @allocd, @GRCD
+AS
+UPDATE lannedor_FAALLOT_DET
+SET loccode = COALESCE(NULLIF(@AssignLoc, ''), loccode), Department = @dpartname, EmpCode = @Employee, InstallDate = datetime(NULLIF(@instdate, '')),
+    description_detail = COALESCE(NULLIF(@desc, ''), description_detail), MFGSrNo = @MFGSrNo, activeflag = 'Y'
+WHERE allotcd = @allocd;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'No such unit' END AS TranXaction;
+GO
+
+-- How many units carry the manufacturer's serial number @DocNo.
+CREATE PROCEDURE CheckMFGSrNoDuplicate @DocNo
+AS
+SELECT COUNT(*) AS DuplicateCount FROM lannedor_FAALLOT_DET WHERE MFGSrNo = @DocNo;
+GO
+
+-- Dumped units whose dump document falls in the dates, by item and location; empty filters select all.
+CREATE PROCEDURE Usp_GetDumpDetail @FromDate, @ToDate, @ITEMCODE, @LocCode
+AS
+SELECT a.allotcd, a.assetcd, a.loccode, a.FIXEDASSETCD, a.billamt, a.activeflag, a.EmpCode, a.description_detail
+FROM lannedor_FAALLOT_DET a
+WHERE a.activeflag = 'D' AND (IFNULL(@ITEMCODE, '') = '' OR a.assetcd = @ITEMCODE) AND (IFNULL(@LocCode, '') = '' OR a.loccode = @LocCode)
+  AND EXISTS (SELECT 1 FROM OBLELIN_FixAssetType t WHERE t.allotcd = a.allotcd AND t.IsDump = 'Y' AND date(t.DocumentDate) BETWEEN date(@FromDate) AND date(@ToDate))
+ORDER BY a.allotcd;
+GO
+
+-- Asset codes in use (no expiry or a future one).
+CREATE PROCEDURE USP_GetASSETCODE
+AS
+SELECT assetcd, assetname FROM lannedor_assetmaster WHERE ExpiryDate IS NULL OR ExpiryDate > datetime('now', 'localtime') ORDER BY assetcd;
+GO
+
+-- Assign / reassign / dump documents by number, GRN, date and type; empty filters select all.
+CREATE PROCEDURE USP_GetFIXASSETVIEWPRINTDETAILS @DocumentNo, @GRNNo, @FromDate, @ToDate, @TYPE
+AS
+SELECT t.DocumentNo, t.DocumentDate, t.Type, t.allotcd, t.assetcd, m.assetname, t.FIXEDASSETCD, t.FromLocation, t.ToLocation, t.EmpCode, t.IsDump, t.Dump
+FROM OBLELIN_FixAssetType t
+LEFT JOIN lannedor_assetmaster m ON m.assetcd = t.assetcd
+WHERE (IFNULL(@DocumentNo, '') = '' OR t.DocumentNo = @DocumentNo) AND (IFNULL(@GRNNo, '') = '' OR t.FIXEDASSETCD = @GRNNo)
+  AND (IFNULL(@FromDate, '') = '' OR date(t.DocumentDate) >= date(@FromDate)) AND (IFNULL(@ToDate, '') = '' OR date(t.DocumentDate) <= date(@ToDate))
+  AND (IFNULL(@TYPE, '') = '' OR t.Type = @TYPE)
+ORDER BY t.DocumentNo, t.allotcd;
+GO
+
 -- PaymentService
 -- XML arguments are lists <ArrayOfDocumentElement><DocumentElement>...</DocumentElement>...</ArrayOfDocumentElement>
 -- and single headers <DocumentElement>...</DocumentElement>. Dates come as yyyy-MM-dd (or dd MMM yyyy where the C# sends that).
@@ -1550,7 +1641,7 @@ ORDER BY h.POCode;
 GO
 
 -- GRN against approved POs: POs with quantity still to receive, their lines, the GRN (header Xml_ReqMST: POCode, GRNDate,
--- VendorCode, Remarks; lines Xml_ReqDET: assetcd, Qty, narration; serial numbers Xml_StkDET: assetcd, SerialNo)
+-- VendorCode, Remarks, ManualGRNNo; lines Xml_ReqDET: assetcd, Qty, narration; serial numbers Xml_StkDET: assetcd, SerialNo)
 CREATE PROCEDURE USP_GETPO_For_GRN_GENERATION_SRNO @Blank, @FromDate, @ToDate, @POCode, @ManualPOCode, @VendCd, @POType, @Approval_YN, @BranchCode, @CompanyCode
 AS
 SELECT h.POCode, h.PODate, h.ManualPOCode, h.POType, h.Vendorcode, h.Vendorname, h.Location, h.POAmount, h.Approved, h.ApprovedBy,
@@ -1572,9 +1663,9 @@ GO
 
 CREATE PROCEDURE Usp_InsertSrNoGRN @Xml_ReqMST, @Xml_ReqDET, @Xml_StkDET, @LocationCode, @finYear, @type
 AS
-INSERT INTO lannedor_GRN_HDR (GRNDate, POCode, VendorCode, BRCD, FinYear, GRNType, Remarks, EntryDate)
+INSERT INTO lannedor_GRN_HDR (GRNDate, POCode, VendorCode, BRCD, FinYear, GRNType, Remarks, EntryDate, ManualGRNNo)
 VALUES (COALESCE(datetime(xml_value(@Xml_ReqMST, '//GRNDate')), datetime('now', 'localtime')), xml_value(@Xml_ReqMST, '//POCode'), xml_value(@Xml_ReqMST, '//VendorCode'),
-    @LocationCode, @finYear, @type, xml_value(@Xml_ReqMST, '//Remarks'), datetime('now', 'localtime'));
+    @LocationCode, @finYear, @type, xml_value(@Xml_ReqMST, '//Remarks'), datetime('now', 'localtime'), xml_value(@Xml_ReqMST, '//ManualGRNNo'));
 UPDATE lannedor_GRN_HDR SET GRNNo = 'GRN' || printf('%06d', Id) WHERE GRNNo IS NULL;
 INSERT INTO lannedor_GRN_DET (GRNNo, POCode, assetcd, Qty, narration)
 SELECT h.GRNNo, h.POCode, xml_value(@Xml_ReqDET, '//DocumentElement[' || x.i || ']/assetcd'), xml_value(@Xml_ReqDET, '//DocumentElement[' || x.i || ']/Qty'), xml_value(@Xml_ReqDET, '//DocumentElement[' || x.i || ']/narration')
@@ -1656,6 +1747,302 @@ WHERE BillStatus = 'Bill Submitted' AND (@BillNo = '' OR BillNO = @BillNo) AND (
   AND (@BaseLocationCode = '' OR BBRCD = @BaseLocationCode)
   AND (@FromDate = '' OR date(BGNDT) >= COALESCE(date(@FromDate), printf('%s-%02d-%s', substr(@FromDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@FromDate, 4, 3)) + 2) / 3, substr(@FromDate, 1, 2)))) AND (@ToDate = '' OR date(BGNDT) <= COALESCE(date(@ToDate), printf('%s-%02d-%s', substr(@ToDate, 8, 4), (instr('JanFebMarAprMayJunJulAugSepOctNovDec', substr(@ToDate, 4, 3)) + 2) / 3, substr(@ToDate, 1, 2))))
 ORDER BY BillNO;
+GO
+
+-- vendor contracts (MasterService's vendor contract screens) with the FTL types of their rates (CodeId, CodeDesc)
+CREATE PROCEDURE Usp_GetVendorContractDetail @VendorCode, @ContractId, @ContractType
+AS
+SELECT DISTINCT s.CONTRACTCD AS ContractId, s.VendorCode, v.VENDORNAME AS VendorName, s.ContractType, f.FTL_Type AS CodeId, f.FTL_Type AS CodeDesc
+FROM Lannedor_Vendor_Contract_Summary_Ver1 s
+LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = s.VendorCode
+LEFT JOIN (SELECT CONTRACTCD, FTL_Type FROM Lannedor_Vendor_Contract_RouteBased UNION SELECT CONTRACTCD, FTL_Type FROM Lannedor_Vendor_Contract_CityBased
+    UNION SELECT CONTRACTCD, FTL_Type FROM Lannedor_Vendor_Contract_DistanceBased) f ON f.CONTRACTCD = s.CONTRACTCD AND IFNULL(f.FTL_Type, '') <> ''
+WHERE s.VendorCode = @VendorCode AND (IFNULL(@ContractId, '') = '' OR s.CONTRACTCD = @ContractId) AND (IFNULL(@ContractType, '') = '' OR s.ContractType = @ContractType)
+ORDER BY s.CONTRACTCD, f.FTL_Type;
+GO
+
+CREATE PROCEDURE Usp_GetVendorServiceNoAndPanNo @VendorCode
+AS
+SELECT VENDORCODE, VENDORNAME, servtaxno, Pan_no FROM lannedor_VENDOR_HDR WHERE VENDORCODE = @VendorCode;
+GO
+
+-- ledgers: of a category usable at a location (brcd ALL or a list holding it), by search text, the expense ledgers for other bills
+CREATE PROCEDURE USP_GetLedgerListFromCategory @Category, @Location, @VehicleNo, @ModuleType
+AS
+SELECT Acccode AS CodeId, Accdesc AS CodeDesc FROM lannedor_acctinfo
+WHERE Acccategory = @Category AND IFNULL(ActiveFlag, 'Y') = 'Y'
+  AND (IFNULL(@Location, '') = '' OR upper(brcd) = 'ALL' OR instr(',' || replace(brcd, ' ', '') || ',', ',' || @Location || ',') > 0)
+ORDER BY Accdesc;
+GO
+
+CREATE PROCEDURE USP_GetLedgerList @SearchTerm, @Flag
+AS
+SELECT Acccode, Accdesc, Acccategory FROM lannedor_acctinfo
+WHERE IFNULL(ActiveFlag, 'Y') = 'Y' AND Acccode || ' ' || Accdesc LIKE '%' || IFNULL(@SearchTerm, '') || '%' ORDER BY Accdesc;
+GO
+
+CREATE PROCEDURE USP_GetLedgerList_Other
+AS
+SELECT Acccode, Accdesc, Acccategory FROM lannedor_acctinfo WHERE upper(Acccategory) = 'EXPENSE' AND IFNULL(ActiveFlag, 'Y') = 'Y' ORDER BY Accdesc;
+GO
+
+CREATE PROCEDURE USP_GetLedgerList_Other_New
+AS
+SELECT Acccode, Accdesc, Acccategory FROM lannedor_acctinfo WHERE upper(Acccategory) = 'EXPENSE' AND IFNULL(ActiveFlag, 'Y') = 'Y' ORDER BY Accdesc;
+GO
+
+-- an uploaded sundry bill sheet (/*/*[i]: Acccode, Amount, Narration) checked against the ledgers: IsValid Y for an active ledger
+CREATE PROCEDURE OBLELIN_USP_CheckOtherUploadExcelData @xmlDoc
+AS
+SELECT r.Acccode, a.Accdesc, r.Amount, r.Narration, CASE WHEN a.Acccode IS NOT NULL AND IFNULL(a.ActiveFlag, 'Y') = 'Y' THEN 'Y' ELSE 'N' END AS IsValid
+FROM (SELECT x.i, xml_value(@xmlDoc, '/*/*[' || x.i || ']/Acccode') AS Acccode, xml_value(@xmlDoc, '/*/*[' || x.i || ']/Amount') AS Amount,
+          xml_value(@xmlDoc, '/*/*[' || x.i || ']/Narration') AS Narration
+      FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@xmlDoc, '/*/*')) SELECT i FROM n) x
+      WHERE x.i <= xml_count(@xmlDoc, '/*/*')) r
+LEFT JOIN lannedor_acctinfo a ON a.Acccode = r.Acccode
+ORDER BY r.i;
+GO
+
+-- trip sheets (LANNEDOR_FLEET_VEHICLE_ISSUE) by number or vehicle; vehicles with fuel slips not in a vendor bill
+CREATE PROCEDURE USP_AUTO_ManualTSNumber @SearchTerm
+AS
+SELECT VSlipNo AS TripSheetNo, VSlipDt AS TripSheetDate, VehicleNo, Status FROM LANNEDOR_FLEET_VEHICLE_ISSUE
+WHERE VSlipNo || ' ' || IFNULL(VehicleNo, '') LIKE '%' || IFNULL(@SearchTerm, '') || '%' ORDER BY VSlipNo;
+GO
+
+CREATE PROCEDURE USP_FLEET_TRIP_FUEL_SLIP_VEHICLENO
+AS
+SELECT DISTINCT VehicleNo AS CodeId, VehicleNo AS CodeDesc FROM LANNEDOR_FLEET_FUEL_SLIP s
+WHERE NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = s.SlipNo) ORDER BY VehicleNo;
+GO
+
+-- approved general POs not yet in a vendor bill
+CREATE PROCEDURE usp_PO_Listing_BillEntryGST @PoNo, @VendorCode, @FromDate, @ToDate, @Location
+AS
+SELECT POCode, PODate, Vendorcode AS VendorCode, Vendorname AS VendorName, Location, POAmount AS Amount FROM lannedor_GENERAL_POASSET_HDR h
+WHERE Approved = 'Y' AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = h.POCode)
+  AND (IFNULL(@PoNo, '') = '' OR POCode = @PoNo) AND (IFNULL(@VendorCode, '') = '' OR Vendorcode = @VendorCode) AND (IFNULL(@Location, '') = '' OR Location = @Location)
+  AND date(PODate) BETWEEN date(@FromDate) AND date(@ToDate)
+ORDER BY POCode;
+GO
+
+-- workshop job orders of the vendor (closed, not in a vendor bill) with their actual cost
+CREATE PROCEDURE usp_JobOrderListForBillGenGST @VehicleNo, @FromDate, @ToDate, @VendorCode, @StateCode, @GSTType
+AS
+SELECT j.JOB_ORDER_NO AS DocNo, j.JOB_ORDER_DT AS DocDate, 'JOB' AS DocType, j.VEHNO AS VehicleNo, j.VENDOR_CODE AS VendorCode,
+    (SELECT IFNULL(SUM(ACT_COST), 0) FROM LANNEDOR_FLEET_PM_JOBORDER_DET d WHERE d.JOB_ORDER_NO = j.JOB_ORDER_NO)
+    + (SELECT IFNULL(SUM(ACT_COST), 0) FROM LANNEDOR_FLEET_PM_JOBORDER_SPARE_EST_DET s WHERE s.JOB_ORDER_NO = j.JOB_ORDER_NO) AS Amount
+FROM LANNEDOR_FLEET_PM_JOBORDER_HDR j
+WHERE j.VENDOR_CODE = @VendorCode AND j.CLOSE_DT IS NOT NULL AND j.CANCEL_DT IS NULL AND (IFNULL(@VehicleNo, '') = '' OR j.VEHNO = @VehicleNo)
+  AND date(j.JOB_ORDER_DT) BETWEEN date(@FromDate) AND date(@ToDate) AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = j.JOB_ORDER_NO)
+ORDER BY j.JOB_ORDER_NO;
+GO
+
+-- GRNs of general POs not yet in a vendor bill (lines priced at the PO's rate): by vendor, dates, PO, location; of one PO; its lines
+CREATE PROCEDURE USP_GetPO_BillEntryListGST @PONo, @ManualPONo, @VendorCode, @FromDate, @ToDate, @MatCat, @BRCD, @StateCode, @CompanyCode
+AS
+SELECT g.GRNNo, g.GRNDate, g.POCode, p.ManualPOCode, g.VendorCode, p.Vendorname AS VendorName,
+    (SELECT SUM(d.Qty * r.rate) FROM lannedor_GRN_DET d JOIN lannedor_GENERAL_POASSET_det r ON r.pocode = d.POCode AND r.assetcd = d.assetcd WHERE d.GRNNo = g.GRNNo) AS Amount
+FROM lannedor_GRN_HDR g JOIN lannedor_GENERAL_POASSET_HDR p ON p.POCode = g.POCode
+WHERE g.VendorCode = @VendorCode AND date(g.GRNDate) BETWEEN date(@FromDate) AND date(@ToDate) AND (IFNULL(@PONo, '') = '' OR g.POCode = @PONo)
+  AND (IFNULL(@ManualPONo, '') = '' OR p.ManualPOCode = @ManualPONo) AND (IFNULL(@BRCD, '') = '' OR g.BRCD = @BRCD)
+  AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = g.GRNNo)
+ORDER BY g.GRNNo;
+GO
+
+CREATE PROCEDURE usp_GRN_Listing_BillEntry_Ver1 @PONo
+AS
+SELECT g.GRNNo, g.GRNDate, g.POCode, p.ManualPOCode, g.VendorCode, p.Vendorname AS VendorName,
+    (SELECT SUM(d.Qty * r.rate) FROM lannedor_GRN_DET d JOIN lannedor_GENERAL_POASSET_det r ON r.pocode = d.POCode AND r.assetcd = d.assetcd WHERE d.GRNNo = g.GRNNo) AS Amount
+FROM lannedor_GRN_HDR g JOIN lannedor_GENERAL_POASSET_HDR p ON p.POCode = g.POCode
+WHERE g.POCode = @PONo AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = g.GRNNo)
+ORDER BY g.GRNNo;
+GO
+
+CREATE PROCEDURE usp_GET_POGRN_BillEntry_ListingGST @PONo
+AS
+SELECT d.GRNNo, g.GRNDate, d.POCode, g.VendorCode, d.assetcd AS ICode, d.Qty, r.rate AS Rate, d.Qty * r.rate AS Amount
+FROM lannedor_GRN_DET d JOIN lannedor_GRN_HDR g ON g.GRNNo = d.GRNNo
+JOIN lannedor_GENERAL_POASSET_det r ON r.pocode = d.POCode AND r.assetcd = d.assetcd
+WHERE d.POCode = @PONo AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = d.GRNNo)
+ORDER BY d.GRNNo, d.assetcd;
+GO
+
+-- the GST lines of a document: IGST at @Percentage, else CGST and SGST at half each
+CREATE PROCEDURE USP_GetDynamicChargesNew @DocumentType, @GSTType, @Percentage
+AS
+SELECT 'IGST' AS ChargeCode, 'IGST' AS ChargeName, @DocumentType AS DocumentType, CAST(@Percentage AS REAL) AS ChargeRate WHERE upper(@GSTType) = 'IGST'
+UNION ALL SELECT 'CGST', 'CGST', @DocumentType, CAST(@Percentage AS REAL) / 2 WHERE upper(@GSTType) <> 'IGST'
+UNION ALL SELECT 'SGST', 'SGST', @DocumentType, CAST(@Percentage AS REAL) / 2 WHERE upper(@GSTType) <> 'IGST';
+GO
+
+-- THC/PRS/DRS bill entries (the 'Bill Entry' transactions) by bill date, vendor, document and location
+CREATE PROCEDURE USP_THC_PDC_FOR_FINALIZATION_NewPortal @Module, @FromDate, @ToDate, @VendorCode, @DocumentNo, @FinYear, @Flag, @Location, @LocationLevel, @Flag2
+AS
+SELECT f.DOCNO AS DocNo, f.DOCTYPE AS DocType, h.BILLNO AS BillNo, h.BILLDT AS BillDate, h.VENDORCODE AS VendorCode, v.VENDORNAME AS VendorName, f.Amount
+FROM LANNEDOR_THC_PDC_FIN_DET f JOIN lannedor_VENDORBILL_HDR h ON h.BILLNO = f.VoucherNo LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = h.VENDORCODE
+WHERE f.TransactionType = 'Bill Entry' AND date(h.BILLDT) BETWEEN date(@FromDate) AND date(@ToDate) AND (IFNULL(@VendorCode, '') = '' OR h.VENDORCODE = @VendorCode)
+  AND (IFNULL(@DocumentNo, '') = '' OR f.DOCNO = @DocumentNo) AND (IFNULL(@Location, '') = '' OR f.BRCD = @Location)
+ORDER BY f.Id;
+GO
+
+-- PRS/DRS loading charges of a vendor (the unloading vendor, else the challan's) at a branch not yet in a vendor bill (BillType: P or D);
+-- monthly: one row a month
+CREATE PROCEDURE usp_LoadUnloadBill_Listing @FromDate, @ToDate, @VendorCode, @BillType, @Branch
+AS
+SELECT PDCNO AS DocNo, PDCDT AS DocDate, PDCTY AS DocType, vehno AS VehicleNo, COALESCE(NULLIF(VendorCode_new, ''), VendorCode) AS VendorCode, LoadingCharge AS Amount
+FROM lannedor_PDCHDR p
+WHERE LoadingCharge > 0 AND COALESCE(NULLIF(VendorCode_new, ''), VendorCode) = @VendorCode AND (IFNULL(@BillType, '') = '' OR PDCTY = @BillType) AND (IFNULL(@Branch, '') = '' OR PDCBR = @Branch)
+  AND date(PDCDT) BETWEEN date(@FromDate) AND date(@ToDate) AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = p.PDCNO)
+ORDER BY PDCNO;
+GO
+
+CREATE PROCEDURE usp_MonthlyLoadUnloadBill_Listing @FromDate, @ToDate, @VendorCode, @BillType, @Branch
+AS
+SELECT strftime('%Y-%m', PDCDT) AS DocNo, MIN(PDCDT) AS DocDate, 'MONTH' AS DocType, COALESCE(NULLIF(VendorCode_new, ''), VendorCode) AS VendorCode, SUM(LoadingCharge) AS Amount
+FROM lannedor_PDCHDR p
+WHERE LoadingCharge > 0 AND COALESCE(NULLIF(VendorCode_new, ''), VendorCode) = @VendorCode AND (IFNULL(@BillType, '') = '' OR PDCTY = @BillType) AND (IFNULL(@Branch, '') = '' OR PDCBR = @Branch)
+  AND date(PDCDT) BETWEEN date(@FromDate) AND date(@ToDate) AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = p.PDCNO)
+GROUP BY strftime('%Y-%m', PDCDT)
+ORDER BY 1;
+GO
+
+-- PRS/DRS of an attached vendor (@Id: its PDC_attached_vendor_master row) not yet in a vendor bill
+CREATE PROCEDURE usp_PRSDRS_AttechedContraVendorbill_Listing @FromDate, @ToDate, @VendorCode, @DocType, @BillType, @Branch, @Id
+AS
+SELECT PDCNO, PDCTY, strftime('%d ', PDCDT) || substr('JanFebMarAprMayJunJulAugSepOctNovDec', strftime('%m', PDCDT) * 3 - 2, 3) || ' ' || substr(strftime('%Y', PDCDT), 3) AS PRSDate, Manualpdcno
+FROM lannedor_PDCHDR p
+WHERE COALESCE(NULLIF(VendorCode_new, ''), VendorCode) = @VendorCode AND (IFNULL(@DocType, '') = '' OR PDCTY = @DocType) AND (IFNULL(@Branch, '') = '' OR PDCBR = @Branch)
+  AND (IFNULL(@Id, '') IN ('', '0') OR COALESCE(NULLIF(VendorCode_new, ''), VendorCode) IN (SELECT VendorCode FROM PDC_attached_vendor_master WHERE Id = CAST(@Id AS INTEGER)))
+  AND date(PDCDT) BETWEEN date(@FromDate) AND date(@ToDate) AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = p.PDCNO)
+ORDER BY PDCNO;
+GO
+
+-- THCs of a vendor at a location not yet in a vendor bill, for the connectivity bill
+CREATE PROCEDURE USP_GetVendorWiseTHCListforConnectivityBill @FromDate, @ToDate, @VendorCode, @BaseLocationCode
+AS
+SELECT THCNO AS THCNo, THCDT AS THCDate, VehicleNo, VendorCode, BRCD, ContractAmt AS Amount FROM lannedor_THC_HDR t
+WHERE VendorCode = @VendorCode AND (IFNULL(@BaseLocationCode, '') = '' OR BRCD = @BaseLocationCode) AND date(THCDT) BETWEEN date(@FromDate) AND date(@ToDate)
+  AND NOT EXISTS (SELECT 1 FROM lannedor_VENDORBILL_DET b WHERE b.DOCNO = t.THCNO)
+ORDER BY THCNO;
+GO
+
+-- cheque transactions of the bank ledgers not yet cleared (for the core banking upload)
+CREATE PROCEDURE USP_Get_CBSDetails
+AS
+SELECT t.srno, t.voucherno, t.acccode, t.debit, t.credit, t.Chqno, t.chqdate, t.chqcleardate, t.ChqIssueddate, t.Comment, t.voucher_cancel
+FROM lannedor_acctrans t JOIN lannedor_acctinfo a ON a.Acccode = t.acccode
+WHERE upper(a.Acccategory) = 'BANK' AND IFNULL(t.Chqno, '') <> '' AND t.chqcleardate IS NULL AND IFNULL(t.voucher_cancel, 'N') <> 'Y'
+ORDER BY t.srno;
+GO
+
+-- the exception payment screen: the same bills and the same payment as usp_Bill_Listing / Usp_BillEntry_PaymentGST
+CREATE PROCEDURE usp_Bill_Listing_EXception @BillNo, @VendorCode, @FromDate, @ToDate, @Location, @VBillNo, @BillType
+AS
+SELECT h.BILLNO AS BillNo, h.BILLDT AS BillDate, h.BILLTYPE AS BillType, h.VENDORCODE AS VendorCode, v.VENDORNAME AS VendorName,
+    h.VENDORBILLNO AS VendorBillNo, h.NETAMT AS NetAmt, h.PAIDAMT AS PaidAmt, h.PENDAMT AS PendingAmt
+FROM lannedor_VENDORBILL_HDR h LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = h.VENDORCODE
+WHERE h.PENDAMT > 0 AND (@BillNo = '' OR h.BILLNO = @BillNo) AND (@VendorCode = '' OR h.VENDORCODE = @VendorCode)
+  AND (@Location = '' OR h.BRCD = @Location) AND (@VBillNo = '' OR h.VENDORBILLNO = @VBillNo) AND (@BillType = '' OR h.BILLTYPE = @BillType)
+  AND (@FromDate = '' OR date(h.BILLDT) >= date(@FromDate)) AND (@ToDate = '' OR date(h.BILLDT) <= date(@ToDate))
+ORDER BY h.Id;
+GO
+
+CREATE PROCEDURE Usp_BillEntry_PaymentGSTExe @BRCD, @Xml_PAY_Det, @Xml_PAY_MST, @FinYear, @UserName, @Xml_DebitNote
+AS
+INSERT INTO lannedor_VENDORBILL_PAYMENT (VoucherDate, BILLNO, PayAmt, DNAdjAmt, PaymentMode, ChqNo, ChqDate, BRCD, FinYear, EntryBy, EntryDate)
+SELECT COALESCE(datetime(xml_value(@Xml_PAY_MST, '//VoucherDate')), datetime('now', 'localtime')), b.BillNo, b.PayAmt,
+    COALESCE(xml_value(@Xml_DebitNote, 'sum(//DocumentElement[BillNo="' || b.BillNo || '"]/Amount)'), 0),
+    xml_value(@Xml_PAY_MST, '//PaymentMode'), xml_value(@Xml_PAY_MST, '//ChqNo'), datetime(xml_value(@Xml_PAY_MST, '//ChqDate')), @BRCD, @FinYear, @UserName, datetime('now', 'localtime')
+FROM (SELECT xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/BillNo') AS BillNo, COALESCE(xml_value(@Xml_PAY_Det, '//DocumentElement[' || x.i || ']/PayAmt'), 0) AS PayAmt
+      FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_PAY_Det, '//DocumentElement')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml_PAY_Det, '//DocumentElement')) b;
+UPDATE lannedor_VENDORBILL_PAYMENT SET VoucherNo = 'VP' || printf('%06d', (SELECT MIN(Id) FROM lannedor_VENDORBILL_PAYMENT WHERE VoucherNo IS NULL)) WHERE VoucherNo IS NULL;
+UPDATE lannedor_VENDORBILL_HDR SET PAIDAMT = PAIDAMT + (SELECT SUM(p.PayAmt + p.DNAdjAmt) FROM lannedor_VENDORBILL_PAYMENT p
+        WHERE p.BILLNO = lannedor_VENDORBILL_HDR.BILLNO AND p.VoucherNo = (SELECT VoucherNo FROM lannedor_VENDORBILL_PAYMENT WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_PAYMENT)))
+WHERE BILLNO IN (SELECT BILLNO FROM lannedor_VENDORBILL_PAYMENT WHERE VoucherNo = (SELECT VoucherNo FROM lannedor_VENDORBILL_PAYMENT WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_PAYMENT)));
+UPDATE lannedor_VENDORBILL_HDR SET PENDAMT = NETAMT - PAIDAMT
+WHERE BILLNO IN (SELECT BILLNO FROM lannedor_VENDORBILL_PAYMENT WHERE VoucherNo = (SELECT VoucherNo FROM lannedor_VENDORBILL_PAYMENT WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_PAYMENT)));
+UPDATE OBLELIN_DebitNote SET AdjustedAmt = AdjustedAmt + xml_value(@Xml_DebitNote, 'sum(//DocumentElement[DNNo="' || DNNo || '"]/Amount)')
+WHERE xml_count(@Xml_DebitNote, '//DocumentElement[DNNo="' || DNNo || '"]') > 0;
+SELECT VoucherNo, 'Done' AS TranXaction FROM lannedor_VENDORBILL_PAYMENT WHERE Id = (SELECT MAX(Id) FROM lannedor_VENDORBILL_PAYMENT);
+GO
+
+-- octroi agent bill entered docket by docket: the header (//AgentCode, //BillDate, //FinYear), then the dockets (Insert_lannedor_oct_det_*),
+-- then transaction 1 totals the bill
+CREATE PROCEDURE sp_Insert_BillEntry @userName, @brcd, @XML
+AS
+INSERT INTO lannedor_oct_hdr (ocbilldt, ocagcd, brcd, finyear, billamt, cancel_yn, entryby, entrydt)
+VALUES (COALESCE(datetime(xml_value(@XML, '//BillDate')), datetime('now', 'localtime')), xml_value(@XML, '//AgentCode'), @brcd, xml_value(@XML, '//FinYear'), 0, 'N', @userName, datetime('now', 'localtime'));
+UPDATE lannedor_oct_hdr SET ocbillno = 'OCB' || printf('%06d', Id) WHERE ocbillno IS NULL;
+SELECT 'Done' AS TranXaction, ocbillno AS BillNo FROM lannedor_oct_hdr WHERE Id = (SELECT MAX(Id) FROM lannedor_oct_hdr);
+GO
+
+CREATE PROCEDURE usp_Octroi_Agentbill_Transaction @TranType, @BillNo, @FinYear
+AS
+UPDATE lannedor_oct_hdr SET billamt = (SELECT IFNULL(SUM(octamt), 0) FROM lannedor_oct_det d WHERE d.ocbillno = lannedor_oct_hdr.ocbillno), finyear = IFNULL(finyear, @FinYear)
+WHERE ocbillno = @BillNo AND cancel_yn = 'N' AND CAST(@TranType AS INTEGER) = 1;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'No such bill' END AS TranXaction, @BillNo AS BillNo, (SELECT billamt FROM lannedor_oct_hdr WHERE ocbillno = @BillNo) AS BillAmt;
+GO
+
+-- payments made against vendor bills (BillTyp is not used)
+CREATE PROCEDURE usp_VendorBillPaymentListView @BillNo, @VendorCode, @FromDate, @ToDate, @Location, @VBillNo, @BillType, @BillTyp, @VoucherNo
+AS
+SELECT p.VoucherNo, p.VoucherDate, p.BILLNO AS BillNo, h.BILLTYPE AS BillType, h.VENDORCODE AS VendorCode, v.VENDORNAME AS VendorName, h.VENDORBILLNO AS VendorBillNo,
+    p.PayAmt, p.DNAdjAmt, p.PaymentMode, p.ChqNo
+FROM lannedor_VENDORBILL_PAYMENT p JOIN lannedor_VENDORBILL_HDR h ON h.BILLNO = p.BILLNO LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = h.VENDORCODE
+WHERE (@BillNo = '' OR p.BILLNO = @BillNo) AND (@VendorCode = '' OR h.VENDORCODE = @VendorCode) AND (@Location = '' OR p.BRCD = @Location)
+  AND (@VBillNo = '' OR h.VENDORBILLNO = @VBillNo) AND (@BillType = '' OR h.BILLTYPE = @BillType) AND (@VoucherNo = '' OR p.VoucherNo = @VoucherNo)
+  AND (@FromDate = '' OR date(p.VoucherDate) >= date(@FromDate)) AND (@ToDate = '' OR date(p.VoucherDate) <= date(@ToDate))
+ORDER BY p.Id;
+GO
+
+-- a user's PO approval limit (0 when none is set)
+CREATE PROCEDURE Usp_CheckPOLimit @UserName
+AS
+SELECT @UserName AS UserId, IFNULL((SELECT POLimit FROM OBLELIN_PO_Approval_Limit WHERE UserId = @UserName), 0) AS POLimit;
+GO
+
+-- portable home POs with quantity still to receive, as USP_GETPO_For_GRN_GENERATION_SRNO; a PO's header
+CREATE PROCEDURE USP_GETPO_For_Portable_Home_GRN_GENERATION_NewPortal @FromDate, @ToDate, @POCode, @ManualPOCode, @VendCd, @POType, @Approval_YN, @BranchCode
+AS
+SELECT h.POCode, h.PODate, h.ManualPOCode, h.POType, h.Vendorcode, h.Vendorname, h.Location, h.POAmount, h.Approved, h.ApprovedBy, SUM(d.qty - d.ReceivedQty) AS PendingQty
+FROM lannedor_GENERAL_POASSET_HDR h JOIN lannedor_GENERAL_POASSET_det d ON d.pocode = h.POCode
+WHERE (@POType = '' OR h.POType = @POType) AND (@Approval_YN = '' OR h.Approved = @Approval_YN) AND (@POCode = '' OR h.POCode = @POCode)
+  AND (@ManualPOCode = '' OR h.ManualPOCode = @ManualPOCode) AND (@VendCd = '' OR h.Vendorcode = @VendCd) AND (@BranchCode = '' OR h.Location = @BranchCode)
+  AND (@FromDate = '' OR date(h.PODate) >= date(@FromDate)) AND (@ToDate = '' OR date(h.PODate) <= date(@ToDate))
+GROUP BY h.POCode HAVING SUM(d.qty - d.ReceivedQty) > 0
+ORDER BY h.POCode;
+GO
+
+CREATE PROCEDURE GetPODetailFromPocode @pocode
+AS
+SELECT POCode, PODate, ManualPOCode, POType, Vendorcode, Vendorname, Location, POAmount, Approved, ApprovedBy FROM lannedor_GENERAL_POASSET_HDR WHERE POCode = @pocode;
+GO
+
+-- how many GRNs already hold serial number @NO of the item
+CREATE PROCEDURE usp_check_SrNo_ONGRN @SKUID, @NO, @CompanyCode
+AS
+SELECT COUNT(*) AS Cnt FROM lannedor_GRN_STOCK WHERE assetcd = @SKUID AND SerialNo = @NO;
+GO
+
+-- GRN view/print: Type 0 by vendor and GRN dates, 1 by GRN number, 2 by manual GRN number; the POs whose GRNs are in a vendor bill
+CREATE PROCEDURE USP_GRN_Listing_For_View_Print @Type, @VendorCode, @FromDate, @ToDate, @GRNCode, @ManualGRNCode
+AS
+SELECT g.GRNNo, g.GRNDate, g.ManualGRNNo, g.POCode, g.VendorCode, v.VENDORNAME AS VendorName, g.BRCD
+FROM lannedor_GRN_HDR g LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = g.VendorCode
+WHERE (@Type = '0' AND g.VendorCode = @VendorCode AND date(g.GRNDate) BETWEEN date(@FromDate) AND date(@ToDate))
+   OR (@Type = '1' AND g.GRNNo = @GRNCode) OR (@Type = '2' AND g.ManualGRNNo = @ManualGRNCode)
+ORDER BY g.GRNNo;
+GO
+
+CREATE PROCEDURE USP_GRNBillEntry_Listing_For_View_Print @FromDate, @ToDate, @GRNCode
+AS
+SELECT DISTINCT h.POCode, h.PODate, h.ManualPOCode, h.POType, h.Vendorcode, h.Vendorname, h.Location, h.POAmount, h.Approved, h.ApprovedBy
+FROM lannedor_GRN_HDR g JOIN lannedor_GENERAL_POASSET_HDR h ON h.POCode = g.POCode JOIN lannedor_VENDORBILL_DET b ON b.DOCNO = g.GRNNo
+WHERE (IFNULL(@GRNCode, '') = '' OR g.GRNNo = @GRNCode) AND (IFNULL(@FromDate, '') = '' OR date(g.GRNDate) >= date(@FromDate))
+  AND (IFNULL(@ToDate, '') = '' OR date(g.GRNDate) <= date(@ToDate))
+ORDER BY h.POCode;
 GO
 
 -- MasterService
@@ -3216,6 +3603,409 @@ AS
 SELECT ID, ExpenseName FROM OBLELIN_Master_Office_Fixed_Expenses
 WHERE ActiveFlag = 'Y' AND ExpenseName LIKE '%' || COALESCE(@searchTerm, '') || '%'
 ORDER BY ExpenseName;
+GO
+
+-- Approval of the expense types below: an OBLELIN_Branch_Expense_Approval row for a pending bill of that type (Bill_Status_ID:
+-- the status it takes); this trigger gives each line the ApprovedAmount of the XML2 row with its SrNo (else what it had, else its
+-- Amount), the bill their total, the status and who approved it.
+CREATE TRIGGER OBLELIN_Branch_Expense_Approve AFTER INSERT ON OBLELIN_Branch_Expense_Approval
+BEGIN
+UPDATE OBLELIN_Branch_Expenses_EntryDET
+SET ApprovedAmount = COALESCE(NULLIF(xml_value(NEW.XML2, '/*/*[SrNo = ' || SrNo || ']/ApprovedAmount'), ''), ApprovedAmount, Amount)
+WHERE BillNo = NEW.BillNo;
+UPDATE OBLELIN_Branch_Expenses_EntryHDR
+SET ApprovedAmount = COALESCE((SELECT SUM(ApprovedAmount) FROM OBLELIN_Branch_Expenses_EntryDET d WHERE d.BillNo = NEW.BillNo), TotalAmount), Bill_Status_ID = NEW.Bill_Status_ID,
+    ApprovedBy = CASE WHEN NEW.Bill_Status_ID = 2 THEN NEW.UserName ELSE ApprovedBy END, ApprovedDate = CASE WHEN NEW.Bill_Status_ID = 2 THEN datetime('now', 'localtime') ELSE ApprovedDate END,
+    BranchApprovedBy = CASE WHEN NEW.Bill_Status_ID = 1 THEN NEW.UserName ELSE BranchApprovedBy END, BranchApprovedDate = CASE WHEN NEW.Bill_Status_ID = 1 THEN datetime('now', 'localtime') ELSE BranchApprovedDate END
+WHERE BillNo = NEW.BillNo;
+END;
+GO
+
+CREATE PROCEDURE Usp_Insert_Travelling_Tour_Approval @XML1, @XML2, @BaseLocationCode, @UserName, @FinYear, @BillNo, @EXpenceType
+AS
+INSERT INTO OBLELIN_Branch_Expense_Approval (BillNo, XML2, UserName, Bill_Status_ID)
+SELECT BillNo, @XML2, @UserName, 2 FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BillNo = @BillNo AND ExpenseType = CAST(@EXpenceType AS INTEGER) AND Bill_Status_ID = 1;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill is not pending for approval' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_Food_Expence_Approval @XML1, @XML2, @BaseLocationCode, @UserName, @FinYear, @BillNo, @EXpenceType
+AS
+INSERT INTO OBLELIN_Branch_Expense_Approval (BillNo, XML2, UserName, Bill_Status_ID)
+SELECT BillNo, @XML2, @UserName, 2 FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BillNo = @BillNo AND ExpenseType = CAST(@EXpenceType AS INTEGER) AND Bill_Status_ID = 1;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill is not pending for approval' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_Detension_Expence_Approval @XML1, @XML2, @BaseLocationCode, @UserName, @FinYear, @BillNo, @EXpenceType
+AS
+INSERT INTO OBLELIN_Branch_Expense_Approval (BillNo, XML2, UserName, Bill_Status_ID)
+SELECT BillNo, @XML2, @UserName, 2 FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BillNo = @BillNo AND ExpenseType = CAST(@EXpenceType AS INTEGER) AND Bill_Status_ID = 1;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill is not pending for approval' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_MarketVehicleCharges_Approval @XML1, @XML2, @BaseLocationCode, @UserName, @FinYear, @BillNo, @EXpenceType
+AS
+INSERT INTO OBLELIN_Branch_Expense_Approval (BillNo, XML2, UserName, Bill_Status_ID)
+SELECT BillNo, @XML2, @UserName, 2 FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BillNo = @BillNo AND ExpenseType = CAST(@EXpenceType AS INTEGER) AND Bill_Status_ID = 1;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill is not pending for approval' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_TripsheetDisputedAmount_Approval @XML1, @XML2, @BaseLocationCode, @UserName, @FinYear, @BillNo, @EXpenceType
+AS
+INSERT INTO OBLELIN_Branch_Expense_Approval (BillNo, XML2, UserName, Bill_Status_ID)
+SELECT BillNo, @XML2, @UserName, 2 FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BillNo = @BillNo AND ExpenseType = CAST(@EXpenceType AS INTEGER) AND Bill_Status_ID = 1;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill is not pending for approval' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_HandlingLoading_Unloading_Expence_Approval @XML1, @XML2, @BaseLocationCode, @UserName, @FinYear, @BillNo, @EXpenceType
+AS
+INSERT INTO OBLELIN_Branch_Expense_Approval (BillNo, XML2, UserName, Bill_Status_ID)
+SELECT BillNo, @XML2, @UserName, 2 FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BillNo = @BillNo AND ExpenseType = CAST(@EXpenceType AS INTEGER) AND Bill_Status_ID = 1;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill is not pending for approval' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+-- Driver incentive: the branch approves a pending bill (it stays pending, BranchApprovedBy set), then its expense approval follows.
+CREATE PROCEDURE Usp_Insert_DriverIncentiveTSP_Branch_Approval @XML1, @XML2, @BaseLocationCode, @UserName, @FinYear, @BillNo, @EXpenceType
+AS
+INSERT INTO OBLELIN_Branch_Expense_Approval (BillNo, XML2, UserName, Bill_Status_ID)
+SELECT BillNo, @XML2, @UserName, 1 FROM OBLELIN_Branch_Expenses_EntryHDR
+WHERE BillNo = @BillNo AND ExpenseType = CAST(@EXpenceType AS INTEGER) AND Bill_Status_ID = 1 AND BranchApprovedBy IS NULL;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill is not pending for branch approval' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_DriverIncentiveTSP_Expence_Approval @XML1, @XML2, @BaseLocationCode, @UserName, @FinYear, @BillNo, @EXpenceType
+AS
+INSERT INTO OBLELIN_Branch_Expense_Approval (BillNo, XML2, UserName, Bill_Status_ID)
+SELECT BillNo, @XML2, @UserName, 2 FROM OBLELIN_Branch_Expenses_EntryHDR
+WHERE BillNo = @BillNo AND ExpenseType = CAST(@EXpenceType AS INTEGER) AND Bill_Status_ID = 1 AND BranchApprovedBy IS NOT NULL;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill is not approved by its branch' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_DriverIncentiveTSP_Branch_Rejection @XML1, @XML2, @BaseLocationCode, @UserName, @FinYear, @BillNo, @EXpenceType
+AS
+UPDATE OBLELIN_Branch_Expenses_EntryHDR
+SET Bill_Status_ID = 3, RejectedBy = @UserName, RejectedDate = datetime('now', 'localtime'), RejectRemarks = xml_value(@XML1, '//Remarks')
+WHERE BillNo = @BillNo AND BRCD = @BaseLocationCode AND ExpenseType = CAST(@EXpenceType AS INTEGER) AND Bill_Status_ID = 1 AND BranchApprovedBy IS NULL;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill cannot be rejected' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_DriverIncentiveTSP_Expence_Rejection @Brcd, @UserName, @BillNo, @ExpenceType, @XML
+AS
+UPDATE OBLELIN_Branch_Expenses_EntryHDR
+SET Bill_Status_ID = 3, RejectedBy = @UserName, RejectedDate = datetime('now', 'localtime'), RejectRemarks = xml_value(@XML, '//Remarks')
+WHERE BillNo = @BillNo AND BRCD = @Brcd AND ExpenseType = CAST(@ExpenceType AS INTEGER) AND Bill_Status_ID IN (1, 2);
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill cannot be rejected' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_Travelling_Tour_Rejection @Brcd, @UserName, @BillNo, @ExpenceType, @XML
+AS
+UPDATE OBLELIN_Branch_Expenses_EntryHDR
+SET Bill_Status_ID = 3, RejectedBy = @UserName, RejectedDate = datetime('now', 'localtime'), RejectRemarks = xml_value(@XML, '//Remarks')
+WHERE BillNo = @BillNo AND BRCD = @Brcd AND ExpenseType = CAST(@ExpenceType AS INTEGER) AND Bill_Status_ID IN (1, 2);
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill cannot be rejected' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_Food_Expenses_Reject @Brcd, @UserName, @BillNo, @ExpenceType, @XML
+AS
+UPDATE OBLELIN_Branch_Expenses_EntryHDR
+SET Bill_Status_ID = 3, RejectedBy = @UserName, RejectedDate = datetime('now', 'localtime'), RejectRemarks = xml_value(@XML, '//Remarks')
+WHERE BillNo = @BillNo AND BRCD = @Brcd AND ExpenseType = CAST(@ExpenceType AS INTEGER) AND Bill_Status_ID IN (1, 2);
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill cannot be rejected' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_Detension_Expenses_Reject @Brcd, @UserName, @BillNo, @ExpenceType, @XML
+AS
+UPDATE OBLELIN_Branch_Expenses_EntryHDR
+SET Bill_Status_ID = 3, RejectedBy = @UserName, RejectedDate = datetime('now', 'localtime'), RejectRemarks = xml_value(@XML, '//Remarks')
+WHERE BillNo = @BillNo AND BRCD = @Brcd AND ExpenseType = CAST(@ExpenceType AS INTEGER) AND Bill_Status_ID IN (1, 2);
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill cannot be rejected' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE USP_MarketVehicleCharges_Rejection @Brcd, @UserName, @BillNo, @ExpenceType, @XML
+AS
+UPDATE OBLELIN_Branch_Expenses_EntryHDR
+SET Bill_Status_ID = 3, RejectedBy = @UserName, RejectedDate = datetime('now', 'localtime'), RejectRemarks = xml_value(@XML, '//Remarks')
+WHERE BillNo = @BillNo AND BRCD = @Brcd AND ExpenseType = CAST(@ExpenceType AS INTEGER) AND Bill_Status_ID IN (1, 2);
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill cannot be rejected' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+CREATE PROCEDURE Usp_Insert_Tripsheet_Disputed_Amount_Expenses_Reject @Brcd, @UserName, @BillNo, @ExpenceType, @XML
+AS
+UPDATE OBLELIN_Branch_Expenses_EntryHDR
+SET Bill_Status_ID = 3, RejectedBy = @UserName, RejectedDate = datetime('now', 'localtime'), RejectRemarks = xml_value(@XML, '//Remarks')
+WHERE BillNo = @BillNo AND BRCD = @Brcd AND ExpenseType = CAST(@ExpenceType AS INTEGER) AND Bill_Status_ID IN (1, 2);
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill cannot be rejected' END AS TranXaction, @BillNo AS BillNo;
+GO
+
+-- Any type's bill rejected from the approval queue (no remarks).
+CREATE PROCEDURE USP_Branch_Reject @No, @Brcd, @UserName, @ExpenceType
+AS
+UPDATE OBLELIN_Branch_Expenses_EntryHDR SET Bill_Status_ID = 3, RejectedBy = @UserName, RejectedDate = datetime('now', 'localtime')
+WHERE BillNo = @No AND BRCD = @Brcd AND ExpenseType = CAST(@ExpenceType AS INTEGER) AND Bill_Status_ID IN (1, 2);
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Bill cannot be rejected' END AS TranXaction, @No AS BillNo;
+GO
+
+-- Queues: pending bills (one when @No is given) of a branch, then their lines; by type and status for the conveyance and porter screens.
+CREATE PROCEDURE USP_Get_Approv_List @No, @Brcd, @UserName
+AS
+SELECT * FROM OBLELIN_Branch_Expenses_Bill WHERE BRCD = @Brcd AND Bill_Status_ID = 1 AND (IFNULL(@No, '') = '' OR BillNo = @No) ORDER BY ID;
+SELECT * FROM OBLELIN_Branch_Expenses_Line WHERE BRCD = @Brcd AND Bill_Status_ID = 1 AND (IFNULL(@No, '') = '' OR BillNo = @No) ORDER BY BillNo, SrNo;
+GO
+
+CREATE PROCEDURE USP_Get_Approv_Reject_List @No, @Brcd, @UserName, @ExpenseType
+AS
+SELECT * FROM OBLELIN_Branch_Expenses_Bill
+WHERE BRCD = @Brcd AND ExpenseType = CAST(@ExpenseType AS INTEGER) AND Bill_Status_ID = 1 AND (IFNULL(@No, '') = '' OR BillNo = @No) ORDER BY ID;
+SELECT * FROM OBLELIN_Branch_Expenses_Line
+WHERE BRCD = @Brcd AND ExpenseType = CAST(@ExpenseType AS INTEGER) AND Bill_Status_ID = 1 AND (IFNULL(@No, '') = '' OR BillNo = @No) ORDER BY BillNo, SrNo;
+GO
+
+CREATE PROCEDURE USP_Get_Approv_Reject_List_Conveyance @No, @Bill_Status_ID
+AS
+SELECT * FROM OBLELIN_Branch_Expenses_Bill WHERE ExpenseType = 2 AND BillNo = @No AND Bill_Status_ID = CAST(@Bill_Status_ID AS INTEGER);
+SELECT * FROM OBLELIN_Branch_Expenses_Line WHERE ExpenseType = 2 AND BillNo = @No AND Bill_Status_ID = CAST(@Bill_Status_ID AS INTEGER) ORDER BY SrNo;
+GO
+
+CREATE PROCEDURE USP_Get_Approv_Reject_List_Porter @No, @Bill_Status_ID
+AS
+SELECT * FROM OBLELIN_Branch_Expenses_Bill WHERE ExpenseType = 4 AND BillNo = @No AND Bill_Status_ID = CAST(@Bill_Status_ID AS INTEGER);
+SELECT * FROM OBLELIN_Branch_Expenses_Line WHERE ExpenseType = 4 AND BillNo = @No AND Bill_Status_ID = CAST(@Bill_Status_ID AS INTEGER) ORDER BY SrNo;
+GO
+
+-- Approved bills of a type and branch in the dates; driver incentive bills approved by their branch, waiting for the expense approval.
+CREATE PROCEDURE USP_BrancAcct_Aprroval_List @ExpenceType, @Brcd, @FromDate, @ToDate, @BaseLocationCode
+AS
+SELECT * FROM OBLELIN_Branch_Expenses_Bill
+WHERE BRCD = @Brcd AND ExpenseType = CAST(@ExpenceType AS INTEGER) AND Bill_Status_ID = 2 AND date(BillDate) BETWEEN date(@FromDate) AND date(@ToDate)
+ORDER BY ID;
+GO
+
+CREATE PROCEDURE Get_BrancAcct_DriverIncetive_List @FromDate, @ToDate, @UserName, @ExpenceType, @Brcd, @BaseLocationCode
+AS
+SELECT b.* FROM OBLELIN_Branch_Expenses_Bill b JOIN OBLELIN_Branch_Expenses_EntryHDR h ON h.ID = b.ID
+WHERE b.BRCD = @Brcd AND b.ExpenseType = CAST(@ExpenceType AS INTEGER) AND b.Bill_Status_ID = 1 AND h.BranchApprovedBy IS NOT NULL
+    AND date(b.BillDate) BETWEEN date(@FromDate) AND date(@ToDate)
+ORDER BY b.ID;
+GO
+
+-- Staff with conveyance / porter bills pending at the branch, and the months of those bills (Code the month, Name 'Mon yyyy').
+CREATE PROCEDURE USP_Get_Staff_Conveyance @Branch, @SubmitType
+AS
+SELECT DISTINCT EmpCode AS Code, EmpName AS Name FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BRCD = @Branch AND ExpenseType = 2 AND Bill_Status_ID = 1 ORDER BY EmpName;
+GO
+
+CREATE PROCEDURE USP_Get_Month_Conveyance @Branch, @SubmitType
+AS
+SELECT DISTINCT Month AS Code, substr('JanFebMarAprMayJunJulAugSepOctNovDec', Month * 3 - 2, 3) || ' ' || Year AS Name
+FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BRCD = @Branch AND ExpenseType = 2 AND Bill_Status_ID = 1 ORDER BY Year, Month;
+GO
+
+CREATE PROCEDURE USP_Get_Staff_PoretrExpense @Branch, @SubmitType
+AS
+SELECT DISTINCT EmpCode AS Code, EmpName AS Name FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BRCD = @Branch AND ExpenseType = 4 AND Bill_Status_ID = 1 ORDER BY EmpName;
+GO
+
+CREATE PROCEDURE USP_Get_Month_Porter @Branch, @SubmitType
+AS
+SELECT DISTINCT Month AS Code, substr('JanFebMarAprMayJunJulAugSepOctNovDec', Month * 3 - 2, 3) || ' ' || Year AS Name
+FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BRCD = @Branch AND ExpenseType = 4 AND Bill_Status_ID = 1 ORDER BY Year, Month;
+GO
+
+-- Checks answering from the bills: how many bills (not rejected) hold the document / the employee's monthly pass / the vehicle in the month,
+-- the office expense head in the month (@id: the bill being edited, not counted); the bill of that type and branch.
+CREATE PROCEDURE USP_CheckDocumentNoStatusDetails @DocumentNo, @Type, @OppNonOpp_Type, @BaseLocationCode, @BaseUserName
+AS
+SELECT COUNT(*) AS BillCount, MAX(BillNo) AS BillNo FROM OBLELIN_Branch_Expenses_Line
+WHERE DocumentNo = @DocumentNo AND Bill_Status_ID <> 3 AND (IFNULL(@Type, '') = '' OR ExpenseType = CAST(@Type AS INTEGER));
+GO
+
+CREATE PROCEDURE USP_MonthlyPassValidation @EmpCode, @Month
+AS
+SELECT COUNT(*) AS BillCount FROM OBLELIN_Branch_Expenses_EntryHDR WHERE ExpenseType = 2 AND EmpCode = @EmpCode AND Month = CAST(@Month AS INTEGER) AND Bill_Status_ID <> 3;
+GO
+
+CREATE PROCEDURE USP_Vehicle_No_Details @DocumentNo, @For_The_Month_Of
+AS
+SELECT COUNT(*) AS BillCount, MAX(BillNo) AS BillNo FROM OBLELIN_Branch_Expenses_Line
+WHERE ExpenseType = 9 AND DocumentNo = @DocumentNo AND Month = CAST(@For_The_Month_Of AS INTEGER) AND Bill_Status_ID <> 3;
+GO
+
+CREATE PROCEDURE USP_Is_Office_Exepance_Available @Type, @Month, @Year, @BRCD, @Name, @ExpenseType, @id, @EMPCode
+AS
+SELECT COUNT(DISTINCT l.BillNo) AS BillCount FROM OBLELIN_Branch_Expenses_Line l JOIN OBLELIN_Branch_Expenses_EntryHDR h ON h.BillNo = l.BillNo
+WHERE l.BRCD = @BRCD AND l.ExpenseType = CAST(@Type AS INTEGER) AND l.Month = CAST(@Month AS INTEGER) AND l.Year = CAST(@Year AS INTEGER) AND l.Bill_Status_ID <> 3
+    AND h.ID <> CAST(@id AS INTEGER) AND (IFNULL(@Name, '') = '' OR l.Particular = @Name) AND (IFNULL(@EMPCode, '') = '' OR h.EmpCode = @EMPCode);
+GO
+
+CREATE PROCEDURE USP_Check_ValidNo @Type, @NO, @Location
+AS
+SELECT BillNo, Bill_Status_ID, Bill_Status FROM OBLELIN_Branch_Expenses_Bill WHERE BillNo = @NO AND ExpenseType = CAST(@Type AS INTEGER) AND BRCD = @Location;
+GO
+
+-- A tripsheet (LANNEDOR_FLEET_VEHICLE_ISSUE) with the disputed-amount bill already holding it.
+CREATE PROCEDURE USP_Check_Tripsheet_No_Details @DocumentNo, @BaseLocationCode, @BaseUserName
+AS
+SELECT v.VSlipNo, v.VehicleNo, v.Status, v.BRCD,
+    (SELECT MAX(l.BillNo) FROM OBLELIN_Branch_Expenses_Line l WHERE l.DocumentNo = v.VSlipNo AND l.ExpenseType = 10 AND l.Bill_Status_ID <> 3) AS BillNo
+FROM LANNEDOR_FLEET_VEHICLE_ISSUE v WHERE v.VSlipNo = @DocumentNo;
+GO
+
+-- The particulars of a disputed amount are the trip expense heads.
+CREATE PROCEDURE GET_PARTICULAR_TripsheetDisputedAmount
+AS
+SELECT ID AS ChargeID, Trip_Exp_Header AS Particular FROM Lannedor_Trip_Expense_Master WHERE ActiveFlag = 'Y' ORDER BY ID;
+GO
+
+CREATE PROCEDURE USP_GET_DRIVER_LIST @Prefix
+AS
+SELECT Driver_Id, Driver_Name, Manual_Driver_Code, Driver_Location FROM LANNEDOR_FLEET_DRIVERMST
+WHERE ActiveFlag = 'Y' AND Manual_Driver_Code || ' ' || Driver_Name LIKE '%' || IFNULL(@Prefix, '') || '%' ORDER BY Driver_Name;
+GO
+
+-- Premises look-ups: landlords of a branch's premises; how many premises / equipment rows / porter rates a branch has.
+CREATE PROCEDURE USP_Get_landLoardDetails_Branch_wise @BRCD, @Category
+AS
+SELECT ID, BRCD, Category, Address, MeterNo, LandLordName, LandLordMobile, ActiveFlag FROM OBLELIN_Elect_Office_Godown_Details
+WHERE BRCD = @BRCD AND Category = @Category AND IFNULL(LandLordName, '') <> '' ORDER BY ID;
+GO
+
+CREATE PROCEDURE CheckBaseLocationCodeForOfficeGodownDetails @BRCD
+AS
+SELECT COUNT(*) AS Cnt FROM OBLELIN_Elect_Office_Godown_Details WHERE BRCD = @BRCD;
+GO
+
+CREATE PROCEDURE CheckBaseLocationCodeForEquipment @BRCD
+AS
+SELECT COUNT(*) AS Cnt FROM OBLELIN_Electric_Equipments_Gadgets WHERE BRCD = @BRCD;
+GO
+
+CREATE PROCEDURE USP_CHEAKPorterExpenseRateCharged @BRCD
+AS
+SELECT COUNT(*) AS Cnt FROM OBLELIN_Porter_Expense WHERE Location = @BRCD AND ActiveFlag = 'Y';
+GO
+
+-- Travelling: open advances (type 13 bills without lines) by bill, or of a branch, staff and dates (the C# sends DateTime.ToString(),
+-- MM/dd/yyyy HH:mm:ss); closed travelling bills (with lines).
+CREATE PROCEDURE USP_Get_Travelling_Expense_Advance_List @BillNo
+AS
+SELECT BillNo, BillDate, BRCD, EmpCode, EmpName, Remarks, TotalAmount, Bill_Status_ID FROM OBLELIN_Branch_Expenses_EntryHDR h
+WHERE BillNo = @BillNo AND ExpenseType = 13 AND NOT EXISTS (SELECT 1 FROM OBLELIN_Branch_Expenses_EntryDET d WHERE d.BillNo = h.BillNo);
+GO
+
+CREATE PROCEDURE USP_Get_Travelling_Expense_Advance_BillList @BRCD, @BillNo, @FromDate, @ToDate, @Staff
+AS
+SELECT BillNo, BillDate, BRCD, EmpCode, EmpName, Remarks, TotalAmount, Bill_Status_ID FROM OBLELIN_Branch_Expenses_EntryHDR h
+WHERE BRCD = @BRCD AND ExpenseType = 13 AND NOT EXISTS (SELECT 1 FROM OBLELIN_Branch_Expenses_EntryDET d WHERE d.BillNo = h.BillNo)
+    AND (IFNULL(@BillNo, '') = '' OR BillNo = @BillNo) AND (IFNULL(@Staff, '') = '' OR EmpCode = @Staff)
+    AND date(BillDate) BETWEEN COALESCE(date(@FromDate), substr(@FromDate, 7, 4) || '-' || substr(@FromDate, 1, 2) || '-' || substr(@FromDate, 4, 2))
+        AND COALESCE(date(@ToDate), substr(@ToDate, 7, 4) || '-' || substr(@ToDate, 1, 2) || '-' || substr(@ToDate, 4, 2))
+ORDER BY ID;
+GO
+
+CREATE PROCEDURE Get_Travelling_Expenses_Close_List @BillNo, @FromDate, @ToDate, @Branch, @Staff
+AS
+SELECT * FROM OBLELIN_Branch_Expenses_Bill b
+WHERE ExpenseType = 13 AND EXISTS (SELECT 1 FROM OBLELIN_Branch_Expenses_EntryDET d WHERE d.BillNo = b.BillNo) AND (IFNULL(@BillNo, '') = '' OR BillNo = @BillNo)
+    AND (IFNULL(@Branch, '') = '' OR BRCD = @Branch) AND (IFNULL(@Staff, '') = '' OR EmpCode = @Staff)
+    AND (IFNULL(@FromDate, '') = '' OR date(BillDate) >= date(@FromDate)) AND (IFNULL(@ToDate, '') = '' OR date(BillDate) <= date(@ToDate))
+ORDER BY ID;
+GO
+
+-- Branch advance lines of a type (and bill) at a branch.
+CREATE PROCEDURE USP_BR_Advance_List @DocumentNo, @ExpanceType, @BRCD, @UserName
+AS
+SELECT BillNo, BillDate, BRCD, Bill_Status_ID, SrNo, EmpCode, EmpName, Amount, Remarks FROM OBLELIN_Branch_Expenses_Line
+WHERE ExpenseType = CAST(@ExpanceType AS INTEGER) AND BRCD = @BRCD AND (IFNULL(@DocumentNo, '') = '' OR BillNo = @DocumentNo)
+ORDER BY BillNo, SrNo;
+GO
+
+-- Payment of an approved travelling tour bill (//BillNo of @Xml_Other_Details) and the advances it adjusts (//BillNo of
+-- @Advance_XML): one voucher as usp_Generate_ManualAccountDetail_Ver4_BRCD_Accouting posts it; all become accounted.
+CREATE PROCEDURE usp_TravellingTour_Exp_payments @Xml_Acccode_Details, @Xml_Other_Details, @Advance_XML
+AS
+INSERT INTO OBLELIN_Branch_Voucher (VoucherNo, VoucherDate, BRCD, FinYear, ExpenseType, Acccode, Debit, Credit, Narration, EntryBy, EntryDate)
+SELECT 'BV' || printf('%06d', (SELECT COUNT(DISTINCT VoucherNo) FROM OBLELIN_Branch_Voucher) + 1),
+    COALESCE(datetime(NULLIF(xml_value(@Xml_Other_Details, '//VoucherDate'), '')), datetime('now', 'localtime')),
+    xml_value(@Xml_Other_Details, '//BRCD'), xml_value(@Xml_Other_Details, '//FinYear'), 3,
+    xml_value(@Xml_Acccode_Details, '/*/*[' || x.i || ']/Acccode'),
+    COALESCE(NULLIF(xml_value(@Xml_Acccode_Details, '/*/*[' || x.i || ']/Debit'), ''), 0),
+    COALESCE(NULLIF(xml_value(@Xml_Acccode_Details, '/*/*[' || x.i || ']/Credit'), ''), 0),
+    xml_value(@Xml_Acccode_Details, '/*/*[' || x.i || ']/Narration'), xml_value(@Xml_Other_Details, '//EntryBy'), datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_Acccode_Details, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml_Acccode_Details, '/*/*') AND EXISTS (SELECT 1 FROM OBLELIN_Branch_Expenses_EntryHDR WHERE BillNo = xml_value(@Xml_Other_Details, '//BillNo') AND ExpenseType = 3 AND Bill_Status_ID = 2);
+UPDATE OBLELIN_Branch_Expenses_EntryHDR SET Bill_Status_ID = 4, VoucherNo = (SELECT MAX(VoucherNo) FROM OBLELIN_Branch_Voucher)
+WHERE ExpenseType = 13 AND xml_count(@Advance_XML, '//BillNo[. = "' || BillNo || '"]') > 0
+    AND EXISTS (SELECT 1 FROM OBLELIN_Branch_Expenses_EntryHDR t WHERE t.BillNo = xml_value(@Xml_Other_Details, '//BillNo') AND t.ExpenseType = 3 AND t.Bill_Status_ID = 2);
+UPDATE OBLELIN_Branch_Expenses_EntryHDR SET Bill_Status_ID = 4, VoucherNo = (SELECT MAX(VoucherNo) FROM OBLELIN_Branch_Voucher)
+WHERE BillNo = xml_value(@Xml_Other_Details, '//BillNo') AND ExpenseType = 3 AND Bill_Status_ID = 2;
+SELECT CASE WHEN changes() > 0 THEN (SELECT MAX(VoucherNo) FROM OBLELIN_Branch_Voucher) ELSE 'Bill is not approved' END AS VoucherNo;
+GO
+
+-- The head (B1) of a bill's type at its branch; the expense ledgers; a screen's title (type, branch, limit).
+CREATE PROCEDURE USP_GetBRCDAcc_FormBill @BillNo, @Type, @BRCD
+AS
+SELECT m.ID, m.BRCD, m.ExpenseType, t.ExpenseName, m.MaxLimit, m.Acccode, m.ActiveFlag
+FROM OBLELIN_Branch_Expenses_EntryHDR h
+JOIN OBLELIN_Branch_Accounting_Master m ON m.BRCD = h.BRCD AND m.ExpenseType = h.ExpenseType
+JOIN OBLELIN_Branch_Expense_Type t ON t.ExpenseType = m.ExpenseType
+WHERE h.BillNo = @BillNo AND h.ExpenseType = CAST(@Type AS INTEGER) AND h.BRCD = @BRCD;
+GO
+
+CREATE PROCEDURE USP_GetAccountCodeList_Expence @Search, @Flag
+AS
+SELECT Acccode, Accdesc, Acccategory FROM lannedor_acctinfo
+WHERE upper(Acccategory) = 'EXPENSE' AND IFNULL(ActiveFlag, 'Y') = 'Y' AND Acccode || ' ' || Accdesc LIKE '%' || IFNULL(@Search, '') || '%' ORDER BY Accdesc;
+GO
+
+CREATE PROCEDURE USP_Get_BranchAccounting_Title @BRCD, @UserName, @ExpanceType, @Type, @FinYear
+AS
+SELECT t.ExpenseType, t.ExpenseName, l.LocCode, l.LocName, m.MaxLimit, m.Acccode, @FinYear AS FinYear
+FROM OBLELIN_Branch_Expense_Type t
+LEFT JOIN lannedor_location l ON l.LocCode = @BRCD
+LEFT JOIN OBLELIN_Branch_Accounting_Master m ON m.BRCD = @BRCD AND m.ExpenseType = t.ExpenseType
+WHERE t.ExpenseType = CAST(@ExpanceType AS INTEGER);
+GO
+
+-- A bill with its line count; the office expense bills of a branch and type.
+CREATE PROCEDURE USP_Get_BRCD_ACCT_TotalCount @NO
+AS
+SELECT b.*, (SELECT COUNT(*) FROM OBLELIN_Branch_Expenses_EntryDET d WHERE d.BillNo = b.BillNo) AS TotalCount FROM OBLELIN_Branch_Expenses_Bill b WHERE b.BillNo = @NO;
+GO
+
+CREATE PROCEDURE USP_Get_OfficeExpance_HDR_Details @Location, @UserName, @ExpanceType
+AS
+SELECT * FROM OBLELIN_Branch_Expenses_Bill WHERE BRCD = @Location AND ExpenseType = CAST(@ExpanceType AS INTEGER) ORDER BY ID;
+GO
+
+-- Bank details: is there an account for the payee (staff, vendor or driver code); the payee of a bill; a vendor's.
+CREATE PROCEDURE USP_ISBank_Details_Available @BRCD, @UserName, @ExpanceType, @Empcode
+AS
+SELECT COUNT(*) AS IsAvailable FROM OBLELIN_Branch_Payee_Bank WHERE Code = @Empcode AND IFNULL(Bank_AC_Number, '') <> '';
+GO
+
+CREATE PROCEDURE USP_Get_BankDetails @No, @Location, @UserName, @Type
+AS
+SELECT h.BillNo, p.Code, p.Name, p.Name_Of_bank, p.Bank_AC_Number, p.IFSC_Code
+FROM OBLELIN_Branch_Expenses_EntryHDR h JOIN OBLELIN_Branch_Payee_Bank p ON p.Code = h.EmpCode
+WHERE h.BillNo = @No AND (IFNULL(@Location, '') = '' OR h.BRCD = @Location);
+GO
+
+CREATE PROCEDURE USP_Get_Vendor_BankDetails @No
+AS
+SELECT VENDORCODE, VENDORNAME, Name_Of_bank, Bank_AC_Number, IFSC_Code FROM lannedor_VENDOR_HDR WHERE VENDORCODE = @No;
+GO
+
+-- The landlords (vendors) of a branch's active rent premises.
+CREATE PROCEDURE USP_GetRent_Expense_Vendor @BRCD, @Blank
+AS
+SELECT ID, BRCD, VendorCode, VendorName, Address, MonthlyRent FROM OBLELIN_Rent_Expense_Master WHERE BRCD = @BRCD AND ActiveFlag = 'Y' ORDER BY VendorName;
+GO
+
+-- The report file of an expense type's view/print (@Name: a bill, which must be of that type and branch @Location).
+CREATE PROCEDURE Usp_BranchAccounting_ViewPrint @Name, @Location, @Type
+AS
+SELECT t.ReportName FROM OBLELIN_Branch_Expense_Type t
+WHERE t.ExpenseType = CAST(@Type AS INTEGER) AND (IFNULL(@Name, '') = '' OR EXISTS (SELECT 1 FROM OBLELIN_Branch_Expenses_EntryHDR h
+    WHERE h.BillNo = @Name AND h.ExpenseType = t.ExpenseType AND (IFNULL(@Location, '') = '' OR h.BRCD = @Location)));
 GO
 
 -- OperationService

@@ -418,6 +418,8 @@ CREATE TABLE OBLELIN_FixAssetType (
     FinYear NVARCHAR(10),
     EntryBy NVARCHAR(50)
 );
+-- unit details given when a received unit is assigned (InsertUpdateAssets)
+CREATE TABLE lannedor_FAALLOT_DET (Department NVARCHAR(100), InstallDate DATETIME, MFGSrNo NVARCHAR(50));
 -- PaymentService
 CREATE TABLE lannedor_VENDOR_HDR (
     VENDORCODE NVARCHAR(20) PRIMARY KEY,
@@ -558,6 +560,19 @@ CREATE TABLE lannedor_acctrans (
 INSERT INTO lannedor_acctrans (voucherno, transdate, acccode, debit, credit, brcd, finyear, voucher_cancel) VALUES
     ('OPBOM2324', '2023-04-01 00:00:00', 'CASH', 1000, 0, 'BOM', '23_24', 'N'),
     ('OPBOM2425', '2024-04-01 00:00:00', 'CASH', 5000, 0, 'BOM', '24_25', 'N');
+-- vendors' PAN and service tax numbers; the ledger of each vendor type; TDS payable ledgers; users' PO approval limits; manual GRN numbers
+CREATE TABLE lannedor_VENDOR_HDR (Pan_no NVARCHAR(20), servtaxno NVARCHAR(30));
+UPDATE lannedor_VENDOR_HDR SET Pan_no = 'AAACO1234F', servtaxno = '07AAACO1234F1Z5' WHERE VENDORCODE = 'VSU01';
+CREATE TABLE IF NOT EXISTS lannedor_acctinfo (Acccode NVARCHAR(20) PRIMARY KEY, Accdesc NVARCHAR(100), Acccategory NVARCHAR(20), brcd NVARCHAR(200), ActiveFlag NVARCHAR(1));
+INSERT OR IGNORE INTO lannedor_acctinfo (Acccode, Accdesc, Acccategory, brcd, ActiveFlag) VALUES
+    ('CRS0001', 'SUNDRY CREDITORS SUPPLIERS', 'SUNDRY CREDITORS', 'ALL', 'Y'), ('CRS0002', 'SUNDRY CREDITORS MARKET VEHICLES', 'SUNDRY CREDITORS', 'ALL', 'Y'),
+    ('TDS0001', 'TDS PAYABLE 194C', 'TDS PAYABLE', 'ALL', 'Y'), ('TDS0002', 'TDS PAYABLE 194I', 'TDS PAYABLE', 'ALL', 'Y');
+CREATE TABLE lannedor_AcctHead (Codeid NVARCHAR(20) PRIMARY KEY, AcctHead NVARCHAR(20));
+INSERT INTO lannedor_AcctHead (Codeid, AcctHead) VALUES ('SUPPLIER', 'CRS0001'), ('MARKET', 'CRS0002');
+CREATE VIEW vw_tds_payable AS SELECT Acccode, Accdesc FROM lannedor_acctinfo WHERE Acccategory = 'TDS PAYABLE' AND IFNULL(ActiveFlag, 'Y') = 'Y';
+CREATE TABLE OBLELIN_PO_Approval_Limit (UserId NVARCHAR(50) PRIMARY KEY, POLimit DECIMAL(18,2));
+INSERT INTO OBLELIN_PO_Approval_Limit (UserId, POLimit) VALUES ('admin', 100000), ('approver', 25000);
+CREATE TABLE lannedor_GRN_HDR (ManualGRNNo NVARCHAR(30));
 -- MasterService
 CREATE TABLE LanneDor_Master_Users (
     UserId NVARCHAR(50) PRIMARY KEY,
@@ -1024,6 +1039,27 @@ SELECT h.ID, h.BillNo, h.BRCD, h.ExpenseType, t.ExpenseName, h.BillDate, h.Month
 FROM OBLELIN_Branch_Expenses_EntryHDR h
 LEFT JOIN OBLELIN_Branch_Expense_Type t ON t.ExpenseType = h.ExpenseType
 LEFT JOIN OBLELIN_Branch_Bill_Status s ON s.Bill_Status_ID = h.Bill_Status_ID;
+
+-- Approvals: a row is one approval call; its trigger (procedures.sql) sets the lines' and the bill's approved amounts and the bill's
+-- status (1 with BranchApprovedBy: a driver incentive bill approved by its branch, waiting for the expense approval).
+CREATE TABLE OBLELIN_Branch_Expense_Approval (ID INTEGER PRIMARY KEY, BillNo NVARCHAR(30), XML2 NVARCHAR, UserName NVARCHAR(50), Bill_Status_ID INT);
+CREATE TABLE OBLELIN_Branch_Expenses_EntryHDR (BranchApprovedBy NVARCHAR(50), BranchApprovedDate DATETIME);
+-- A bill line with its bill's branch, type and status.
+CREATE VIEW OBLELIN_Branch_Expenses_Line AS
+SELECT d.BillNo, d.SrNo, d.ChargeID, d.Particular, d.DocumentNo, d.EmpCode, d.EmpName, d.FromDate, d.ToDate, d.Qty, d.Rate, d.Amount, d.ApprovedAmount, d.Remarks,
+    h.BRCD, h.ExpenseType, h.BillDate, h.Month, h.Year, h.Bill_Status_ID
+FROM OBLELIN_Branch_Expenses_EntryDET d JOIN OBLELIN_Branch_Expenses_EntryHDR h ON h.BillNo = d.BillNo;
+-- Bank details of the payees (staff, vendors, drivers); the report file of each expense type's view/print.
+CREATE TABLE LanneDor_Master_Users (Name_Of_bank NVARCHAR(50), Bank_AC_Number NVARCHAR(30), IFSC_Code NVARCHAR(20));
+CREATE TABLE lannedor_VENDOR_HDR (Name_Of_bank NVARCHAR(50), Bank_AC_Number NVARCHAR(30), IFSC_Code NVARCHAR(20));
+UPDATE LanneDor_Master_Users SET Name_Of_bank = 'HDFC BANK', Bank_AC_Number = '50100012345678', IFSC_Code = 'HDFC0000001' WHERE UserId = 'E1001';
+UPDATE lannedor_VENDOR_HDR SET Name_Of_bank = 'STATE BANK OF INDIA', Bank_AC_Number = '30012345678', IFSC_Code = 'SBIN0000691' WHERE VENDORCODE = 'V0101';
+CREATE VIEW OBLELIN_Branch_Payee_Bank AS
+SELECT UserId AS Code, Name, Name_Of_bank, Bank_AC_Number, IFSC_Code FROM LanneDor_Master_Users
+UNION ALL SELECT VENDORCODE, VENDORNAME, Name_Of_bank, Bank_AC_Number, IFSC_Code FROM lannedor_VENDOR_HDR
+UNION ALL SELECT Manual_Driver_Code, Driver_Name, Name_Of_bank, Bank_AC_Number, IFSC_Code FROM LANNEDOR_FLEET_DRIVERMST;
+CREATE TABLE OBLELIN_Branch_Expense_Type (ReportName NVARCHAR(100));
+UPDATE OBLELIN_Branch_Expense_Type SET ReportName = 'BR_' || replace(ExpenseName, ' ', '_') || '_ViewPrint';
 
 -- OperationService
 ALTER TABLE lannedor_location ADD COLUMN Delivery_Control_Loc NVARCHAR(10);
