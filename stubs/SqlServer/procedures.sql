@@ -1332,9 +1332,10 @@ GO
 
 CREATE PROCEDURE Usp_InsertLocationMaster_NewPortal @XML, @EditFlag, @EntryBy
 AS
-INSERT INTO lannedor_location (LocCode, LocName, ActiveFlag)
-VALUES (xml_value(@XML, '//DocumentElement[1]/LocCode'), xml_value(@XML, '//DocumentElement[1]/LocName'), COALESCE(xml_value(@XML, '//DocumentElement[1]/ActiveFlag'), 'Y'))
-ON CONFLICT (LocCode) DO UPDATE SET LocName = excluded.LocName, ActiveFlag = excluded.ActiveFlag;
+INSERT INTO lannedor_location (LocCode, LocName, ActiveFlag, Report_Loc, Loc_Level)
+VALUES (xml_value(@XML, '//DocumentElement[1]/LocCode'), xml_value(@XML, '//DocumentElement[1]/LocName'), COALESCE(xml_value(@XML, '//DocumentElement[1]/ActiveFlag'), 'Y'),
+    xml_value(@XML, '//DocumentElement[1]/Report_Loc'), xml_value(@XML, '//DocumentElement[1]/Loc_Level'))
+ON CONFLICT (LocCode) DO UPDATE SET LocName = excluded.LocName, ActiveFlag = excluded.ActiveFlag, Report_Loc = excluded.Report_Loc, Loc_Level = excluded.Loc_Level;
 SELECT '1' AS Status;
 SELECT LocCode, LocName FROM lannedor_location ORDER BY LocCode;
 GO
@@ -4290,17 +4291,24 @@ WHERE x.i <= xml_count(@XML_Det, '/*/*');
 SELECT 'Done' AS TranXaction;
 GO
 
--- J13: customer header (/*: CUSTCD, CUSTNM, custcat) and its state-wise GST numbers (/*/*[i]: StateCode, GSTNo)
+-- J13: customer header (/*: CUSTCD, CUSTNM, custcat, GRPCD, CUSTLOC), its state-wise GST numbers (/*/*[i]: StateCode, GSTNo)
+-- and bill cycles (/*/*[i]: CycleType, FromDay, ToDay)
 CREATE PROCEDURE usp_Lannedor_CUSTHDR_Insert_NewPortal @XML, @GSTDetailsXML, @AutoBillGenerationDetailsXML, @Username
 AS
-INSERT INTO lannedor_custhdr (CUSTCD, CUSTNM, custcat)
-VALUES (xml_value(@XML, '/*/CUSTCD'), xml_value(@XML, '/*/CUSTNM'), xml_value(@XML, '/*/custcat'))
-ON CONFLICT (CUSTCD) DO UPDATE SET CUSTNM = excluded.CUSTNM, custcat = excluded.custcat;
+INSERT INTO lannedor_custhdr (CUSTCD, CUSTNM, custcat, GRPCD, CUSTLOC)
+VALUES (xml_value(@XML, '/*/CUSTCD'), xml_value(@XML, '/*/CUSTNM'), xml_value(@XML, '/*/custcat'), xml_value(@XML, '/*/GRPCD'), xml_value(@XML, '/*/CUSTLOC'))
+ON CONFLICT (CUSTCD) DO UPDATE SET CUSTNM = excluded.CUSTNM, custcat = excluded.custcat, GRPCD = excluded.GRPCD, CUSTLOC = excluded.CUSTLOC;
 DELETE FROM OblelinCustomerGSTDetails WHERE CustCode = xml_value(@XML, '/*/CUSTCD');
 INSERT INTO OblelinCustomerGSTDetails (CustCode, StateCode, GSTNo)
 SELECT xml_value(@XML, '/*/CUSTCD'), xml_value(@GSTDetailsXML, '/*/*[' || x.i || ']/StateCode'), xml_value(@GSTDetailsXML, '/*/*[' || x.i || ']/GSTNo')
 FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@GSTDetailsXML, '/*/*')) SELECT i FROM n) x
 WHERE x.i <= xml_count(@GSTDetailsXML, '/*/*');
+DELETE FROM Oblelin_CustomerBillCycleSetting WHERE CustomerCode = xml_value(@XML, '/*/CUSTCD');
+INSERT INTO Oblelin_CustomerBillCycleSetting (CustomerCode, CycleType, FromDay, ToDay)
+SELECT xml_value(@XML, '/*/CUSTCD'), xml_value(@AutoBillGenerationDetailsXML, '/*/*[' || x.i || ']/CycleType'),
+    xml_value(@AutoBillGenerationDetailsXML, '/*/*[' || x.i || ']/FromDay'), xml_value(@AutoBillGenerationDetailsXML, '/*/*[' || x.i || ']/ToDay')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@AutoBillGenerationDetailsXML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@AutoBillGenerationDetailsXML, '/*/*');
 SELECT 'Done' AS TranXaction;
 GO
 
@@ -4348,8 +4356,8 @@ AS
 SELECT CustCode, AddID FROM lannedor_master_CustAddr_Mapping ORDER BY CustCode, AddID;
 GO
 
--- J15: vendor header (/*: VENDORCODE, VENDORNAME, Vendor_Type, ActiveFlag, Blacklisted), detail (/*: VENDORBRCD, the branches comma separated)
--- and documents (/*/*[i]: DocumentName, DocumentNo)
+-- J15: vendor header (/*: VENDORCODE, VENDORNAME, Vendor_Type, ActiveFlag, Blacklisted), detail (/*: VENDORBRCD, the branches comma separated),
+-- GST numbers (/*/*[i]: StateCode, GSTNo) and documents (/*/*[i]: DocumentName, DocumentNo)
 CREATE PROCEDURE Usp_InsertVendor_NewPortal @XML, @DetXML, @GSTXML, @VendorDocXML, @EditFlag, @EntryBy
 AS
 INSERT INTO lannedor_VENDOR_HDR (VENDORCODE, VENDORNAME, Vendor_Type, ActiveFlag, Blacklisted)
@@ -4362,6 +4370,11 @@ INSERT INTO Oblelin_Vendor_Document (VendorCode, DocumentName, DocumentNo)
 SELECT xml_value(@XML, '/*/VENDORCODE'), xml_value(@VendorDocXML, '/*/*[' || x.i || ']/DocumentName'), xml_value(@VendorDocXML, '/*/*[' || x.i || ']/DocumentNo')
 FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@VendorDocXML, '/*/*')) SELECT i FROM n) x
 WHERE x.i <= xml_count(@VendorDocXML, '/*/*');
+DELETE FROM Oblelin_Vendor_GSTDetails WHERE VendorCode = xml_value(@XML, '/*/VENDORCODE');
+INSERT INTO Oblelin_Vendor_GSTDetails (VendorCode, StateCode, GSTNo)
+SELECT xml_value(@XML, '/*/VENDORCODE'), xml_value(@GSTXML, '/*/*[' || x.i || ']/StateCode'), xml_value(@GSTXML, '/*/*[' || x.i || ']/GSTNo')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@GSTXML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@GSTXML, '/*/*');
 SELECT '1' AS Status;
 SELECT VENDORCODE, VENDORNAME, RateType, RateID FROM lannedor_VENDOR_HDR ORDER BY VENDORCODE;
 SELECT VENDORCODE, VENDORBRCD FROM lannedor_VENDOR_det ORDER BY VENDORCODE;
@@ -4813,6 +4826,378 @@ GO
 CREATE PROCEDURE USP_GetNewsAndBulletinDetails
 AS
 SELECT NewsId, Title, Description, EntryBy FROM Oblelin_NewsAndBulletins ORDER BY NewsId DESC;
+GO
+
+-- J1: login context. A user's type; a password lasts 90 days from the user's entry ('1-0' expired, else '0-' and the days left);
+-- the working locations are the main location and those reporting to it, at any depth
+CREATE PROCEDURE USP_GetLoginUserType @VendorType, @Username
+AS
+SELECT User_Type FROM LanneDor_Master_Users WHERE UserId = @Username AND ActiveFlag = 'Y';
+GO
+
+CREATE PROCEDURE USP_CheckUserPasswordExpired @Username
+AS
+SELECT CASE WHEN d >= 90 THEN '1-0' ELSE '0-' || (90 - d) END AS Expired
+FROM (SELECT CAST(julianday('now', 'localtime') - julianday(COALESCE(EntryDate, datetime('now', 'localtime'))) AS INTEGER) AS d
+    FROM LanneDor_Master_Users WHERE UserId = @Username AND ActiveFlag = 'Y');
+GO
+
+CREATE PROCEDURE USP_GetComapanyDetails
+AS
+SELECT CompanyCode, CompanyName FROM LANNEDOR_COMPANY_MASTER ORDER BY CompanyCode;
+GO
+
+CREATE PROCEDURE usp_WorkingLocations @BaseLocationCode, @MainLocCode
+AS
+WITH RECURSIVE t(LocCode) AS (SELECT @MainLocCode UNION SELECT l.LocCode FROM lannedor_location l JOIN t ON l.Report_Loc = t.LocCode)
+SELECT l.LocCode, l.LocCode || ' : ' || l.LocName AS Location FROM lannedor_location l JOIN t ON t.LocCode = l.LocCode WHERE l.ActiveFlag = 'Y' ORDER BY l.LocCode;
+GO
+
+-- the companies the employee is mapped to, and the user's own
+CREATE PROCEDURE CompanyMappedToEmployee @UserId
+AS
+SELECT c.CompanyCode, c.CompanyName FROM LANNEDOR_COMPANY_MASTER c
+WHERE c.CompanyCode IN (SELECT CompanyCode FROM Lannedor_Emp_Company WHERE EmpCode = @UserId UNION SELECT CompanyCode FROM LanneDor_Master_Users WHERE UserId = @UserId)
+ORDER BY c.CompanyCode;
+GO
+
+-- J3: active users with their branch; managers are the users of a type (designation) at the location
+CREATE PROCEDURE USP_GetUserDetailsforUserProfile
+AS
+SELECT u.UserId, u.Name, u.User_Type, u.BranchCode, l.LocName AS BrachName, u.EmpId, u.EmailId, u.PhoneNo, u.CompanyCode
+FROM LanneDor_Master_Users u LEFT JOIN lannedor_location l ON l.LocCode = u.BranchCode WHERE u.ActiveFlag = 'Y' ORDER BY u.UserId;
+GO
+
+CREATE PROCEDURE USP_GetManagerFromDesignationandLocation @Category, @Location
+AS
+SELECT UserId, Name, User_Type, BranchCode FROM LanneDor_Master_Users WHERE User_Type = @Category AND BranchCode = @Location AND ActiveFlag = 'Y' ORDER BY Name;
+GO
+
+CREATE PROCEDURE Usp_Get_DesignationFromCategory @Category
+AS
+WITH RECURSIVE s(d, rest) AS (
+    SELECT '', (SELECT Designation || ',' FROM OBLELIN_Designation_Mapping WHERE Category = @Category AND Active = 'Y')
+    UNION ALL SELECT trim(substr(rest, 1, instr(rest, ',') - 1)), substr(rest, instr(rest, ',') + 1) FROM s WHERE rest <> '')
+SELECT 'DESIGNATION' AS CodeType, d AS CodeId, d AS CodeDesc FROM s WHERE d <> '';
+GO
+
+-- J5: the rows (/*/*[i]: Category, Designation, Active) replace the categories' designations; '1' when saved
+CREATE PROCEDURE USP_InsertDesignationMapping @Xml, @userName
+AS
+INSERT INTO OBLELIN_Designation_Mapping (Category, Designation, Active, Entryby, Entrydt)
+SELECT xml_value(@Xml, '/*/*[' || x.i || ']/Category'), xml_value(@Xml, '/*/*[' || x.i || ']/Designation'), COALESCE(xml_value(@Xml, '/*/*[' || x.i || ']/Active'), 'Y'),
+    @userName, datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Xml, '/*/*')
+ON CONFLICT (Category) DO UPDATE SET Designation = excluded.Designation, Active = excluded.Active, Updateby = @userName, UpdateDate = datetime('now', 'localtime');
+SELECT CASE WHEN changes() > 0 THEN '1' ELSE '0' END AS Status;
+GO
+
+-- J4: general master look-ups: duplicate description of a type (the spaces around it ignored), code types, the codes of a type,
+-- the GST type of a vendor in a state (CGST/SGST where the vendor is registered in that state, else IGST)
+CREATE PROCEDURE CheckDuplicateGeneralMaster @CodeDesc, @CodeType
+AS
+SELECT COUNT(*) AS Cnt FROM Lannedor_Master_General WHERE CodeType = @CodeType AND upper(CodeDesc) = upper(trim(@CodeDesc));
+GO
+
+CREATE PROCEDURE Usp_GetCodeType_list_NewPortal
+AS
+SELECT CodeType AS Id, CodeType AS HeaderCode, MAX(COALESCE(StatusCode, 'N')) AS Activeflag_YN FROM Lannedor_Master_General
+WHERE COALESCE(CodeType, '') <> '' GROUP BY CodeType ORDER BY CodeType;
+GO
+
+CREATE PROCEDURE Oblelin_Master_CommonSplitColumn @Type
+AS
+SELECT CodeType, CodeId, CodeDesc FROM Lannedor_Master_General WHERE CodeType = @Type AND StatusCode = 'Y' ORDER BY CodeId;
+GO
+
+CREATE PROCEDURE USP_GetGSTTypeFromStateandVendor @statePrefix, @VendorCode
+AS
+SELECT 'GSTTYPE' AS CodeType, t.CodeId, t.CodeId AS CodeDesc
+FROM (SELECT 'CGST' AS CodeId, 1 AS Local UNION ALL SELECT 'SGST', 1 UNION ALL SELECT 'IGST', 0) t
+WHERE t.Local = EXISTS (SELECT 1 FROM Oblelin_Vendor_GSTDetails WHERE VendorCode = @VendorCode AND (StateCode = @statePrefix OR GSTNo LIKE @statePrefix || '%'));
+GO
+
+-- J8: states: all at head office level (1), else those of the location's cities (city master, city-location mapping);
+-- the ITC ones have an ITC set-up. GST numbers of a customer, or of a vendor (flag V)
+CREATE PROCEDURE USP_GetStateListFromGSTType @LocLevel, @LocCode
+AS
+SELECT StateCode, StateName FROM Lannedor_State
+WHERE @LocLevel = '1' OR StateCode IN (SELECT c.StateCode FROM lannedor_citymaster c JOIN Lannedor_master_CityLocationMapping m ON m.City = c.CityName WHERE m.LocCode = @LocCode)
+ORDER BY StateName;
+GO
+
+CREATE PROCEDURE USP_GetITCStateListFromGSTType @LocLevel, @LocCode
+AS
+SELECT StateCode, StateName FROM Lannedor_State
+WHERE StateCode IN (SELECT StateCode FROM OBLELIN_ITC_Setup) AND (@LocLevel = '1'
+    OR StateCode IN (SELECT c.StateCode FROM lannedor_citymaster c JOIN Lannedor_master_CityLocationMapping m ON m.City = c.CityName WHERE m.LocCode = @LocCode))
+ORDER BY StateName;
+GO
+
+CREATE PROCEDURE usp_GetStateWiseGSTDetails @flag, @Code
+AS
+SELECT g.CustCode, g.StateCode, s.StateName, g.GSTNo
+FROM (SELECT CustCode, StateCode, GSTNo FROM OblelinCustomerGSTDetails WHERE @flag <> 'V' UNION ALL SELECT VendorCode, StateCode, GSTNo FROM Oblelin_Vendor_GSTDetails WHERE @flag = 'V') g
+LEFT JOIN Lannedor_State s ON s.StateCode = g.StateCode WHERE g.CustCode = @Code ORDER BY g.StateCode;
+GO
+
+-- J9: the cities mapped to locations (the co-loader city picker)
+CREATE PROCEDURE GetCityLocationMappingCoLoader
+AS
+SELECT City, LocCode FROM Lannedor_master_CityLocationMapping ORDER BY City;
+GO
+
+-- J10: locations of a state (their cities' state) matching the term; 'code : name'; under a region office (of a level);
+-- destinations starting with the prefix, and the head office
+CREATE PROCEDURE usp_GetLocationByState @StateCode, @searchTerm
+AS
+SELECT DISTINCT l.LocCode, l.LocName FROM lannedor_location l
+JOIN Lannedor_master_CityLocationMapping m ON m.LocCode = l.LocCode JOIN lannedor_citymaster c ON c.CityName = m.City
+WHERE c.StateCode = @StateCode AND l.ActiveFlag = 'Y' AND (l.LocCode LIKE @searchTerm || '%' OR l.LocName LIKE '%' || @searchTerm || '%')
+ORDER BY l.LocCode;
+GO
+
+CREATE PROCEDURE USP_GetLocCodeLocationDetails
+AS
+SELECT LocCode, LocCode || ' : ' || LocName AS LocName FROM lannedor_location WHERE ActiveFlag = 'Y' ORDER BY LocCode;
+GO
+
+CREATE PROCEDURE USP_GetLocationFromRO @LocCode, @Type
+AS
+SELECT LocCode, LocCode || ' : ' || LocName AS LocName FROM lannedor_location
+WHERE ActiveFlag = 'Y' AND (LocCode = @LocCode OR Report_Loc = @LocCode) AND (COALESCE(@Type, '') = '' OR Loc_Level = @Type)
+ORDER BY LocCode;
+GO
+
+CREATE PROCEDURE USP_Get_GCDestination_with_HQTR @Prefix
+AS
+SELECT LocCode, LocName FROM lannedor_location
+WHERE ActiveFlag = 'Y' AND (LocCode = 'HQTR' OR LocCode LIKE @Prefix || '%' OR LocName LIKE @Prefix || '%')
+ORDER BY LocCode = 'HQTR' DESC, LocCode;
+GO
+
+-- J12: the business types (/*/*[i]: BusinessType) of a group (/*/*[i]: GRPCD) replace its earlier ones
+CREATE PROCEDURE USP_INSERT_grpbus_mapping @strxml
+AS
+DELETE FROM lannedor_grpbus_mapping WHERE GRPCD IN (SELECT xml_value(@strxml, '/*/*[' || x.i || ']/GRPCD')
+    FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@strxml, '/*/*')) SELECT i FROM n) x);
+INSERT INTO lannedor_grpbus_mapping (GRPCD, BusinessType)
+SELECT xml_value(@strxml, '/*/*[' || x.i || ']/GRPCD'), xml_value(@strxml, '/*/*[' || x.i || ']/BusinessType')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@strxml, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@strxml, '/*/*');
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Nothing to save' END AS TranXaction, changes() AS Mapped;
+GO
+
+-- J13: customers matching the term (code or name), of a group, registered for GST in a state (empty: any), at a location;
+-- billing parties of a pay basis (custcat holds the customer's pay bases) at the location, for octroi bills those with octroi dockets;
+-- the days a bill cycle of the customer covers
+CREATE PROCEDURE USP_CustomerMaster_List_New @searchTerm, @GRPCD, @state
+AS
+SELECT CUSTCD, CUSTNM, custcat FROM lannedor_custhdr
+WHERE (CUSTCD LIKE @searchTerm || '%' OR CUSTNM LIKE '%' || @searchTerm || '%') AND (COALESCE(@GRPCD, '') = '' OR GRPCD = @GRPCD)
+    AND (COALESCE(@state, '') = '' OR CUSTCD IN (SELECT CustCode FROM OblelinCustomerGSTDetails WHERE StateCode = @state))
+ORDER BY CUSTCD;
+GO
+
+CREATE PROCEDURE USP_CustomerMaster_List_New_NEW @searchTerm, @GRPCD, @state, @LocCode
+AS
+SELECT CUSTCD, CUSTNM, custcat FROM lannedor_custhdr
+WHERE (CUSTCD LIKE @searchTerm || '%' OR CUSTNM LIKE '%' || @searchTerm || '%') AND (COALESCE(@GRPCD, '') = '' OR GRPCD = @GRPCD)
+    AND (COALESCE(@state, '') = '' OR CUSTCD IN (SELECT CustCode FROM OblelinCustomerGSTDetails WHERE StateCode = @state))
+    AND (COALESCE(@LocCode, '') = '' OR CUSTLOC = @LocCode)
+ORDER BY CUSTCD;
+GO
+
+CREATE PROCEDURE USP_GetBillingParty @searchTerm, @Paybas, @Location
+AS
+SELECT CUSTCD, CUSTNM, custcat FROM lannedor_custhdr
+WHERE (CUSTCD LIKE @searchTerm || '%' OR CUSTNM LIKE '%' || @searchTerm || '%') AND ',' || custcat || ',' LIKE '%,' || @Paybas || ',%'
+    AND COALESCE(CUSTLOC, '') IN ('', @Location)
+ORDER BY CUSTCD;
+GO
+
+CREATE PROCEDURE USP_GetBillingParty_OctroiBill @searchTerm, @Paybas, @Location
+AS
+SELECT CUSTCD, CUSTNM, custcat FROM lannedor_custhdr
+WHERE (CUSTCD LIKE @searchTerm || '%' OR CUSTNM LIKE '%' || @searchTerm || '%') AND ',' || custcat || ',' LIKE '%,' || @Paybas || ',%'
+    AND COALESCE(CUSTLOC, '') IN ('', @Location)
+    AND CUSTCD IN (SELECT d.PARTY_CODE FROM LanneDor_Master_Docket d JOIN lannedor_trans_docket_status s ON s.DOCKNO = d.DOCKNO WHERE s.OCTROI = 'Y')
+ORDER BY CUSTCD;
+GO
+
+CREATE PROCEDURE USP_GetDetailsFromCycleType @id, @CustomerCode
+AS
+SELECT CustomerCode, CycleType, FromDay, ToDay FROM Oblelin_CustomerBillCycleSetting WHERE CycleType = @id AND CustomerCode = @CustomerCode ORDER BY FromDay;
+GO
+
+-- J15: vendors registered for GST in a state, matching the term
+CREATE PROCEDURE usp_GetVendorByState @searchTerm, @State
+AS
+SELECT DISTINCT h.VENDORCODE, h.VENDORNAME FROM lannedor_VENDOR_HDR h JOIN Oblelin_Vendor_GSTDetails g ON g.VendorCode = h.VENDORCODE
+WHERE g.StateCode = @State AND (h.VENDORCODE LIKE @searchTerm || '%' OR h.VENDORNAME LIKE '%' || @searchTerm || '%') AND COALESCE(h.ActiveFlag, 'Y') = 'Y'
+ORDER BY h.VENDORCODE;
+GO
+
+-- J21/J22: general tasks of a work group (0: all), with their task type; the active (Y) or inactive SKUs of a material category (0: all)
+CREATE PROCEDURE usp_WorkGroupList @GroupCode
+AS
+SELECT g.W_GRPCD, g.TASKCD, g.TASKDESC, g.LABOUR_HRS, g.ACTIVE_FLAG, g.TASKTYP, t.TaskType AS TASKTYPDesc
+FROM LANNEDOR_FLEET_GENERALTASKMST g LEFT JOIN LANNEDOR_FLEET_TASKTYPEMST t ON t.TaskTypeID = g.TASKTYP
+WHERE CAST(@GroupCode AS INTEGER) = 0 OR g.W_GRPCD = CAST(@GroupCode AS INTEGER) ORDER BY g.W_GRPCD, g.TASKCD;
+GO
+
+CREATE PROCEDURE usp_WorkGroupList_SaprePart @GroupCode, @ActiveFlag
+AS
+SELECT SKU_ID, MatCat_Id, SKU_Desc, Mfg_Desc, SKU_Type, SKU_Size, UOM_ID, SKU_UOM, Sku_Prefix, SKU_Remark, ActiveFlag FROM Lannedor_PO_SKU_Master
+WHERE (@GroupCode = '0' OR MatCat_Id = @GroupCode) AND ActiveFlag = @ActiveFlag ORDER BY SKU_ID;
+GO
+
+-- J23: active vehicle types no SM task template covers yet, and for editing a template its own types too; active task types
+CREATE PROCEDURE USP_Fill_Vehicle_Model @Blank
+AS
+SELECT Type_Code AS TYPE_CODE, Type_Name AS TYPE_NAME FROM lannedor_Vehicle_Type v WHERE ActiveFlag = 'Y'
+    AND NOT EXISTS (SELECT 1 FROM Lannedor_Fleet_SM_Task_Hdr h WHERE ',' || h.VEH_TYPE_CODE || ',' LIKE '%,' || v.Type_Code || ',%')
+ORDER BY Type_Code;
+GO
+
+CREATE PROCEDURE USP_Get_Vehicle_Model_Edit @Id
+AS
+SELECT Type_Code AS TYPE_CODE, Type_Name AS TYPE_NAME FROM lannedor_Vehicle_Type v WHERE ActiveFlag = 'Y'
+    AND NOT EXISTS (SELECT 1 FROM Lannedor_Fleet_SM_Task_Hdr h WHERE h.SMTask_Id <> CAST(@Id AS INTEGER) AND ',' || h.VEH_TYPE_CODE || ',' LIKE '%,' || v.Type_Code || ',%')
+ORDER BY Type_Code;
+GO
+
+CREATE PROCEDURE usp_SMTaskTypeList @Active
+AS
+SELECT TaskTypeID, TaskType FROM LANNEDOR_FLEET_TASKTYPEMST WHERE ActiveFlag = CASE @Active WHEN '1' THEN 'Y' ELSE 'N' END ORDER BY TaskType;
+GO
+
+-- J24: approver and CC users of an approval amount
+CREATE PROCEDURE Usp_Update_Fleet_JS_Approval_Matrix @Approved_Id, @Approver_UserId, @CC_UserId, @UPDATE_BY
+AS
+INSERT OR REPLACE INTO Lannedor_Fleet_JS_Approval_Matrix (Approved_Id, Approver_UserId, CC_UserId, UPDATE_BY, UPDATE_DT)
+SELECT ID, @Approver_UserId, @CC_UserId, @UPDATE_BY, datetime('now', 'localtime') FROM Lannedor_Fleet_JS_Approval_Hrchy_Amt WHERE ID = CAST(@Approved_Id AS INTEGER);
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'No such approval amount' END AS TranXaction;
+GO
+
+-- J26: the active accounts of a category; the locations as 'code-name' (the criteria cut the code at the '-')
+CREATE PROCEDURE USP_Account_Category @Category
+AS
+SELECT Acccode, Accdesc FROM lannedor_acctinfo WHERE Acccategory = @Category AND ActiveFlag = 'Y' ORDER BY Acccode;
+GO
+
+CREATE PROCEDURE USP_Location_setopnigBalance
+AS
+SELECT LocCode, LocCode || '-' || LocName AS LocName FROM lannedor_location WHERE ActiveFlag = 'Y' ORDER BY LocCode;
+GO
+
+-- J29: Mode 1: the services having mappings of the map type (USP_AddEditMappingService), else the active ones having none
+CREATE PROCEDURE USP_GetMappingServiceList @MapType, @Mode
+AS
+SELECT ServiceCode, ServiceName FROM LanneDor_Master_Service s
+WHERE (@Mode = '1') = EXISTS (SELECT 1 FROM Lannedor_Cust_Service_Mapping m WHERE m.MapType = @MapType AND m.ServiceCode = s.ServiceCode)
+    AND (@Mode = '1' OR s.Active = 'Y')
+ORDER BY ServiceName;
+GO
+
+-- J30: PRS/DRS of the branch (Type: PRS or DRS, empty: both) in the period, with their loading/unloading charge
+CREATE PROCEDURE USP_LoadingUnloadingDataListForUpdatation @FromDate, @ToDate, @Branch, @Type, @DocumentNo
+AS
+SELECT PDCNO AS DocumentNo, PDCTY AS DocumentType, PDCDT AS DocumentDate, PDCBR AS Branch, UnloadBy, RateType, Rate, LoadingCharge,
+    VendorCode_new AS VendorCode, VendorName_new AS VendorName
+FROM lannedor_PDCHDR
+WHERE PDCBR = @Branch AND date(PDCDT) BETWEEN @FromDate AND @ToDate AND (COALESCE(@Type, '') = '' OR PDCTY = @Type)
+    AND (COALESCE(@DocumentNo, '') = '' OR PDCNO = @DocumentNo)
+ORDER BY PDCDT, PDCNO;
+GO
+
+-- J31: employees (users) of the location matching the term, as code and name; the employees (/*/*[i]: CUSTCD) of a customer, by type
+CREATE PROCEDURE USP_GetEmployeeForMapping @searchTerm, @Location
+AS
+SELECT UserId AS CUSTCD, Name AS CUSTNM FROM LanneDor_Master_Users
+WHERE BranchCode = @Location AND ActiveFlag = 'Y' AND (UserId LIKE @searchTerm || '%' OR Name LIKE '%' || @searchTerm || '%') ORDER BY UserId;
+GO
+
+CREATE PROCEDURE usp_Map_Customer_To_Employee @CustCode, @XML, @BaseUserName, @CustEmpType
+AS
+DELETE FROM OBLELIN_Customer_Employee_Mapping WHERE CustCode = @CustCode AND CustEmpType = @CustEmpType;
+INSERT INTO OBLELIN_Customer_Employee_Mapping (CustCode, UserId, CustEmpType, EntryBy)
+SELECT @CustCode, xml_value(@XML, '/*/*[' || x.i || ']/CUSTCD'), @CustEmpType, @BaseUserName
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@XML, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@XML, '/*/*');
+SELECT 'Done' AS TranXaction, (SELECT COUNT(*) FROM OBLELIN_Customer_Employee_Mapping WHERE CustCode = @CustCode AND CustEmpType = @CustEmpType) AS Mapped;
+GO
+
+-- J33: the attached vendors (PDC mode 1, contractual mode 2) for the list screens, with their rate type's name
+CREATE PROCEDURE USP_GetPDCAttachedvendorDetailsDatatables
+AS
+SELECT p.Id, p.VendorCode, v.VENDORNAME AS VendorName, COALESCE(g.CodeDesc, p.RateType) AS RateType, p.BRCD FROM PDC_attached_vendor_master p
+LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = p.VendorCode LEFT JOIN Lannedor_Master_General g ON g.CodeType = 'PDCRATETYP' AND g.CodeId = p.RateType
+WHERE p.Mode = '1' ORDER BY p.Id;
+GO
+
+CREATE PROCEDURE USP_GetContractualvendorDetailsDatatables
+AS
+SELECT p.Id, p.VendorCode, v.VENDORNAME AS VendorName, COALESCE(g.CodeDesc, p.RateType) AS RateType, p.BRCD FROM PDC_attached_vendor_master p
+LEFT JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = p.VendorCode LEFT JOIN Lannedor_Master_General g ON g.CodeType = 'PDCRATETYP' AND g.CodeId = p.RateType
+WHERE p.Mode = '2' ORDER BY p.Id;
+GO
+
+-- J34: customers holding docket series at the location; the books of a customer; books (/*/*[i]: BookCode, CustomerCode) of the
+-- customer passed on to its sub-customers; sub-customers (/*/*[i]: SubCustCode) of a customer, replacing the earlier ones
+CREATE PROCEDURE USP_GetMappedCustomerForSeries @Location, @UserName
+AS
+SELECT DISTINCT c.CUSTCD, c.CUSTNM FROM OBLELIN_Docket_CustSeries_HDR s JOIN lannedor_custhdr c ON c.CUSTCD = s.CustomerCode
+WHERE s.Location = @Location ORDER BY c.CUSTCD;
+GO
+
+CREATE PROCEDURE USP_Get_SubCustomer_BookCode @Cust
+AS
+SELECT s.CustomerCode || ':' || c.CUSTNM AS CustCode, s.CustomerCode, s.BookCode, s.SrFrom, s.SrTo, c.CUSTNM
+FROM OBLELIN_Docket_CustSeries_HDR s LEFT JOIN lannedor_custhdr c ON c.CUSTCD = s.CustomerCode WHERE s.CustomerCode = @Cust ORDER BY s.BookCode;
+GO
+
+CREATE PROCEDURE USP_AddEditdktseriessubcustomer @InnerXml, @BRCD, @CustCode, @BaseUserName
+AS
+INSERT INTO OBLELIN_Docket_CustSeries_HDR (BookCode, SrFrom, SrTo, CustomerCode, Location, EntryBy)
+SELECT s.BookCode, s.SrFrom, s.SrTo, xml_value(@InnerXml, '/*/*[' || x.i || ']/CustomerCode'), @BRCD, @BaseUserName
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@InnerXml, '/*/*')) SELECT i FROM n) x
+JOIN OBLELIN_Docket_CustSeries_HDR s ON s.CustomerCode = @CustCode AND s.BookCode = xml_value(@InnerXml, '/*/*[' || x.i || ']/BookCode')
+WHERE x.i <= xml_count(@InnerXml, '/*/*')
+    AND NOT EXISTS (SELECT 1 FROM OBLELIN_Docket_CustSeries_HDR o WHERE o.BookCode = s.BookCode AND o.CustomerCode = xml_value(@InnerXml, '/*/*[' || x.i || ']/CustomerCode'));
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Book not allotted to the customer' END AS TranXaction;
+GO
+
+CREATE PROCEDURE USP_AddEditCustToCustMapping @InnerXml, @BRCD, @CustCode, @BaseUserName
+AS
+DELETE FROM OBLELIN_CUST_To_CUST_Mapping WHERE CustCode = @CustCode;
+INSERT OR IGNORE INTO OBLELIN_CUST_To_CUST_Mapping (CustCode, SubCustCode, BRCD, EntryBy)
+SELECT @CustCode, xml_value(@InnerXml, '/*/*[' || x.i || ']/SubCustCode'), @BRCD, @BaseUserName
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@InnerXml, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@InnerXml, '/*/*');
+SELECT 'Done' AS TranXaction;
+GO
+
+-- J36: a docket that is not booked (or is cancelled) is refused with an error, as the GC view check reads it
+CREATE TRIGGER trg_Check_DocketNo INSTEAD OF INSERT ON vw_Check_DocketNo
+BEGIN
+    SELECT RAISE(ABORT, 'Invalid Docket No.') WHERE NOT EXISTS (SELECT 1 FROM LanneDor_Master_Docket WHERE DOCKNO = NEW.DOCKNO AND COALESCE(Cancelled, 'N') <> 'Y');
+END;
+GO
+
+CREATE PROCEDURE USP_Check_DocketNo @DocketNo
+AS
+INSERT INTO vw_Check_DocketNo (DOCKNO) VALUES (@DocketNo);
+SELECT DOCKNO, DOCKDT, ORGNCD, DESTCD FROM LanneDor_Master_Docket WHERE DOCKNO = @DocketNo;
+GO
+
+-- J38: a feeling (/*: FeelingId, Status 2 shared, 3 rejected) is shared or rejected; after the status the feelings
+CREATE PROCEDURE Usp_ShareRejectFeelingMaster_NewPortal @XML, @EditFlag, @EntryBy
+AS
+UPDATE OBLELIN_User_Feelings SET Status = xml_value(@XML, '/*/Status') WHERE FeelingId = CAST(xml_value(@XML, '/*/FeelingId') AS INTEGER);
+SELECT CASE WHEN changes() > 0 THEN '1' ELSE '0' END AS Status;
+SELECT FeelingId, UserId, Feeling, Status, StatusCode, EntryBy FROM OBLELIN_User_Feelings ORDER BY FeelingId;
 GO
 
 -- MasterService (MasterService.3.cs, MasterService.4.cs, MasterService.5.cs)

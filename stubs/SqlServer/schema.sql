@@ -1621,6 +1621,64 @@ CREATE TABLE OBLELIN_Leave_Master (Id INTEGER PRIMARY KEY, UserId NVARCHAR(50), 
 CREATE TABLE OBLELIN_User_Feelings (FeelingId INTEGER PRIMARY KEY, UserId NVARCHAR(50), Feeling NVARCHAR(1000), Status NVARCHAR(1), StatusCode BIT, EntryBy NVARCHAR(50), EntryDate DATETIME);
 CREATE TABLE Oblelin_NewsAndBulletins (NewsId INTEGER PRIMARY KEY, Title NVARCHAR(200), Description NVARCHAR(2000), EntryBy NVARCHAR(50), EntryDate DATETIME);
 
+-- J1: financial years (April to March) since 2015-2016, the current one last
+CREATE VIEW vw_Get_Finacial_Years AS
+WITH RECURSIVE y(n) AS (SELECT 2015 UNION ALL SELECT n + 1 FROM y WHERE n < 0 + strftime('%Y', 'now', 'localtime', '-3 months'))
+SELECT n || '-' || (n + 1) AS FinYear, CAST(n AS TEXT) AS YearVal, n || '-04-01' AS StartDate, (n + 1) || '-03-31' AS EndDate,
+    CASE WHEN n = 0 + strftime('%Y', 'now', 'localtime', '-3 months') THEN 'Y' ELSE 'N' END AS CurrentFinYear
+FROM y;
+
+-- J4: the location hierarchy levels; J10: the location a location reports to and its level (as OperationService reads them)
+CREATE VIEW VW_Hierarchy AS SELECT CodeId, CodeDesc FROM Lannedor_Master_General WHERE CodeType = 'HRCHY' AND StatusCode = 'Y';
+CREATE TABLE lannedor_location (Report_Loc NVARCHAR(10), Loc_Level NVARCHAR(5));
+CREATE VIEW VW_LocationAsPerZone AS
+SELECT l.LocCode, l.LocName, z.Zoneid, z.ZoneName FROM lannedor_Delivery_Zone z JOIN lannedor_location l ON l.LocCode = z.Location WHERE l.ActiveFlag = 'Y';
+CREATE VIEW VW_GetPincodeWithArea AS
+SELECT pincode, statecode, cityname, Area, ActiveFlag FROM lannedor_pincode_master WHERE COALESCE(Area, '') <> '' AND ActiveFlag = 'Y';
+
+-- J5: the designations (comma separated) of a hierarchy category (general master HIERARCHY)
+CREATE TABLE OBLELIN_Designation_Mapping (
+    SrNo INTEGER PRIMARY KEY, Category NVARCHAR(20) UNIQUE, Designation NVARCHAR(500), Active NVARCHAR(1), Entryby NVARCHAR(50), Entrydt DATETIME,
+    Updateby NVARCHAR(50), UpdateDate DATETIME
+);
+
+-- J12: business types of a customer group; J13: the customer's group and its bill cycles (days of the month a cycle bills)
+CREATE TABLE lannedor_grpbus_mapping (GRPCD NVARCHAR(10), BusinessType NVARCHAR(10), EntryBy NVARCHAR(50));
+CREATE TABLE lannedor_CUSTHDR (GRPCD NVARCHAR(10));
+CREATE TABLE Oblelin_CustomerBillCycleSetting (CustomerCode NVARCHAR(20), CycleType NVARCHAR(10), FromDay INT, ToDay INT);
+
+-- J15: the vendors' state-wise GST numbers
+CREATE TABLE Oblelin_Vendor_GSTDetails (VendorCode NVARCHAR(20), StateCode NVARCHAR(10), GSTNo NVARCHAR(20));
+
+-- J24: approver and CC users of a jobsheet approval amount
+CREATE TABLE Lannedor_Fleet_JS_Approval_Matrix (Approved_Id INTEGER PRIMARY KEY, Approver_UserId NVARCHAR(50), CC_UserId NVARCHAR(200), UPDATE_BY NVARCHAR(50), UPDATE_DT DATETIME);
+CREATE VIEW VW_FLEET_JS_APPROVAL_AMT_MATRIX AS
+SELECT a.ID AS Approved_Id, a.LOC_HRCHY_CODE, g.CodeDesc AS CODEDESC, a.JS_TYPE, a.LOC_APPROVE_AMT, m.Approver_UserId, m.CC_UserId, m.UPDATE_BY
+FROM Lannedor_Fleet_JS_Approval_Hrchy_Amt a LEFT JOIN Lannedor_Master_General g ON g.CodeType = 'HRCHY' AND g.CodeId = a.LOC_HRCHY_CODE
+LEFT JOIN Lannedor_Fleet_JS_Approval_Matrix m ON m.Approved_Id = a.ID;
+
+-- J29: pick lists of the mapping screen and the mappings (no operation here writes them)
+CREATE VIEW vw_ServiceList_Mapping AS SELECT ServiceCode, ServiceName FROM LanneDor_Master_Service WHERE Active = 'Y';
+CREATE VIEW vw_UserList_Mapping AS SELECT UserId, Name FROM LanneDor_Master_Users WHERE ActiveFlag = 'Y';
+CREATE VIEW vw_ModuleList_Mapping AS SELECT ModuleCode, ModuleName FROM OBLELIN_Master_Modules WHERE ModuleLevel = 1;
+CREATE TABLE Lannedor_Cust_Location_Mapping (CUSTCD NVARCHAR(20), CUSTNM NVARCHAR(200), LocCode NVARCHAR(10), EntryBy NVARCHAR(50), EntryDate DATETIME);
+CREATE TABLE Lannedor_Service_Location_Mapping (ServiceCode NVARCHAR(20), LocCode NVARCHAR(10), EntryBy NVARCHAR(50), EntryDate DATETIME);
+CREATE TABLE Lannedor_User_Service_Mapping (UserId NVARCHAR(50), ServiceCode NVARCHAR(20), EntryBy NVARCHAR(50), EntryDate DATETIME);
+CREATE TABLE Lannedor_User_Module_Mapping (UserId NVARCHAR(50), ModuleCode NVARCHAR(10), EntryBy NVARCHAR(50), EntryDate DATETIME);
+INSERT INTO Lannedor_Cust_Location_Mapping VALUES ('C0001', 'ACME TRADERS', 'DEL', 'admin', '2024-04-01 00:00:00');
+INSERT INTO Lannedor_Service_Location_Mapping VALUES ('S01', 'DEL', 'admin', '2024-04-01 00:00:00'), ('S03', 'BOM', 'admin', '2024-04-01 00:00:00');
+INSERT INTO Lannedor_User_Service_Mapping VALUES ('admin', 'S01', 'admin', '2024-04-01 00:00:00');
+INSERT INTO Lannedor_User_Module_Mapping VALUES ('admin', 'M1', 'admin', '2024-04-01 00:00:00');
+
+-- J31: employees looking after a customer, by type; J33: the transport mode of a route (general master TRN)
+CREATE TABLE OBLELIN_Customer_Employee_Mapping (CustCode NVARCHAR(20), UserId NVARCHAR(50), CustEmpType NVARCHAR(10), EntryBy NVARCHAR(50));
+CREATE TABLE lannedor_rutmas (RUTMOD NVARCHAR(5));
+INSERT INTO lannedor_rutmas (RUTCD, RUTNM, RUTMOD) VALUES ('R0201', 'DEL-BOM', '2'), ('R0202', 'DEL-BOM AIR', '1');
+
+-- J34: sub-customers of a customer; J36: a docket checked for the GC view (the trigger in procedures.sql refuses unknown ones)
+CREATE TABLE OBLELIN_CUST_To_CUST_Mapping (CustCode NVARCHAR(20), SubCustCode NVARCHAR(20), BRCD NVARCHAR(10), EntryBy NVARCHAR(50), PRIMARY KEY (CustCode, SubCustCode));
+CREATE VIEW vw_Check_DocketNo AS SELECT DOCKNO FROM LanneDor_Master_Docket;
+
 -- MasterService (MasterService.3.cs, MasterService.4.cs, MasterService.5.cs)
 -- (vehicle, fleet, account, rule and cheque tables are shared with other services: created here only if missing)
 CREATE TABLE Lannedor_master_CityLocationMapping (City NVARCHAR(100) PRIMARY KEY, LocCode NVARCHAR(10), EntryBy NVARCHAR(50), EntryDate DATETIME);

@@ -8,5 +8,7 @@ namespace JalleRel.Models
     /// </summary>
     public class ChgangeCompany
     {
+        public string CompanyCode { get; set; }
+        public string CompanyName { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace JalleRel.Models {
     /// Company master row; only passed through from the procedures.
     /// </summary>
     public class LANNEDOR_COMPANY_MASTER {
+        public string CompanyCode { get; set; }
+        public string CompanyName { get; set; }
     }
 }

@@ -8,5 +8,9 @@ namespace JalleRel.Models
     /// </summary>
     public class Lannedor_Service_Location_Mapping
     {
+        public string ServiceCode { get; set; }
+        public string LocCode { get; set; }
+        public string EntryBy { get; set; }
+        public DateTime EntryDate { get; set; }
     }
 }

@@ -8,5 +8,9 @@ namespace JalleRel.Models
     /// </summary>
     public class Lannedor_User_Module_Mapping
     {
+        public string UserId { get; set; }
+        public string ModuleCode { get; set; }
+        public string EntryBy { get; set; }
+        public DateTime EntryDate { get; set; }
     }
 }

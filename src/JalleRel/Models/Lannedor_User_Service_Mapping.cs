@@ -8,5 +8,9 @@ namespace JalleRel.Models
     /// </summary>
     public class Lannedor_User_Service_Mapping
     {
+        public string UserId { get; set; }
+        public string ServiceCode { get; set; }
+        public string EntryBy { get; set; }
+        public DateTime EntryDate { get; set; }
     }
 }

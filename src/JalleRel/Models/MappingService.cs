@@ -8,5 +8,7 @@ namespace JalleRel.Models
     /// </summary>
     public class MappingService
     {
+        public string ServiceCode { get; set; }
+        public string ServiceName { get; set; }
     }
 }

@@ -8,5 +8,9 @@ namespace JalleRel.Models
     /// </summary>
     public class Oblelin_CustomerBillCycleSetting
     {
+        public string CustomerCode { get; set; }
+        public string CycleType { get; set; }
+        public int FromDay { get; set; }
+        public int ToDay { get; set; }
     }
 }

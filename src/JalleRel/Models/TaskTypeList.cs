@@ -8,5 +8,7 @@ namespace JalleRel.Models
     /// </summary>
     public class TaskTypeList
     {
+        public int TaskTypeID { get; set; }
+        public string TaskType { get; set; }
     }
 }

@@ -8,5 +8,7 @@ namespace JalleRel.Models
     /// </summary>
     public class VW_Hierarchy
     {
+        public string CodeId { get; set; }
+        public string CodeDesc { get; set; }
     }
 }

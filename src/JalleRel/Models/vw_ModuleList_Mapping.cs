@@ -8,5 +8,7 @@ namespace JalleRel.Models
     /// </summary>
     public class vw_ModuleList_Mapping
     {
+        public string ModuleCode { get; set; }
+        public string ModuleName { get; set; }
     }
 }

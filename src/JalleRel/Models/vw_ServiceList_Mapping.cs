@@ -8,5 +8,7 @@ namespace JalleRel.Models
     /// </summary>
     public class vw_ServiceList_Mapping
     {
+        public string ServiceCode { get; set; }
+        public string ServiceName { get; set; }
     }
 }

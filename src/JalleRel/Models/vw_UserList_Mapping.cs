@@ -8,6 +8,7 @@ namespace JalleRel.Models
     /// </summary>
     public class vw_UserList_Mapping
     {
+        public string UserId { get; set; }
         public string Name { get; set; }
     }
 }
