@@ -38,6 +38,17 @@ namespace JalleRel.Tests
         }
 
         [Fact]
+        public void DesignationsAreMappedToAHierarchyCategory()
+        {
+            string category = Service.Key("H");
+            master.AddEditGeneralMaster(Doc("<CodeType>HIERARCHY</CodeType><CodeId>" + category + "</CodeId><CodeDesc>Branch staff</CodeDesc>"), "A", "2024-2025");
+            Assert.Equal("", master.GetDesignationMappingList().Single(d => d.Category == category).Designation);
+            Assert.Equal("1", master.InsertDesignationMappingDetails(Rows("<Category>" + category + "</Category><Designation>Manager, Clerk</Designation><Active>Y</Active>"), "admin"));
+            Assert.Equal("Manager, Clerk", master.GetDesignationMappingList().Single(d => d.Category == category).Designation);
+            Assert.Equal(new[] { "Manager", "Clerk" }, master.GetDesignationFromCategory(category).Select(d => d.CodeDesc));
+        }
+
+        [Fact]
         public void ZoneSaveDropsTheGeneralMasterCache()
         {
             string zone = Service.Key("Z");
@@ -49,11 +60,19 @@ namespace JalleRel.Tests
         [Fact]
         public void CustomerIsSavedWithItsGstNumbers()
         {
-            string cust = Service.Key("C");
-            Assert.Equal("Done", Done(master.AddEditCustomerMaster(Doc("<CUSTCD>" + cust + "</CUSTCD><CUSTNM>Nova Foods</CUSTNM>"),
-                Rows("<StateCode>MH</StateCode><GSTNo>27AAACN1234F1Z5</GSTNo>"), "", "admin")));
+            string cust = Service.Key("C"), group = Service.Key("G");
+            Assert.Equal("Done", Done(master.AddEditCustomerMaster(Doc("<CUSTCD>" + cust + "</CUSTCD><CUSTNM>Nova Foods</CUSTNM><custcat>P01,P03</custcat><GRPCD>" + group + "</GRPCD><CUSTLOC>BOM</CUSTLOC>"),
+                Rows("<StateCode>MH</StateCode><GSTNo>27AAACN1234F1Z5</GSTNo>"), Rows("<CycleType>F</CycleType><FromDay>1</FromDay><ToDay>15</ToDay>", "<CycleType>F</CycleType><FromDay>16</FromDay><ToDay>31</ToDay>"), "admin")));
             Assert.Equal("Nova Foods", master.GetCustomerMasterObject(cust).Single().CUSTNM);
             Assert.Equal("MH", master.GetGSTWiseStateDetails("27AAACN1234F1Z5", cust).Rows[0]["StateCode"]);
+            Assert.Equal("27AAACN1234F1Z5", master.GetGstNovendorcode("C", cust).Single().GSTNo);
+            Assert.Equal(cust, master.GetCustomerListingNew("Nova", group, "MH").Single().CUSTCD);
+            Assert.Empty(master.GetCustomerListingNew("Nova", group, "KA"));
+            Assert.Equal(cust, master.GetCustomerListingNew_NEW(cust, group, "BOM", "").Single().CUSTCD);
+            Assert.Empty(master.GetCustomerListingNew_NEW(cust, group, "DEL", ""));
+            Assert.Equal(cust, master.GetCustomerMasterObject1(cust, "BOM", "P03").Single().CUSTCD);
+            Assert.Empty(master.GetCustomerMasterObject1(cust, "BOM", "P02"));
+            Assert.Equal(new[] { 15, 31 }, master.GetDetailsFromCycleType("F", cust).Select(c => c.ToDay));
         }
 
         [Fact]
@@ -71,7 +90,8 @@ namespace JalleRel.Tests
         public void VendorIsListedAtItsBranchesUnlessBlacklisted()
         {
             string vendor = Service.Key("V"), barred = Service.Key("V");
-            Assert.Equal("1", master.InsertVendor(Doc("<VENDORCODE>" + vendor + "</VENDORCODE><VENDORNAME>Swift Movers</VENDORNAME>"), Doc("<VENDORBRCD>DEL,BOM</VENDORBRCD>"), "",
+            Assert.Equal("1", master.InsertVendor(Doc("<VENDORCODE>" + vendor + "</VENDORCODE><VENDORNAME>Swift Movers</VENDORNAME>"), Doc("<VENDORBRCD>DEL,BOM</VENDORBRCD>"),
+                Rows("<StateCode>MH</StateCode><GSTNo>27AAAPL1234C1Z9</GSTNo>"),
                 Rows("<DocumentName>PAN</DocumentName><DocumentNo>AAAPL1234C</DocumentNo>"), "N", "admin").Rows[0][0]);
             master.InsertVendor(Doc("<VENDORCODE>" + barred + "</VENDORCODE><VENDORNAME>Barred Lines</VENDORNAME><Blacklisted>Y</Blacklisted>"), Doc("<VENDORBRCD>BOM</VENDORBRCD>"), "", "", "N", "admin");
             var atBom = master.GetVendorObjectWithoutBlacklisted("BOM");
@@ -79,6 +99,12 @@ namespace JalleRel.Tests
             Assert.DoesNotContain(atBom, v => v.VENDORCODE == barred);
             Assert.DoesNotContain(master.GetVendorObjectWithoutBlacklisted("HQTR"), v => v.VENDORCODE == vendor);
             Assert.Equal("AAAPL1234C", master.GetVendorDoc(vendor).Single().DocumentNo);
+            Assert.Equal("27AAAPL1234C1Z9", master.GetGstNovendorcode("V", vendor).Single().GSTNo);
+            Assert.Equal("MH", master.GetStateWiseGSTDetails("V", vendor).Rows[0]["StateCode"]);
+            Assert.Equal(vendor, master.GetVendorByState(vendor, "MH").Rows[0]["VENDORCODE"]);
+            Assert.Empty(master.GetVendorByState(vendor, "KA").Rows);
+            Assert.Equal(new[] { "CGST", "SGST" }, master.GetGSTTypeFromStateandVendor("27", vendor).Select(g => g.CodeId));
+            Assert.Equal("IGST", master.GetGSTTypeFromStateandVendor("07", vendor).Single().CodeId);
         }
 
         [Fact]
@@ -148,6 +174,8 @@ namespace JalleRel.Tests
             Assert.Equal("Rotate tyres", task.TASKDESC);
             Assert.Equal("Y", task.ACTIVE_FLAG);
             Assert.Equal(type, task.TASKTYPDesc);
+            Assert.Equal("Rotate tyres", master.GetTaskListObject().Single(t => t.TASKTYPDesc == type).TASKDESC);
+            Assert.Contains(master.GetTaskTypeList(), t => t.TaskType == type);
         }
 
         [Fact]
@@ -158,6 +186,9 @@ namespace JalleRel.Tests
             Assert.Equal(120.5m, master.GetSparePartObject("", "", id).Single().Selling_Price);
             Assert.Equal("Done", Done(master.AddEditSparePartDet(id, "V0001", "BP-77", "Bosch", 99m, "5", "A")));
             Assert.Equal("Bosch", master.GetSparePartDETObject(id).Single().Manufacturer);
+            var skus = master.GetWorkGroupListObject().Select(k => k.SKU_ID).ToList();
+            Assert.Contains("SKU00001", skus);
+            Assert.DoesNotContain("SKU0OP002", skus);
         }
 
         [Fact]
@@ -166,10 +197,13 @@ namespace JalleRel.Tests
             string t1 = Service.Key("T"), t2 = Service.Key("T");
             master.AddEditVehicleTypeMaster(Doc("<Type_Code>" + t1 + "</Type_Code><Type_Name>EICHER 14FT</Type_Name>"), "N", "2024");
             master.AddEditVehicleTypeMaster(Doc("<Type_Code>" + t2 + "</Type_Code><Type_Name>EICHER 17FT</Type_Name>"), "N", "2024");
+            Assert.Contains(master.GetVehiclaDetforSmTask(0), t => t.TYPE_CODE == t1);
             int id = Convert.ToInt32(master.AddEditSMTask(new Lannedor_Fleet_SM_Task_Hdr { VEH_TYPE_CODEValue = t1 + "," + t2, Entry_By = "admin" }, "Add").Rows[0]["SMTask_Id"]);
             Assert.Equal("Done", Done(master.AddEditSMTaskDet("1", "Engine oil change", "1", "KM", 90, 10000, 7, 500, "Y", "admin", id, 1, 2)));
             Assert.Equal("EICHER 14FT,EICHER 17FT", master.GetSmTaskList().Single(s => s.SMTask_Id == id).VEH_TYPE_NAME);
             Assert.Equal(10000m, master.GetSmTaskDet(id).Single().SERVICE_INTERVALS_KMS);
+            Assert.DoesNotContain(master.GetVehiclaDetforSmTask(0), t => t.TYPE_CODE == t1);
+            Assert.Equal(new[] { t1, t2 }.OrderBy(c => c, StringComparer.Ordinal), master.GetVehiclaDetforSmTask(id).Select(t => t.TYPE_CODE).Where(c => c == t1 || c == t2));
         }
 
         [Fact]
@@ -182,6 +216,10 @@ namespace JalleRel.Tests
             Assert.Equal("INT", amount.JS_TYPE);
             Assert.Equal(5000m, amount.LOC_APPROVE_AMT);
             Assert.Equal(7500m, amount.LOC_APPROVE_AMT_BANK);
+            Assert.Equal("Done", master.AddEditJobsheetApprovedAmountMatrixMaster(amount.ID, "admin", "E1001", user).Rows[0]["TranXaction"]);
+            var matrix = master.GetJobsheetApprovedAmountMatrixObject().Single(m => m.Approved_Id == amount.ID);
+            Assert.Equal("admin", matrix.Approver_UserId);
+            Assert.Equal("REGION", matrix.CODEDESC);
             Assert.Equal("Done", Done(master.AddEditMailSettingMaster("smtp.example.test", "fleet@example.test", "ops@example.test", user)));
             Assert.Equal("smtp.example.test", master.GetMailSettingObject().Single().SMTP_Server);
         }
@@ -202,6 +240,8 @@ namespace JalleRel.Tests
             Assert.Equal("Done", Done(master.InsertSetOpeningBalnace(Rows("<Acccode>4001</Acccode><Brcd>" + branch + "</Brcd><OpenDebit>250</OpenDebit>"))));
             Assert.Equal(250m, master.OpeningBalanceCriteria("DEL", "EXPENSE", "All", branch + "-Pune").Single(a => a.Acccode == "4001").OpenDebit);
             Assert.Equal(0m, master.OpeningBalanceCriteria("DEL", "EXPENSE", "4001", "BOM-Mumbai").Single().OpenDebit);
+            Assert.Contains(master.GetsetopnigBalancecategory("EXPENSE").Rows.Cast<DataRow>(), r => (string)r["Acccode"] == "4001");
+            Assert.Contains(master.GetsetopnigBalance().Rows.Cast<DataRow>(), r => "DEL-DELHI".Equals(r["LocName"]));
         }
 
         [Fact]
@@ -232,9 +272,21 @@ namespace JalleRel.Tests
         }
 
         [Fact]
-        public void OnlyActiveServicesAreListedByName()
+        public void ServicesUsersAndModulesAreListedForMapping()
         {
             Assert.Equal(new[] { "EXPRESS", "SURFACE" }, master.GetServiceList().Select(s => s.ServiceName));
+            Assert.Equal(new[] { "S01", "S03" }, master.GetServiceListForUserModule().Select(s => s.ServiceCode).OrderBy(c => c));
+            Assert.Equal("ADMINISTRATOR", master.GetUserListForUserModule().Single(u => u.UserId == "admin").Name);
+            Assert.Equal(new[] { "M1", "M2" }, master.GetModuleList().Select(m => m.ModuleCode));
+            Assert.Equal("DEL", master.GetCustLocationList().Single(m => m.CUSTCD == "C0001").LocCode);
+            Assert.Contains(master.GetServiceLocationList(), m => m.ServiceCode == "S03" && m.LocCode == "BOM");
+            Assert.Contains(master.GetUserServiceList(), m => m.UserId == "admin" && m.ServiceCode == "S01");
+            Assert.Contains(master.GetUserModuleList(), m => m.UserId == "admin" && m.ModuleCode == "M1");
+            string type = Service.Key("M");
+            master.AddMappingService(type, "S03", "C0001", "ACME TRADERS", "admin", "");
+            Assert.Equal("S03", master.GetCustServiceList().Single(m => m.MapType == type).ServiceCode);
+            Assert.Equal(new[] { "S03" }, master.GetMappingServiceList(type, "1").Select(m => m.ServiceCode));
+            Assert.Equal(new[] { "S01" }, master.GetMappingServiceList(type, "0").Select(m => m.ServiceCode));
         }
 
         [Fact]
@@ -244,6 +296,16 @@ namespace JalleRel.Tests
             Assert.True(master.InsertLoadingUnLoadingVendorTypeMapping(Rows("<Loadingtype>L</Loadingtype><DocumentType>THC</DocumentType><VendorType>HAMALI</VendorType>"), branch));
             Assert.Equal("HAMALI", master.GetLoadingUnLoadingVendorTypeMappingList("L", branch, "THC").Single().VendorType);
             Assert.Empty(master.GetLoadingUnLoadingVendorTypeMappingList("U", branch, "THC"));
+            // the loading charge of a PRS as its arrival gave it
+            var op = Service.Soap<IOperationService>("OperationService");
+            string docket = Service.Key("D");
+            op.SubmitPRQ("<root><Docket><DOCKNO>" + docket + "</DOCKNO><DOCKDT>2024-08-10</DOCKDT><PARTY_CODE>C0001</PARTY_CODE><DESTCD>BOM</DESTCD><PKGSNO>1</PKGSNO></Docket></root>", "2024-2025", "admin", "C001", "DEL", "Q");
+            string prs = (string)op.ChallanEntry("<root><HDR><VEHNO>MH01AB1234</VEHNO></HDR></root>", "<root><r><DOCKNO>" + docket + "</DOCKNO></r></root>", "", "DEL", "2024-2025", "PRS", "C001", false).Rows[0]["DocNo"];
+            op.UpdatePRSArrival("<root/>", new PRSArrivalsViewModel { PAVM = new PRSArrivalsDetailViewModel { PDCNO = prs, UnloadBy = "V", RateType = "W", Rate = 2, LoadingCharge = 400, MaxLimit = 500, ArrivalDT = DateTime.Today } }, "admin");
+            var filter = new LoadingUnloadingDataChange { FromDate = DateTime.Today, ToDate = DateTime.Today, Branch = "DEL", Type = "PRS", DocumentNo = prs };
+            Assert.Equal(400m, master.GetLoadingUnloadingDataList(filter).Single().LoadingCharge);
+            filter.Type = "DRS";
+            Assert.Empty(master.GetLoadingUnloadingDataList(filter));
         }
 
         [Fact]
@@ -252,6 +314,9 @@ namespace JalleRel.Tests
             string vendor = Service.Key("V");
             Assert.True(master.InsertVendorEmployeeMapping(Rows("<VendorCode>" + vendor + "</VendorCode><UserId>admin</UserId>"), "admin"));
             Assert.Equal("admin", master.GetVendorEmployeeMappingList().Single(m => m.VendorCode == vendor).UserId);
+            Assert.Equal("RAVI KUMAR", master.GetEmployeeForMapping("POD", "DEL").Single().CUSTNM);
+            Assert.Empty(master.GetEmployeeForMapping("POD", "BOM"));
+            Assert.Equal(1, Convert.ToInt32(master.CustomerEmployeeMappingSubmit(Service.Key("C"), Rows("<CUSTCD>PODUSER</CUSTCD>"), "admin", "S").Rows[0]["Mapped"]));
         }
 
         [Fact]
@@ -275,6 +340,10 @@ namespace JalleRel.Tests
             Assert.Equal(12.5m, master.GETPDCAttachedVendorDetails(pdc.Id).Single().Rate);
             Assert.DoesNotContain(master.GetPDCAttachedvendorDetails(), v => v.BRCD == contractLoc);
             Assert.Contains(master.GetContractualdvendorDetails(), v => v.BRCD == contractLoc);
+            Assert.Equal("SPEED CARRIERS", master.GetPDCAttachedvendorDetailsDatetable().Single(v => v.BRCD == pdcLoc).VendorName);
+            Assert.DoesNotContain(master.GetContractualdvendorDetailsDatatables(), v => v.BRCD == pdcLoc);
+            Assert.Contains(master.GetContractualdvendorDetailsDatatables(), v => v.BRCD == contractLoc);
+            Assert.Equal("R0201:DEL-BOM", master.GetRoutemodewiseDetails("2").Single().RUTNM);
         }
 
         [Fact]
@@ -285,6 +354,16 @@ namespace JalleRel.Tests
             Assert.Equal("Done", Done(master.InsertCustomerSeries(Rows("<BookCode>BK0001</BookCode><CustomerCode>" + cust + "</CustomerCode>"), "admin", "DEL", "C001")));
             Assert.Equal(cust, master.GetSeriasList("BK0001", "N", "", "", "DEL", "admin", "C001").Single().CustomerCode);
             Assert.Equal(cust + ":Orbit Retail", master.Getdktseriescriteriasubcustomer("5000001", "BK0001").Single().CustCode);
+            Assert.Contains(master.GetMappedCustomerForSeries("DEL", "admin"), c => c.CUSTCD == cust);
+            Assert.Equal("BK0001", master.Getdktseriessubcustomer(cust).Single().BookCode);
+            // a sub-customer of the customer gets a book of the customer
+            string sub = Service.Key("C");
+            master.AddEditCustomerMaster(Doc("<CUSTCD>" + sub + "</CUSTCD><CUSTNM>Orbit Kiosk</CUSTNM>"), "", "", "admin");
+            Assert.Equal("Done", Done(master.AddEditMappincust(Rows("<SubCustCode>" + sub + "</SubCustCode>"), "DEL", cust, "admin")));
+            Assert.Equal(sub + ":Orbit Kiosk", master.GeMappingCustList(cust).Rows[0]["SubCustCode"]);
+            Assert.Equal("Done", Done(master.AddEditdktseriessubcustomer(Rows("<BookCode>BK0001</BookCode><CustomerCode>" + sub + "</CustomerCode>"), "DEL", cust, "admin")));
+            Assert.Equal(new[] { cust, sub }, master.Getdktseriescriteriasubcustomer("", "BK0001").Select(c => c.CustomerCode));
+            Assert.NotEqual("Done", Done(master.AddEditdktseriessubcustomer(Rows("<BookCode>BK0002</BookCode><CustomerCode>" + sub + "</CustomerCode>"), "DEL", cust, "admin")));
         }
 
         [Fact]
@@ -304,6 +383,9 @@ namespace JalleRel.Tests
         {
             Assert.Equal("Done", Done(master.PRQ_BRCD_Chnage_Submit("BOM", "PRQ/DEL/0001", "admin")));
             Assert.Equal("BOM", master.GETPRQBRCDList("PRQ/DEL/0001").Single().BRCD);
+            Assert.Equal("Done", master.Check_DocketNo_GCView("DKTBA1"));
+            Assert.StartsWith("Invalid Docket No.", master.Check_DocketNo_GCView("DKTOC3"));
+            Assert.StartsWith("Invalid Docket No.", master.Check_DocketNo_GCView(Service.Key("D")));
         }
 
         [Fact]
@@ -328,6 +410,11 @@ namespace JalleRel.Tests
             Assert.DoesNotContain(master.GetSharedFeelingDetails(), f => f.FeelingId == feeling.FeelingId);
             Assert.True(master.ShareFeeling(feeling.FeelingId, "admin"));
             Assert.Contains(master.GetSharedFeelingDetails(), f => f.FeelingId == feeling.FeelingId);
+            master.InsertFeeling(Doc("<UserId>" + user + "</UserId><Feeling>Long shift</Feeling>"), "N", user);
+            long other = master.GetFeelingDetails(user).Single(f => f.Feeling == "Long shift").FeelingId;
+            Assert.True(master.ShareRejectFeeling(Doc("<FeelingId>" + other + "</FeelingId><Status>3</Status>"), "N", "admin"));
+            Assert.DoesNotContain(master.GetPendingFeelingDetails(), f => f.FeelingId == other);
+            Assert.DoesNotContain(master.GetSharedFeelingDetails(), f => f.FeelingId == other);
             Assert.True(master.AddEditNewsAndBulletinDetails(Doc("<NewsId>0</NewsId><Title>" + title + "</Title><Description>Depot opens</Description>"), "admin"));
             Assert.Equal("Depot opens", master.GetNewsAndBulletinDetails().Single(n => n.Title == title).Description);
         }

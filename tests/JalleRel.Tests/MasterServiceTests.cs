@@ -22,6 +22,12 @@ namespace JalleRel.Tests
             Assert.Empty(master.CheckValidUserforLogin("admin", "DEL", "2024-2025", "NOCO").Tables[0].Rows);
             Assert.Contains(master.GetWorkingLocationsNewPortal("DEL", "HQTR", "admin"), l => l.Location == "BOM : MUMBAI");
             Assert.Empty(master.GetWorkingLocationsNewPortal("DEL", "HQTR", "nobody"));
+            Assert.Equal("E", master.GetLoginUserType("", "admin"));
+            Assert.Equal("0-0", master.CheckUserPasswordExpired("nobody"));
+            Assert.Equal("DEMO LOGISTICS", master.GetCompanyMappedToEmployee("admin").Single().CompanyName);
+            Assert.Contains(master.GetComapanyDetails(), c => c.CompanyCode == "C002");
+            int year = DateTime.Today.AddMonths(-3).Year;
+            Assert.Equal(year + "-" + (year + 1), master.GetFinacialYearDetails().Single(y => y.CurrentFinYear == "Y").FinYear);
         }
 
         [Fact]
@@ -37,11 +43,16 @@ namespace JalleRel.Tests
         [Fact]
         public void UserIsSavedAndListed()
         {
-            string user = Service.Key("U");
-            Assert.Equal("Done", master.InsertUser(Doc("<UserId>" + user + "</UserId><Name>Asha Rao</Name><BranchCode>BOM</BranchCode><CompanyCode>C001</CompanyCode>"), "N", "<ArrayOfEducation />").Rows[0][0]);
+            string user = Service.Key("U"), type = Service.Key("T");
+            Assert.Equal("Done", master.InsertUser(Doc("<UserId>" + user + "</UserId><Name>Asha Rao</Name><User_Type>" + type + "</User_Type><BranchCode>BOM</BranchCode><CompanyCode>C001</CompanyCode>"), "N", "<ArrayOfEducation />").Rows[0][0]);
             var saved = master.GetUserDetailsForUserMasterList(user).Single();
             Assert.Equal("Asha Rao", saved.Name);
             Assert.Equal("MUMBAI", saved.BrachName);
+            Assert.Equal("MUMBAI", master.GetUserDetailsforUserProfile().Single(u => u.UserId == user).BrachName);
+            Assert.Equal(user, master.GetManagerFromDesignationandLocation(type, "BOM").Single().UserId);
+            Assert.Empty(master.GetManagerFromDesignationandLocation(type, "DEL"));
+            Assert.Equal(type, master.GetLoginUserType("", user));
+            Assert.Equal("0-90", master.CheckUserPasswordExpired(user));
         }
 
         [Fact]
@@ -53,6 +64,11 @@ namespace JalleRel.Tests
                 Assert.Equal("Done", master.AddEditGeneralMaster(Doc("<CodeType>PKGS</CodeType><CodeId>" + code + "</CodeId><CodeDesc>" + desc + "</CodeDesc>"), "A", "2024-2025").Rows[0]["TranXaction"]);
                 Assert.Equal(desc, master.GetGeneralMasterObject().Single(g => g.CodeId == code).CodeDesc);
             }
+            Assert.NotEqual("0", master.CheckDuplicateGeneralMaster("PKGS", "WOODEN CRATE"));
+            Assert.Equal("0", master.CheckDuplicateGeneralMaster("PKGS", code));
+            Assert.Contains(master.GetCodetypesMasterList(), t => t.HeaderCode == "PKGS");
+            Assert.Equal("Wooden crate", master.GetColumnSplitMasterObject("PKGS").Single(g => g.CodeId == code).CodeDesc);
+            Assert.Contains(master.GetGeneralMasterHRCHY(), h => h.CodeDesc == "REGION");
         }
 
         [Fact]
@@ -87,6 +103,22 @@ namespace JalleRel.Tests
             Assert.Equal("Done", master.AddEditStateMaster(Doc("<StateCode>" + state + "</StateCode><StateName>Goa</StateName>"), "<ArrayOfDoc><Doc><DocumentName>Permit</DocumentName></Doc><Doc><DocumentName>Way bill</DocumentName></Doc></ArrayOfDoc>").Rows[0]["TranXaction"]);
             Assert.Equal("Goa", master.GetStateMasterObject().Single(s => s.StateCode == state).StateName);
             Assert.Equal(new[] { "Permit", "Way bill" }, master.GetStateMasterDocumentObject().Where(d => d.StateCode == state).Select(d => d.DocumentName));
+            // a location's state is its cities' state
+            string city = Service.Key("City "), loc = Service.Key("L");
+            master.AddEditCityMaster(Doc("<CityCode>0</CityCode><CityName>" + city + "</CityName><StateCode>" + state + "</StateCode>"));
+            master.InsertLocation(Doc("<LocCode>" + loc + "</LocCode><LocName>PANAJI</LocName>"), "N", "admin");
+            master.AddEditCityLocationMapping("<ArrayOfRow><Row><City>" + city + "</City><LocCode>" + loc + "</LocCode></Row></ArrayOfRow>", "N", "2024");
+            Assert.Contains(master.GetCityMasterObjectCoLoader(), m => m.City == city && m.LocCode == loc);
+            Assert.Equal(new[] { state }, master.GetStateListFromGSTType("3", loc).Select(s => s.StateCode));
+            Assert.Contains(master.GetStateListFromGSTType("1", ""), s => s.StateCode == state);
+            Assert.Equal(loc, master.GetLocationListFromState(state, "PAN").Single().LocCode);
+            Assert.Equal(loc, master.GetLocationListByState(state, loc).Rows[0]["LocCode"]);
+            Assert.Empty(master.GetLocationListByState("KA", loc).Rows);
+            // the ITC states are those with an ITC set-up (MH)
+            master.AddEditStateMaster(Doc("<StateCode>MH</StateCode><StateName>Maharashtra</StateName>"), "<ArrayOfDoc />");
+            var itc = master.GetITCStateListFromGSTType("1", "").Select(s => s.StateCode).ToList();
+            Assert.Contains("MH", itc);
+            Assert.DoesNotContain(state, itc);
         }
 
         [Fact]
@@ -101,9 +133,16 @@ namespace JalleRel.Tests
         [Fact]
         public void LocationIsSavedAndListed()
         {
-            string loc = Service.Key("L");
-            Assert.True(master.InsertLocation(Doc("<LocCode>" + loc + "</LocCode><LocName>PUNE</LocName>"), "N", "admin"));
+            string ro = Service.Key("R"), loc = Service.Key("L");
+            Assert.True(master.InsertLocation(Doc("<LocCode>" + ro + "</LocCode><LocName>WEST REGION</LocName><Loc_Level>2</Loc_Level>"), "N", "admin"));
+            Assert.True(master.InsertLocation(Doc("<LocCode>" + loc + "</LocCode><LocName>PUNE</LocName><Report_Loc>" + ro + "</Report_Loc><Loc_Level>3</Loc_Level>"), "N", "admin"));
             Assert.Equal("PUNE", master.GetLocationDetails().Single(l => l.LocCode == loc).LocName);
+            Assert.Equal(new[] { loc + " : PUNE" }, master.GetRegionList(ro, "3").Select(l => l.LocName));
+            Assert.Equal(new[] { loc, ro }, master.GetWorkingLocations("DEL", ro).Select(l => l.LocCode));
+            Assert.Contains(master.GetLocCodeLocationDetails(), l => l.LocName == loc + " : PUNE");
+            Assert.Equal(new[] { "HQTR", loc }, master.GetDestinationLocationsWithHQTR(loc).Select(l => l.LocCode));
+            master.AddEditDeliveryZone(Doc("<Zoneid>0</Zoneid><ZoneName>Kothrud</ZoneName><Location>" + loc + "</Location>"), "N", "2024");
+            Assert.Equal("PUNE", master.GetLocationAsPerZoneDetails().Single(l => l.LocCode == loc).LocName);
         }
 
         [Fact]
@@ -113,6 +152,7 @@ namespace JalleRel.Tests
             master.GetPincodeMasterObject();
             Assert.Equal("Done", master.AddEditPincodeMaster(Doc("<pincode>" + pin + "</pincode><statecode>KA</statecode><cityname>Mysuru</cityname><Area>Gokulam</Area>")).Rows[0]["TranXaction"]);
             Assert.Equal("Gokulam", master.GetPincodeMasterObject().Single(p => p.pincode == pin).Area);
+            Assert.Equal("Gokulam", master.VW_GetPincodeWithArea().Single(p => p.pincode == pin).Area);
         }
 
         [Fact]
@@ -122,6 +162,7 @@ namespace JalleRel.Tests
             master.GetCustomerGroupMasterObject();
             Assert.Equal("Done", master.AddEditCustomerGroupMaster(Doc("<GRPCD>" + group + "</GRPCD><GRPNM>Retail</GRPNM>")).Rows[0]["TranXaction"]);
             Assert.Equal("Retail", master.GetCustomerGroupMasterObject().Single(g => g.GRPCD == group).GRPNM);
+            Assert.Equal("Done", master.AddCustomerGroupBusinessTypeMapping("<ArrayOfRow><Row><GRPCD>" + group + "</GRPCD><BusinessType>B2B</BusinessType></Row></ArrayOfRow>").Rows[0]["TranXaction"]);
         }
 
         [Fact]
