@@ -1692,7 +1692,7 @@ namespace JalleRel
         public DataTable AddOctroiBill(string BillType, string  OctroiBill, string Finyear)
         {
             DataTable dtn = new DataTable();
-            DataTable dt = new DataTable();
+            DataTable dt = new DataTable("Table");
             string query;
             string query1 = "";
             if (BillType == "1")

@@ -133,6 +133,16 @@ sealed partial class Session
         // MasterService: the scalar function fc_VehicleModel(codes) gives the names of the vehicle types in the comma-separated codes
         (new Regex(@"\bfc_VehicleModel\s*\(\s*(\w+)\s*\)", RegexOptions.IgnoreCase),
             "(SELECT group_concat(Type_Name, ',') FROM lannedor_Vehicle_Type WHERE ',' || $1 || ',' LIKE '%,' || Type_Code || ',%')"),
+        // OperationService: CONVERT(VARCHAR, GETDATE(), 103) as today's dd/mm/yyyy; CONVERT(VARCHAR, col, 108) as hh:mm:ss
+        (new Regex(@"\bCONVERT\s*\(\s*N?VARCHAR\s*(?:\(\s*\d+\s*\))?\s*,\s*datetime\('now','localtime'\)\s*,\s*103\s*\)", RegexOptions.IgnoreCase), "strftime('%d/%m/%Y','now','localtime')"),
+        (new Regex(@"\bCONVERT\s*\(\s*N?VARCHAR\s*(?:\(\s*\d+\s*\))?\s*,\s*([\w.]+)\s*,\s*108\s*\)", RegexOptions.IgnoreCase), "strftime('%H:%M:%S',$1)"),
+        // OperationService: CONVERT(varchar|datetime, col, 106) compared with CONVERT(datetime|varchar, 'date', 106) (the literal ends
+        // the code run) compares the dates: date(col) op date('date'); the run after the literal starts with the style
+        (new Regex(@"(?:\(strftime\('%d',([\w.]+)\)\|\|' '\|\|substr\('JanFebMarAprMayJunJulAugSepOctNovDec',strftime\('%m',\1\)\*3-2,3\)\|\|' '\|\|strftime\('%Y',\1\)\)|\bCONVERT\s*\(\s*datetime\s*,\s*([\w.]+)\s*,\s*106\s*\))\s*(<=|>=|=|<|>|\bbetween\b)\s*CONVERT\s*\(\s*(?:datetime|N?VARCHAR)\s*,\s*$", RegexOptions.IgnoreCase), "date($1$2) $3 date("),
+        (new Regex(@"^\s*,\s*106\s*\)(\s+and\s+)CONVERT\s*\(\s*datetime\s*,\s*$", RegexOptions.IgnoreCase), ")$1date("),
+        (new Regex(@"^\s*,\s*106\s*\)", RegexOptions.IgnoreCase), ")"),
+        // OperationService: CONVERT(NUMERIC(p), col) rounds to a whole number
+        (new Regex(@"\bCONVERT\s*\(\s*NUMERIC\s*\(\s*\d+\s*\)\s*,\s*([\w.]+)\s*\)", RegexOptions.IgnoreCase), "CAST(ROUND($1) AS INTEGER)"),
     };
 
     // A 'dd MMM yyyy' literal is a date to SQL Server: it becomes the stored form 'yyyy-MM-dd 00:00:00'.

@@ -6028,8 +6028,8 @@ GO
 
 CREATE PROCEDURE USP_GetAcccodeForITC @BillNo
 AS
-SELECT s.Acccode FROM OBLELIN_ITC_CustomerBill b JOIN OBLELIN_ITC_Setup s ON s.StateCode = b.StateCode AND s.Status = 'OPEN' AND s.Acccode IS NOT NULL
-WHERE b.BILLNO = @BillNo ORDER BY s.rowid DESC LIMIT 1;
+SELECT (SELECT s.Acccode FROM OBLELIN_ITC_CustomerBill b JOIN OBLELIN_ITC_Setup s ON s.StateCode = b.StateCode AND s.Status = 'OPEN' AND s.Acccode IS NOT NULL
+WHERE b.BILLNO = @BillNo ORDER BY s.rowid DESC LIMIT 1) AS Acccode;
 GO
 
 CREATE PROCEDURE usp_OBLELIN_ITC_NOTE_Insert @Mst, @GST
@@ -6039,7 +6039,8 @@ SELECT 'ITCN' || printf('%06d', (SELECT COUNT(*) + 1 FROM OBLELIN_ITC_Note)), CO
     (SELECT s.Acccode FROM OBLELIN_ITC_Setup s WHERE s.StateCode = b.StateCode AND s.Status = 'OPEN' AND s.Acccode IS NOT NULL ORDER BY s.rowid DESC LIMIT 1),
     COALESCE(0 + NULLIF(xml_value(@Mst, '//Amount'), ''), b.BillAmt), COALESCE(0 + NULLIF(xml_value(@GST, '//GSTAmt'), ''), b.GSTAmt)
 FROM OBLELIN_ITC_CustomerBill b WHERE b.BILLNO = xml_value(@Mst, '//BillNo');
-SELECT ITCNoteNo, Acccode FROM OBLELIN_ITC_Note WHERE BillNo = xml_value(@Mst, '//BillNo') ORDER BY rowid DESC LIMIT 1;
+SELECT CASE WHEN changes() > 0 THEN n.ITCNoteNo ELSE 'Bill ' || IFNULL(xml_value(@Mst, '//BillNo'), '') || ' is not an ITC bill' END AS ITCNoteNo, CASE WHEN changes() > 0 THEN n.Acccode END AS Acccode
+FROM (SELECT 1) LEFT JOIN (SELECT ITCNoteNo, Acccode FROM OBLELIN_ITC_Note ORDER BY rowid DESC LIMIT 1) n;
 GO
 
 -- Look-ups: tracking report name of a type; the app tokens' date brought to today (nothing checks a token's age); tablets
@@ -6063,6 +6064,648 @@ WHERE a.activeflag = 'Y' AND IFNULL(a.EmpCode, '') <> '' AND date(a.ENTRYON) <= 
     AND (IFNULL(@BrachCode, '') IN ('', 'All') OR a.loccode = @BrachCode) AND (IFNULL(@assetCode, '') = '' OR a.assetcd = @assetCode)
     AND (IFNULL(@EmpCode, '') = '' OR a.EmpCode = @EmpCode)
 ORDER BY a.allotcd;
+GO
+
+-- Jobs 1-14 and the look-ups of every job (issue 21). Same conventions as part 1.
+-- DRS update: DRSs of a branch with dockets still to update (by number list, else by date); a DRS's dockets with their
+-- delivery state (vw_DRS_Summary) and its delivered ones; delivery reasons (DLYPRC); whether a docket takes a single update.
+CREATE PROCEDURE usp_drs_for_updation @BaseLocationCode, @DateFrom, @DateTo, @DRSNoList
+AS
+SELECT h.PDCNO AS DRSNo, h.PDCDT AS DRSDate, h.vehno, COUNT(*) AS Dockets
+FROM lannedor_PDCHDR h JOIN vw_dockets_for_drs_updation_New v ON v.dlypdcno = h.PDCNO
+WHERE h.PDCBR = @BaseLocationCode AND (CASE WHEN IFNULL(@DRSNoList, '') = '' THEN date(h.PDCDT) BETWEEN date(@DateFrom) AND date(@DateTo)
+    ELSE ',' || @DRSNoList || ',' LIKE '%,' || h.PDCNO || ',%' END)
+GROUP BY h.PDCNO ORDER BY h.PDCNO;
+GO
+
+CREATE PROCEDURE usp_DRS_Summary @DRSNo
+AS
+SELECT * FROM vw_DRS_Summary WHERE DRSNo = @DRSNo ORDER BY DOCKNO;
+GO
+
+CREATE PROCEDURE OBLELIN_DRS_DeliveryList @DRSNo
+AS
+SELECT * FROM vw_DRS_Summary WHERE DRSNo = @DRSNo AND Delivered = 'Y' ORDER BY DOCKNO;
+GO
+
+CREATE PROCEDURE usp_Get_DeliveryReasons
+AS
+SELECT CodeType, CodeId, CodeDesc FROM Lannedor_Master_General WHERE CodeType = 'DLYPRC' AND StatusCode = 'Y' ORDER BY CodeId;
+GO
+
+CREATE PROCEDURE usp_DeliveryReasons
+AS
+SELECT CodeId, CodeDesc FROM Lannedor_Master_General WHERE CodeType = 'DLYPRC' AND StatusCode = 'Y' ORDER BY CodeId;
+GO
+
+CREATE PROCEDURE USP_CheckDocketForSingleCNoteUpdateDRS @dockno
+AS
+SELECT CASE WHEN d.DOCKNO IS NULL THEN 'Docket does not exist' WHEN s.Delivered = 'Y' THEN 'Docket is already delivered'
+    WHEN s.DRS IS NULL THEN 'Docket is not on a DRS' ELSE 'Done' END AS Status
+FROM (SELECT @dockno AS k) k LEFT JOIN lannedor_master_docket d ON d.DOCKNO = k.k LEFT JOIN LANNEDOR_TRANS_DOCKET_STATUS s ON s.DOCKNO = d.DOCKNO AND s.DOCKSF = d.DOCKSF;
+GO
+
+-- Incoming THC: its header; the dockets of a THC arrived at a branch still to be taken into stock.
+CREATE PROCEDURE Get_Incoming_THC_details @THCNO
+AS
+SELECT THCNO, THCDT, THCBR, TOBH_CODE, routecd, vehno, VendorCode, Sealno_out, Openkm, DEPT_DT, ARRV_DT FROM lannedor_THC_SUMMARY WHERE THCNO = @THCNO;
+GO
+
+CREATE PROCEDURE usp_StockUpdateList @THCNO, @BRCD
+AS
+SELECT t.THCNO, s.MF AS TCNO, d.DOCKNO, d.DOCKSF, d.ORGNCD, d.DESTCD, d.PKGSNO, d.ACTUWT
+FROM LANNEDOR_TRANS_DOCKET_STATUS s JOIN lannedor_THC_SUMMARY t ON t.THCNO = s.THC JOIN lannedor_master_docket d ON d.DOCKNO = s.DOCKNO AND d.DOCKSF = s.DOCKSF
+WHERE t.THCNO = @THCNO AND t.ArrivedAt = @BRCD AND s.Curr_loc <> @BRCD ORDER BY d.DOCKNO;
+GO
+
+-- Outgoing THC: a THC of the branch with its manifests' totals; its manifests.
+CREATE PROCEDURE usp_THC_For_Departure_Summary @THCNO, @baseloction
+AS
+SELECT t.THCNO, t.THCDT, t.TOBH_CODE, t.routecd, t.vehno, COUNT(DISTINCT m.TCNO) AS Manifests, COUNT(s.DOCKNO) AS Dockets, IFNULL(SUM(d.PKGSNO), 0) AS PKGSNO, IFNULL(SUM(d.ACTUWT), 0) AS ACTUWT
+FROM lannedor_THC_SUMMARY t LEFT JOIN lannedor_TCHDR m ON m.THCNO = t.THCNO LEFT JOIN LANNEDOR_TRANS_DOCKET_STATUS s ON s.MF = m.TCNO
+LEFT JOIN lannedor_master_docket d ON d.DOCKNO = s.DOCKNO AND d.DOCKSF = s.DOCKSF
+WHERE t.THCNO = @THCNO AND t.THCBR = @baseloction GROUP BY t.THCNO;
+GO
+
+CREATE PROCEDURE usp_MF_For_OutgoingTHC_NewPortal @THCNO
+AS
+SELECT m.TCNO, m.TCDT, m.TCBR, m.TOBH_CODE, COUNT(s.DOCKNO) AS Dockets, IFNULL(SUM(d.PKGSNO), 0) AS PKGSNO, IFNULL(SUM(d.ACTUWT), 0) AS ACTUWT
+FROM lannedor_TCHDR m LEFT JOIN LANNEDOR_TRANS_DOCKET_STATUS s ON s.MF = m.TCNO LEFT JOIN lannedor_master_docket d ON d.DOCKNO = s.DOCKNO AND d.DOCKSF = s.DOCKSF
+WHERE m.THCNO = @THCNO AND m.TCTYPE = 'MF' GROUP BY m.TCNO ORDER BY m.TCNO;
+GO
+
+-- Challan look-ups. Vendor types are general master codes VENDTY; a vendor serves its branch (VENDORBRCD, lannedor_VENDOR_det) or all
+-- when it names none; routes start at the branch (first stop) and have a mode (RUTMOD); open trip sheets; vehicles with their
+-- type, FTL type and vendor.
+CREATE PROCEDURE usp_Vendor_Types @RouteMode
+AS
+SELECT CodeId, CodeDesc FROM Lannedor_Master_General WHERE CodeType = 'VENDTY' AND StatusCode = 'Y' ORDER BY CodeId;
+GO
+
+CREATE PROCEDURE usp_Vendors @VendorType, @Location, @Username, @documentType
+AS
+SELECT VENDORCODE AS VendorCode, VENDORNAME AS VendorName FROM lannedor_VENDOR_HDR v
+WHERE Vendor_Type = @VendorType AND IFNULL(ActiveFlag, 'Y') = 'Y' AND (IFNULL(VENDORBRCD, '') IN ('', @Location)
+    OR EXISTS (SELECT 1 FROM lannedor_VENDOR_det t WHERE t.VENDORCODE = v.VENDORCODE AND ',' || t.VENDORBRCD || ',' LIKE '%,' || @Location || ',%'))
+ORDER BY VENDORNAME;
+GO
+
+CREATE PROCEDURE USP_GetVendorsForChallanFromRouteVendType @VendType, @Location, @RouteMode, @RouteName, @THCType
+AS
+SELECT DISTINCT v.VENDORCODE AS VendorCode, v.VENDORNAME AS VendorName FROM lannedor_VENDOR_HDR v
+JOIN Lannedor_Vendor_Contract_RouteBased c ON c.VendorCode = v.VENDORCODE AND (IFNULL(@RouteName, '') = '' OR c.RouteCode = @RouteName)
+WHERE v.Vendor_Type = @VendType AND IFNULL(v.ActiveFlag, 'Y') = 'Y' AND IFNULL(v.VENDORBRCD, '') IN ('', @Location) ORDER BY v.VENDORNAME;
+GO
+
+CREATE PROCEDURE usp_Vendor_Vehicles @Vendor, @VendorType
+AS
+SELECT VEH_INTERNAL_NO, VEHNO, Current_KM_Read, ACTIVEFLAG FROM lannedor_VEHICLE_HDR
+WHERE VENDORCODE = @Vendor AND (IFNULL(@VendorType, '') = '' OR Vendor_Type = @VendorType) AND ACTIVEFLAG = 'Y' ORDER BY VEHNO;
+GO
+
+CREATE PROCEDURE usp_RouteNames_For_New_THC_ver2 @Location, @RouteType, @IsEmpty
+AS
+SELECT r.RUTCD, r.RUTNM FROM lannedor_rutmas r
+WHERE (SELECT LocCode FROM lannedor_ruttran t WHERE t.RUTCD = r.RUTCD ORDER BY SrNo LIMIT 1) = @Location AND (IFNULL(@RouteType, '') = '' OR r.RUTMOD = @RouteType)
+ORDER BY r.RUTCD;
+GO
+
+CREATE PROCEDURE usp_TripSheetListForTHC @VehicleNo
+AS
+SELECT VSlipNo, VSlipDt, VehicleNo, Driver1, TripSheet_StartLoc, TripSheet_EndLoc FROM LANNEDOR_FLEET_VEHICLE_ISSUE
+WHERE VehicleNo = @VehicleNo AND Status = 'Open' ORDER BY VSlipNo;
+GO
+
+CREATE PROCEDURE usp_Vehicle_Types @VehicleNo
+AS
+SELECT t.Type_Code AS TYPE_CODE, t.Type_Name AS TYPE_NAME FROM lannedor_VEHICLE_HDR v JOIN lannedor_Vehicle_Type t ON t.Type_Code = v.Vehicle_Type WHERE v.VEHNO = @VehicleNo;
+GO
+
+-- a vehicle's type, or the types of the vendor's vehicles, or every active type
+CREATE PROCEDURE usp_Vehicle_TypesForChallanFromRouteVendType @VehicleNo, @Location, @RouteMode, @RouteName, @vendor_type, @VendorCode, @THCType
+AS
+SELECT Type_Code AS TYPE_CODE, Type_Name AS TYPE_NAME FROM lannedor_Vehicle_Type
+WHERE ActiveFlag = 'Y' AND (IFNULL(@VehicleNo, '') = '' OR Type_Code IN (SELECT Vehicle_Type FROM lannedor_VEHICLE_HDR WHERE VEHNO = @VehicleNo))
+    AND (IFNULL(@VendorCode, '') = '' OR Type_Code IN (SELECT Vehicle_Type FROM lannedor_VEHICLE_HDR WHERE VENDORCODE = @VendorCode))
+ORDER BY Type_Code;
+GO
+
+CREATE PROCEDURE usp_FTL_Types @VehicleNo
+AS
+SELECT f.ftltype, f.maxcapacity FROM lannedor_master_ftlcapacity f
+WHERE IFNULL(@VehicleNo, '') = '' OR f.ftltype IN (SELECT ftltype FROM lannedor_VEHICLE_HDR WHERE VEHNO = @VehicleNo) ORDER BY f.maxcapacity;
+GO
+
+CREATE PROCEDURE usp_Vehicles_NewPortal @VehicleNo
+AS
+SELECT * FROM vw_Vehicles WHERE VEHNO = @VehicleNo;
+GO
+
+CREATE PROCEDURE Usp_Get_Start_KM_For_Vehicle @VehicleNo
+AS
+SELECT VEHNO, Current_KM_Read FROM vw_Vehicles WHERE VEHNO = @VehicleNo;
+GO
+
+CREATE PROCEDURE usp_TS_DriverInfo_NewPortal @TripsheetNo
+AS
+SELECT d.Driver_Id, d.Driver_Name, d.License_No, d.Valdity_dt, d.Mobileno FROM LANNEDOR_FLEET_VEHICLE_ISSUE t JOIN LANNEDOR_FLEET_DRIVERMST d ON d.Driver_Id = t.Driver1
+WHERE t.VSlipNo = @TripsheetNo;
+GO
+
+-- Whom a PRS/DRS is allotted to: the branch's vendors (V), drivers (D) or staff.
+CREATE PROCEDURE usp_AllotToList_For_PRS @Location, @BookedByType, @Username
+AS
+SELECT CodeId, CodeDesc FROM (
+    SELECT VENDORCODE AS CodeId, VENDORNAME AS CodeDesc FROM lannedor_VENDOR_HDR WHERE @BookedByType = 'V' AND VENDORBRCD = @Location AND IFNULL(ActiveFlag, 'Y') = 'Y'
+    UNION ALL SELECT CAST(Driver_Id AS TEXT), Driver_Name FROM LANNEDOR_FLEET_DRIVERMST WHERE @BookedByType = 'D' AND Driver_Location = @Location AND ActiveFlag = 'Y'
+    UNION ALL SELECT UserId, Name FROM LanneDor_Master_Users WHERE @BookedByType NOT IN ('V', 'D') AND BranchCode = @Location)
+ORDER BY CodeDesc;
+GO
+
+-- Manifests not yet on a THC made at a stop of the route for a later stop of it.
+CREATE PROCEDURE usp_MF_Available_For_New_THC @Route, @IsBCProcess
+AS
+SELECT m.TCNO, m.TCDT, m.TCBR, m.TOBH_CODE, COUNT(s.DOCKNO) AS Dockets, IFNULL(SUM(d.PKGSNO), 0) AS PKGSNO, IFNULL(SUM(d.ACTUWT), 0) AS ACTUWT
+FROM lannedor_TCHDR m JOIN lannedor_ruttran a ON a.RUTCD = @Route AND a.LocCode = m.TCBR JOIN lannedor_ruttran b ON b.RUTCD = @Route AND b.LocCode = m.TOBH_CODE AND b.SrNo > a.SrNo
+LEFT JOIN LANNEDOR_TRANS_DOCKET_STATUS s ON s.MF = m.TCNO LEFT JOIN lannedor_master_docket d ON d.DOCKNO = s.DOCKNO AND d.DOCKSF = s.DOCKSF
+WHERE m.TCTYPE = 'MF' AND m.THCNO IS NULL GROUP BY m.TCNO ORDER BY m.TCNO;
+GO
+
+-- Challan charge heads of a type (GE: THC charges); a THC's finance figures for its charge edit.
+CREATE PROCEDURE LannedorNet_CLList_Of_FinDet @ChargeType
+AS
+SELECT chargecode, chargename, chargetype, basedon, basecode, activeflag, operator AS operator1 FROM lannedor_master_charge
+WHERE chargetype = @ChargeType AND activeflag = 'Y' ORDER BY chargecode;
+GO
+
+CREATE PROCEDURE LannedorNet_THC_ChargeDET_Edit @Type, @THCNo
+AS
+SELECT THCNO, pcamt, ADVAMT, IFNULL(BALAMT, pcamt - IFNULL(ADVAMT, 0)) AS BALAMT, fincmplbr, balamtbrcd, FinStatus, routecd, CONTTYP, vehno
+FROM lannedor_THC_SUMMARY WHERE THCNO = @THCNo;
+GO
+
+-- The route's schedule: its stops with their times, departures at or after @DatTime.
+CREATE PROCEDURE LanneDorNet_GetScheduledRouteForRouteCode @RouteCode, @DatDay, @DatTime
+AS
+SELECT h.ScheduleId, h.RUTCD, d.LocCode, d.ArrivalTime, d.DepartureTime FROM Lannedor_Route_Schedule_Hdr h JOIN Lannedor_Route_Schedule_Det d ON d.ScheduleId = h.ScheduleId
+WHERE h.RUTCD = @RouteCode AND h.ScheduleId IN (SELECT ScheduleId FROM Lannedor_Route_Schedule_Det WHERE DepartureTime >= IFNULL(NULLIF(@DatTime, ''), '00:00'))
+ORDER BY h.ScheduleId, d.DepartureTime IS NULL, d.DepartureTime;
+GO
+
+-- The vendor's contract rate: route-based (route, mode, FTL type) or co-loader (from city, to city).
+CREATE PROCEDURE usp_Get_Vendor_Contract_Charge_Detail @VendorCode, @p2, @p3, @p4, @RouteMode, @RouteCode, @FTL_Type, @Vehicle, @THCType, @From_City, @To_City
+AS
+SELECT CONTRACTCD, VendorCode, 'ROUTE' AS Basis, Rate_Type, Chg_Rate, Min_Charge, Max_Charge FROM Lannedor_Vendor_Contract_RouteBased
+WHERE VendorCode = @VendorCode AND RouteCode = @RouteCode AND (IFNULL(@RouteMode, '') = '' OR TransMode = @RouteMode) AND (IFNULL(@FTL_Type, '') = '' OR FTL_Type = @FTL_Type)
+UNION ALL
+SELECT CONTRACTCD, VendorCode, 'CITY', Rate_Type, Chg_Rate, Min_Charge, Max_Charge FROM Lannedor_Vendor_Contract_CoLoader
+WHERE VendorCode = @VendorCode AND FROM_CITY = @From_City AND TO_CITY = @To_City;
+GO
+
+-- A docket's ODA charge of ODA type @Type (1-3) at its party's contract rate for its mode: per kg charged (W), per package (P) or flat.
+CREATE PROCEDURE USP_Get_DocketNo_ODA_Charges @Dockno, @Type
+AS
+SELECT d.DOCKNO, k.contractid AS ContractID, o.ODAType, o.ratetype, o.rate, CASE o.ratetype WHEN 'W' THEN o.rate * d.CHRGWT WHEN 'P' THEN o.rate * d.PKGSNO ELSE o.rate END AS ODACharge
+FROM lannedor_master_docket d JOIN lannedor_custcontract_charge k ON k.Custcode = d.PARTY_CODE
+JOIN OBLELIN_ODA_CHARGES_RATE o ON o.contractid = k.contractid AND o.trans_type = d.TRN_MOD AND o.ODAType = 'ODA' || @Type
+WHERE d.DOCKNO = @Dockno;
+GO
+
+-- Docket booking. Destinations (HQTR is offered only by the _With_HQTR variant); step 1: the booking branch; step 2 (XML PARTY_CODE,
+-- TRN_MOD): the party and its contract for the mode; a docket's charges as rows, the quotation's charge heads of a mode.
+CREATE PROCEDURE USP_Get_GCDestination @Prefix
+AS
+SELECT LocCode, LocName FROM lannedor_location
+WHERE ActiveFlag = 'Y' AND LocCode <> 'HQTR' AND (LocCode LIKE IFNULL(@Prefix, '') || '%' OR LocName LIKE IFNULL(@Prefix, '') || '%') ORDER BY LocCode;
+GO
+
+CREATE PROCEDURE USP_GET_DOCKET_STEP1_DETAILS_MVC @Location
+AS
+SELECT LocCode, LocName, loccity, IFNULL(cutoff_yn, 'N') AS cutoff_yn, datetime('now', 'localtime') AS DOCKDT FROM lannedor_location WHERE LocCode = @Location;
+GO
+
+CREATE PROCEDURE USP_GET_DOCKET_STEP2_DETAILS_MVC @strXML
+AS
+SELECT c.CUSTCD AS PARTY_CODE, c.CUSTNM, k.contractid AS ContractID, k.rate_type, k.service_type, IFNULL(s.gstpaidby, 'T') AS gstpaidby
+FROM (SELECT xml_value(@strXML, '//PARTY_CODE') AS p, xml_value(@strXML, '//TRN_MOD') AS m) x
+JOIN lannedor_CUSTHDR c ON c.CUSTCD = x.p
+LEFT JOIN lannedor_custcontract_charge k ON k.Custcode = x.p AND ',' || k.trans_type || ',' LIKE '%,' || IFNULL(x.m, '') || ',%'
+LEFT JOIN lannedor_custcontract_servicecharges s ON s.contractid = k.contractid AND s.trans_type = x.m;
+GO
+
+CREATE PROCEDURE USP_GetDKT_Charge_Unpivot @Dockno
+AS
+SELECT 'FREIGHT' AS chargecode, 'FREIGHT' AS chargename, FREIGHT AS ChargeAmount FROM lannedor_master_docket_charges WHERE DOCKNO = @Dockno
+UNION ALL SELECT 'SCHG11', 'FOV', FOV FROM lannedor_master_docket_charges WHERE DOCKNO = @Dockno
+UNION ALL SELECT 'SVCTAX', 'SERVICE TAX', SVCTAX FROM lannedor_master_docket_charges WHERE DOCKNO = @Dockno
+UNION ALL SELECT 'KKCESS', 'KRISHI KALYAN CESS', KKCess FROM lannedor_master_docket_charges WHERE DOCKNO = @Dockno
+UNION ALL SELECT 'DKTTOT', 'DOCKET TOTAL', DKTTOT FROM lannedor_master_docket_charges WHERE DOCKNO = @Dockno;
+GO
+
+-- docket charge heads in use; those based on a transport mode (basedon TRN) only for that mode
+CREATE PROCEDURE USP_GetDKT_Charge_FOR_QUOTATION @TransportType
+AS
+SELECT chargecode, MIN(chargename) AS chargename, 0 AS ChargeAmount FROM lannedor_master_charge
+WHERE chargetype = 'DKT' AND activeflag = 'Y' AND (basedon <> 'TRN' OR basecode = @TransportType) GROUP BY chargecode ORDER BY chargecode;
+GO
+
+-- Booking checks: the party's outstanding (pending bills) with this docket against its credit limit (none: no limit); docket number
+-- (CodeId 1: usable; else CodeDesc says why: booked, void, not in a DKT series allotted to the branch or to its staff); a number in a
+-- DCR series must be used in series; a customer's own series.
+CREATE PROCEDURE USP_CheckCustomerForDocketEntry @LocationCode, @CustomerCode, @DKTTotal
+AS
+SELECT c.CUSTCD, IFNULL(c.CreditLimit, 0) AS CreditLimit, IFNULL(o.amt, 0) AS Outstanding,
+    CASE WHEN IFNULL(c.CreditLimit, 0) > 0 AND IFNULL(o.amt, 0) + @DKTTotal > c.CreditLimit THEN 'N' ELSE 'Y' END AS Allowed
+FROM lannedor_CUSTHDR c LEFT JOIN (SELECT PTMSCD, SUM(PENDAMT) AS amt FROM lannedor_BILLMST GROUP BY PTMSCD) o ON o.PTMSCD = c.CUSTCD
+WHERE c.CUSTCD = @CustomerCode;
+GO
+
+CREATE PROCEDURE USP_CheckDocketNo_NewPortal @dockno, @loccode, @Username, @type
+AS
+SELECT CASE WHEN m IS NULL THEN '1' ELSE '0' END AS CodeId, IFNULL(m, 'Valid') AS CodeDesc FROM (SELECT CASE
+    WHEN EXISTS (SELECT 1 FROM lannedor_master_docket WHERE DOCKNO = @dockno) THEN 'Docket is already booked'
+    WHEN EXISTS (SELECT 1 FROM lannedor_document_void WHERE doc_type = 'DKT' AND docno = @dockno AND activeflag = 'Y') THEN 'Docket is void'
+    WHEN NOT EXISTS (SELECT 1 FROM vw_DCR_Register r WHERE r.DOC_TYPE = 'DKT' AND @dockno BETWEEN r.DOC_SR_FROM AND r.DOC_SR_TO AND length(@dockno) = length(r.DOC_SR_FROM)
+        AND (r.Alloted_To = @loccode OR r.Alloted_To IN (SELECT UserId FROM LanneDor_Master_Users WHERE BranchCode = @loccode)))
+    THEN 'Docket is not in a series allotted to ' || @loccode END AS m);
+GO
+
+CREATE PROCEDURE SP_FORCED_SERIAL @dockno
+AS
+SELECT EXISTS (SELECT 1 FROM vw_DCR_Register WHERE DOC_TYPE = 'DKT' AND @dockno BETWEEN DOC_SR_FROM AND DOC_SR_TO AND length(@dockno) = length(DOC_SR_FROM)) AS Forced;
+GO
+
+CREATE PROCEDURE USP_CheckCustomerDocketNo @dockno, @Username
+AS
+SELECT CASE WHEN EXISTS (SELECT 1 FROM lannedor_master_docket WHERE DOCKNO = @dockno) THEN 'Docket is already booked'
+    WHEN EXISTS (SELECT 1 FROM OBLELIN_Docket_CustSeries_HDR WHERE CustomerCode = @Username AND @dockno BETWEEN SrFrom AND SrTo AND length(@dockno) = length(SrFrom))
+    THEN 'Done' ELSE 'Docket is not in a series of ' || @Username END AS Status;
+GO
+
+-- Rating: ODA charge and days of a contract for a city (its nearest ODA pincode's distance and the charged weight in the contract's
+-- ODA matrix, at least the minimum); a pincode's ODA state; the general ODA rate by distance and weight; the contract's standard
+-- (other) charges for the XML's ContractID, ORGNCD, DESTCD; its handling charges for the packages and weight (capped at MaxAmount).
+CREATE PROCEDURE USP_GET_ODA_CHARGE @contractid, @cityname, @chargedweight, @noofpkgs, @odacharge, @trdays
+AS
+SELECT IFNULL(max(IFNULL(dh.MIN_ODACHRG, 0), IFNULL(CASE substr(sh.slab_code, -1) WHEN '1' THEN c.Slab1 WHEN '2' THEN c.Slab2 WHEN '3' THEN c.Slab3
+    WHEN '4' THEN c.Slab4 WHEN '5' THEN c.Slab5 WHEN '6' THEN c.Slab6 END, 0)) * (c.ESS_code IS NOT NULL), 0) AS odacharge, CAST(IFNULL(c.trdays, 0) AS INT) AS trdays
+FROM (SELECT MIN(KM_From_Location) AS km FROM lannedor_pincode_master WHERE cityname = @cityname AND ODA_YN = 'Y') k
+LEFT JOIN LANNEDOR_CUSTCONTRACT_ODAMATRIX_DISTHDR dh ON dh.contractid = @contractid AND k.km BETWEEN dh.ess_from AND dh.ess_to
+LEFT JOIN LANNEDOR_CUSTCONTRACT_ODAMATRIX_SLABHDR sh ON sh.contractid = @contractid AND 0 + @chargedweight BETWEEN sh.slab_from AND sh.slab_to
+LEFT JOIN LANNEDOR_CUSTCONTRACT_ODAMATRIX_CHARGE c ON c.contractid = @contractid AND c.ESS_code = dh.ess_code;
+GO
+
+CREATE PROCEDURE USP_Pincode_Checked_ODA @PinCode
+AS
+SELECT pincode, cityname, statecode, Area, IFNULL(ODA_YN, 'N') AS ODA_YN, IFNULL(KM_From_Location, 0) AS KM_From_Location FROM lannedor_pincode_master WHERE pincode = @PinCode;
+GO
+
+CREATE PROCEDURE Usp_GetODAMatrixCharge @KM_From_Location, @CHRGWT
+AS
+SELECT KM_From, KM_To, RateType, Rate, CASE RateType WHEN 'W' THEN Rate * @CHRGWT ELSE Rate END AS ODACharge FROM OBLELIN_ODA_Matrix_Rate
+WHERE 0 + @KM_From_Location BETWEEN KM_From AND KM_To AND 0 + @CHRGWT BETWEEN Wt_From AND Wt_To;
+GO
+
+CREATE PROCEDURE USP_GET_STD_CHARGES @strXMLCharges
+AS
+SELECT o.chargecode, (SELECT MIN(chargename) FROM lannedor_master_charge m WHERE m.chargecode = o.chargecode) AS chargename, o.rate
+FROM lannedor_custcontract_othercharges o
+WHERE o.contractid = xml_value(@strXMLCharges, '//ContractID') AND IFNULL(o.fromloc, '') IN ('', 'ALL', xml_value(@strXMLCharges, '//ORGNCD'))
+    AND IFNULL(o.toloc, '') IN ('', 'ALL', xml_value(@strXMLCharges, '//DESTCD'))
+ORDER BY o.chargecode;
+GO
+
+CREATE PROCEDURE USP_GET_SPECIAL_HANDLING_CHARGE @PKGS, @ACTUWT, @ContractID
+AS
+SELECT ContractId, Type, LoadingBy, RateType, Rate, min(CASE RateType WHEN 'W' THEN Rate * @ACTUWT WHEN 'P' THEN Rate * @PKGS ELSE Rate END, IFNULL(NULLIF(MaxAmount, 0), 1e18)) AS Charge
+FROM OBLELIN_HandlingCharge_Contarct WHERE ContractId = @ContractID ORDER BY Id;
+GO
+
+-- redelivery of a docket: the contract's redelivery charge (UCHG04) per kg of the weight
+CREATE PROCEDURE USP_GET_REDELIVERY_CHARGES @dockno, @ContractId, @ACTUWT
+AS
+SELECT @dockno AS CodeId, o.chargecode, m.chargename, m.chargetype, CAST(o.rate * @ACTUWT AS TEXT) AS CodeDesc
+FROM lannedor_custcontract_othercharges o JOIN lannedor_master_charge m ON m.chargecode = o.chargecode
+WHERE o.contractid = @ContractId AND o.chargecode = 'UCHG04';
+GO
+
+CREATE PROCEDURE Usp_GetEwayBillDetails @EwayBill
+AS
+SELECT * FROM OBLELIN_EWayBill_Details WHERE EWayBillNo = @EwayBill;
+GO
+
+-- Co-loader charge of a vendor's contract for the cities and mode: per kg (W) of @Amt or flat, within its minimum and maximum.
+CREATE PROCEDURE GetCoLoaderCharges @VendorCode, @TransMode, @FromCity, @ToCity, @Amt
+AS
+SELECT CONTRACTCD, Rate_Type, Chg_Rate, Min_Charge, Max_Charge,
+    max(IFNULL(Min_Charge, 0), min(CASE Rate_Type WHEN 'W' THEN Chg_Rate * @Amt ELSE Chg_Rate END, IFNULL(NULLIF(Max_Charge, 0), 1e18))) AS Charge
+FROM Lannedor_Vendor_Contract_CoLoader WHERE VendorCode = @VendorCode AND TransMode = @TransMode AND FROM_CITY = @FromCity AND TO_CITY = @ToCity;
+GO
+
+-- Origin and destination states (their cities') and the party's GST number in the origin state.
+CREATE PROCEDURE USP_GetOrigineStateCode_docket @Paybase, @ORGNCD, @PartyCode, @DestCD, @UserName, @Location
+AS
+SELECT @ORGNCD AS ORGNCD, o.StateCode AS OriginStateCode, @DestCD AS DESTCD, d.StateCode AS DestStateCode,
+    (SELECT GSTNo FROM OblelinCustomerGSTDetails g WHERE g.CustCode = @PartyCode AND g.StateCode = o.StateCode) AS PartyGSTNo
+FROM (SELECT 1) x
+LEFT JOIN lannedor_citymaster o ON o.CityName = (SELECT loccity FROM lannedor_location WHERE LocCode = @ORGNCD)
+LEFT JOIN lannedor_citymaster d ON d.CityName = (SELECT loccity FROM lannedor_location WHERE LocCode = @DestCD);
+GO
+
+-- PRS/DRS rates of a branch: the maximum loading charge for the vehicle type and document type, with the branch's attached
+-- vendors' per-kg slabs.
+CREATE PROCEDURE USP_GetPDCRatePerGram @BranchCode, @VehicleType, @UserName, @PDCType
+AS
+SELECT m.MaxLimit, v.VendorCode, v.RateType, r.FromKg, r.ToKg, r.Rate FROM OBLELIN_PRSDRS_MaxLimit m
+LEFT JOIN PDC_attached_vendor_master v ON v.BRCD = m.BRCD LEFT JOIN CYGNYS_PDC_Attached_Vendor_Kg_Rate r ON r.Id = v.Id
+WHERE m.BRCD = @BranchCode AND m.PDCType = @PDCType AND m.Type_Code = @VehicleType ORDER BY v.VendorCode, r.FromKg;
+GO
+
+-- Carton box numbers of dockets (/*/*[i]: DOCKNO, BoxNo).
+CREATE PROCEDURE usp_CartoonBoxNO_Insert @EntryBy, @xml
+AS
+INSERT INTO OBLELIN_CartoonBox_Det (DOCKNO, BoxNo, EntryBy, EntryDate)
+SELECT xml_value(@xml, '/*/*[' || x.i || ']/DOCKNO'), xml_value(@xml, '/*/*[' || x.i || ']/BoxNo'), @EntryBy, datetime('now', 'localtime')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@xml, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@xml, '/*/*') AND IFNULL(xml_value(@xml, '/*/*[' || x.i || ']/BoxNo'), '') <> '';
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'No box number given' END AS TranXaction;
+GO
+
+-- Docket entry (in-process, under the caller's transaction): the master XML's fields (//FIELD), its charges (//FREIGHT, //FOV,
+-- //SubTotal, //SVCTAX, //DKTTOT), invoices and package bar codes (/*/*[i]); strXMLOutPut tells the docket number and whether it
+-- was booked. A re-booking books the new docket of its //sourcedockno, which is marked rebooked.
+CREATE PROCEDURE USP_DOCKET_ENTRY_NewPortal @strXMLdocketMasterEntry, @strXMLdocketChargesEntry, @strXMLdocketDocumentEntry, @strXMLdocketInvoiceEntry, @strXMLBCSerialEntry, @finyear4d, @strXMLOutPut
+AS
+INSERT INTO lannedor_master_docket (DOCKNO, DOCKDT, PARTY_CODE, PAYBAS, ORGNCD, DESTCD, TRN_MOD, PKGSNO, ACTUWT, CHRGWT, CSGNCD, CSGNNM, CSGNADDR, CSGECD, CSGENM, csgeaddr,
+    cdeldt, fincmplbr, stax_paidby, codamt, EWayBillNo, bacode, doctype, service_class, ftl_types, pickup_dely, businesstype, insuyn, company_code, sourcedockno, Entryby, EntryDate)
+SELECT d, COALESCE(datetime(NULLIF(xml_value(m, '//DOCKDT'), '')), datetime('now', 'localtime')), xml_value(m, '//PARTY_CODE'), xml_value(m, '//PAYBAS'), xml_value(m, '//ORGNCD'),
+    xml_value(m, '//DESTCD'), xml_value(m, '//TRN_MOD'), NULLIF(xml_value(m, '//PKGSNO'), ''), NULLIF(xml_value(m, '//ACTUWT'), ''), NULLIF(xml_value(m, '//CHRGWT'), ''),
+    xml_value(m, '//CSGNCD'), xml_value(m, '//CSGNNM'), xml_value(m, '//CSGNADDR'), xml_value(m, '//CSGECD'), xml_value(m, '//CSGENM'), xml_value(m, '//CSGEADDR'),
+    datetime(NULLIF(xml_value(m, '//CDELDT'), '')), COALESCE(NULLIF(xml_value(m, '//fincmplbr'), ''), xml_value(m, '//ORGNCD')), xml_value(m, '//stax_paidby'),
+    IFNULL(NULLIF(xml_value(m, '//codamt'), ''), 0), xml_value(m, '//EWayBillNo'), xml_value(m, '//bacode'), xml_value(m, '//DOCTYP'), xml_value(m, '//Service_Class'),
+    xml_value(m, '//ftltype'), xml_value(m, '//Pickup_Dely'), xml_value(m, '//businesstype'), xml_value(m, '//risktype'), xml_value(m, '//company_code'),
+    NULLIF(xml_value(m, '//sourcedockno'), ''), xml_value(m, '//Entryby'), datetime('now', 'localtime')
+FROM (SELECT @strXMLdocketMasterEntry AS m, xml_value(@strXMLdocketMasterEntry, '//DOCKNO') AS d) k
+WHERE IFNULL(d, '') <> '' AND NOT EXISTS (SELECT 1 FROM lannedor_master_docket WHERE DOCKNO = k.d);
+SELECT '<root><DOCKNO>' || xml_value(@strXMLdocketMasterEntry, '//DOCKNO') || '</DOCKNO><TranXaction>' || CASE WHEN changes() > 0 THEN 'Done' ELSE 'Docket is already booked' END
+    || '</TranXaction></root>' AS strXMLOutPut;
+INSERT INTO lannedor_master_docket_charges (DOCKNO, FREIGHT, FOV, SubTotal, SVCTAX, KKCessRate, KKCess, DKTTOT)
+SELECT xml_value(@strXMLdocketMasterEntry, '//DOCKNO'), IFNULL(NULLIF(xml_value(c, '//FREIGHT'), ''), 0), IFNULL(NULLIF(xml_value(c, '//FOV'), ''), 0), IFNULL(NULLIF(xml_value(c, '//SubTotal'), ''), 0),
+    IFNULL(NULLIF(xml_value(c, '//SVCTAX'), ''), 0), IFNULL(NULLIF(xml_value(c, '//KKCessRate'), ''), 0), IFNULL(NULLIF(xml_value(c, '//KKCess'), ''), 0), IFNULL(NULLIF(xml_value(c, '//DKTTOT'), ''), 0)
+FROM (SELECT @strXMLdocketChargesEntry AS c) WHERE NOT EXISTS (SELECT 1 FROM lannedor_master_docket_charges WHERE DOCKNO = xml_value(@strXMLdocketMasterEntry, '//DOCKNO'));
+INSERT OR IGNORE INTO LANNEDOR_TRANS_DOCKET_STATUS (DOCKNO, Curr_loc, Op_Status) SELECT DOCKNO, ORGNCD, 'Booked' FROM lannedor_master_docket WHERE DOCKNO = xml_value(@strXMLdocketMasterEntry, '//DOCKNO');
+UPDATE LANNEDOR_TRANS_DOCKET_STATUS SET Op_Status = 'Rebooked' WHERE DOCKNO = (SELECT sourcedockno FROM lannedor_master_docket WHERE DOCKNO = xml_value(@strXMLdocketMasterEntry, '//DOCKNO'));
+INSERT INTO lannedor_master_docket_invoice (dockno, srno, invno, invdt, declval, pkgsno, actuwt, vol_l, vol_b, vol_h, tot_cft, Part_No)
+SELECT xml_value(@strXMLdocketMasterEntry, '//DOCKNO'), x.i, xml_value(v, p || 'INVNO'), datetime(NULLIF(xml_value(v, p || 'INVDT'), '')), NULLIF(xml_value(v, p || 'DECLVAL'), ''),
+    NULLIF(xml_value(v, p || 'PKGSNO'), ''), NULLIF(xml_value(v, p || 'ACTUWT'), ''), NULLIF(xml_value(v, p || 'VOL_L'), ''), NULLIF(xml_value(v, p || 'VOL_B'), ''),
+    NULLIF(xml_value(v, p || 'VOL_H'), ''), NULLIF(xml_value(v, p || 'vol_cft'), ''), xml_value(v, p || 'Part_No')
+FROM (SELECT @strXMLdocketInvoiceEntry AS v, '/*/*[' || i || ']/' AS p, i FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@strXMLdocketInvoiceEntry, '/*/*')) SELECT i FROM n)) x
+WHERE x.i <= xml_count(v, '/*/*') AND NOT EXISTS (SELECT 1 FROM lannedor_master_docket_invoice WHERE dockno = xml_value(@strXMLdocketMasterEntry, '//DOCKNO'));
+INSERT INTO lannedor_docket_barcode (DockNo, BCSerialNo, PkgSrNo, ORGNCD)
+SELECT xml_value(@strXMLdocketMasterEntry, '//DOCKNO'), xml_value(@strXMLBCSerialEntry, '/*/*[' || x.i || ']/BCSerialNo'), x.i, xml_value(@strXMLdocketMasterEntry, '//ORGNCD')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@strXMLBCSerialEntry, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@strXMLBCSerialEntry, '/*/*') AND NOT EXISTS (SELECT 1 FROM lannedor_docket_barcode WHERE DockNo = xml_value(@strXMLdocketMasterEntry, '//DOCKNO'));
+GO
+
+CREATE PROCEDURE USP_ReBook_DOCKET_ENTRY_NewPortal @strXMLdocketMasterEntry, @strXMLdocketChargesEntry, @strXMLdocketDocumentEntry, @strXMLdocketInvoiceEntry, @strXMLBCSerialEntry, @finyear4d, @strXMLOutPut
+AS
+INSERT INTO lannedor_master_docket (DOCKNO, DOCKDT, PARTY_CODE, PAYBAS, ORGNCD, DESTCD, TRN_MOD, PKGSNO, ACTUWT, CHRGWT, CSGNCD, CSGNNM, CSGECD, CSGENM, fincmplbr, stax_paidby, sourcedockno, Entryby, EntryDate)
+SELECT k.d, COALESCE(datetime(NULLIF(xml_value(m, '//DOCKDT'), '')), datetime('now', 'localtime')), COALESCE(NULLIF(xml_value(m, '//PARTY_CODE'), ''), s.PARTY_CODE),
+    COALESCE(NULLIF(xml_value(m, '//PAYBAS'), ''), s.PAYBAS), t.Curr_loc, COALESCE(NULLIF(xml_value(m, '//DESTCD'), ''), s.DESTCD), s.TRN_MOD, s.PKGSNO, s.ACTUWT, s.CHRGWT,
+    s.CSGNCD, s.CSGNNM, s.CSGECD, s.CSGENM, t.Curr_loc, s.stax_paidby, s.DOCKNO, xml_value(m, '//Entryby'), datetime('now', 'localtime')
+FROM (SELECT @strXMLdocketMasterEntry AS m, xml_value(@strXMLdocketMasterEntry, '//DOCKNO') AS d) k
+JOIN lannedor_master_docket s ON s.DOCKNO = xml_value(m, '//sourcedockno') JOIN LANNEDOR_TRANS_DOCKET_STATUS t ON t.DOCKNO = s.DOCKNO AND t.DOCKSF = s.DOCKSF
+WHERE IFNULL(k.d, '') <> '' AND NOT EXISTS (SELECT 1 FROM lannedor_master_docket WHERE DOCKNO = k.d);
+SELECT '<root><DOCKNO>' || xml_value(@strXMLdocketMasterEntry, '//DOCKNO') || '</DOCKNO><TranXaction>' || CASE WHEN changes() > 0 THEN 'Done' ELSE 'Docket is already booked or its source does not exist' END
+    || '</TranXaction></root>' AS strXMLOutPut;
+INSERT INTO lannedor_master_docket_charges (DOCKNO, FREIGHT, FOV, SubTotal, SVCTAX, KKCessRate, KKCess, DKTTOT)
+SELECT xml_value(@strXMLdocketMasterEntry, '//DOCKNO'), IFNULL(NULLIF(xml_value(c, '//FREIGHT'), ''), 0), IFNULL(NULLIF(xml_value(c, '//FOV'), ''), 0), IFNULL(NULLIF(xml_value(c, '//SubTotal'), ''), 0),
+    IFNULL(NULLIF(xml_value(c, '//SVCTAX'), ''), 0), 0, 0, IFNULL(NULLIF(xml_value(c, '//DKTTOT'), ''), 0)
+FROM (SELECT @strXMLdocketChargesEntry AS c) WHERE EXISTS (SELECT 1 FROM lannedor_master_docket WHERE DOCKNO = xml_value(@strXMLdocketMasterEntry, '//DOCKNO'))
+    AND NOT EXISTS (SELECT 1 FROM lannedor_master_docket_charges WHERE DOCKNO = xml_value(@strXMLdocketMasterEntry, '//DOCKNO'));
+INSERT OR IGNORE INTO LANNEDOR_TRANS_DOCKET_STATUS (DOCKNO, Curr_loc, Op_Status) SELECT DOCKNO, ORGNCD, 'Booked' FROM lannedor_master_docket WHERE DOCKNO = xml_value(@strXMLdocketMasterEntry, '//DOCKNO');
+UPDATE LANNEDOR_TRANS_DOCKET_STATUS SET Op_Status = 'Rebooked' WHERE DOCKNO = (SELECT sourcedockno FROM lannedor_master_docket WHERE DOCKNO = xml_value(@strXMLdocketMasterEntry, '//DOCKNO'));
+GO
+
+-- A customer's e-docket (the master XML's fields, its invoices), waiting for approval; e-dockets by state (Pending, Approved,
+-- Cancelled), the approved ones to view and print.
+CREATE PROCEDURE USP_E_DOCKET_ENTRY_NewPortal @strXMLdocketMasterEntry, @strXMLdocketDocumentEntry, @strXMLdocketInvoiceEntry, @strXMLBCSerialEntry, @finyear4d
+AS
+INSERT INTO lannedor_master_docket (DOCKNO, DOCKDT, PARTY_CODE, PAYBAS, ORGNCD, DESTCD, TRN_MOD, PKGSNO, ACTUWT, CHRGWT, CSGNNM, CSGENM, IsEDocket, Entryby, EntryDate)
+SELECT d, COALESCE(datetime(NULLIF(xml_value(m, '//DOCKDT'), '')), datetime('now', 'localtime')), xml_value(m, '//PARTY_CODE'), xml_value(m, '//PAYBAS'), xml_value(m, '//ORGNCD'),
+    xml_value(m, '//DESTCD'), xml_value(m, '//TRN_MOD'), NULLIF(xml_value(m, '//PKGSNO'), ''), NULLIF(xml_value(m, '//ACTUWT'), ''), NULLIF(xml_value(m, '//CHRGWT'), ''),
+    xml_value(m, '//CSGNNM'), xml_value(m, '//CSGENM'), 1, xml_value(m, '//Entryby'), datetime('now', 'localtime')
+FROM (SELECT @strXMLdocketMasterEntry AS m, xml_value(@strXMLdocketMasterEntry, '//DOCKNO') AS d) k
+WHERE IFNULL(d, '') <> '' AND NOT EXISTS (SELECT 1 FROM lannedor_master_docket WHERE DOCKNO = k.d);
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Docket is already booked' END AS TranXaction, xml_value(@strXMLdocketMasterEntry, '//DOCKNO') AS DOCKNO;
+INSERT INTO lannedor_master_docket_invoice (dockno, srno, invno, invdt, declval, pkgsno, actuwt)
+SELECT xml_value(@strXMLdocketMasterEntry, '//DOCKNO'), x.i, xml_value(@strXMLdocketInvoiceEntry, '/*/*[' || x.i || ']/INVNO'), datetime(NULLIF(xml_value(@strXMLdocketInvoiceEntry, '/*/*[' || x.i || ']/INVDT'), '')),
+    NULLIF(xml_value(@strXMLdocketInvoiceEntry, '/*/*[' || x.i || ']/DECLVAL'), ''), NULLIF(xml_value(@strXMLdocketInvoiceEntry, '/*/*[' || x.i || ']/PKGSNO'), ''), NULLIF(xml_value(@strXMLdocketInvoiceEntry, '/*/*[' || x.i || ']/ACTUWT'), '')
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@strXMLdocketInvoiceEntry, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@strXMLdocketInvoiceEntry, '/*/*') AND NOT EXISTS (SELECT 1 FROM lannedor_master_docket_invoice WHERE dockno = xml_value(@strXMLdocketMasterEntry, '//DOCKNO'));
+GO
+
+CREATE PROCEDURE USP_GetEDocketStatusList @FromDate, @ToDate, @DOCKNO, @PARTY_CODE, @BaseLocationCode, @BaseCompanyCode
+AS
+SELECT DOCKNO, DOCKDT, PARTY_CODE, ORGNCD, DESTCD, PKGSNO, ACTUWT, CSGNNM, CSGENM,
+    CASE WHEN IsApproved = 1 THEN 'Approved' WHEN CancelReason IS NOT NULL THEN 'Cancelled' ELSE 'Pending' END AS Status, CancelReason
+FROM lannedor_master_docket
+WHERE IsEDocket = 1 AND (IFNULL(@DOCKNO, '') <> '' OR date(DOCKDT) BETWEEN date(@FromDate) AND date(@ToDate)) AND (IFNULL(@DOCKNO, '') = '' OR DOCKNO = @DOCKNO)
+    AND (IFNULL(@PARTY_CODE, '') = '' OR PARTY_CODE = @PARTY_CODE) AND (IFNULL(@BaseLocationCode, '') IN ('', 'HQTR') OR ORGNCD = @BaseLocationCode)
+ORDER BY DOCKNO;
+GO
+
+CREATE PROCEDURE USP_EDocketViewPrintList @FromDate, @ToDate, @DOCKNO
+AS
+SELECT DOCKNO, strftime('%d/%m/%Y', DOCKDT) AS DOCKDate, ORGNCD, DESTCD, CSGNNM AS Consinor, CSGENM AS Consinee, PARTY_CODE, IsApproved, CancelReason
+FROM lannedor_master_docket
+WHERE IsEDocket = 1 AND IsApproved = 1 AND date(DOCKDT) BETWEEN date(@FromDate) AND date(@ToDate) AND (IFNULL(@DOCKNO, '') = '' OR DOCKNO = @DOCKNO)
+ORDER BY DOCKNO;
+GO
+
+-- Purchasing: the vouchers a PO/WO was accounted in (its advance payments; the year table name is not used); a PO with its terms
+-- (as usp_Generate_PO_Asset_DetailsGST); approved POs with quantity still to receive and their lines; whether a tyre number of a
+-- manufacturer is taken.
+CREATE PROCEDURE Usp_Show_Doc_Accounting @PONO, @TableName
+AS
+SELECT group_concat(VoucherNo, ',') AS VoucherNo FROM lannedor_PO_AdvancePayment WHERE pocode = @PONO;
+GO
+
+CREATE PROCEDURE usp_POGenerationWithSerilaNo @Hdr, @Det, @FinYear, @terms_condition
+AS
+INSERT INTO lannedor_GENERAL_POASSET_HDR (POCode, PODate, ManualPOCode, POType, Vendorcode, Vendorname, Location, POAmount, Approved, FinYear, EntryBy, PO_advamt, terms_condition)
+SELECT k.t || k.loc || printf('%06d', (SELECT COUNT(*) + 1 FROM lannedor_GENERAL_POASSET_HDR WHERE POType = k.t AND Location = k.loc)),
+    COALESCE(datetime(NULLIF(xml_value(@Hdr, '//PODate'), '')), datetime('now', 'localtime')), xml_value(@Hdr, '//ManualPOCode'), k.t, xml_value(@Hdr, '//Vendorcode'),
+    (SELECT VENDORNAME FROM lannedor_VENDOR_HDR WHERE VENDORCODE = xml_value(@Hdr, '//Vendorcode')), k.loc,
+    (SELECT SUM(xml_value(@Det, '/*/*[' || x.i || ']/qty') * xml_value(@Det, '/*/*[' || x.i || ']/rate'))
+     FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Det, '/*/*')) SELECT i FROM n) x WHERE x.i <= xml_count(@Det, '/*/*')),
+    'N', @FinYear, xml_value(@Hdr, '//EntryBy'), 0, @terms_condition
+FROM (SELECT COALESCE(NULLIF(xml_value(@Hdr, '//POType'), ''), 'PO') AS t, xml_value(@Hdr, '//Location') AS loc) k;
+INSERT INTO lannedor_GENERAL_POASSET_det (pocode, srno, assetcd, qty, rate, total, narration, TyreMFG_Code, UnitType, WarrantyInYear, ReceivedQty)
+SELECT (SELECT POCode FROM lannedor_GENERAL_POASSET_HDR ORDER BY rowid DESC LIMIT 1), x.i, xml_value(@Det, '/*/*[' || x.i || ']/assetcd'), xml_value(@Det, '/*/*[' || x.i || ']/qty'),
+    xml_value(@Det, '/*/*[' || x.i || ']/rate'), xml_value(@Det, '/*/*[' || x.i || ']/qty') * xml_value(@Det, '/*/*[' || x.i || ']/rate'), xml_value(@Det, '/*/*[' || x.i || ']/narration'),
+    NULLIF(xml_value(@Det, '/*/*[' || x.i || ']/TyreMFG_Code'), ''), xml_value(@Det, '/*/*[' || x.i || ']/UnitType'), COALESCE(NULLIF(xml_value(@Det, '/*/*[' || x.i || ']/WarrantyInYear'), ''), 0), 0
+FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Det, '/*/*')) SELECT i FROM n) x
+WHERE x.i <= xml_count(@Det, '/*/*');
+SELECT 'Done' AS TranXaction, (SELECT POCode FROM lannedor_GENERAL_POASSET_HDR ORDER BY rowid DESC LIMIT 1) AS POCode;
+GO
+
+CREATE PROCEDURE USP_DOCUMENT_FOR_GRN_GENERATION @FromDate, @ToDate, @RegionCode, @LocationCode, @VehicleNo, @p6, @VendorCode, @MatCat, @CompanyCode, @DocType
+AS
+SELECT h.POCode, h.PODate, h.Vendorcode, h.Vendorname, h.Location, h.POAmount, SUM(d.qty - d.ReceivedQty) AS PendingQty
+FROM lannedor_GENERAL_POASSET_HDR h JOIN lannedor_GENERAL_POASSET_det d ON d.pocode = h.POCode
+WHERE h.Approved = 'Y' AND date(h.PODate) BETWEEN date(@FromDate) AND date(@ToDate) AND (IFNULL(@LocationCode, '') = '' OR h.Location = @LocationCode)
+    AND (IFNULL(@VendorCode, '') = '' OR h.Vendorcode = @VendorCode)
+    AND (IFNULL(@MatCat, '') = '' OR d.assetcd IN (SELECT SKU_ID FROM Lannedor_PO_SKU_Master WHERE MatCat_Id = @MatCat))
+GROUP BY h.POCode HAVING SUM(d.qty - d.ReceivedQty) > 0 ORDER BY h.POCode;
+GO
+
+CREATE PROCEDURE USP_GENERAL_PO_LIST_FOR_GRN_Ver1 @PONo
+AS
+SELECT d.pocode AS POCode, d.srno, d.assetcd, s.SKU_Desc AS IteamName, d.qty, d.rate, d.ReceivedQty, d.qty - d.ReceivedQty AS PendingQty
+FROM lannedor_GENERAL_POASSET_det d LEFT JOIN Lannedor_PO_SKU_Master s ON s.SKU_ID = d.assetcd WHERE d.pocode = @PONo ORDER BY d.srno;
+GO
+
+CREATE PROCEDURE USP_CheckTyreNowithManufacturer @TyreNo, @MFGID
+AS
+SELECT COUNT(*) AS TyreCount FROM LANNEDOR_FLEET_TYREMST WHERE TYRE_NO = @TyreNo AND MFG_ID = CAST(@MFGID AS INTEGER);
+GO
+
+-- Accounts look-ups: account heads by category (SECURITY DEPOSIT, TDS PAYABLE, TDS RECEIVABLE) for a branch (brcd lists it or
+-- says All); an account's cost-centre type; whether a code of a type (Customer, Vendor, Driver, Employee, Vehicle, else account)
+-- exists; codes of a type by search; the ledgers of a pay mode (its account category).
+CREATE PROCEDURE Usp_Bind_Security_deposite_ledger @Branch
+AS
+SELECT Acccode, Accdesc FROM lannedor_acctinfo
+WHERE Acccategory = 'SECURITY DEPOSIT' AND ActiveFlag = 'Y' AND (brcd LIKE 'All' OR ',' || brcd || ',' LIKE '%,' || @Branch || ',%') ORDER BY Acccode;
+GO
+
+CREATE PROCEDURE USP_Get_TDS_Details @BRCD, @UserName, @Type
+AS
+SELECT Acccode, Accdesc FROM lannedor_acctinfo
+WHERE Acccategory = CASE WHEN @Type = 'R' THEN 'TDS RECEIVABLE' ELSE 'TDS PAYABLE' END AND ActiveFlag = 'Y'
+    AND (brcd LIKE 'All' OR ',' || brcd || ',' LIKE '%,' || @BRCD || ',%') ORDER BY Acccode;
+GO
+
+CREATE PROCEDURE Usp_GetCostCodeForDrcrVoucher @AccountCode
+AS
+SELECT Acccode, Accdesc, IFNULL(CostType, '') AS CostType FROM lannedor_acctinfo WHERE Acccode = @AccountCode;
+GO
+
+CREATE PROCEDURE USP_GetAccountCodeIsValidOrNot_New_Portal @AccountCode, @CodeType
+AS
+SELECT @AccountCode AS Code, n AS Name, CASE WHEN n IS NULL THEN 'N' ELSE 'Y' END AS IsValid FROM (SELECT (SELECT n FROM (
+    SELECT CUSTCD AS c, CUSTNM AS n FROM lannedor_CUSTHDR WHERE @CodeType = 'Customer'
+    UNION ALL SELECT VENDORCODE, VENDORNAME FROM lannedor_VENDOR_HDR WHERE @CodeType = 'Vendor' AND IFNULL(ActiveFlag, 'Y') = 'Y'
+    UNION ALL SELECT CAST(Driver_Id AS TEXT), Driver_Name FROM LANNEDOR_FLEET_DRIVERMST WHERE @CodeType = 'Driver' AND ActiveFlag = 'Y'
+    UNION ALL SELECT UserId, Name FROM LanneDor_Master_Users WHERE @CodeType = 'Employee'
+    UNION ALL SELECT VEHNO, VEHNO FROM lannedor_VEHICLE_HDR WHERE @CodeType = 'Vehicle' AND ACTIVEFLAG = 'Y'
+    UNION ALL SELECT Acccode, Accdesc FROM lannedor_acctinfo WHERE @CodeType NOT IN ('Customer', 'Vendor', 'Driver', 'Employee', 'Vehicle') AND ActiveFlag = 'Y')
+  WHERE c = @AccountCode) AS n);
+GO
+
+CREATE PROCEDURE USP_GetEmployeeUserDriverVehicleList_New_Portal @Serach, @Flag, @Type
+AS
+SELECT CUSTCD, CUSTNM FROM (
+    SELECT CAST(Driver_Id AS TEXT) AS CUSTCD, Driver_Name AS CUSTNM FROM LANNEDOR_FLEET_DRIVERMST WHERE @Type = 'Driver' AND ActiveFlag = 'Y'
+    UNION ALL SELECT VENDORCODE, VENDORNAME FROM lannedor_VENDOR_HDR WHERE @Type = 'Vendor' AND IFNULL(ActiveFlag, 'Y') = 'Y'
+    UNION ALL SELECT VEHNO, VEHNO FROM lannedor_VEHICLE_HDR WHERE @Type = 'Vehicle' AND ACTIVEFLAG = 'Y'
+    UNION ALL SELECT CUSTCD, CUSTNM FROM lannedor_CUSTHDR WHERE @Type = 'Customer'
+    UNION ALL SELECT UserId, Name FROM LanneDor_Master_Users WHERE @Type NOT IN ('Driver', 'Vendor', 'Vehicle', 'Customer'))
+WHERE CUSTCD || ' ' || CUSTNM LIKE '%' || IFNULL(@Serach, '') || '%' ORDER BY CUSTNM;
+GO
+
+CREATE PROCEDURE USP_GetAccountCodeList @Serach, @Flag
+AS
+SELECT Acccode, Accdesc, Acccategory FROM lannedor_acctinfo WHERE ActiveFlag = 'Y' AND Acccode || ' ' || Accdesc LIKE '%' || IFNULL(@Serach, '') || '%' ORDER BY Accdesc;
+GO
+
+CREATE PROCEDURE USP_GetAccoutLedgerForContra @Paymode
+AS
+SELECT Acccode, Accdesc FROM lannedor_acctinfo WHERE Acccategory = upper(@Paymode) AND ActiveFlag = 'Y' ORDER BY Acccode;
+GO
+
+-- Parties by type (C customer, V vendor, D driver, E employee) and code; the customers of a branch by search.
+CREATE PROCEDURE USP_GetName @CUSTType, @CUSTCD
+AS
+SELECT CUSTCD, CUSTNM FROM (
+    SELECT CUSTCD, CUSTNM FROM lannedor_CUSTHDR WHERE @CUSTType = 'C'
+    UNION ALL SELECT VENDORCODE, VENDORNAME FROM lannedor_VENDOR_HDR WHERE @CUSTType = 'V'
+    UNION ALL SELECT CAST(Driver_Id AS TEXT), Driver_Name FROM LANNEDOR_FLEET_DRIVERMST WHERE @CUSTType = 'D'
+    UNION ALL SELECT UserId, Name FROM LanneDor_Master_Users WHERE @CUSTType = 'E')
+WHERE CUSTCD = @CUSTCD;
+GO
+
+CREATE PROCEDURE USP_GetCustomer_BranchWise_List @Serach, @Flag, @Location
+AS
+SELECT CUSTCD, CUSTNM, custcat FROM lannedor_CUSTHDR WHERE CUSTLOC = @Location AND CUSTCD || ' ' || CUSTNM LIKE '%' || IFNULL(@Serach, '') || '%' ORDER BY CUSTNM;
+GO
+
+-- Bill collection: a bill is a duplicate in a collection ('T') when nothing is left to collect on it; cheques received (register
+-- lannedor_chq_det) by number and date, with their MR and deposit; cheques issued (bank lines of vouchers).
+CREATE PROCEDURE LANNEDOR_Bill_Duplicate_Check_Collection @BILLNO
+AS
+SELECT CASE WHEN EXISTS (SELECT 1 FROM lannedor_BILLMST WHERE BillNO = @BILLNO AND IFNULL(PENDAMT, 0) <= 0) THEN 'T' ELSE 'F' END AS Duplicate;
+GO
+
+CREATE PROCEDURE USP_GetChequeDetails @Chqno, @ChqDate
+AS
+SELECT chqno, chqdt, chqamt, banknm, ptmscd, brcd, MRSNO, chq_clear, Bounced, DepoFlag FROM lannedor_chq_det WHERE chqno = @Chqno AND date(chqdt) = date(@ChqDate);
+GO
+
+CREATE PROCEDURE USP_Chq_Details @Chqno, @ChqDate
+AS
+SELECT c.Chqno, c.Chqdt, c.Chqamt AS ChqAmt, c.Banknm AS BankName, c.MRSNO, h.MRSDT, c.ptmscd AS PTMSCD, h.MRSAMT, h.PayMode, h.Cancelled, c.Bounced
+FROM lannedor_chq_det c LEFT JOIN lannedor_MRSHDR h ON h.MRSNO = c.MRSNO WHERE c.Chqno = @Chqno AND date(c.Chqdt) = date(@ChqDate);
+GO
+
+CREATE PROCEDURE USP_Chq_Deposit_Details @Chqno, @ChqDate, @TableName
+AS
+SELECT c.Chqno, c.Chqdt, c.Chqamt AS ChqAmt, c.Banknm AS BankName, c.MRSNO, c.DepoFlag, c.Depo_Voucherno, c.DepoBankCode, c.DepoDate
+FROM lannedor_chq_det c WHERE c.Chqno = @Chqno AND date(c.Chqdt) = date(@ChqDate) AND IFNULL(c.DepoFlag, 'N') = 'Y'
+    AND (c.FinYear IS NULL OR c.FinYear = substr(@TableName, 19) OR EXISTS (SELECT 1 FROM lannedor_acctrans a WHERE a.voucherno = c.Depo_Voucherno AND a.finyear = substr(@TableName, 19)));
+GO
+
+CREATE PROCEDURE USP_GET_CHEQUE_DETAILS @cheqno, @Cheqdate
+AS
+SELECT a.voucherno, a.transdate, a.acccode, i.Accdesc, a.debit, a.credit, a.Chqno, a.chqdate, a.chqcleardate, a.brcd FROM lannedor_acctrans a
+JOIN lannedor_acctinfo i ON i.Acccode = a.acccode AND i.Acccategory = 'BANK'
+WHERE a.Chqno = @cheqno AND (IFNULL(@Cheqdate, '') = '' OR date(a.chqdate) = date(@Cheqdate)) AND IFNULL(a.voucher_cancel, 'N') = 'N' ORDER BY a.srno;
+GO
+
+-- Bank reconciliation: the branches of a regional office (or the branch asked).
+CREATE PROCEDURE USP_Location_RO_Wise_BANK_Listing @Code, @branchCode
+AS
+SELECT LocCode, LocCode || ' : ' || LocName AS LocName FROM lannedor_location
+WHERE CASE WHEN IFNULL(@branchCode, '') <> '' THEN LocCode = @branchCode ELSE LocCode = @Code OR report_loc = @Code END ORDER BY LocCode;
+GO
+
+-- Voucher of a bill with GST (in-process): header Xml_Other_Details (Brcd, FinYear, VoucherDate, VoucherType Debit/Credit,
+-- PayAcccode), lines Xml_Acccode_Details (/*/*[i]: Acccode, Amount, Narration), GST lines xmlDocGSTCha (/*/*[i]: Acccode, Amount)
+-- on the same side; the pay account takes the total. Its header goes to LANNEDOR_VOUCHERTRANS_ARCH. Answers the voucher number.
+CREATE PROCEDURE usp_Generate_ManualAccountDetail_Ver4GST @Xml_Acccode_Details, @Xml_Other_Details, @xmlDocGSTCha
+AS
+INSERT INTO lannedor_acctrans (voucherno, transdate, acccode, debit, credit, brcd, finyear, Comment, voucher_cancel)
+SELECT v.no, v.dt, xml_value(s.x, '/*/*[' || n.i || ']/Acccode'), CASE WHEN v.cr THEN 0 ELSE xml_value(s.x, '/*/*[' || n.i || ']/Amount') END,
+    CASE WHEN v.cr THEN xml_value(s.x, '/*/*[' || n.i || ']/Amount') ELSE 0 END, v.b, v.f, xml_value(s.x, '/*/*[' || n.i || ']/Narration'), 'N'
+FROM (SELECT 'VR/' || b || '/' || f || '/' || printf('%05d', (SELECT COUNT(DISTINCT voucherno) + 1 FROM lannedor_acctrans WHERE brcd = b AND finyear = f AND voucherno LIKE 'VR/%')) AS no, b, f,
+        COALESCE(datetime(NULLIF(xml_value(@Xml_Other_Details, '//VoucherDate'), '')), datetime('now', 'localtime')) AS dt, xml_value(@Xml_Other_Details, '//VoucherType') = 'Credit' AS cr,
+        0 + xml_value(@Xml_Acccode_Details, 'sum(/*/*/Amount)') + IFNULL(0 + xml_value(@xmlDocGSTCha, 'sum(/*/*/Amount)'), 0) AS total
+      FROM (SELECT xml_value(@Xml_Other_Details, '//Brcd') AS b, xml_value(@Xml_Other_Details, '//FinYear') AS f)) v,
+    (SELECT @Xml_Acccode_Details AS x UNION ALL SELECT @xmlDocGSTCha) s,
+    (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < max(xml_count(@Xml_Acccode_Details, '/*/*'), IFNULL(xml_count(@xmlDocGSTCha, '/*/*'), 0))) SELECT i FROM n) n
+WHERE n.i <= xml_count(s.x, '/*/*')
+UNION ALL
+SELECT v.no, v.dt, xml_value(@Xml_Other_Details, '//PayAcccode'), CASE WHEN v.cr THEN v.total ELSE 0 END, CASE WHEN v.cr THEN 0 ELSE v.total END, v.b, v.f, NULL, 'N'
+FROM (SELECT 'VR/' || b || '/' || f || '/' || printf('%05d', (SELECT COUNT(DISTINCT voucherno) + 1 FROM lannedor_acctrans WHERE brcd = b AND finyear = f AND voucherno LIKE 'VR/%')) AS no, b, f,
+        COALESCE(datetime(NULLIF(xml_value(@Xml_Other_Details, '//VoucherDate'), '')), datetime('now', 'localtime')) AS dt, xml_value(@Xml_Other_Details, '//VoucherType') = 'Credit' AS cr,
+        0 + xml_value(@Xml_Acccode_Details, 'sum(/*/*/Amount)') + IFNULL(0 + xml_value(@xmlDocGSTCha, 'sum(/*/*/Amount)'), 0) AS total
+      FROM (SELECT xml_value(@Xml_Other_Details, '//Brcd') AS b, xml_value(@Xml_Other_Details, '//FinYear') AS f)) v
+WHERE xml_count(@Xml_Acccode_Details, '/*/*') > 0;
+INSERT INTO LANNEDOR_VOUCHERTRANS_ARCH (VOUCHERNO, VOUCHERDATE, BRCD, FINYEAR, AMOUNT)
+SELECT voucherno, transdate, brcd, finyear, SUM(debit) FROM lannedor_acctrans WHERE voucherno = (SELECT voucherno FROM lannedor_acctrans ORDER BY srno DESC LIMIT 1)
+    AND changes() > 0 GROUP BY voucherno;
+SELECT CASE WHEN changes() > 0 THEN (SELECT VOUCHERNO FROM LANNEDOR_VOUCHERTRANS_ARCH ORDER BY rowid DESC LIMIT 1) ELSE 'No voucher lines' END AS VoucherNo;
 GO
 
 -- AndroidServices e-way bill and e-invoice (J11-J15)

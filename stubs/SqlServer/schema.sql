@@ -1871,6 +1871,104 @@ INSERT INTO lannedor_assetmaster (assetcd, assetname, GRPASSTCD, UNITS, CATEGORY
 INSERT INTO lannedor_FAALLOT_DET (allotcd, assetcd, loccode, ENTRYBY, ENTRYON, activeflag, EmpCode) VALUES
     ('TABOP00001', 'FAOPTAB', 'BOM', 'admin', '2024-07-01 00:00:00', 'Y', 'EOP01'), ('TABOP00002', 'FAOPTAB', 'BOM', 'admin', '2024-09-01 00:00:00', 'Y', 'EOP02');
 
+-- Jobs 1-14 (issue 21): what the look-ups, checks and views of those jobs read.
+CREATE TABLE lannedor_location (loccity NVARCHAR(50), cutoff_yn NVARCHAR(1), report_loc NVARCHAR(10), LOC_LEVEL INT);
+UPDATE lannedor_location SET loccity = CASE LocCode WHEN 'BOM' THEN 'MUMBAI' ELSE 'DELHI' END, cutoff_yn = CASE LocCode WHEN 'DEL' THEN 'Y' ELSE 'N' END,
+    report_loc = CASE WHEN LocCode <> 'HQTR' THEN 'HQTR' END, LOC_LEVEL = CASE LocCode WHEN 'HQTR' THEN 1 ELSE 2 END;
+CREATE TABLE lannedor_master_cutofftime (loccode NVARCHAR(10), trans_type NVARCHAR(10), hours INT, minutes INT, trdays INT);
+INSERT INTO lannedor_master_cutofftime VALUES ('DEL', '2', 17, 30, 1);
+INSERT OR IGNORE INTO lannedor_Master_Airport (Airportcode, Airportname, City, activeflag) VALUES ('DEL', 'INDIRA GANDHI INTERNATIONAL', 'DELHI', 'Y');
+INSERT OR IGNORE INTO lannedor_Master_Flight_Schedule_Hdr (Flightcode, Flightnumber, Airlinecode, fromAirportcode, activeflag) VALUES ('FLOP01', 'AI-887', 'AI', 'DEL', 'Y');
+INSERT INTO lannedor_Master_Flight_Schedule_Det (Flightcode, Airportcode, dep_time) VALUES ('FLOP01', 'DEL', '06:45');
+-- Docket columns of the financial-edit view, its invoices (one seeded for the portal's e-docket), voided documents, FTL capacities.
+CREATE TABLE lannedor_master_docket (
+    bacode NVARCHAR(20), reassign_destcd NVARCHAR(10) GENERATED ALWAYS AS (DESTCD) VIRTUAL, company_code NVARCHAR(10), party_as NVARCHAR(10), stax_exmpt_yn NVARCHAR(1),
+    doctype NVARCHAR(10), insuyn NVARCHAR(5), editinfo NVARCHAR(200), service_class NVARCHAR(10), ftl_types NVARCHAR(20), pickup_dely NVARCHAR(10), from_loc NVARCHAR(50),
+    to_loc NVARCHAR(50), pkgsty NVARCHAR(10), prodcd NVARCHAR(10), spl_svc_req NVARCHAR(200), cft_yn NVARCHAR(1), cod_dod NVARCHAR(1), diplomat NVARCHAR(1),
+    localcn_yn NVARCHAR(1), loadtype NVARCHAR(10), businesstype NVARCHAR(10), dacc_yn NVARCHAR(1), permit_yn NVARCHAR(1), multipickup_yn NVARCHAR(1), industry NVARCHAR(50),
+    sourcedockno NVARCHAR(20), multidelivery_yn NVARCHAR(1), hday_appl_yn NVARCHAR(1), csgeaddr NVARCHAR(300), CSGECD NVARCHAR(20), CSGECity NVARCHAR(50),
+    CSGEPinCode NVARCHAR(10), csgemobile NVARCHAR(20), CSGNCD NVARCHAR(20), CSGNADDR NVARCHAR(300), CSGNCity NVARCHAR(50), CSGNPinCode NVARCHAR(10),
+    csgnmobile NVARCHAR(20), insupl NVARCHAR(50), insupldt DATETIME, tot_modvat DECIMAL(18,2), tot_covers NVARCHAR(20), ctr_no NVARCHAR(30), privatemark NVARCHAR(50), tpnumber NVARCHAR(30)
+);
+CREATE TABLE lannedor_master_docket_invoice (dockno NVARCHAR(20), srno INT, invno NVARCHAR(30), invdt DATETIME, declval DECIMAL(18,2), pkgsno INT, actuwt DECIMAL(18,2),
+    vol_l DECIMAL(18,2), vol_b DECIMAL(18,2), vol_h DECIMAL(18,2), tot_cft DECIMAL(18,2), Part_No NVARCHAR(30));
+INSERT INTO lannedor_master_docket_invoice VALUES ('ED000001', 1, 'INV-5521', '2024-07-31 00:00:00', 48000, 4, 80, 0, 0, 0, 0, 'P-77');
+CREATE TABLE lannedor_document_void (doc_type NVARCHAR(10), docno NVARCHAR(20), activeflag NVARCHAR(1), voiddt DATETIME);
+INSERT INTO lannedor_document_void VALUES ('DKT', '77000099', 'Y', '2024-08-01 00:00:00');
+CREATE TABLE lannedor_master_ftlcapacity (ftltype NVARCHAR(20) PRIMARY KEY, maxcapacity FLOAT);
+INSERT INTO lannedor_master_ftlcapacity VALUES ('9MT', 9000), ('16MT', 16000);
+-- Where delivery of a docket is controlled (POD update), the booking user's mobile number.
+CREATE TABLE LANNEDOR_TRANS_DOCKET_STATUS (isDelCntrlLoc NVARCHAR(1), Delivery_Control_Loc NVARCHAR(10));
+CREATE TABLE LanneDor_Master_Users (mobileno NVARCHAR(20));
+INSERT OR IGNORE INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc, StatusCode) VALUES ('DLYPRC', 'D01', 'CONSIGNEE NOT AVAILABLE', 'Y'), ('DLYPRC', 'D02', 'DOOR LOCKED', 'Y'),
+    ('VENDTY', '01', 'Market Vehicle', 'Y'), ('VENDTY', '02', 'Attached Vehicle', 'Y'), ('UNTTYP', 'NOS', 'NUMBERS', 'Y');
+-- Challan look-ups: a market vendor with a vehicle of a type and FTL type, a route with its stops, schedule, standard and vendor contract
+-- amounts, the THC charge heads (GE).
+CREATE TABLE lannedor_VEHICLE_HDR (VENDORCODE NVARCHAR(20), Vehicle_Type NVARCHAR(10), ftltype NVARCHAR(20));
+CREATE TABLE lannedor_rutmas (RUTMOD NVARCHAR(5), std_contamt DECIMAL(18,2));
+INSERT OR IGNORE INTO lannedor_Vehicle_Type (Type_Code, Type_Name, ActiveFlag) VALUES ('OP1', '32 FT MXL', 'Y'), ('OP2', '19 FT OPEN', 'Y');
+INSERT OR IGNORE INTO lannedor_VENDOR_HDR (VENDORCODE, VENDORNAME, Vendor_Type, ActiveFlag, VENDORBRCD) VALUES ('VOP02', 'OP MARKET CARRIERS', '01', 'Y', 'DEL');
+INSERT OR IGNORE INTO lannedor_VEHICLE_HDR (VEH_INTERNAL_NO, VEHNO, Vendor_Type, VENDORCODE, Vehicle_Type, ftltype, ControlBranch, Current_KM_Read, ACTIVEFLAG)
+    VALUES (8301, 'MH01OP0001', '01', 'VOP02', 'OP1', '16MT', 'DEL', 52000, 'Y');
+INSERT OR IGNORE INTO lannedor_rutmas (RUTCD, RUTNM, RUTMOD, std_contamt) VALUES ('ROP01', 'DEL-BOM SURFACE', 'S', 25000);
+INSERT INTO lannedor_ruttran (RUTCD, SrNo, LocCode) VALUES ('ROP01', 1, 'DEL'), ('ROP01', 2, 'BOM');
+INSERT INTO Lannedor_Route_Schedule_Hdr (RUTCD, EntryBy) VALUES ('ROP01', 'admin');
+INSERT INTO Lannedor_Route_Schedule_Det (ScheduleId, LocCode, ArrivalTime, DepartureTime) SELECT MAX(ScheduleId), 'DEL', NULL, '21:00' FROM Lannedor_Route_Schedule_Hdr
+    UNION ALL SELECT MAX(ScheduleId), 'BOM', '18:00', NULL FROM Lannedor_Route_Schedule_Hdr;
+INSERT INTO Lannedor_Vendor_Contract_RouteBased (CONTRACTCD, VendorCode, RouteCode, TransMode, FTL_Type, Rate_Type, Chg_Rate, Min_Charge, Max_Charge)
+    VALUES ('VCOP02', 'VOP02', 'ROP01', 'S', '16MT', 'F', 22000, 22000, 22000);
+INSERT INTO Lannedor_Vendor_Contract_CoLoader (CONTRACTCD, VendorCode, FROM_CITY, TO_CITY, TransMode, Rate_Type, Chg_Rate, Min_Charge, Max_Charge)
+    VALUES ('VCOP02', 'VOP02', 'DELHI', 'MUMBAI', '2', 'W', 8, 500, 20000);
+INSERT INTO lannedor_master_charge (chargecode, chargename, chargetype, basedon, basecode, activeflag, operator) VALUES
+    ('UCHG01', 'LOADING CHARGES', 'GE', 'NONE', 'NONE', 'Y', '+'), ('UCHG02', 'DETENTION CHARGES', 'GE', 'NONE', 'NONE', 'Y', '+'), ('UCHG03', 'CLAIM DEDUCTION', 'GE', 'NONE', 'NONE', 'Y', '-');
+CREATE VIEW vw_DRS_Summary AS
+SELECT h.PDCNO AS DRSNo, h.PDCDT AS DRSDate, h.PDCBR AS DRSBranch, h.vehno, t.DOCKNO, d.DOCKDT, d.ORGNCD, d.DESTCD, d.CSGENM, t.PKGSNO, d.ACTUWT,
+    CASE WHEN s.Delivered = 'Y' AND s.DRS = h.PDCNO THEN 'Y' ELSE 'N' END AS Delivered, CASE WHEN s.DRS = h.PDCNO AND s.DRSUpdated = 'N' THEN 'N' ELSE 'Y' END AS DRSUpdated,
+    s.DRSUP_DT, s.DELYPERSON, s.DELYREASON, s.CODCollected
+FROM lannedor_PDCHDR h JOIN lannedor_PDCTRN t ON t.PDCNO = h.PDCNO JOIN lannedor_master_docket d ON d.DOCKNO = t.DOCKNO AND d.DOCKSF = t.DOCKSF
+LEFT JOIN LANNEDOR_TRANS_DOCKET_STATUS s ON s.DOCKNO = t.DOCKNO AND s.DOCKSF = t.DOCKSF WHERE h.PDCTY = 'DRS';
+CREATE VIEW vw_Vehicles AS
+SELECT v.VEHNO, v.Vendor_Type, v.VENDORCODE, r.VENDORNAME, v.Vehicle_Type, t.Type_Name AS TYPE_NAME, v.ftltype, v.ControlBranch, v.Current_KM_Read, v.ACTIVEFLAG
+FROM lannedor_VEHICLE_HDR v LEFT JOIN lannedor_VENDOR_HDR r ON r.VENDORCODE = v.VENDORCODE LEFT JOIN lannedor_Vehicle_Type t ON t.Type_Code = v.Vehicle_Type;
+-- Rating: ODA pincodes (distance from their branch), a contract's ODA matrix, the general ODA rates; a customer's credit limit
+-- (CUSTOP8 with a pending bill, on contract CON001); the redelivery charge head; cities' states; carton boxes of dockets.
+CREATE TABLE lannedor_pincode_master (ODA_YN NVARCHAR(1), KM_From_Location DECIMAL(18,2));
+INSERT OR IGNORE INTO lannedor_pincode_master (pincode, statecode, cityname, Area, ActiveFlag, ODA_YN, KM_From_Location) VALUES ('110040', '07', 'NARELA', 'NARELA', 'Y', 'Y', 35);
+INSERT INTO LANNEDOR_CUSTCONTRACT_ODAMATRIX_DISTHDR (contractid, matrix_type, MIN_ODACHRG, ess_code, ess_from, ess_to) VALUES ('CON001', 'D', 250, 'E1', 0, 50), ('CON001', 'D', 400, 'E2', 50.01, 200);
+INSERT INTO LANNEDOR_CUSTCONTRACT_ODAMATRIX_SLABHDR (contractid, matrix_type, slab_code, slab_from, slab_to) VALUES ('CON001', 'W', 'SLAB1', 0, 500), ('CON001', 'W', 'SLAB2', 500.01, 99999);
+INSERT INTO LANNEDOR_CUSTCONTRACT_ODAMATRIX_CHARGE (contractid, ESS_code, trdays, Slab1, Slab2) VALUES ('CON001', 'E1', 1, 200, 600), ('CON001', 'E2', 2, 500, 900);
+CREATE TABLE OBLELIN_ODA_Matrix_Rate (KM_From DECIMAL(18,2), KM_To DECIMAL(18,2), Wt_From DECIMAL(18,2), Wt_To DECIMAL(18,2), RateType NVARCHAR(5), Rate DECIMAL(18,2));
+INSERT INTO OBLELIN_ODA_Matrix_Rate VALUES (0, 50, 0, 500, 'F', 300), (0, 50, 500.01, 99999, 'W', 1), (50.01, 9999, 0, 99999, 'W', 2);
+CREATE TABLE lannedor_CUSTHDR (CreditLimit DECIMAL(18,2));
+INSERT OR IGNORE INTO lannedor_CUSTHDR (CUSTCD, CUSTNM, CUSTLOC, CreditLimit) VALUES ('CUSTOP8', 'OP CREDIT TRADERS', 'DEL', 10000);
+INSERT INTO lannedor_BILLMST (BillNO, BGNDT, BBRCD, PTMSCD, PTMSNM, BILLAMT, PENDAMT, BillStatus, BillType) VALUES ('BLOPK001', '2024-08-05 00:00:00', 'DEL', 'CUSTOP8', 'OP CREDIT TRADERS', 8000, 8000, 'Bill Submitted', '1');
+INSERT OR IGNORE INTO lannedor_custcontract_charge (contractid, Custcode, trans_type, rate_type, service_type) VALUES ('CON001', 'CUSTOP8', '1,2', 'W', '1');
+INSERT INTO OBLELIN_ODA_CHARGES_RATE VALUES ('CON001', 'ODA1', '2', 'W', 2);
+INSERT INTO lannedor_master_charge (chargecode, chargename, chargetype, basedon, basecode, activeflag, operator) VALUES ('UCHG04', 'REDELIVERY CHARGES', 'DKT', 'NONE', 'DEL', 'Y', '+');
+INSERT INTO lannedor_custcontract_othercharges (contractid, chargecode, basedon1, basecode1, basedon2, basecode2, fromloc, toloc, rate) VALUES ('CON001', 'UCHG04', 'NONE', 'NONE', 'NONE', 'NONE', 'ALL', 'ALL', 1.5);
+INSERT OR IGNORE INTO lannedor_citymaster (CityCode, CityName, StateCode) VALUES (9701, 'DELHI', '07'), (9702, 'MUMBAI', '27');
+INSERT INTO lannedor_chargemst VALUES (12, 0, 0, 0, 0, '2017-07-01 00:00:00', '2099-12-31 00:00:00');
+CREATE TABLE OBLELIN_CartoonBox_Det (DOCKNO NVARCHAR(20), BoxNo NVARCHAR(30), EntryBy NVARCHAR(50), EntryDate DATETIME);
+-- Accounts: heads by category (security deposit, TDS), an account's cost-centre type, the header of a voucher with GST (the bill scan
+-- is noted on it), the year table of 2006-07 with its opening balances (a cheque of that year still to reconcile).
+CREATE TABLE lannedor_acctinfo (CostType NVARCHAR(20));
+INSERT OR IGNORE INTO lannedor_acctinfo (Acccode, Accdesc, Acccategory, brcd, ActiveFlag, CostType) VALUES ('OPSD01', 'SECURITY DEPOSIT - RENT', 'SECURITY DEPOSIT', 'DEL', 'Y', NULL),
+    ('OPTDP1', 'TDS PAYABLE 194C', 'TDS PAYABLE', 'All', 'Y', NULL), ('OPTDR1', 'TDS RECEIVABLE', 'TDS RECEIVABLE', 'All', 'Y', NULL), ('OPVEH1', 'VEHICLE REPAIRS', 'EXPENSE', 'All', 'Y', 'Vehicle');
+CREATE VIEW Vw_Tds_Recivable AS SELECT Acccode, Accdesc FROM lannedor_acctinfo WHERE Acccategory = 'TDS RECEIVABLE' AND ActiveFlag = 'Y';
+CREATE TABLE LANNEDOR_VOUCHERTRANS_ARCH (VOUCHERNO NVARCHAR(20), VOUCHERDATE DATETIME, BRCD NVARCHAR(10), FINYEAR NVARCHAR(10), AMOUNT DECIMAL(18,2), VEN_INV_FILE NVARCHAR(200), VEN_INVDT DATETIME);
+CREATE TABLE lannedor_acctrans_06_07 (srno INTEGER PRIMARY KEY AUTOINCREMENT, voucherno NVARCHAR(20), transdate DATETIME, acccode NVARCHAR(20), debit DECIMAL(18,2), credit DECIMAL(18,2),
+    brcd NVARCHAR(10), finyear NVARCHAR(10), Chqno NVARCHAR(20), chqdate DATETIME, chqcleardate DATETIME, ChqIssueddate DATETIME, Comment NVARCHAR(200), voucher_cancel NVARCHAR(1));
+INSERT INTO lannedor_acctrans_06_07 (voucherno, transdate, acccode, debit, credit, brcd, finyear, Chqno, chqdate, voucher_cancel) VALUES
+    ('VR/DEL/06_07/00041', '2006-11-20 00:00:00', 'BANKOP1', 0, 18000, 'DEL', '06_07', '604411', '2006-11-20 00:00:00', 'N'), ('VR/DEL/06_07/00041', '2006-11-20 00:00:00', 'OPHQ01', 18000, 0, 'DEL', '06_07', '604411', '2006-11-20 00:00:00', 'N');
+CREATE TABLE lannedor_acctopening_06_07 (acccode NVARCHAR(20), brcd NVARCHAR(10), opendebit_i DECIMAL(18,2), opencredit_i DECIMAL(18,2));
+INSERT INTO lannedor_acctopening_06_07 VALUES ('BANKOP1', 'DEL', 50000, 0);
+-- later years' tables: the vouchers of lannedor_acctrans of that year
+CREATE VIEW lannedor_acctrans_23_24 AS SELECT * FROM lannedor_acctrans WHERE finyear = '23_24';
+CREATE VIEW lannedor_acctrans_24_25 AS SELECT * FROM lannedor_acctrans WHERE finyear = '24_25';
+CREATE VIEW lannedor_acctrans_25_26 AS SELECT * FROM lannedor_acctrans WHERE finyear = '25_26';
+CREATE VIEW lannedor_acctrans_26_27 AS SELECT * FROM lannedor_acctrans WHERE finyear = '26_27';
+CREATE VIEW lannedor_acctrans_27_28 AS SELECT * FROM lannedor_acctrans WHERE finyear = '27_28';
+
 -- AndroidServices e-way bill and e-invoice (J11-J15)
 -- The e-way bills the ERP carries on its dockets, with what an extension needs: where the goods are now
 -- (place, state, pincode, km still to go), in movement on a vehicle (M) or in a warehouse (T), the validity the ERP

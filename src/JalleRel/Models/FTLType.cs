@@ -4,9 +4,11 @@ using System.Collections.Generic;
 namespace JalleRel.Models
 {
     /// <summary>
-    /// Row returned by its operation's procedure.
+    /// FTL (full truck load) type with its capacity in kg.
     /// </summary>
     public class FTLType
     {
+        public string ftltype { get; set; }
+        public double maxcapacity { get; set; }
     }
 }

@@ -4,9 +4,14 @@ using System.Collections.Generic;
 namespace JalleRel.Models
 {
     /// <summary>
-    /// Row returned by its operation's procedure.
+    /// Stop of a route's schedule with its times (hh:mm).
     /// </summary>
     public class RouteSchedule
     {
+        public int ScheduleId { get; set; }
+        public string RUTCD { get; set; }
+        public string LocCode { get; set; }
+        public string ArrivalTime { get; set; }
+        public string DepartureTime { get; set; }
     }
 }

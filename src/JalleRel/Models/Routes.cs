@@ -4,9 +4,11 @@ using System.Collections.Generic;
 namespace JalleRel.Models
 {
     /// <summary>
-    /// Row returned by its operation's procedure.
+    /// Route offered for a THC.
     /// </summary>
     public class Routes
     {
+        public string RUTCD { get; set; }
+        public string RUTNM { get; set; }
     }
 }

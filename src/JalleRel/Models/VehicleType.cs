@@ -4,9 +4,11 @@ using System.Collections.Generic;
 namespace JalleRel.Models
 {
     /// <summary>
-    /// Row returned by its operation's procedure.
+    /// Vehicle type (code and name).
     /// </summary>
     public class VehicleType
     {
+        public string TYPE_CODE { get; set; }
+        public string TYPE_NAME { get; set; }
     }
 }

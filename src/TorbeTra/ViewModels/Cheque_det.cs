@@ -22,5 +22,9 @@ namespace TorbeTra.ViewModels
         public decimal NetRecd { get; set; }
         public string Bounced { get; set; }
         public string Availabe_FOR_USE_YN { get; set; }
+        public string DepoFlag { get; set; }
+        public string Depo_Voucherno { get; set; }
+        public string DepoBankCode { get; set; }
+        public DateTime DepoDate { get; set; }
     }
 }

@@ -1,9 +1,12 @@
 namespace TorbeTra.ViewModels
 {
     /// <summary>
-    /// One charge row of a docket or quotation; only passed through from the procedures.
+    /// One charge row of a docket or quotation: charge head and amount.
     /// </summary>
     public class QuickDocketBalancecharges
     {
+        public string chargecode { get; set; }
+        public string chargename { get; set; }
+        public decimal ChargeAmount { get; set; }
     }
 }

@@ -4,9 +4,11 @@ using System.Collections.Generic;
 namespace TorbeTra.ViewModels
 {
     /// <summary>
-    /// Row returned by its operation's procedure.
+    /// Vendor offered for a challan.
     /// </summary>
     public class Vendors
     {
+        public string VendorCode { get; set; }
+        public string VendorName { get; set; }
     }
 }
