@@ -6357,7 +6357,7 @@ GO
 
 CREATE PROCEDURE USP_Pincode_Checked_ODA @PinCode
 AS
-SELECT pincode, cityname, statecode, Area, IFNULL(ODA_YN, 'N') AS ODA_YN, IFNULL(KM_From_Location, 0) AS KM_From_Location FROM lannedor_pincode_master WHERE pincode = @PinCode;
+SELECT pincode, cityname, statecode, Area, IFNULL(ODA_YN, 'N') AS ODA_YN, KM_From_Location FROM lannedor_pincode_master WHERE pincode = @PinCode;
 GO
 
 CREATE PROCEDURE Usp_GetODAMatrixCharge @KM_From_Location, @CHRGWT

@@ -20,9 +20,9 @@ namespace JalleRel.Tests
         }
 
         // Books a docket (quick docket entry) at `at` for `dest`; returns its number.
-        private string Docket(string at, string dest, string extra = "", string party = "CUST01")
+        private string Docket(string at, string dest, string extra = "", string party = "CUST01", string no = null)
         {
-            string no = Service.Key("D");
+            no = no ?? Service.Key("D");
             DataTable dt = op.SubmitPRQ("<root><Docket><DOCKNO>" + no + "</DOCKNO><DOCKDT>2024-08-10</DOCKDT><PARTY_CODE>" + party + "</PARTY_CODE><PAYBAS>TBB</PAYBAS><DESTCD>" + dest +
                 "</DESTCD><TRN_MOD>2</TRN_MOD><PKGSNO>5</PKGSNO><ACTUWT>120</ACTUWT><CHRGWT>120</CHRGWT><CSGNNM>ACME</CSGNNM><CSGENM>SHAH</CSGENM><FREIGHT>1500</FREIGHT>" + extra + "</Docket></root>",
                 "2024-2025", "admin", "C001", at, "Q");
@@ -65,12 +65,22 @@ namespace JalleRel.Tests
             string drs = Challan("DRS", "DEL", Rows("DOCKNO", a, b));
             Assert.Equal(new[] { a, b }.OrderBy(x => x, StringComparer.Ordinal), op.GetUpdateDRSList(drs, "", "", "DEL").Select(x => x.dockno));
             string update = "<root><r><DOCKNO>" + a + "</DOCKNO><DRSNO>" + drs + "</DRSNO><Delivered>Y</Delivered><DELYPERSON>RAM</DELYPERSON></r></root>";
+            Assert.Equal(2, Convert.ToInt32(op.DRSUpdateList("DEL", "", "", drs).Rows[0]["Dockets"]));
             Assert.True(op.InsertUpdateDRS("E01", update));
             Assert.False(op.InsertUpdateDRS("E01", update));
+            Assert.Equal(a, op.GetDRSDevelieryList(drs).Single().DOCKNO);
+            Assert.Equal("NN", op.GetUpdateDRSSummaryList(drs).Where(x => x.DOCKNO == b).Select(x => x.Delivered + x.DRSUpdated).Single());
+            Assert.Equal(new[] { "Docket is already delivered", "Done" }, new[] { op.GetDKTStatusForSingleCNotUpdate(a), op.GetDKTStatusForSingleCNotUpdate(b) });
+            Assert.Equal("RAM", op.get_ListOFSingleCNoteUpdat(a).Rows[0]["DELYPERSON"]);
+            Assert.Equal(drs, op.get_ListOFCNoteUpdat(b, "DEL").Rows[0]["DRS"]);
             Assert.Equal(b, op.GetUpdateSingleDRSList(b, drs).Single().dockno);
             Assert.True(op.Insert_DRS_Update_Single("E01", "<root><r><DOCKNO>" + b + "</DOCKNO><DRSNO>" + drs + "</DRSNO><Delivered>Y</Delivered></r></root>"));
             Assert.Empty(op.GetUpdateSingleDRSList(b, drs));
             Assert.Empty(op.GetUpdateDRSList(drs, "", "", "DEL"));
+            Assert.Equal(0, op.DRSUpdateList("DEL", "", "", drs).Rows.Count);
+            Assert.Equal(new[] { "YY" }, op.GetUpdateDRSSummaryList(drs).Select(x => x.Delivered + x.DRSUpdated).Distinct());
+            Assert.Equal(new[] { "D01", "D02" }, op.GetDeliveryResion().Select(r => r.CodeId));
+            Assert.Equal("DOOR LOCKED", op.GetSingleDRSResion()[1].CodeDesc);
         }
 
         [Fact]
@@ -80,10 +90,14 @@ namespace JalleRel.Tests
             string thc = Thc("DEL", "BOM", d);
             Assert.Equal("Done", op.Usp_do_THC_Departure(thc, Day, "10:30", "S1", "", "E01", "DEL", "<root/>").Rows[0][0]);
             Assert.Equal(thc, op.THCArrivalStockUpdateList("BOM", "", "", thc, "", "", "", "1", "").Rows.Cast<DataRow>().Single()["THCNO"]);
+            Assert.Equal("S1", op.GetSealNoDetails(thc));
+            Assert.Equal("DEL", op.GetTHCDetailsObject(thc).Single().THCBR);
             Assert.Equal("Done", op.AddEditTHCArrivalDetails(thc, "BOM", Day, "18:00", "S1", "Intact", "", "E01", "", "100", "450", "", 0, 0, "", "", "", "", false, "", 0, Day).Rows[0][0]);
             Assert.Equal(0, op.THCArrivalStockUpdateList("BOM", "", "", thc, "", "", "", "1", "").Rows.Count);
             Assert.Equal(d, op.THCArrivalStockUpdateList("BOM", "", "", thc, "", "", "", "2", "").Rows.Cast<DataRow>().Single()["DOCKNO"]);
+            Assert.Equal(d, op.GetStockUpdateObject(thc, "BOM").Single().DOCKNO);
             Assert.Equal("Done", op.AddEditStockUpdateDetails(thc, "BOM", Rows("DOCKNO", d)).Rows[0][0]);
+            Assert.Empty(op.GetStockUpdateObject(thc, "BOM"));
             Assert.Equal(0, op.THCArrivalStockUpdateList("BOM", "", "", thc, "", "", "", "2", "").Rows.Count);
             Assert.Equal(d, op.GetDocketListfromPRSDRS(new GCFilter { DOCTYP = "DRS", GCNO = d }, "BOM").Single().DOCKNO);
         }
@@ -91,7 +105,12 @@ namespace JalleRel.Tests
         [Fact]
         public void ThcDepartureTakesItOffTheDepartureList()
         {
-            string thc = Thc("DEL", "BOM", Docket("DEL", "BOM"));
+            string mf = Sheet("MF", "DEL", "BOM", Docket("DEL", "BOM"));
+            Assert.Equal(5, op.GeMFListFromRoute("ROP01", "N").Single(m => m.TCNO == mf).PKGSNO);
+            string thc = Challan("THC", "DEL", Rows("TCNO", mf), "<TOBH_CODE>BOM</TOBH_CODE>");
+            Assert.DoesNotContain(op.GeMFListFromRoute("ROP01", "N"), m => m.TCNO == mf);
+            Assert.Equal(1, Convert.ToInt32(op.Get_THC_For_Departure_Summary(thc, "DEL").Rows[0]["Manifests"]));
+            Assert.Equal(mf, op.Get_MF_For_OutgoingTHC(thc).Rows[0]["TCNO"]);
             Assert.Equal("BOM", op.ListOFTHCDepartures("DEL", thc, "", "", "", "").Rows.Cast<DataRow>().Single()["TOBH_CODE"]);
             Assert.Equal("Done", op.Usp_do_THC_Departure(thc, Day, "10:30", "S1", "on time", "E01", "DEL", "<root/>").Rows[0][0]);
             Assert.Equal(0, op.ListOFTHCDepartures("DEL", thc, "", "", "", "").Rows.Count);
@@ -166,11 +185,89 @@ namespace JalleRel.Tests
         }
 
         [Fact]
+        public void ChallanLookUpsFollowTheVendorItsVehicleAndTheRoute()
+        {
+            Assert.Contains(op.GetVendorsFromVendorType("01", "DEL", "admin", "THC"), x => x.VendorName == "OP MARKET CARRIERS");
+            Assert.DoesNotContain(op.GetVendorsFromVendorType("01", "BOM", "admin", "THC"), x => x.VendorCode == "VOP02");
+            Assert.Equal("VOP02", op.GetVendorsForChallanFromRouteVendType("S", "ROP01", "01", "DEL", "M").Single().VendorCode);
+            Assert.Equal("MH01OP0001", op.GetVehicleFromVendor("01", "VOP02").Single().VEHNO);
+            var v = op.GetVehicleDetails("MH01OP0001").Single();
+            Assert.Equal(new object[] { "OP MARKET CARRIERS", "32 FT MXL", "16MT", 52000m }, new object[] { v.VENDORNAME, v.TYPE_NAME, v.ftltype, op.GetVehicleStartKM("MH01OP0001").Single().Current_KM_Read });
+            Assert.Equal("OP1", op.GetVehicleTypeFromVehicle("MH01OP0001").Single().TYPE_CODE);
+            Assert.Equal("OP1", op.GetVehicleTypesForChallanFromRouteVendType("", "S", "ROP01", "01", "VOP02", "DEL", "M").Single().TYPE_CODE);
+            Assert.Equal(16000, op.GetFTLTypeFromVehicle("MH01OP0001").Single().maxcapacity);
+            Assert.Contains(op.GetRouteFromRouteType("S", "DEL", "N"), r => r.RUTCD == "ROP01");
+            Assert.DoesNotContain(op.GetRouteFromRouteType("S", "BOM", "N"), r => r.RUTCD == "ROP01");
+            Assert.Equal(new object[] { 25000m, "25000" }, new object[] { op.GetStandardContract("ROP01"), op.StandardContractAmount("ROP01") });
+            Assert.Equal(22000m, op.GetContractDetails("M", "VOP02", "ROP01", "S", "16MT", "MH01OP0001", "", "").Tables[0].Rows[0]["Chg_Rate"]);
+            Assert.Equal(new[] { "DEL", "BOM" }, op.GetRouteScheduleDetails("ROP01", "MON", "20:00").Select(r => r.LocCode));
+            Assert.Empty(op.GetRouteScheduleDetails("ROP01", "MON", "22:00"));
+            string slip = (string)Service.Soap<IFleetService>("FleetService").Insert_TripOpen("admin", "<X><vehno>MH01OP0001</vehno><Driver1>501</Driver1></X>", "<A/>", "<A/>", "<A/>", "<A/>", "<A/>", "DEL").Rows[0]["VSlipNo"];
+            Assert.Contains(op.GetTripsheetFromVehicle("MH01OP0001"), t => t.VSlipNo == slip);
+            Assert.Equal("SURESH YADAV", op.GetDriverDetailsFromTripsheet(slip).Single().Driver_Name);
+            Assert.Contains(op.GetBookcedBy("D", "DEL", "admin"), b => b.CodeId == "501");
+            Assert.Contains(op.GetBookcedBy("V", "DEL", "admin"), b => b.CodeId == "VOP02");
+            Assert.Equal(new[] { "+", "+", "-" }, op.GetChargesDetails("GE").Select(c => c.operator1));
+            Assert.Equal("INDIRA GANDHI INTERNATIONAL", op.GetAirport("DEL").Single().CodeDesc);
+            Assert.Equal("06:45:00", op.GetFlightSchTime("FLOP01", "DEL"));
+        }
+
+        [Fact]
+        public void DocketNumberIsCheckedAgainstItsSeriesAndTheVoidList()
+        {
+            var master = Service.Soap<IMasterService>("MasterService");
+            int from = new Random().Next(10000000, 99990000);
+            int key = Convert.ToInt32(master.AddUpdateDCR("<root><r><DOC_TYPE>DKT</DOC_TYPE><BookCode>" + Service.Key("BK") + "</BookCode><DOC_SR_FROM>" + from + "</DOC_SR_FROM><TOT_LEAF>50</TOT_LEAF></r></root>", "admin").Rows[0]["DOC_KEY"]);
+            master.DCRAllote(key, "admin", "DEL", "E1001");
+            string no = (from + 5).ToString();
+            Assert.Equal(new[] { "1", "0" }, new[] { op.CheckDocketNo(no, "DEL", "admin", "DKT").CodeId, op.CheckDocketNo(no, "BOM", "admin", "DKT").CodeId });
+            Assert.Equal("E1001", op.GetBACode(no));
+            Assert.True(op.IsSerialDocket(no));
+            Assert.False(op.IsSerialDocket((from + 50).ToString()));
+            Docket("DEL", "BOM", no: no);
+            Assert.Equal("Docket is already booked", op.CheckDocketNo(no, "DEL", "admin", "DKT").CodeDesc);
+            Assert.True(op.IsVoidDocument("77000099", "DKT"));
+            Assert.False(op.IsVoidDocument(no, "DKT"));
+            Assert.Equal("Docket is void", op.CheckDocketNo("77000099", "DEL", "admin", "DKT").CodeDesc);
+            Assert.Equal("Docket is already booked", op.CheckCustomerDocketNo(no, "CUST01").Rows[0][0]);
+        }
+
+        [Fact]
+        public void BookingReadsThePartysContractCreditOdaAndCutoff()
+        {
+            Assert.Equal("CON001", op.GetStep2Details("<root><PARTY_CODE>CUSTOP8</PARTY_CODE><TRN_MOD>2</TRN_MOD></root>").ContractID);
+            Assert.Equal("DELHI", op.GetStep1Details("DEL").loccity);
+            Assert.Contains(op.GetDestinationLocations("B"), l => l.LocCode == "BOM");
+            Assert.Empty(op.GetDestinationLocations("HQ"));
+            Assert.Equal(new[] { "Y", "N" }, new[] { 1500m, 2500m }.Select(t => op.CheckCustomerOutstandingForDocketEntry("DEL", "CUSTOP8", t).Rows[0]["Allowed"]));
+            string d = Docket("DEL", "BOM", party: "CUSTOP8");
+            Assert.Equal(240m, Convert.ToDecimal(op.Get_ODA_Docket_Charges(d, 1).Rows[0]["ODACharge"]));
+            Assert.Equal(1500m, op.GetDocketChargesDetails(d).Single(c => c.chargecode == "FREIGHT").ChargeAmount);
+            Assert.Equal(180m, decimal.Parse(op.GetRedeliveryCharges(d, "CON001", "120").CodeDesc, CultureInfo.InvariantCulture));
+            Assert.Equal(1.5m, op.GetStandardCharges("<root><ContractID>CON001</ContractID><ORGNCD>DEL</ORGNCD><DESTCD>BOM</DESTCD></root>").Rows[0]["rate"]);
+            Assert.Equal(new[] { 1, 0 }, new[] { op.GetODADays("CON001", "NARELA", 600, 5), op.GetODADays("CON001", "DELHI", 600, 5) });
+            Assert.Equal(35m, op.Get_Pincode_Matrix_CHarges("110040").Rows[0]["KM_From_Location"]);
+            Assert.Equal(new[] { 800m, 300m }, new[] { 800m, 100m }.Select(w => Convert.ToDecimal(op.Get_Pincode_Matrix_Rate(35, w).Rows[0]["ODACharge"])));
+            Assert.Equal(new[] { 1, 0, 0 }, new[] { op.GetLocationCutoffDays("DEL", 18, 0, "2"), op.GetLocationCutoffDays("DEL", 16, 0, "2"), op.GetLocationCutoffDays("BOM", 18, 0, "2") });
+            Assert.Equal(16000, op.GetFTLMaxCapacity("16MT"));
+            Assert.Equal(12m, op.getServicetaxrate());
+            Assert.Equal(DateTime.Today.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture), op.GetServerDate());
+            string cid = Service.Key("HC");
+            Service.Soap<IContractService>("ContractService").InsertHandlingChrge(cid, "Loading", "Sundry", "Labour", "W", 2.5m, 100m, 250m, 500m, "admin", Day);
+            Assert.Equal(new[] { 300m, 500m }, new[] { "120", "400" }.Select(w => Convert.ToDecimal(op.Get_SpecialHandlingCharge("5", w, cid).Rows[0]["Charge"])));
+            Assert.Equal(new[] { 500m, 3200m }, new[] { 40m, 400m }.Select(w => Convert.ToDecimal(op.GetCoLoaderCharges("VOP02", "2", "DELHI", "MUMBAI", w).Rows[0]["Charge"])));
+            Assert.Equal("27", op.GetOriginStateCodeDocket("P03", "DEL", "CUSTOP8", "BOM", "admin", "DEL").Rows[0]["DestStateCode"]);
+        }
+
+        [Fact]
         public void FinancialEditShowsChargesWithTheDocketsEdd()
         {
             string d = Docket("DEL", "BOM", "<EDD>2024-08-14</EDD><CODAmt>500</CODAmt>");
             var c = op.GetFinEditStep4(d).Single();
             Assert.Equal(new object[] { "14/08/2024", "DEL", "T", 500m, 1500m }, new object[] { c.edd, c.billedat, c.stax_paidby, c.codamt, c.FREIGHT });
+            var m = op.Get_master_docket(d).Single();
+            Assert.Equal(new object[] { "BOM", "10/08/2024", 120m }, new object[] { m.DESTCD, m.ddmmyydockdt, m.CHRGWT });
+            Assert.Equal(48000m, op.GetDocketInvoice("ED000001").Single().DECLVAL);
         }
 
         [Fact]
@@ -189,7 +286,12 @@ namespace JalleRel.Tests
         {
             var filter = new LanneDor_Master_Docket_List { FromDate = "2024-08-01", ToDate = "2024-08-31", DOCKNO = "ED000001" };
             Assert.False(op.GetEDocketApprovedList(filter, "DEL", "admin").Single().IsApproved);
+            Func<object> state = () => op.GetEDocketCompletionListDT("2024-08-01", "2024-08-31", "ED000001", "", "DEL", "C001").Rows[0]["Status"];
+            Assert.Equal("Pending", state());
+            Assert.Empty(op.EDocketViewList(filter, "DEL"));
             Assert.Equal("Done", op.EDocketApprovedNO("ED000001", "admin", "A", ""));
+            Assert.Equal("Approved", state());
+            Assert.Equal("ACME TEXTILES", op.EDocketViewList(filter, "DEL").Single().Consinor);
             Assert.True(op.GetEDocketApprovedList(filter, "DEL", "admin").Single().IsApproved);
             Assert.Equal("ED000001", op.CNoteReBookProcessList("ED000001", "DEL"));
         }
@@ -306,6 +408,8 @@ namespace JalleRel.Tests
             Assert.Equal("SUCESS", op.UpdateTHCSUMMARY(12000, 3000, "DEL", "BOM", "pcamt,ADVAMT", thc));
             var t = op.GetTHCEditDetail(thc).Single();
             Assert.Equal(new object[] { 12000m, 3000m, "GE", "DEL", "BOM", "pcamt,ADVAMT", "01 : MARKET VEHICLE" }, new object[] { t.pcamt, t.ADVAMT, t.FinStatus, t.fincmplbr, t.balamtbrcd, t.Financial_Edit, t.CONTTYP_Name });
+            Assert.Equal(9000m, op.GetTHCCharge(thc).Single().BALAMT);
+            Assert.Equal(new[] { "LOADING CHARGES", "DETENTION CHARGES", "CLAIM DEDUCTION" }, op.GetchargeCodeList().Select(c => c.chargename));
             string prs = Challan("PRS", "DEL", Rows("DOCKNO", Docket("DEL", "BOM")), "<CONTAMT>800</CONTAMT>");
             Assert.Equal("SUCESS", op.UpdatePDCSUMMARY(900, 0, "DEL", "DEL", "PDC_AMT", prs));
             var p = op.GetPDCEditDetail(prs).Single();
@@ -322,6 +426,8 @@ namespace JalleRel.Tests
             DataRow line = op.GetPODetDetails(po).Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { "Rope 20m~SKU0OP001", 1000m, "Tom's nuts & bolts" }, new[] { line["assetcd"], line["total"], line["narration"] });
             Assert.StartsWith("WODEL", Po("WO"));
+            string terms = (string)op.POGenerationWithSerilaNo("<root><HDR><Vendorcode>VOP01</Vendorcode><Location>DEL</Location></HDR></root>", "<root><r><assetcd>SKU0OP001</assetcd><qty>2</qty><rate>250</rate></r></root>", "2024", "30 days").Rows[0]["POCode"];
+            Assert.Equal(new object[] { "30 days", 500m }, new[] { op.GetPODetails(terms).Rows[0]["terms_condition"], op.GetPODetails(terms).Rows[0]["POAmount"] });
         }
 
         [Fact]
@@ -374,7 +480,12 @@ namespace JalleRel.Tests
             Func<DataRow[]> open = () => op.GetPOAdvancData(po, "", "").Rows.Cast<DataRow>().ToArray();
             Func<decimal, decimal, object> pay = (cheque, cash) => op.sp_Insert_PurchseOrderDetail_For_Advance_Payment(po, 1000, 0, 1000, cheque, cash, "2024-08-12", "Both", "CH1", "BANKOP1", "CASH", "admin", "2024", "<root/>").Rows[0]["TranXaction"];
             Assert.Equal(1000m, Convert.ToDecimal(open().Single()["PendAmt"]));
+            var received = new JalleRel.ViewModels.FuelBillEntyQuery { FromDate = new DateTime(2024, 8, 1), ToDate = new DateTime(2024, 8, 31), LocationCode = "DEL", VendorCode = "VOP01", MatCat = "GENOP" };
+            Assert.Equal(4m, op.GetPOGRNGeneration(received, "C001").Single(p => p.POCode == po).PendingQty);
+            Assert.Equal("Rope 20m", op.GetGRNGenerationDetails(po).Single().IteamName);
+            Assert.Null(op.WorkOrder_Done("24_25", po));
             Assert.Equal("Done", pay(300, 100));
+            Assert.StartsWith("POADV", op.WorkOrder_Done("24_25", po));
             Assert.Equal(new[] { 400m, 600m }, new[] { Convert.ToDecimal(open().Single()["PO_advamt"]), Convert.ToDecimal(open().Single()["PendAmt"]) });
             Assert.NotEqual("Done", pay(700, 0));
             Assert.Equal("Done", pay(600, 0));
@@ -398,8 +509,10 @@ namespace JalleRel.Tests
             Assert.Equal(5000m, Collectable("CUSTOP2").Single().PENDAMT);
             Assert.StartsWith("MRDEL", Mr("BLOPC001", "CUSTOP2", "Cash", 3000));
             Assert.Equal(2000m, op.GetBillCollection_FromBillNo("BLOPC001").Single().PENDAMT);
+            Assert.Equal("F", op.Duplicate_BillNO_Check("BLOPC001"));
             Mr("BLOPC001", "CUSTOP2", "Cash", 2000);
             Assert.Empty(Collectable("CUSTOP2"));
+            Assert.Equal("T", op.Duplicate_BillNO_Check("BLOPC001"));
             Assert.Equal(new[] { "1", "2", "6", "10" }, op.Get_Bill_Type_List().Select(t => t.CodeId));
             Assert.Equal("DELHI", op.GetLocation("DEL"));
         }
@@ -420,6 +533,23 @@ namespace JalleRel.Tests
             Assert.Equal("VR/" + b + "/24_25/00005", jv["VoucherNo"]);
             Assert.Equal(300m, book()[1]);
             Assert.Equal(50m, op.GetAccountTranDebitList("lannedor_acctrans", "OPHQ01", "2024-08-01", "2024-08-31", "", "", "C001").Single(t => t.voucherno == (string)jv["VoucherNo"]).debit);
+        }
+
+        [Fact]
+        public void VoucherScreensLookUpHeadsByCategoryAndPartiesByType()
+        {
+            Func<string, string, object> valid = (code, type) => op.GetAccountCodeisValidorNot(code, type).Rows[0]["IsValid"];
+            Assert.Equal(new object[] { "Y", "N", "Y", "Y" }, new[] { valid("OPHQ01", "Account"), valid("OPOLD1", "Account"), valid("VOP02", "Vendor"), valid("501", "Driver") });
+            Assert.Equal("Vehicle", op.GetCostTypeFromAccountCode("OPVEH1").Rows[0]["CostType"]);
+            Assert.Contains(op.GetLedgerAccountFromPaymode("Bank").Rows.Cast<DataRow>(), r => (string)r["Acccode"] == "BANKOP1");
+            Assert.Equal(new[] { "OPTDP1", "OPTDR1", "OPSD01" }, new[] { op.GetTDSSectionList_NewPortal("DEL", "admin", "P"), op.GetTDSLedger("DEL"), op.GetSecurityLedger("DEL") }.Select(l => l.Single().Acccode));
+            Assert.Empty(op.GetSecurityLedger("BOM"));
+            var heads = op.GetAccountCodeListFromSearch("SUSPENSE").Select(a => a.Acccode).ToList();
+            Assert.Contains("OPBOM1", heads);
+            Assert.DoesNotContain("OPOLD1", heads);
+            Assert.Equal("VOP02", op.GetCustomerUserVehicleDriverListFromSearch("OP MARKET", "Vendor").Single().CUSTCD);
+            Assert.Equal("OP MARKET CARRIERS", op.GetCustmer_Type("VOP02", "V").Single().CUSTNM);
+            Assert.Equal("CUSTOP8", op.GetCustomerListFromSearch_BranchWise("CREDIT", "DEL").Single().CUSTCD);
         }
 
         [Fact]
@@ -469,12 +599,20 @@ namespace JalleRel.Tests
             Assert.Empty(Collectable("CUSTOP4"));
             var doc = op.ListChqBounceDocument(chq, "2024-08-12").Single();
             Assert.Equal(new object[] { mr, "BLOPC003", "N" }, new object[] { doc.MRSNO, doc.BillNO, doc.Bounced });
+            var c = op.ListChqDetail(chq, "2024-08-12").Single();
+            Assert.Equal(new object[] { 4000m, "CUSTOP4", mr }, new object[] { c.ChqAmt, c.PTMSCD, c.MRSNO });
+            Assert.Equal(0, op.checkBounceDetail(chq, "12 Aug 2024").Rows.Count);
             Assert.Equal("Sucess", op.Chq_Bounce_Updation(chq, "2024-08-12", "2024-08-20", "admin", "2024", "2024"));
+            Assert.Equal("U", op.checkBounceDetail(chq, "12 Aug 2024").Rows[0][0]);
+            Assert.Equal("Y", op.GetChequeDetail(chq, "2024-08-12").Rows[0]["Bounced"]);
             Assert.Equal("Y", op.GETCHEQLIST(chq, "2024-08-12").Single().Bounced);
             Assert.Equal(4000m, Collectable("CUSTOP4").Single().PENDAMT);
             Assert.Equal("U", op.ListChqBounceDocument(chq, "2024-08-12").Single().Availabe_FOR_USE_YN);
             Assert.Equal("Sucess", op.Chq_Reoffer_Updation1(chq, "2024-08-12", "2024-08-21", "admin", "2024", "2024"));
             Assert.Equal("Y", op.ListChqBounceDocument(chq, "2024-08-12").Single().Availabe_FOR_USE_YN);
+            Assert.Equal(0, op.checkBounceDetail(chq, "12 Aug 2024").Rows.Count);
+            op.UpdateBankReModule_det(chq, "12 Aug 2024");
+            Assert.Equal("Y", op.GETCHEQLIST(chq, "2024-08-12").Single().chq_clear);
         }
 
         [Fact]
@@ -494,7 +632,7 @@ namespace JalleRel.Tests
         public void BankEntryIsReconciledWithItsClearingDate()
         {
             string chq = Service.Key("C");
-            op.GetContraVoucherSubmit("<root><FromAcccode>CASH</FromAcccode><ToAcccode>BANKOP1</ToAcccode><Amount>750</Amount></root>", Voucher(Service.Key("B"), "<ChqNo>" + chq + "</ChqNo>"));
+            op.GetContraVoucherSubmit("<root><FromAcccode>CASH</FromAcccode><ToAcccode>BANKOP1</ToAcccode><Amount>750</Amount></root>", Voucher(Service.Key("B"), "<ChqNo>" + chq + "</ChqNo><ChqDate>2024-08-10</ChqDate>"));
             Func<string, TorbeTra.ViewModels.lannedor_acctrans_Model[]> entries = type => op.GetAccountTranDebitList("lannedor_acctrans", "BANKOP1", "2024-08-01", "2024-08-31", type, chq, "C001").ToArray();
             var entry = entries("U").Single();
             Assert.Equal(750m, entry.debit);
@@ -502,6 +640,15 @@ namespace JalleRel.Tests
             Assert.Empty(entries("U"));
             Assert.StartsWith("2024-08-14", entries("C").Single().chqcleardate);
             Assert.Empty(op.GetAccountTranCreaditList("lannedor_acctrans", "BANKOP1", "2024-08-01", "2024-08-31", "", chq, "C001"));
+            Assert.Equal(750m, op.USPGETCHEQUEDETAILS(chq, "2024-08-10").Rows.Cast<DataRow>().Single()["debit"]);
+            Assert.Equal("OP BANK CURRENT A/C", op.getAccountDesc("lannedor_acctinfo", "BANKOP1"));
+            Func<DataTable, decimal> credit = t => Convert.ToDecimal(t.Rows[0]["Credit"]);
+            Assert.Equal(new[] { 0m, 18000m }, new[] { "20 Nov 2006", "21 Nov 2006" }.Select(d => credit(op.gettranjaction("lannedor_acctrans_06_07", "BANKOP1", d))));
+            Assert.Equal(18000m, credit(op.getTotal_transactional("lannedor_acctrans_06_07", "BANKOP1", "01 Nov 2006", "20 Nov 2006")));
+            Assert.Equal(0m, credit(op.getTotal_transactional("lannedor_acctrans_06_07", "BANKOP1", "21 Nov 2006", "30 Nov 2006")));
+            Assert.Equal(50000m, Convert.ToDecimal(op.getopening("lannedor_acctopening_06_07", "BANKOP1").Rows[0]["opendebit_i"]));
+            Assert.Contains(op.RoLocationList("HQTR"), l => l.LocName == "DEL : DELHI");
+            Assert.Equal("BOM : MUMBAI", op.LocationROWiseBANKList("HQTR", "BOM").Single().LocName);
         }
 
         [Fact]
@@ -540,6 +687,8 @@ namespace JalleRel.Tests
             Assert.StartsWith("ITC/", op.InsertITCSetupDetails("<root><StateCode>KA</StateCode><Type>C</Type><Acccode>ITCKA01</Acccode></root>"));
             Assert.Equal("ITCKA01", op.GetITCAcccode("BL/OP/0001"));
             Assert.StartsWith("ITCN", op.InsertITCNoteDetails("<root><BillNo>BL/OP/0001</BillNo></root>", "<root/>"));
+            Assert.Equal("", op.GetITCAcccode("BL/OP/9999"));
+            Assert.Equal("Bill BL/OP/9999 is not an ITC bill", op.InsertITCNoteDetails("<root><BillNo>BL/OP/9999</BillNo></root>", "<root/>"));
         }
 
         [Fact]
