@@ -6121,16 +6121,16 @@ GO
 -- Outgoing THC: a THC of the branch with its manifests' totals; its manifests.
 CREATE PROCEDURE usp_THC_For_Departure_Summary @THCNO, @baseloction
 AS
-SELECT t.THCNO, t.THCDT, t.TOBH_CODE, t.routecd, t.vehno, COUNT(DISTINCT m.TCNO) AS Manifests, COUNT(s.DOCKNO) AS Dockets, IFNULL(SUM(d.PKGSNO), 0) AS PKGSNO, IFNULL(SUM(d.ACTUWT), 0) AS ACTUWT
-FROM lannedor_THC_SUMMARY t LEFT JOIN lannedor_TCHDR m ON m.THCNO = t.THCNO LEFT JOIN LANNEDOR_TRANS_DOCKET_STATUS s ON s.MF = m.TCNO
-LEFT JOIN lannedor_master_docket d ON d.DOCKNO = s.DOCKNO AND d.DOCKSF = s.DOCKSF
+SELECT t.THCNO, t.THCDT, t.TOBH_CODE, t.routecd, t.vehno, COUNT(DISTINCT m.TCNO) AS Manifests, COUNT(r.DOCKNO) AS Dockets, IFNULL(SUM(d.PKGSNO), 0) AS PKGSNO, IFNULL(SUM(d.ACTUWT), 0) AS ACTUWT
+FROM lannedor_THC_SUMMARY t LEFT JOIN lannedor_TCHDR m ON m.THCNO = t.THCNO LEFT JOIN lannedor_TCTRN r ON r.TCNO = m.TCNO
+LEFT JOIN lannedor_master_docket d ON d.DOCKNO = r.DOCKNO AND d.DOCKSF = r.DOCKSF
 WHERE t.THCNO = @THCNO AND t.THCBR = @baseloction GROUP BY t.THCNO;
 GO
 
 CREATE PROCEDURE usp_MF_For_OutgoingTHC_NewPortal @THCNO
 AS
-SELECT m.TCNO, m.TCDT, m.TCBR, m.TOBH_CODE, COUNT(s.DOCKNO) AS Dockets, IFNULL(SUM(d.PKGSNO), 0) AS PKGSNO, IFNULL(SUM(d.ACTUWT), 0) AS ACTUWT
-FROM lannedor_TCHDR m LEFT JOIN LANNEDOR_TRANS_DOCKET_STATUS s ON s.MF = m.TCNO LEFT JOIN lannedor_master_docket d ON d.DOCKNO = s.DOCKNO AND d.DOCKSF = s.DOCKSF
+SELECT m.TCNO, m.TCDT, m.TCBR, m.TOBH_CODE, COUNT(r.DOCKNO) AS Dockets, IFNULL(SUM(d.PKGSNO), 0) AS PKGSNO, IFNULL(SUM(d.ACTUWT), 0) AS ACTUWT
+FROM lannedor_TCHDR m LEFT JOIN lannedor_TCTRN r ON r.TCNO = m.TCNO LEFT JOIN lannedor_master_docket d ON d.DOCKNO = r.DOCKNO AND d.DOCKSF = r.DOCKSF
 WHERE m.THCNO = @THCNO AND m.TCTYPE = 'MF' GROUP BY m.TCNO ORDER BY m.TCNO;
 GO
 
@@ -6225,9 +6225,9 @@ GO
 -- Manifests not yet on a THC made at a stop of the route for a later stop of it.
 CREATE PROCEDURE usp_MF_Available_For_New_THC @Route, @IsBCProcess
 AS
-SELECT m.TCNO, m.TCDT, m.TCBR, m.TOBH_CODE, COUNT(s.DOCKNO) AS Dockets, IFNULL(SUM(d.PKGSNO), 0) AS PKGSNO, IFNULL(SUM(d.ACTUWT), 0) AS ACTUWT
+SELECT m.TCNO, m.TCDT, m.TCBR, m.TOBH_CODE, COUNT(r.DOCKNO) AS Dockets, IFNULL(SUM(d.PKGSNO), 0) AS PKGSNO, IFNULL(SUM(d.ACTUWT), 0) AS ACTUWT
 FROM lannedor_TCHDR m JOIN lannedor_ruttran a ON a.RUTCD = @Route AND a.LocCode = m.TCBR JOIN lannedor_ruttran b ON b.RUTCD = @Route AND b.LocCode = m.TOBH_CODE AND b.SrNo > a.SrNo
-LEFT JOIN LANNEDOR_TRANS_DOCKET_STATUS s ON s.MF = m.TCNO LEFT JOIN lannedor_master_docket d ON d.DOCKNO = s.DOCKNO AND d.DOCKSF = s.DOCKSF
+LEFT JOIN lannedor_TCTRN r ON r.TCNO = m.TCNO LEFT JOIN lannedor_master_docket d ON d.DOCKNO = r.DOCKNO AND d.DOCKSF = r.DOCKSF
 WHERE m.TCTYPE = 'MF' AND m.THCNO IS NULL GROUP BY m.TCNO ORDER BY m.TCNO;
 GO
 
@@ -6244,12 +6244,13 @@ SELECT THCNO, pcamt, ADVAMT, IFNULL(BALAMT, pcamt - IFNULL(ADVAMT, 0)) AS BALAMT
 FROM lannedor_THC_SUMMARY WHERE THCNO = @THCNo;
 GO
 
--- The route's schedule: its stops with their times, departures at or after @DatTime.
+-- The route's schedules with a departure at or after @DatTime: their stops in route order with their times.
 CREATE PROCEDURE LanneDorNet_GetScheduledRouteForRouteCode @RouteCode, @DatDay, @DatTime
 AS
 SELECT h.ScheduleId, h.RUTCD, d.LocCode, d.ArrivalTime, d.DepartureTime FROM Lannedor_Route_Schedule_Hdr h JOIN Lannedor_Route_Schedule_Det d ON d.ScheduleId = h.ScheduleId
+LEFT JOIN lannedor_ruttran t ON t.RUTCD = h.RUTCD AND t.LocCode = d.LocCode
 WHERE h.RUTCD = @RouteCode AND h.ScheduleId IN (SELECT ScheduleId FROM Lannedor_Route_Schedule_Det WHERE DepartureTime >= IFNULL(NULLIF(@DatTime, ''), '00:00'))
-ORDER BY h.ScheduleId, d.DepartureTime IS NULL, d.DepartureTime;
+ORDER BY h.ScheduleId, t.SrNo;
 GO
 
 -- The vendor's contract rate: route-based (route, mode, FTL type) or co-loader (from city, to city).

@@ -1901,7 +1901,7 @@ INSERT INTO lannedor_master_ftlcapacity VALUES ('9MT', 9000), ('16MT', 16000);
 CREATE TABLE LANNEDOR_TRANS_DOCKET_STATUS (isDelCntrlLoc NVARCHAR(1), Delivery_Control_Loc NVARCHAR(10));
 CREATE TABLE LanneDor_Master_Users (mobileno NVARCHAR(20));
 INSERT OR IGNORE INTO Lannedor_Master_General (CodeType, CodeId, CodeDesc, StatusCode) VALUES ('DLYPRC', 'D01', 'CONSIGNEE NOT AVAILABLE', 'Y'), ('DLYPRC', 'D02', 'DOOR LOCKED', 'Y'),
-    ('VENDTY', '01', 'Market Vehicle', 'Y'), ('VENDTY', '02', 'Attached Vehicle', 'Y'), ('UNTTYP', 'NOS', 'NUMBERS', 'Y');
+    ('VENDTY', '01', 'Market Vehicle', 'Y'), ('VENDTY', '02', 'Attached Vehicle', 'Y');
 -- Challan look-ups: a market vendor with a vehicle of a type and FTL type, a route with its stops, schedule, standard and vendor contract
 -- amounts, the THC charge heads (GE).
 CREATE TABLE lannedor_VEHICLE_HDR (VENDORCODE NVARCHAR(20), Vehicle_Type NVARCHAR(10), ftltype NVARCHAR(20));
