@@ -2420,7 +2420,7 @@ GO
 CREATE PROCEDURE USP_Update_ConcentStatus @MobileNumber, @Concent, @BaseUserName
 AS
 UPDATE SIM_BaseTrack_RegisterMobile SET Concent = @Concent, EntryBy = @BaseUserName WHERE MobileNumber = @MobileNumber;
-SELECT 'Done' AS TranXaction;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Mobile number not found' END AS TranXaction;
 GO
 
 CREATE PROCEDURE Usp_InsertUpdate_DemurrageRequest @DOCKNO, @RequestLocation, @DiscountRatio, @EntryBy
@@ -2444,14 +2444,14 @@ AS
 UPDATE OBLELIN_Demurrage_Request SET FinalAmt = CAST(@FinalDamurrageAmt AS REAL), Discount = CAST(@DDiscount AS REAL), DMAmount = CAST(@DAmt AS REAL),
     Remarks = @Remark, DMStatus = CAST(@DMStatus AS INTEGER)
 WHERE DocketNo = @DOCKNO AND DMStatus = 0;
-SELECT 'Done' AS TranXaction;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Demurrage request not found' END AS TranXaction;
 GO
 
 CREATE PROCEDURE USP_RejectDocketChargesDamurrageAmt @DOCKNO, @FinalDamurrageAmt, @DDiscount, @DCAmount, @DAmt, @Remark, @DMStatus, @EntryBy
 AS
 UPDATE OBLELIN_Demurrage_Request SET Remarks = @Remark, DMStatus = CAST(@DMStatus AS INTEGER)
 WHERE DocketNo = @DOCKNO AND DMStatus = 0;
-SELECT 'Done' AS TranXaction;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Demurrage request not found' END AS TranXaction;
 GO
 
 CREATE PROCEDURE GET_DOCK_HISTORY @DOCKNO
@@ -4041,7 +4041,7 @@ GO
 CREATE PROCEDURE Usp_Submit_Pickup_Request_FromPortal @xmlDoc, @BRCD, @UserName, @FinYear, @Type
 AS
 INSERT INTO OBLELIN_PickupRequest (PRQNo, PRQDate, BRCD, CustCode, PickupAddress, PKGS, Weight, Status, EntryBy, FinYear)
-SELECT 'PRQ' || @BRCD || printf('%06d', (SELECT COUNT(*) FROM OBLELIN_PickupRequest WHERE BRCD = @BRCD) + x.i),
+SELECT 'PRQ' || @BRCD || printf('%06d', (SELECT COUNT(*) FROM OBLELIN_PickupRequest WHERE PRQNo LIKE 'PRQ' || @BRCD || '%') + x.i),
     COALESCE(datetime(NULLIF(xml_value(@xmlDoc, '/*/*[' || x.i || ']/PRQDate'), '')), datetime('now', 'localtime')), @BRCD, xml_value(@xmlDoc, '/*/*[' || x.i || ']/CustCode'), xml_value(@xmlDoc, '/*/*[' || x.i || ']/PickupAddress'),
     NULLIF(xml_value(@xmlDoc, '/*/*[' || x.i || ']/PKGS'), ''), NULLIF(xml_value(@xmlDoc, '/*/*[' || x.i || ']/Weight'), ''), 'Open', @UserName, @FinYear
 FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@xmlDoc, '/*/*')) SELECT i FROM n) x
@@ -4064,7 +4064,7 @@ GO
 CREATE PROCEDURE Usp_Submit_Hold_Docket_Series_FromPortal @PRQXML, @QuickDocketXML, @BRCD, @UserName, @FinYear, @CompanyCode, @Type
 AS
 INSERT INTO OBLELIN_PickupRequest (PRQNo, PRQDate, BRCD, CustCode, PickupAddress, PKGS, Weight, Status, EntryBy, FinYear)
-SELECT 'PRQ' || @BRCD || printf('%06d', (SELECT COUNT(*) + 1 FROM OBLELIN_PickupRequest WHERE BRCD = @BRCD)), datetime('now', 'localtime'), @BRCD,
+SELECT 'PRQ' || @BRCD || printf('%06d', (SELECT COUNT(*) + 1 FROM OBLELIN_PickupRequest WHERE PRQNo LIKE 'PRQ' || @BRCD || '%')), datetime('now', 'localtime'), @BRCD,
     xml_value(@PRQXML, '//CustCode'), xml_value(@PRQXML, '//PickupAddress'), NULLIF(xml_value(@PRQXML, '//PKGS'), ''), NULLIF(xml_value(@PRQXML, '//Weight'), ''),
     'Docket Booked', @UserName, @FinYear;
 INSERT INTO lannedor_master_docket (DOCKNO, DOCKDT, PARTY_CODE, PAYBAS, ORGNCD, DESTCD, PKGSNO, ACTUWT, CSGNNM, CSGENM, fincmplbr, stax_paidby, PRQNo, Entryby, EntryDate)
@@ -5832,7 +5832,7 @@ GO
 CREATE PROCEDURE USP_Employe_Loction_Chnage_Submit @Userid, @Tolocation, @BaseUserName
 AS
 UPDATE LanneDor_Master_Users SET BranchCode = @Tolocation WHERE UserId = @Userid;
-SELECT 'Done' AS TranXaction;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'User not found' END AS TranXaction;
 GO
 
 -- J4: zones are general master codes of type ZONE (rows /*/*[i]: CodeId, CodeDesc)
@@ -6299,7 +6299,7 @@ AS
 UPDATE OBLELIN_CounterDelivery SET DelPkgs = xml_value(@XML_Det, '/*/*[DOCKNO="' || DOCKNO || '"]/DelPkgs'),
     ReceivedBy = xml_value(@XML_Det, '/*/*[DOCKNO="' || DOCKNO || '"]/ReceivedBy'), DeliveredBy = @BaseUserName
 WHERE xml_count(@XML_Det, '/*/*[DOCKNO="' || DOCKNO || '"]') > 0;
-SELECT 'Done' AS TranXaction;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Docket not found' END AS TranXaction;
 GO
 
 -- J36: the branch of a pickup request
@@ -6311,7 +6311,7 @@ GO
 CREATE PROCEDURE USP_PRQ_BRCD_Chnage_Submit @ChangeBRCD, @PRQNo, @BaseUserName
 AS
 UPDATE OBLELIN_PickupRequest SET BRCD = @ChangeBRCD WHERE PRQNo = @PRQNo;
-SELECT 'Done' AS TranXaction;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'PRQ not found' END AS TranXaction;
 GO
 
 -- J37: leave requests (/*: UserId, LeaveType, FromDate, ToDate, Reason), pending (P) until approved (A) or rejected (R)
@@ -7278,7 +7278,7 @@ GO
 CREATE PROCEDURE USP_DeleteMappingService @MapType, @OppCode, @Code
 AS
 DELETE FROM Lannedor_Cust_Service_Mapping WHERE MapType = @MapType AND ServiceCode = @OppCode AND CUSTCD = @Code;
-SELECT 'Done' AS TranXaction;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Mapping not found' END AS TranXaction;
 GO
 
 CREATE PROCEDURE USP_GetCustMapingServiceCustomerList @MapType, @Mode, @ServiceCode
@@ -7375,7 +7375,7 @@ GO
 CREATE PROCEDURE USP_DeleteHandlingChrgeLoad @Id
 AS
 DELETE FROM OBLELIN_HandlingCharge_Branch WHERE Id = CAST(@Id AS INTEGER);
-SELECT 'Done' AS TranXaction;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Handling charge not found' END AS TranXaction;
 GO
 
 -- The branch's Mathadi rate for a loading party, contract type and document type.
@@ -7398,7 +7398,7 @@ CREATE PROCEDURE usp_UpdateGroupEntry @GroupCode, @main_category, @Parentcode, @
 AS
 UPDATE lannedor_groups SET Main_Category = @main_category, Parentcode = @Parentcode, Groupdesc = @GroupDescription, Company_Groupcode = @CompanyGroupCode,
     CompanyCode = @CompanyCode, EntryBy = @UserName WHERE Groupcode = @GroupCode;
-SELECT 'Done' AS TranXaction;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Group not found' END AS TranXaction;
 GO
 
 CREATE PROCEDURE usp_getGroupListFromMainCategory @searchTerm, @Maincategory, @locationCode
@@ -7423,7 +7423,7 @@ CREATE PROCEDURE usp_Update_Account_Master @AccountCode, @AccountDescription, @A
 AS
 UPDATE lannedor_acctinfo SET Accdesc = @AccountDescription, groupcode = @AccGroup, Acccategory = @Category, brcd = @BRCD, ActiveFlag = @ACTIVEFLAG,
     Company_Acccode = @company_acccode WHERE Acccode = @AccountCode;
-SELECT 'Done' AS TranXaction;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Account not found' END AS TranXaction;
 GO
 
 -- Opening balances: one row a party, account, location and year; the list shows the customers (C) or vendors (V, of VenType) with theirs.
@@ -9120,7 +9120,7 @@ GO
 CREATE PROCEDURE USP_Update_EWayBillExpiredDate_1900_Dtae @EWayBillNo, @ValidDate, @DOCKNO
 AS
 UPDATE OBLELIN_EWayBill_Details SET ExpiryDate = @ValidDate WHERE EWayBillNo = @EWayBillNo;
-SELECT 'Done' AS TranXaction;
+SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'E-way bill not found' END AS TranXaction;
 GO
 
 -- the monitor screens: API bills on the way whose validity has run out, per Mode; the error log and the extension log of a docket

@@ -1612,7 +1612,6 @@ CREATE TABLE FLEET_DOCUMENT_COUNTER (Series NVARCHAR(100) PRIMARY KEY, LastNo IN
 -- job-order approval amount and mail recipients; odometer reasons
 CREATE TABLE LANNEDOR_FLEET_VEHICLE_CARRY_FORWARD (Tripsheetno NVARCHAR(30));
 CREATE TABLE lannedor_location (LOC_LEVEL INT);
-UPDATE lannedor_location SET LOC_LEVEL = CASE LocCode WHEN 'HQTR' THEN 1 ELSE 3 END WHERE LOC_LEVEL IS NULL;
 INSERT OR IGNORE INTO lannedor_master_General (CodeType, CodeId, CodeDesc, StatusCode) VALUES ('ODORSN', '1', 'Meter replaced', 'Y'), ('ODORSN', '2', 'Meter fault', 'Y');
 
 -- MasterService (part 2: MasterService.svc.cs, MasterService.2.cs, MasterService.2.svc.cs)
@@ -2114,7 +2113,7 @@ CREATE TABLE OBLELIN_CartoonBox_Det (DOCKNO NVARCHAR(20), BoxNo NVARCHAR(30), En
 -- is noted on it), the year table of 2006-07 with its opening balances (a cheque of that year still to reconcile).
 CREATE TABLE lannedor_acctinfo (CostType NVARCHAR(20));
 INSERT OR IGNORE INTO lannedor_acctinfo (Acccode, Accdesc, Acccategory, brcd, ActiveFlag, CostType) VALUES ('OPSD01', 'SECURITY DEPOSIT - RENT', 'SECURITY DEPOSIT', 'DEL', 'Y', NULL),
-    ('OPTDP1', 'TDS PAYABLE 194C', 'TDS PAYABLE', 'All', 'Y', NULL), ('OPTDR1', 'TDS RECEIVABLE', 'TDS RECEIVABLE', 'All', 'Y', NULL), ('OPVEH1', 'VEHICLE REPAIRS', 'EXPENSE', 'All', 'Y', 'Vehicle');
+    ('OPTDR1', 'TDS RECEIVABLE', 'TDS RECEIVABLE', 'All', 'Y', NULL), ('OPVEH1', 'VEHICLE REPAIRS', 'EXPENSE', 'All', 'Y', 'Vehicle');
 CREATE VIEW Vw_Tds_Recivable AS SELECT Acccode, Accdesc FROM lannedor_acctinfo WHERE Acccategory = 'TDS RECEIVABLE' AND ActiveFlag = 'Y';
 CREATE TABLE LANNEDOR_VOUCHERTRANS_ARCH (VOUCHERNO NVARCHAR(20), VOUCHERDATE DATETIME, BRCD NVARCHAR(10), FINYEAR NVARCHAR(10), AMOUNT DECIMAL(18,2), VEN_INV_FILE NVARCHAR(200), VEN_INVDT DATETIME);
 CREATE TABLE lannedor_acctrans_06_07 (srno INTEGER PRIMARY KEY AUTOINCREMENT, voucherno NVARCHAR(20), transdate DATETIME, acccode NVARCHAR(20), debit DECIMAL(18,2), credit DECIMAL(18,2),

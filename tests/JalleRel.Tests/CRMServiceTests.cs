@@ -60,7 +60,7 @@ namespace JalleRel.Tests
             Assert.True(crm.AddEditCompany("<DocumentElement><CompanyCode>0</CompanyCode><CompanyName>" + other + "</CompanyName><activeflag>true</activeflag></DocumentElement>", "admin"));
             Assert.Contains(crm.QuotationCompanyList(), c => c.CompanyName == other);
             Assert.Equal(other, crm.GetQuotationCompanyList(other.Substring(0, 7)).Single().CompanyName);
-            Assert.Single(crm.GetCompanyList("DEMO L"));
+            Assert.StartsWith("DEMO L", crm.GetCompanyList("DEMO L").Single().CompanyName);
         }
 
         [Fact]
@@ -106,7 +106,7 @@ namespace JalleRel.Tests
             var charge = crm.GetQuotationChargesDetails(quotationNo).Single();
             Assert.Equal(new object[] { "SCHG02", "DOCKET CHARGE", 150m }, new object[] { charge.chargecode, charge.chargename, charge.Rate });
             Assert.Single(crm.GetQuotationDetailChargesDetails(quotationNo, null));
-            Assert.Single(crm.GetQuotationCharges(quotationNo, "admin"));
+            Assert.Equal(150m, crm.GetQuotationCharges(quotationNo, "admin").Single().Rate);
             Assert.Equal("DELHI", crm.Get_QuotationTableDetailsForMail(quotationNo).Rows[0]["DispatchLocation"]);
             Assert.Equal("FTL", crm.Get_QuotationTableDetails(quotationNo).Rows[0]["LoadType"]);
             Assert.Equal(2m, crm.GetAllDataFromQuotationNo(quotationNo, "admin").Tables[1].Rows[0]["Quantity"]);
@@ -235,7 +235,7 @@ namespace JalleRel.Tests
             DataRow q = NewQuotation("R6 discount", 4);
             var filter = new QuotationFilter { FromDate = DateTime.Today, ToDate = DateTime.Today, QuotationNo = (string)q["QuotationNo"] };
             Assert.Equal(4m, crm.GetQuotationDiscountList(filter).Rows.Cast<DataRow>().Single()["DiscountPercentage"]);
-            Assert.Single(crm.GetQuotationDiscountChargesDetails(Convert.ToInt32(q["Id"])));
+            Assert.Equal(4m, crm.GetQuotationDiscountChargesDetails(Convert.ToInt32(q["Id"])).Single().DiscPer);
             crm.QuotationApprovalRejection((string)q["QuotationNo"], false, false, true, "admin");
             Assert.NotEmpty(crm.GetQuotationDiscountChargesDetails_UserWise(user));
             Assert.Empty(crm.GetQuotationDiscountChargesDetails_UserWise("NOBODY"));

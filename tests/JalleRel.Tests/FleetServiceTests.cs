@@ -210,7 +210,7 @@ namespace JalleRel.Tests
             Assert.Equal(500m, Convert.ToDecimal(check["LOC_APPROVE_AMT"]));
             Assert.Equal("N", check["CanApprove"]);
             Func<DataTable, string[]> mails = t => t.Rows.Cast<DataRow>().Select(r => (string)r["EmailId"]).ToArray();
-            Assert.Contains("ravi.kumar@example.com", mails(fleet.Get_dtEmails(closed, 3)));
+            Assert.Contains("ravi.kumar@example.com", mails(fleet.Get_dtEmails(closed, 2)));
             Assert.DoesNotContain("ravi.kumar@example.com", mails(fleet.Get_dtEmails(closed, 1)));
             Assert.Contains("ravi.kumar@example.com", mails(fleet.Get_dtEmails_1(closed, 1)));
             Assert.Equal("Done", fleet.JobOrder_Cancel("<J><H><JOB_ORDER_NO>" + open + "</JOB_ORDER_NO></H><H><JOB_ORDER_NO>" + closed + "</JOB_ORDER_NO></H></J>", "admin", "C001", "DEL").Rows[0]["TranXaction"]);

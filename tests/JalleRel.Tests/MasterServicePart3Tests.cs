@@ -108,7 +108,7 @@ namespace JalleRel.Tests
             master.AddEditCustomerMaster(Doc("<CUSTCD>" + cust + "</CUSTCD><CUSTNM>Lookup " + cust + "</CUSTNM>"),
                 Rows("<StateCode>DL</StateCode><GSTNo>07AAAC1</GSTNo>", "<StateCode>MH</StateCode><GSTNo>27AAAC1</GSTNo>"), "", "admin");
             Assert.Equal(cust, master.GetCustomerListFromSearch("lookup " + cust).Single().UserId);
-            Assert.Equal(2, master.GetCustomerGSTStateList(cust).Count);
+            Assert.Equal(new[] { "07AAAC1", "27AAAC1" }, master.GetCustomerGSTStateList(cust).Select(g => g.GSTNo).OrderBy(g => g));
             Assert.Contains(master.GetByCustomerList(), c => c.CUSTCD == cust);
             var services = master.GetByCustomerServiceList().Rows.Cast<DataRow>().Select(r => (string)r["ServiceCode"]).ToList();
             Assert.Contains("S01", services);

@@ -542,7 +542,8 @@ namespace JalleRel.Tests
             Assert.Equal(new object[] { "Y", "N", "Y", "Y" }, new[] { valid("OPHQ01", "Account"), valid("OPOLD1", "Account"), valid("VOP02", "Vendor"), valid("501", "Driver") });
             Assert.Equal("Vehicle", op.GetCostTypeFromAccountCode("OPVEH1").Rows[0]["CostType"]);
             Assert.Contains(op.GetLedgerAccountFromPaymode("Bank").Rows.Cast<DataRow>(), r => (string)r["Acccode"] == "BANKOP1");
-            Assert.Equal(new[] { "OPTDP1", "OPTDR1", "OPSD01" }, new[] { op.GetTDSSectionList_NewPortal("DEL", "admin", "P"), op.GetTDSLedger("DEL"), op.GetSecurityLedger("DEL") }.Select(l => l.Single().Acccode));
+            Assert.Equal(new[] { "TDS0001", "TDS0002" }, op.GetTDSSectionList_NewPortal("DEL", "admin", "P").Select(l => l.Acccode).OrderBy(c => c));
+            Assert.Equal(new[] { "OPTDR1", "OPSD01" }, new[] { op.GetTDSLedger("DEL"), op.GetSecurityLedger("DEL") }.Select(l => l.Single().Acccode));
             Assert.Empty(op.GetSecurityLedger("BOM"));
             var heads = op.GetAccountCodeListFromSearch("SUSPENSE").Select(a => a.Acccode).ToList();
             Assert.Contains("OPBOM1", heads);

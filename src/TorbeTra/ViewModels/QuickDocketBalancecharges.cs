@@ -8,5 +8,8 @@ namespace TorbeTra.ViewModels
         public string chargecode { get; set; }
         public string chargename { get; set; }
         public decimal ChargeAmount { get; set; }
+        public string QuotationNo { get; set; }
+        public decimal Rate { get; set; }
+        public decimal DiscPer { get; set; }
     }
 }
