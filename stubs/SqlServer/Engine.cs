@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml;
@@ -244,6 +245,58 @@ sealed class Engine
             double d => (long)d,
             _ => 0L
         };
+    }
+
+    // ---- transactions: each open transaction (and savepoint) records the changes of its own client's requests in a
+    // session of SQLite's session extension (built into the bundled e_sqlite3); SQLite itself stays in autocommit, so
+    // the other clients go on meanwhile. Commit forgets the record; rollback writes back its inverse, undoing only
+    // what that transaction wrote.
+
+    [DllImport("e_sqlite3")] static extern int sqlite3session_create(IntPtr db, string name, out IntPtr session);
+    [DllImport("e_sqlite3")] static extern int sqlite3session_object_config(IntPtr session, int op, ref int arg);
+    [DllImport("e_sqlite3")] static extern int sqlite3session_attach(IntPtr session, string table);
+    [DllImport("e_sqlite3")] static extern int sqlite3session_enable(IntPtr session, int enable);
+    [DllImport("e_sqlite3")] static extern void sqlite3session_delete(IntPtr session);
+    [DllImport("e_sqlite3")] static extern int sqlite3session_changeset(IntPtr session, out int size, out IntPtr changeset);
+    [DllImport("e_sqlite3")] static extern int sqlite3changeset_invert(int size, IntPtr changeset, out int outSize, out IntPtr inverse);
+    [DllImport("e_sqlite3")] static extern int sqlite3changeset_apply(IntPtr db, int size, IntPtr changeset, IntPtr filter, Conflict conflict, IntPtr context);
+    [DllImport("e_sqlite3")] static extern void sqlite3_free(IntPtr p);
+    delegate int Conflict(IntPtr context, int kind, IntPtr iterator);
+    // a row the transaction wrote and another client changed since: the transaction's rollback restores it (REPLACE); a
+    // row gone meanwhile stays gone (OMIT)
+    static readonly Conflict onConflict = (_, kind, _) => kind == 1 || kind == 3 ? 1 : 0;
+
+    /// <summary>Starts recording the changes made on the database from now on, while enabled (tables with and without a key).</summary>
+    public IntPtr Record()
+    {
+        if (sqlite3session_create(handle.DangerousGetHandle(), "main", out var session) != raw.SQLITE_OK) throw new SqlError(50000, "SqlServer stand-in: cannot record a transaction.");
+        int rowid = 1;
+        sqlite3session_object_config(session, 2 /* SQLITE_SESSION_OBJCONFIG_ROWID */, ref rowid);
+        sqlite3session_attach(session, null);
+        return session;
+    }
+
+    public void Recording(IntPtr session, bool on) => sqlite3session_enable(session, on ? 1 : 0);
+
+    /// <summary>Ends a record; undo writes back the values its rows had when it began.</summary>
+    public void EndRecord(IntPtr session, bool undo)
+    {
+        try
+        {
+            if (!undo || sqlite3session_changeset(session, out int size, out IntPtr changes) != raw.SQLITE_OK) return;
+            try
+            {
+                if (size == 0 || sqlite3changeset_invert(size, changes, out int inverseSize, out IntPtr inverse) != raw.SQLITE_OK) return;
+                try
+                {
+                    if (sqlite3changeset_apply(handle.DangerousGetHandle(), inverseSize, inverse, IntPtr.Zero, onConflict, IntPtr.Zero) != raw.SQLITE_OK)
+                        throw new SqlError(50000, raw.sqlite3_errmsg(handle).utf8_to_string());
+                }
+                finally { sqlite3_free(inverse); }
+            }
+            finally { sqlite3_free(changes); }
+        }
+        finally { sqlite3session_delete(session); }
     }
 
     // ---- http_get(url): the body a GET of the URL answers (NULL when it fails), for procedures that call a URL ------

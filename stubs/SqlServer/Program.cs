@@ -242,32 +242,37 @@ sealed partial class Session
     }
 
     // ---- the database lock and transactions --------------------------------------------------------
-    // One SQLite connection serves every client: a request holds it while it runs; a client with an open
-    // transaction holds it until commit or rollback (others wait up to 25 s, then get error 1222).
+    // One SQLite connection serves every client: a request holds it while it runs (others wait up to 25 s, then get
+    // error 1222). An open transaction does not hold it: it records what its own requests write (Engine.Record), so
+    // commit keeps that and rollback undoes only that; the other clients' requests run meanwhile and keep their writes.
 
     int txDepth;            // @@TRANCOUNT
     long txId;              // transaction descriptor sent in ENVCHANGE
     static long txCounter;
     bool holding;
-    readonly HashSet<string> savepoints = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+    // the transaction's record, then one per savepoint (by name)
+    readonly List<(string Name, IntPtr Changes)> records = new List<(string Name, IntPtr Changes)>();
 
     void Enter()
     {
         if (holding) return;
         if (!db.Gate.Wait(TimeSpan.FromSeconds(25)))
-            throw new SqlError(1222, "Lock request time out period exceeded. (SqlServer stand-in: another connection holds an open transaction.)");
+            throw new SqlError(1222, "Lock request time out period exceeded. (SqlServer stand-in: another request holds the database.)");
         holding = true;
+        foreach (var rec in records) db.Recording(rec.Changes, true);
     }
 
     void Leave()
     {
-        if (holding && txDepth == 0) { holding = false; db.Gate.Release(); }
+        if (!holding) return;
+        foreach (var rec in records) db.Recording(rec.Changes, false);
+        holding = false; db.Gate.Release();
     }
 
     void BeginTran(Resp r)
     {
         if (txDepth++ > 0) return;
-        db.Exec("BEGIN");
+        records.Add((null, db.Record()));
         txId = Interlocked.Increment(ref txCounter);
         r.EnvBytes(8, BitConverter.GetBytes(txId), new byte[0]);
     }
@@ -276,31 +281,34 @@ sealed partial class Session
     {
         if (txDepth == 0) throw new SqlError(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
         if (--txDepth > 0) return;
-        savepoints.Clear();
-        try { db.Exec("COMMIT"); }
-        finally { r.EnvBytes(9, new byte[0], BitConverter.GetBytes(txId)); }
+        foreach (var rec in records) db.EndRecord(rec.Changes, false);
+        records.Clear();
+        r.EnvBytes(9, new byte[0], BitConverter.GetBytes(txId));
     }
 
     void RollbackTran(Resp r, string name)
     {
         if (txDepth == 0) throw new SqlError(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
-        if (!string.IsNullOrEmpty(name) && savepoints.Contains(name)) { db.Exec($"ROLLBACK TO \"{name}\""); return; }
-        txDepth = 0; savepoints.Clear();
-        try { db.Exec("ROLLBACK"); } catch (SqlError) { /* SQLite may have ended it already */ }
+        int to = string.IsNullOrEmpty(name) ? 0 : Math.Max(0, records.FindLastIndex(rec => name.Equals(rec.Name, StringComparison.OrdinalIgnoreCase)));
+        for (int i = records.Count - 1; i >= to; i--) db.EndRecord(records[i].Changes, i == to);
+        records.RemoveRange(to, records.Count - to);
+        if (to > 0) { records.Add((name, db.Record())); return; } // back to the savepoint, which stays
+        txDepth = 0;
         r.EnvBytes(10, new byte[0], BitConverter.GetBytes(txId));
     }
 
     void SaveTran(string name)
     {
         if (txDepth == 0) throw new SqlError(628, "Cannot issue SAVE TRANSACTION when there is no active transaction.");
-        db.Exec($"SAVEPOINT \"{name}\""); savepoints.Add(name);
+        records.Add((name, db.Record()));
     }
 
-    /// <summary>Connection reset or closed with an open transaction: roll it back and let the others in.</summary>
+    /// <summary>Connection reset or closed with an open transaction: roll it back.</summary>
     void ResetTransaction()
     {
-        try { RollbackTran(new Resp(), null); } catch (SqlError) { }
-        Leave();
+        try { Enter(); RollbackTran(new Resp(), null); }
+        catch (SqlError) { }
+        finally { Leave(); }
     }
 
     static readonly bool tracing = Environment.GetEnvironmentVariable("SQLSTANDIN_TRACE") == "1";

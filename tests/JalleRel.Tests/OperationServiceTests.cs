@@ -296,6 +296,38 @@ namespace JalleRel.Tests
             Assert.Equal("ED000001", op.CNoteReBookProcessList("ED000001", "DEL"));
         }
 
+        private static string Master(string fields)
+        {
+            return "<root><Docket><DOCKNO>" + fields + "<PARTY_CODE>CUST01</PARTY_CODE><PAYBAS>TBB</PAYBAS><ORGNCD>DEL</ORGNCD><DESTCD>BOM</DESTCD>" +
+                "<TRN_MOD>2</TRN_MOD><PKGSNO>4</PKGSNO><ACTUWT>80</ACTUWT><CHRGWT>80</CHRGWT><CSGNNM>ACME</CSGNNM><CSGENM>SHAH</CSGENM><Entryby>admin</Entryby></Docket></root>";
+        }
+
+        // The portal's docket entry, a repeat of it, re-booking it, re-booking an unknown docket and an e-docket, in one transaction.
+        private static string[] DocketEntries(OperationService service, System.Data.SqlClient.SqlTransaction trn, string[] no)
+        {
+            return new[] {
+                service.MasterDocketEntry(Master(no[0] + "</DOCKNO>"), "<root><FREIGHT>900</FREIGHT><DKTTOT>900</DKTTOT></root>", "<root/>", "<root/>", "<root/>", "2024", trn).InnerText,
+                service.MasterDocketEntry(Master(no[0] + "</DOCKNO>"), "<root/>", "<root/>", "<root/>", "<root/>", "2024", trn).InnerText,
+                service.ReeBookDocketEntry(Master(no[1] + "</DOCKNO><sourcedockno>" + no[0] + "</sourcedockno>"), "<root><FREIGHT>700</FREIGHT></root>", "<root/>", "<root/>", "<root/>", "2024", trn).InnerText,
+                service.ReeBookDocketEntry(Master(no[3] + "</DOCKNO><sourcedockno>NOSUCH</sourcedockno>"), "<root/>", "<root/>", "<root/>", "<root/>", "2024", trn).InnerText,
+                (string)service.MasterEDocketEntry(Master(no[2] + "</DOCKNO><DOCKDT>2024-08-12</DOCKDT>"), "<root/>", "<root/>", "<root/>", "2024", trn).Rows[0]["TranXaction"] };
+        }
+
+        [Fact]
+        public void PortalBooksReBooksAndEntersEDocketsUnderItsOpenTransaction()
+        {
+            string d = Service.Key("D"), re = Service.Key("D"), ed = Service.Key("E");
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            string[] results = Portal.Start().InTransaction(DocketEntries, d, re, ed, Service.Key("D"));
+            Assert.True(watch.Elapsed < TimeSpan.FromSeconds(20), "waited " + watch.Elapsed);
+            Assert.Equal(new[] { d + "Done", d + "Docket is already booked", re + "Done" }, results.Take(3));
+            Assert.EndsWith("source does not exist", results[3]);
+            Assert.Equal("Done", results[4]);
+            Assert.Equal("BOM", op.Get_master_docket(d).Single().DESTCD);
+            Assert.Equal(80m, op.Get_master_docket(re).Single().CHRGWT);
+            Assert.Equal("Pending", op.GetEDocketCompletionListDT("", "", ed, "", "DEL", "C001").Rows[0]["Status"]);
+        }
+
         [Fact]
         public void PickupRequestIsClosedByItsDockets()
         {
