@@ -69,7 +69,8 @@ namespace JalleRel
 
                                 httpWebRequest.Headers.Add("gstin", lstgm.Where(x => x.CodeId == "gst").Select(x => x.CodeDesc).FirstOrDefault());
                                 httpWebRequest.Headers.Add("authtoken", lstgm.Where(x => x.CodeId == "token").Select(x => x.CodeDesc).FirstOrDefault());
-                                WebResponse response = httpWebRequest.GetResponse();
+                                using (WebResponse response = httpWebRequest.GetResponse())
+                                {
                                 var results = new StreamReader(response.GetResponseStream()).ReadToEnd();
                                 JavaScriptSerializer serial = new JavaScriptSerializer();
                                 EwayBillApiResponseForGet ewbres = serial.Deserialize<EwayBillApiResponseForGet>(results);
@@ -162,7 +163,8 @@ namespace JalleRel
                                         streamWriter.Close();
                                     }
 
-                                    var response2 = httpWebRequest2.GetResponse();
+                                    using (var response2 = httpWebRequest2.GetResponse())
+                                    {
                                     var results2 = new StreamReader(response2.GetResponseStream()).ReadToEnd();
                                     serial1 = new JavaScriptSerializer();
                                     ExtendValidity ewbres2 = serial1.Deserialize<ExtendValidity>(results2);
@@ -222,6 +224,7 @@ namespace JalleRel
                                     // error codes respectively.
                                     SQRY = "EXEC USP_OBLELIN_EWB_ExpiryUpdate_Log '" + SqlQuote(docketEwaybill.EwayNo) + "','" + SqlQuote(docketEwaybill.DOCKNO) + "','" + SqlQuote(authStr) + "','" + SqlQuote(results) + "','" + type.ToString() + "'";
                                     var DT = GF.GetDataTableFromSP(SQRY);
+                                    }
                                 }
                                 else
                                 {
@@ -232,6 +235,7 @@ namespace JalleRel
                                 }
 
 
+                                }
                             }
 
 

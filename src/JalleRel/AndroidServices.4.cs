@@ -172,7 +172,8 @@ namespace JalleRel
                             request.Headers.Add("client-secret", System.Configuration.ConfigurationManager.AppSettings["EwayBillClientSecret"].ToString());
                             request.Headers.Add("gstin", objGeneral.Where(x => x.CodeId == "gst").Select(x => x.CodeDesc).FirstOrDefault());
                             request.Headers.Add("authtoken", objGeneral.Where(x => x.CodeId == "token").Select(x => x.CodeDesc).FirstOrDefault());
-                            var response = request.GetResponse();
+                            using (var response = request.GetResponse())
+                            {
                             var responseString = new StreamReader(response.GetResponseStream()).ReadToEnd();
                             JavaScriptSerializer serializer = new JavaScriptSerializer();
                             string Decriptresultdata = "";
@@ -260,6 +261,7 @@ namespace JalleRel
                                 responseString = Erroeinfo.errorCodes;
                                 strQry = "exec Usp_InsertEWayBillListJsonDetails_New'" + EscapeSqlText(responseString.ToString()) + "','" + EscapeSqlText(myDeserializedClass.status) + "','" + EscapeSqlText(url) + "','BillDetails'";
                                 dt = GF.GetDataTableFromSP(strQry);
+                            }
                             }
                         }
                     }
@@ -419,7 +421,8 @@ namespace JalleRel
                             request.Headers.Add("client-secret", System.Configuration.ConfigurationManager.AppSettings["EwayBillClientSecret"].ToString());
                             request.Headers.Add("gstin", objGeneral.Where(x => x.CodeId == "gst").Select(x => x.CodeDesc).FirstOrDefault());
                             request.Headers.Add("authtoken", objGeneral.Where(x => x.CodeId == "token").Select(x => x.CodeDesc).FirstOrDefault());
-                            var response = request.GetResponse();
+                            using (var response = request.GetResponse())
+                            {
                             var responseString = new StreamReader(response.GetResponseStream()).ReadToEnd();
                             JavaScriptSerializer serializer = new JavaScriptSerializer();
                             string Decriptresultdata = "";
@@ -507,6 +510,7 @@ namespace JalleRel
                                 responseString = Erroeinfo.errorCodes;
                                 strQry = "exec Temp_InsertEWayBillError'" + EscapeSqlText(responseString.ToString()) + "','"+ EscapeSqlText(dt2.Rows[i]["eway_bill_number"].ToString())+"'";
                                 dt = GF.GetDataTableFromSP(strQry);
+                            }
                             }
                         }
                     }

@@ -640,8 +640,8 @@ namespace JalleRel
                     request.Headers.Add("gstin", EwayBillsTokenData.Where(x => x.CodeId == "gst").Select(x => x.CodeDesc).FirstOrDefault());
                     request.Headers.Add("authtoken", EwayBillsTokenData.Where(x => x.CodeId == "token").Select(x => x.CodeDesc).FirstOrDefault());
 
-                    var httpResponse = request.GetResponse();
-                    // This reader and the response are not disposed here.
+                    using (var httpResponse = request.GetResponse())
+                    {
                     var result = new StreamReader(httpResponse.GetResponseStream()).ReadToEnd();
                     var serializer = new JavaScriptSerializer();
                     var data = serializer.Deserialize<EwayBillApiResponseForGet>(result);
@@ -687,6 +687,7 @@ namespace JalleRel
                         Responsestring = Errordata.errorCodes;
                         string SpQurey = "exec Usp_InsertEWayBillListErrorDetails '" + EscapeSqlLiteral(Responsestring) + "','" + EscapeSqlLiteral(Responsestring) + "','" + EscapeSqlLiteral(_apilogsResponse) + "','StateWise'";
                         DataTable dt = GF.GetDataTableFromSP(SpQurey);
+                    }
                     }
                 }
                 else

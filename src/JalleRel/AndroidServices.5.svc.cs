@@ -124,7 +124,8 @@ namespace JalleRel
                             httpWReq.Headers.Add("authtoken", objGeneralLst.Where(x => x.CodeId == "token").Select(x => x.CodeDesc).FirstOrDefault());
 
 
-                            var httpResponse = httpWReq.GetResponse();
+                            using (var httpResponse = httpWReq.GetResponse())
+                            {
                             var responseData = new StreamReader(httpResponse.GetResponseStream()).ReadToEnd();
                             JavaScriptSerializer serializer = new JavaScriptSerializer();
                             string dtJson = "";
@@ -166,6 +167,7 @@ namespace JalleRel
 
                                 dt = GF.GetDataTableFromSP(query);
 
+                            }
                             }
                         }
                     }
@@ -218,7 +220,8 @@ namespace JalleRel
                             httpWReq.Headers.Add("authtoken", objGeneralLst.Where(x => x.CodeId == "token").Select(x => x.CodeDesc).FirstOrDefault());
 
 
-                            var httpResponse = httpWReq.GetResponse();
+                            using (var httpResponse = httpWReq.GetResponse())
+                            {
                             var responseData = new StreamReader(httpResponse.GetResponseStream()).ReadToEnd();
                             JavaScriptSerializer serializer = new JavaScriptSerializer();
                             string dtJson = "";
@@ -285,6 +288,7 @@ namespace JalleRel
                                 query = "exec Usp_InsertEWayBillListJsonDetails_New'" + responseData.ToString() + "','" + obResult_Get_V2.status + "','" + baseURL + "','BillDetails'";
 
                                 dt = GF.GetDataTableFromSP(query);
+                            }
                             }
                         }
                     }

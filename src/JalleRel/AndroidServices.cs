@@ -672,7 +672,7 @@ namespace JalleRel
         {
             try
             {
-                string PODLINK = "http://203.0.113.10/TMS_LIve/Images/FMScanDocument/FM/" + DOCKNO + "/" + DOCKNO + ".jpg";
+                string PODLINK = System.Configuration.ConfigurationManager.AppSettings["UploadImageURL"] + "FM/" + DOCKNO + "/" + DOCKNO + ".jpg";
                 return PODLINK;
             }
             catch (Exception ex)

@@ -112,7 +112,8 @@ namespace JalleRel.Tests
             Assert.Equal("Success", (string)Get("GetEWBDetailsMasterIndia", "EWBNo", "331000000401"));
             Assert.Equal("Error", (string)Get("GetEWBDetailsMasterIndia", "EWBNo", "331000000999"));
             Assert.Equal("success", (string)Get("GETAPIToGetEWayBillsGeneratedAgainstTransporter", "generated_date", "11/12/2026", "state_code", "27"));
-            Assert.Equal(JTokenType.Null, Get("GETAPIToGetEWayBillsGeneratedAgainstTransporter", "generated_date", "01/12/2026", "state_code", "27").Type);
+            // each call gives its provider connection back: a run beyond the host's connection limit (24) still answers
+            Assert.All(Enumerable.Range(0, 30), _ => Assert.Equal(JTokenType.Null, Get("GETAPIToGetEWayBillsGeneratedAgainstTransporter", "generated_date", "01/12/2026", "state_code", "27").Type));
         }
 
         [Fact]
