@@ -1523,9 +1523,12 @@ SELECT DNNo, DNDate, VendorCode, Amount, AdjustedAmt, Amount - AdjustedAmt AS Pe
 FROM OBLELIN_DebitNote WHERE VendorCode = @VendorCode AND Cancelled = 'N' AND Amount - AdjustedAmt > 0 ORDER BY DNNo;
 GO
 
+-- what the vendor's bills and rent bills still have to be paid
 CREATE PROCEDURE USP_GetVendorOutStanding @VendorCode, @FinYear
 AS
-SELECT @VendorCode AS VendorCode, COALESCE(SUM(PENDAMT), 0) AS OutStanding FROM lannedor_VENDORBILL_HDR WHERE VENDORCODE = @VendorCode;
+SELECT @VendorCode AS VendorCode, COALESCE((SELECT SUM(PENDAMT) FROM lannedor_VENDORBILL_HDR WHERE VENDORCODE = @VendorCode), 0)
+    + COALESCE((SELECT SUM(b.NetAmount - COALESCE((SELECT SUM(p.PayAmount) FROM OBLELIN_Rent_Bill_Payment p WHERE p.BillNo = b.BillNo), 0))
+        FROM OBLELIN_Rent_BillMST b WHERE b.VendorCode = @VendorCode), 0) AS OutStanding;
 GO
 
 -- bill payment: header Xml_PAY_MST (VoucherDate, PaymentMode, ChqNo, ChqDate), bills Xml_PAY_Det (BillNo, PayAmt), debit notes
@@ -4526,7 +4529,7 @@ SELECT d.DOCKNO, d.DOCKDT AS PICKUP_DATE, '' AS ORDER_NO, t.ACTIVITY AS CURRENT_
     '' AS DELIVERED_ON, '' AS DELIVERED_TIME, '' AS DELIVERED_TO, '' AS REMARKS, '' AS CSGE_NAME, '' AS CONTACT_NO, '' AS CSGE_ADDR, '' AS CITY, '' AS PINCODE,
     '' AS PAYMENT, '' AS VALUE_OF_SHIPMENT, '' AS SAID_TO_CONTAIN, d.ORGNCD AS ORIGIN, d.DESTCD AS DESTINATION, d.PKGSNO AS NO_OF_PIECES, d.ACTUWT AS WEIGHT,
     '' AS RTO_ON, '' AS RTO_REASON, '' AS NDR_REASON, '' AS NDR_DATE, '' AS RELATION, d.EntryBy AS CLIENTCODE, c.CUSTNM AS CLIENTNAME
-FROM lannedor_docket d
+FROM vw_Docket d
 LEFT JOIN lannedor_docket_tracking t ON t.ID = (SELECT MAX(ID) FROM lannedor_docket_tracking WHERE DOCKNO = d.DOCKNO)
 LEFT JOIN lannedor_CUSTHDR c ON c.CUSTCD = d.EntryBy
 WHERE d.DOCKNO = @DOCKNO;
@@ -4538,7 +4541,7 @@ AS
 SELECT d.DOCKDT AS PICKUP_DATE, d.DOCKNO, d.DOCKSF, '' AS ORDER_NO, d.ORGNCD AS ORIGIN, '' AS CSGE_NAME, d.DESTCD AS DESTINATION, '' AS CITY, '' AS PINCODE,
     t.ACTIVITY AS CURRENT_STATUS, t.sourcehb AS CURRENT_LOCATION, '' AS DELIVERED_ON, '' AS DELIVERED_TO, '' AS PAYMENT, d.ACTUWT AS WEIGHT,
     c.CUSTNM AS CLIENTNAME, d.PKGSNO AS NO_OF_PIECES, '' AS LABEL, d.DOCKNO AS BARCODE
-FROM lannedor_docket d
+FROM vw_Docket d
 LEFT JOIN lannedor_docket_tracking t ON t.ID = (SELECT MAX(ID) FROM lannedor_docket_tracking WHERE DOCKNO = d.DOCKNO)
 LEFT JOIN lannedor_CUSTHDR c ON c.CUSTCD = d.EntryBy
 WHERE d.DOCKNO = @Dockno;
@@ -4973,7 +4976,7 @@ FROM LANNEDOR_FLEET_PM_JOBORDER_HDR h
 WHERE h.ORDER_STATUS = 'Closed' AND h.APPROVE_STATUS = 'Pending' AND (COALESCE(@JobNo, '') = '' OR h.JOB_ORDER_NO = @JobNo)
   AND (COALESCE(@FromDate, '') = '' OR date(h.CLOSE_DT) >= date(@FromDate)) AND (COALESCE(@ToDate, '') = '' OR date(h.CLOSE_DT) <= date(@ToDate))
   AND (COALESCE(@JobCardType, '') IN ('', 'All') OR h.JOB_CARD_TYPE = @JobCardType)
-  AND (COALESCE(@BaseLocationCode, '') IN ('', 'ALL') OR h.BRCD = @BaseLocationCode)
+  AND (COALESCE(@BaseLocationCode, '') IN ('', 'ALL') OR h.BRCD = @BaseLocationCode) AND (COALESCE(@BaseCompanyCode, '') = '' OR h.COMPANY_CODE = @BaseCompanyCode)
 ORDER BY h.JOB_ORDER_NO;
 GO
 
@@ -5756,7 +5759,7 @@ FROM LANNEDOR_FLEET_PM_JOBORDER_HDR h
 WHERE h.ORDER_STATUS = 'Open' AND (COALESCE(@JobNo, '') = '' OR h.JOB_ORDER_NO = @JobNo)
   AND (COALESCE(@FromDate, '') = '' OR date(h.JOB_ORDER_DT) >= date(@FromDate)) AND (COALESCE(@ToDate, '') = '' OR date(h.JOB_ORDER_DT) <= date(@ToDate))
   AND (COALESCE(@JobCardType, '') IN ('', 'All') OR h.JOB_CARD_TYPE = @JobCardType)
-  AND (COALESCE(@BaseLocationCode, '') IN ('', 'ALL') OR h.BRCD = @BaseLocationCode)
+  AND (COALESCE(@BaseLocationCode, '') IN ('', 'ALL') OR h.BRCD = @BaseLocationCode) AND (COALESCE(@BaseCompanyCode, '') = '' OR h.COMPANY_CODE = @BaseCompanyCode)
 ORDER BY h.JOB_ORDER_NO;
 GO
 
@@ -6772,10 +6775,12 @@ AS
 SELECT City, LocCode FROM Lannedor_master_CityLocationMapping ORDER BY City;
 GO
 
--- Routes: header (/*/RUTCD, RUTNM) and its stops in order (/*/*[i]/LocCode or CityName); a save replaces the stops.
+-- Routes: header (/*/RUTCD, RUTNM, RUTMOD: the mode, kept by an edit that gives none) and its stops in order (/*/*[i]/LocCode
+-- or CityName); a save replaces the stops.
 CREATE PROCEDURE usp_InsertUpdate_lannedor_Rut_Loc @HdrXML, @XML, @Entry_EditFlag, @Finyear
 AS
-INSERT OR REPLACE INTO lannedor_rutmas (RUTCD, RUTNM) VALUES (xml_value(@HdrXML, '/*/RUTCD'), xml_value(@HdrXML, '/*/RUTNM'));
+INSERT INTO lannedor_rutmas (RUTCD, RUTNM, RUTMOD) VALUES (xml_value(@HdrXML, '/*/RUTCD'), xml_value(@HdrXML, '/*/RUTNM'), NULLIF(xml_value(@HdrXML, '/*/RUTMOD'), ''))
+ON CONFLICT (RUTCD) DO UPDATE SET RUTNM = excluded.RUTNM, RUTMOD = COALESCE(excluded.RUTMOD, RUTMOD);
 DELETE FROM lannedor_ruttran WHERE RUTCD = xml_value(@HdrXML, '/*/RUTCD');
 INSERT INTO lannedor_ruttran (RUTCD, SrNo, LocCode)
 SELECT xml_value(@HdrXML, '/*/RUTCD'), x.i, xml_value(@XML, '/*/*[' || x.i || ']/LocCode')
@@ -8117,13 +8122,14 @@ UPDATE lannedor_MRSHDR SET Cancelled = 'Y', CancelledBy = @UserName WHERE MRSNO 
 SELECT CASE WHEN changes() > 0 THEN 'Done' ELSE 'Not an open cash MR' END AS TranXaction;
 GO
 
--- Bank reconciliation: an account's debit (or credit) entries of lannedor_acctrans in a date range (the caller's year table name
--- is not used); TranType U: not cleared yet, C: cleared, else all.
+-- Bank reconciliation: an account's debit (or credit) entries of the year table @transTable (lannedor_acctrans, a year's
+-- lannedor_acctrans_yy_yy or lannedor_acctrans_06_07) in a date range; TranType U: not cleared yet, C: cleared, else all.
 CREATE PROCEDURE USP_Bank_Reconsilation_Module @Bankcode, @Fromdate, @Todate, @transTable, @Type, @TranType, @ChequeNo, @compayCode
 AS
 SELECT srno, voucherno, acccode, debit, credit, Chqno, chqdate, chqcleardate, ChqIssueddate, Comment, voucher_cancel
-FROM lannedor_acctrans
-WHERE acccode = @Bankcode AND IFNULL(voucher_cancel, 'N') = 'N' AND ((@Type = 'Debit' AND debit > 0) OR (@Type = 'Credit' AND credit > 0))
+FROM (SELECT 'lannedor_acctrans' AS t, * FROM lannedor_acctrans UNION ALL SELECT 'lannedor_acctrans_' || finyear, * FROM lannedor_acctrans
+      UNION ALL SELECT 'lannedor_acctrans_06_07', * FROM lannedor_acctrans_06_07)
+WHERE t = lower(@transTable) AND acccode = @Bankcode AND IFNULL(voucher_cancel, 'N') = 'N' AND ((@Type = 'Debit' AND debit > 0) OR (@Type = 'Credit' AND credit > 0))
     AND date(transdate) BETWEEN date(@Fromdate) AND date(@Todate) AND (IFNULL(@ChequeNo, '') = '' OR Chqno = @ChequeNo)
     AND (IFNULL(@TranType, '') <> 'U' OR chqcleardate IS NULL) AND (IFNULL(@TranType, '') <> 'C' OR chqcleardate IS NOT NULL)
 ORDER BY srno;
@@ -9185,7 +9191,7 @@ CREATE PROCEDURE Usp_CheckGCForPODUpload @GCNO
 AS
 SELECT d.DOCKNO, d.DOCKSF, d.DOCKDT, d.ORGNCD, d.DESTCD, d.PKGSNO,
     (SELECT (SELECT CodeDesc FROM Lannedor_Master_General WHERE CodeType = 'PODLink') || s.DocumentPath FROM Lannedor_FM_Scan_Documents s WHERE s.DOCKNO = d.DOCKNO ORDER BY s.ID DESC LIMIT 1) AS PODLink
-FROM lannedor_docket d WHERE d.DOCKNO = @GCNO;
+FROM vw_Docket d WHERE d.DOCKNO = @GCNO;
 GO
 
 -- the scan (ImagePath: under the scanned documents' folder) of a docket uploaded through uploadImage
@@ -9216,7 +9222,7 @@ AS
 SELECT d.CompanyCode AS TRNS_CODE, g.TradeName AS TRANS_NAME, d.DOCKDT AS SHIP_DATE, c.CUSTNM AS DEALER, t.ACTIVITY AS CURRENT_STATUS,
     s.DELYDATE AS DELIVERY_DATE, d.DOCKNO AS LR_NUMBER, d.ORGNCD AS FROM_LOCATION, d.DESTCD AS TO_LOCATION, t.sourcehb AS CURRENT_LOCATION,
     CAST(julianday(COALESCE(NULLIF(s.DELYDATE, ''), date('now', 'localtime'))) - julianday(date(d.DOCKDT)) AS INTEGER) AS TRANSDAYS, d.PKGSNO
-FROM lannedor_docket d
+FROM vw_Docket d
 LEFT JOIN lannedor_docket_tracking t ON t.ID = (SELECT MAX(ID) FROM lannedor_docket_tracking WHERE DOCKNO = d.DOCKNO)
 LEFT JOIN LanneDor_Trans_Docket_Status s ON s.DOCKNO = d.DOCKNO AND s.Delivered = 'Y'
 LEFT JOIN lannedor_CUSTHDR c ON c.CUSTCD = d.EntryBy
@@ -9297,14 +9303,15 @@ SELECT CASE WHEN changes() > 0 THEN 1 ELSE 0 END AS Status, CASE WHEN changes() 
     CASE WHEN changes() > 0 THEN (SELECT DOCKNO FROM lannedor_docket ORDER BY rowid DESC LIMIT 1) END AS DockNo;
 GO
 
--- the customer's (UserName's) dockets not yet delivered, booked between the dates (yyyy-MM-dd); InvoiceNO: no invoices are kept
+-- the customer's (UserName's) dockets not yet delivered, booked between the dates (yyyy-MM-dd), with invoice InvoiceNO when given
 CREATE PROCEDURE Usp_UndeliverGC @StartDate, @EndDate, @DOCKNO, @InvoiceNO, @UserName
 AS
 SELECT d.DOCKNO, d.DOCKSF, d.DOCKDT, d.ORGNCD, d.DESTCD, d.PKGSNO, d.ACTUWT, t.ACTIVITY AS CURRENT_STATUS, t.sourcehb AS CURRENT_LOCATION
-FROM lannedor_docket d
+FROM vw_Docket d
 LEFT JOIN lannedor_docket_tracking t ON t.ID = (SELECT MAX(ID) FROM lannedor_docket_tracking WHERE DOCKNO = d.DOCKNO)
 WHERE NOT EXISTS (SELECT 1 FROM LanneDor_Trans_Docket_Status s WHERE s.DOCKNO = d.DOCKNO AND s.Delivered = 'Y')
   AND (COALESCE(@UserName, '') = '' OR d.EntryBy = @UserName) AND (COALESCE(@DOCKNO, '') = '' OR d.DOCKNO = @DOCKNO)
   AND (COALESCE(@StartDate, '') = '' OR date(d.DOCKDT) >= @StartDate) AND (COALESCE(@EndDate, '') = '' OR date(d.DOCKDT) <= @EndDate)
+  AND (COALESCE(@InvoiceNO, '') = '' OR EXISTS (SELECT 1 FROM lannedor_master_docket_invoice i WHERE i.dockno = d.DOCKNO AND i.invno = @InvoiceNO))
 ORDER BY d.DOCKNO;
 GO

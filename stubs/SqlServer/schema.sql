@@ -1794,6 +1794,7 @@ CREATE TABLE lannedor_GODOWNMST (GodownCode NVARCHAR(20) PRIMARY KEY, GodownName
 INSERT OR IGNORE INTO LANNEDOR_COMPANY_MASTER (CompanyCode, CompanyName) VALUES ('C002', 'DEMO FREIGHT');
 CREATE TABLE Lannedor_Emp_Company (EmpCode NVARCHAR(20), CompanyCode NVARCHAR(10), EntryBy NVARCHAR(50), PRIMARY KEY (EmpCode, CompanyCode));
 CREATE TABLE Lannedor_Loc_Company (LocCode NVARCHAR(10), CompanyCode NVARCHAR(10), EntryBy NVARCHAR(50), PRIMARY KEY (LocCode, CompanyCode));
+INSERT INTO Lannedor_Loc_Company (LocCode, CompanyCode, EntryBy) SELECT LocCode, 'C001', 'admin' FROM lannedor_location;
 
 CREATE TABLE IF NOT EXISTS lannedor_rules_docket (code NVARCHAR(50), paybas NVARCHAR(10), defaultvalue NVARCHAR(50));
 INSERT INTO lannedor_rules_docket (code, paybas, defaultvalue) VALUES ('FLAG_COD_DOD', 'P01', 'N'), ('FLAG_COD_DOD', 'P02', 'Y'), ('FLAG_VOLUMETRIC', '', 'Y');
@@ -2122,12 +2123,33 @@ INSERT INTO lannedor_acctrans_06_07 (voucherno, transdate, acccode, debit, credi
     ('VR/DEL/06_07/00041', '2006-11-20 00:00:00', 'BANKOP1', 0, 18000, 'DEL', '06_07', '604411', '2006-11-20 00:00:00', 'N'), ('VR/DEL/06_07/00041', '2006-11-20 00:00:00', 'OPHQ01', 18000, 0, 'DEL', '06_07', '604411', '2006-11-20 00:00:00', 'N');
 CREATE TABLE lannedor_acctopening_06_07 (acccode NVARCHAR(20), brcd NVARCHAR(10), opendebit_i DECIMAL(18,2), opencredit_i DECIMAL(18,2));
 INSERT INTO lannedor_acctopening_06_07 VALUES ('BANKOP1', 'DEL', 50000, 0);
--- later years' tables: the vouchers of lannedor_acctrans of that year
+-- later years' tables: the vouchers of lannedor_acctrans of that year (the bank reconciliation's cheque clearing is written
+-- through to them), and the year's opening balances: the accounts' openings with the vouchers of the years before
 CREATE VIEW lannedor_acctrans_23_24 AS SELECT * FROM lannedor_acctrans WHERE finyear = '23_24';
+CREATE TRIGGER lannedor_acctrans_23_24_update INSTEAD OF UPDATE ON lannedor_acctrans_23_24 BEGIN
+    UPDATE lannedor_acctrans SET chqcleardate = NEW.chqcleardate, Comment = NEW.Comment, ChqIssueddate = NEW.ChqIssueddate WHERE srno = OLD.srno; END;
+CREATE VIEW lannedor_acctopening_23_24 AS SELECT Acccode AS acccode, Brcd AS brcd, OpenDebit AS opendebit_i, OpenCredit AS opencredit_i FROM lannedor_acct_opening
+    UNION ALL SELECT acccode, brcd, debit, credit FROM lannedor_acctrans WHERE finyear < '23_24' AND IFNULL(voucher_cancel, 'N') = 'N';
 CREATE VIEW lannedor_acctrans_24_25 AS SELECT * FROM lannedor_acctrans WHERE finyear = '24_25';
+CREATE TRIGGER lannedor_acctrans_24_25_update INSTEAD OF UPDATE ON lannedor_acctrans_24_25 BEGIN
+    UPDATE lannedor_acctrans SET chqcleardate = NEW.chqcleardate, Comment = NEW.Comment, ChqIssueddate = NEW.ChqIssueddate WHERE srno = OLD.srno; END;
+CREATE VIEW lannedor_acctopening_24_25 AS SELECT Acccode AS acccode, Brcd AS brcd, OpenDebit AS opendebit_i, OpenCredit AS opencredit_i FROM lannedor_acct_opening
+    UNION ALL SELECT acccode, brcd, debit, credit FROM lannedor_acctrans WHERE finyear < '24_25' AND IFNULL(voucher_cancel, 'N') = 'N';
 CREATE VIEW lannedor_acctrans_25_26 AS SELECT * FROM lannedor_acctrans WHERE finyear = '25_26';
+CREATE TRIGGER lannedor_acctrans_25_26_update INSTEAD OF UPDATE ON lannedor_acctrans_25_26 BEGIN
+    UPDATE lannedor_acctrans SET chqcleardate = NEW.chqcleardate, Comment = NEW.Comment, ChqIssueddate = NEW.ChqIssueddate WHERE srno = OLD.srno; END;
+CREATE VIEW lannedor_acctopening_25_26 AS SELECT Acccode AS acccode, Brcd AS brcd, OpenDebit AS opendebit_i, OpenCredit AS opencredit_i FROM lannedor_acct_opening
+    UNION ALL SELECT acccode, brcd, debit, credit FROM lannedor_acctrans WHERE finyear < '25_26' AND IFNULL(voucher_cancel, 'N') = 'N';
 CREATE VIEW lannedor_acctrans_26_27 AS SELECT * FROM lannedor_acctrans WHERE finyear = '26_27';
+CREATE TRIGGER lannedor_acctrans_26_27_update INSTEAD OF UPDATE ON lannedor_acctrans_26_27 BEGIN
+    UPDATE lannedor_acctrans SET chqcleardate = NEW.chqcleardate, Comment = NEW.Comment, ChqIssueddate = NEW.ChqIssueddate WHERE srno = OLD.srno; END;
+CREATE VIEW lannedor_acctopening_26_27 AS SELECT Acccode AS acccode, Brcd AS brcd, OpenDebit AS opendebit_i, OpenCredit AS opencredit_i FROM lannedor_acct_opening
+    UNION ALL SELECT acccode, brcd, debit, credit FROM lannedor_acctrans WHERE finyear < '26_27' AND IFNULL(voucher_cancel, 'N') = 'N';
 CREATE VIEW lannedor_acctrans_27_28 AS SELECT * FROM lannedor_acctrans WHERE finyear = '27_28';
+CREATE TRIGGER lannedor_acctrans_27_28_update INSTEAD OF UPDATE ON lannedor_acctrans_27_28 BEGIN
+    UPDATE lannedor_acctrans SET chqcleardate = NEW.chqcleardate, Comment = NEW.Comment, ChqIssueddate = NEW.ChqIssueddate WHERE srno = OLD.srno; END;
+CREATE VIEW lannedor_acctopening_27_28 AS SELECT Acccode AS acccode, Brcd AS brcd, OpenDebit AS opendebit_i, OpenCredit AS opencredit_i FROM lannedor_acct_opening
+    UNION ALL SELECT acccode, brcd, debit, credit FROM lannedor_acctrans WHERE finyear < '27_28' AND IFNULL(voucher_cancel, 'N') = 'N';
 
 -- AndroidServices e-way bill and e-invoice (J11-J15)
 -- The e-way bills the ERP carries on its dockets, with what an extension needs: where the goods are now
@@ -2220,10 +2242,22 @@ UPDATE OBLELIN_Docket_EWayBill SET (DocNo, DocDate) = (SELECT v.column2, v.colum
     ('331000000201', 'UV/2026/0077', '10/12/2026'), ('331000000301', 'NS/2026/0301', '10/12/2026'), ('331000000302', 'CP/2026/0302', '10/12/2026'),
     ('331000000401', 'JP/2026/0401', '10/12/2026'), ('331000000501', 'KE/2026/1102', '11/12/2026'), ('331000000701', 'CP/2026/0701', '09/12/2026')) v
     WHERE v.column1 = OBLELIN_Docket_EWayBill.EWayBillNo);
+-- One docket, whichever side booked it: the apps' (lannedor_docket) and the portal's (lannedor_master_docket, its party as
+-- EntryBy); a portal booking records its booking event as the apps' bookings do.
+CREATE VIEW vw_Docket AS
+SELECT DOCKNO, DOCKSF, DOCKDT, StationCode, ORGNCD, DESTCD, PKGSNO, ACTUWT, EntryBy, CompanyCode FROM lannedor_docket
+UNION ALL SELECT DOCKNO, DOCKSF, DOCKDT, NULL, ORGNCD, DESTCD, PKGSNO, ACTUWT, PARTY_CODE, company_code FROM lannedor_master_docket
+WHERE DOCKNO NOT IN (SELECT DOCKNO FROM lannedor_docket);
+CREATE TRIGGER lannedor_master_docket_booked AFTER INSERT ON lannedor_master_docket BEGIN
+    INSERT INTO lannedor_docket_tracking (DOCKNO, sourcehb, ACTIVITY, ASDTDate, ASDTTime, tobh_code, TRACK_CODE)
+    VALUES (NEW.DOCKNO, NEW.ORGNCD, 'DOCKET BOOKED', date(NEW.DOCKDT), time(NEW.DOCKDT), NEW.DESTCD, 'BKG');
+END;
+INSERT INTO lannedor_docket_tracking (DOCKNO, sourcehb, ACTIVITY, ASDTDate, ASDTTime, tobh_code, TRACK_CODE)
+SELECT DOCKNO, ORGNCD, 'DOCKET BOOKED', date(DOCKDT), time(DOCKDT), DESTCD, 'BKG' FROM lannedor_master_docket;
 -- operation tracking: a docket with each of its tracking events
 CREATE VIEW vw_OperationTrack AS
 SELECT d.DOCKNO, d.DOCKSF, d.DOCKDT, d.ORGNCD, d.DESTCD, d.PKGSNO, d.ACTUWT, d.EntryBy AS PARTY_CODE, c.CUSTNM AS PARTY_NAME,
     t.sourcehb AS LOCATION, t.ACTIVITY, t.ASDTDate, t.ASDTTime, t.tobh_code AS NEXT_LOCATION, t.TRACK_CODE
-FROM lannedor_docket d
+FROM vw_Docket d
 JOIN lannedor_docket_tracking t ON t.DOCKNO = d.DOCKNO
 LEFT JOIN lannedor_CUSTHDR c ON c.CUSTCD = d.EntryBy;

@@ -153,6 +153,18 @@ namespace JalleRel.Tests
             Assert.Equal("No Record Found", (string)Get("GetApiDocketDetails", "DockNo", "NO-SUCH")["Message"]);
             Assert.Equal("DOCKET BOOKED", (string)Get("UnDeliveredGC", "StartDate", "", "EndDate", "", "DOCKNO", docket, "InvoiceNO", "", "UserName", "C1001").Single()["CURRENT_STATUS"]);
             Assert.Equal(0, (int)Get("UnDeliveredGC", "StartDate", "", "EndDate", "", "DOCKNO", docket, "InvoiceNO", "", "UserName", "C1002")["odnn"]);
+            Assert.Equal("ED000001", (string)Get("UnDeliveredGC", "StartDate", "", "EndDate", "", "DOCKNO", "ED000001", "InvoiceNO", "INV-5521", "UserName", "CUST01").Single()["DOCKNO"]);
+            Assert.Equal(0, (int)Get("UnDeliveredGC", "StartDate", "", "EndDate", "", "DOCKNO", "ED000001", "InvoiceNO", "INV-NONE", "UserName", "CUST01")["odnn"]);
+
+            // a docket booked on the portal is found by the apps too
+            string portal = Service.Key("D");
+            Assert.Equal("Done", Service.Soap<IOperationService>("OperationService").SubmitPRQ("<root><Docket><DOCKNO>" + portal + "</DOCKNO><DOCKDT>2024-08-10</DOCKDT><PARTY_CODE>C1001</PARTY_CODE>" +
+                "<PAYBAS>TBB</PAYBAS><DESTCD>BOM</DESTCD><PKGSNO>3</PKGSNO><ACTUWT>60</ACTUWT></Docket></root>", "2024-2025", "admin", "C001", "DEL", "Q").Rows[0]["TranXaction"]);
+            Assert.Equal("DOCKET BOOKED", (string)Get("TrackingWebsite_API_Json", "DOCKNO", portal)["Detail"].Single()["ACTIVITY"]);
+            Assert.Equal("SHARMA TEXTILES", (string)Get("DocketTracking", "DocketNo", portal)["Data"].Single()["PARTY_NAME"]);
+            Assert.Equal(3, (int)Get("CheckGCValidationForPODUpdate", "GCNO", portal).Single()["PKGSNO"]);
+            Assert.Equal("BOM", (string)Get("GetApiDocketDetails", "DockNo", portal)["docketDetails"]["TO_LOCATION"]);
+            Assert.Equal("DEL", (string)Get("UnDeliveredGC", "StartDate", "", "EndDate", "", "DOCKNO", portal, "InvoiceNO", "", "UserName", "C1001").Single()["CURRENT_LOCATION"]);
 
             byte[] label = Convert.FromBase64String((string)Get("GetCustomerDocketTracking", "Dockno", docket, "id", "1").Single()["LABEL"]);
             Assert.Equal(new byte[] { 0xFF, 0xD8 }, label.Take(2));

@@ -262,14 +262,18 @@ namespace JalleRel.Tests
             var rents = ba.Get_Rent_List("2024-05-01", "2024-06-30", "V0101", br);
             Assert.Equal(rents.Select(r => r.RentNo), ba.Get_Rent_List("2024-05-01", "2024-06-30", br).Select(r => r.RentNo));
             Assert.Equal(2, rents.Count);
+            Func<decimal> outstanding = () => Convert.ToDecimal(ba.GetVendorOutStanding("V0101", FinYear).Rows[0]["OutStanding"]);
+            decimal before = outstanding();
             string bill = Done(ba.Insert_Rent_BillEntry_Data("<DocumentElement><VendorCode>V0101</VendorCode><VendorBillNo>SP/24/17</VendorBillNo><BillDate>2024-06-05</BillDate><TDSAmount>5000</TDSAmount></DocumentElement>",
                 List(rents.Select(r => "<RentNo>" + r.RentNo + "</RentNo><Amount>25000</Amount>").ToArray()), br, FinYear, "admin"));
             Assert.Equal(45000m, ba.RentBillEntryList("2024-06-05", "2024-06-05").Single(b => b.BillNo == bill).PendingAmt);
+            Assert.Equal(before + 45000m, outstanding());
             Assert.All(ba.Get_Rent_List("2024-05-01", "2024-06-30", br), r => Assert.Equal(bill, r.BillNo));
             Assert.Equal("Done", ba.Insert_RentBillEntry_Payment_Data("<DocumentElement><VoucherDate>2024-06-10</VoucherDate><PayMode>Cheque</PayMode><ChequeNo>004512</ChequeNo></DocumentElement>",
                 List("<BillNo>" + bill + "</BillNo><PayAmount>45000</PayAmount>"), "RENT", br, "admin", FinYear).Rows[0]["TranXaction"]);
             var paid = ba.RentBillEntryList("2024-06-05", "2024-06-05").Single(b => b.BillNo == bill);
             Assert.Equal(new[] { 45000m, 0m }, new[] { paid.PaidAmt, paid.PendingAmt });
+            Assert.Equal(before, outstanding());
         }
 
         [Fact]

@@ -152,6 +152,7 @@ namespace JalleRel.Tests
             Assert.Equal("Done", fleet.ServiceCentreType_Changes(no, "EXT", "V0502", "DEL").Rows[0]["TranXaction"]);
             Assert.Equal("V0502", fleet.GetValid_JobOrder_NO(no).Rows[0]["VENDOR_CODE"]);
             Assert.Equal(3400m, Convert.ToDecimal(fleet.Get_GenerateApproveList(no, "", "", "All", "DEL", "C001").Rows[0]["ESTIMATED_COST"]));
+            Assert.Empty(fleet.Get_GenerateApproveList(no, "", "", "All", "DEL", "C999").Rows);
             Assert.Equal("Open", fleet.Get_JOBORDER_HDRList(no).Single().ORDER_STATUS);
             Assert.Equal(2, fleet.Get_JOBORDER_DETList(no).Count);
             Assert.Equal(2000m, fleet.Get_JOBORDER_Advance(no).Single().Adv_Amt);
@@ -203,6 +204,7 @@ namespace JalleRel.Tests
             fleet.ServiceCentreType_Changes(closed, centre, "", "DEL");
             fleet.CloseJobOrder(closed, None, "<T><D><TASKCD>T01</TASKCD><ACT_COST>700</ACT_COST></D></T>", None, "admin", "DEL", "2024");
             Assert.Equal(700m, Convert.ToDecimal(fleet.Get_ApproveList(closed, "", "", "All", "DEL", "C001").Rows[0]["ACTUAL_COST"]));
+            Assert.Empty(fleet.Get_ApproveList(closed, "", "", "All", "DEL", "C999").Rows);
             // admin works at the head office (level 1), which may approve up to 500 for this service centre type
             Assert.Equal(1, Convert.ToInt32(fleet.Get_dtLoginUsesDet("admin").Rows[0]["Loc_Level"]));
             master.AddEditJobsheetApprovedAmountMaster(0, "1", 500m, centre, "admin", 0m);

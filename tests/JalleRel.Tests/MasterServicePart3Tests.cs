@@ -40,6 +40,10 @@ namespace JalleRel.Tests
             Assert.Equal("Done", master.AddEditRut(Doc("<RUTCD>" + route + "</RUTCD><RUTNM>DEL-BOM</RUTNM>"), Rows("<LocCode>DEL</LocCode>", "<LocCode>BOM</LocCode>"), "N", "2024-2025").Rows[0]["TranXaction"]);
             Assert.Equal("DEL-BOM", master.GetRutMstDetails().Single(r => r.RUTCD == route).RUTNM);
             Assert.Equal(new[] { "DEL", "BOM" }, master.GetRutTranDetails().Where(t => t.RUTCD == route).OrderBy(t => t.SrNo).Select(t => t.LocCode));
+            // its mode is listed, and kept by an edit that gives none
+            master.AddEditRut(Doc("<RUTCD>" + route + "</RUTCD><RUTNM>DEL-BOM</RUTNM><RUTMOD>R</RUTMOD>"), Rows("<LocCode>DEL</LocCode>"), "E", "2024-2025");
+            master.AddEditRut(Doc("<RUTCD>" + route + "</RUTCD><RUTNM>DEL-BOM RAIL</RUTNM>"), Rows("<LocCode>DEL</LocCode>"), "E", "2024-2025");
+            Assert.Equal(route + ":DEL-BOM RAIL", master.GetRoutemodewiseDetails("R").Single(r => r.RUTCD == route).RUTNM);
         }
 
         [Fact]
@@ -129,6 +133,7 @@ namespace JalleRel.Tests
             Assert.Equal(new[] { "DEMO LOGISTICS", "DEMO FREIGHT" }, master.GetEmpCompanyObject(emp).Select(c => c.CompanyName));
             master.AddEditLocationCompany(Rows("<LocCode>" + loc + "</LocCode><CompanyCode>C002</CompanyCode>"));
             Assert.Equal("C002", master.GetLocCompanyObject(loc).Single().CompanyCode);
+            Assert.Contains(master.GetGeneralMasterObjectCompanyWise(), g => g.CodeType == "C001" && g.CodeId == "DEL");
         }
 
         [Fact]

@@ -680,6 +680,19 @@ namespace JalleRel.Tests
             Assert.Equal(18000m, credit(op.getTotal_transactional("lannedor_acctrans_06_07", "BANKOP1", "01 Nov 2006", "20 Nov 2006")));
             Assert.Equal(0m, credit(op.getTotal_transactional("lannedor_acctrans_06_07", "BANKOP1", "21 Nov 2006", "30 Nov 2006")));
             Assert.Equal(50000m, Convert.ToDecimal(op.getopening("lannedor_acctopening_06_07", "BANKOP1").Rows[0]["opendebit_i"]));
+            // the year tables the portal passes: this year's, and 2006-07's with its own clearing update
+            string bank = Service.Key("BK");
+            op.GetContraVoucherSubmit("<root><FromAcccode>CASH</FromAcccode><ToAcccode>" + bank + "</ToAcccode><Amount>300</Amount></root>", Voucher(Service.Key("B"), "<ChqNo>" + chq + "</ChqNo><ChqDate>2024-08-10</ChqDate>"));
+            Func<string, string, TorbeTra.ViewModels.lannedor_acctrans_Model[]> inYear = (table, type) => op.GetAccountTranDebitList(table, bank, "2024-08-01", "2024-08-31", type, chq, "C001").ToArray();
+            Assert.Empty(inYear("lannedor_acctrans_23_24", ""));
+            op.UpdateBankReModule("lannedor_acctrans_24_25", "16 Aug 2024", "cleared", inYear("lannedor_acctrans_24_25", "U").Single().srno, chq, "2024-08-10", "10 Aug 2024");
+            Assert.StartsWith("2024-08-16", inYear("lannedor_acctrans_24_25", "C").Single().chqcleardate);
+            Func<string, decimal> opening = year => Convert.ToDecimal(op.getopening("lannedor_acctopening_" + year, bank).Rows[0]["opendebit_i"]);
+            Assert.Equal(new[] { 0m, 300m }, new[] { opening("24_25"), opening("25_26") });
+            Func<string, TorbeTra.ViewModels.lannedor_acctrans_Model[]> cheque0607 = type => op.GetAccountTranCreaditList("lannedor_acctrans_06_07", "BANKOP1", "2006-11-01", "2006-11-30", type, "604411", "C001").ToArray();
+            Assert.Equal(18000m, cheque0607("U").Single().credit);
+            op.UpdateBankReModule_06_07("25 Nov 2006", "cleared", "604411", "20 Nov 2006", "20 Nov 2006");
+            Assert.StartsWith("2006-11-25", cheque0607("C").Single().chqcleardate);
             Assert.Contains(op.RoLocationList("HQTR"), l => l.LocName == "DEL : DELHI");
             Assert.Equal("BOM : MUMBAI", op.LocationROWiseBANKList("HQTR", "BOM").Single().LocName);
         }
