@@ -365,7 +365,8 @@ namespace JalleRel
                                 streamWriter.Flush();
                                 streamWriter.Close();
                             }
-                            WebResponse response = await httpWebRequest.GetResponseAsync();
+                            using (WebResponse response = await httpWebRequest.GetResponseAsync())
+                            {
                             var results1 = new StreamReader(response.GetResponseStream()).ReadToEnd();
                             serial = new JavaScriptSerializer();
                             // The reply is read as plain JSON first. Only its data or error field
@@ -437,6 +438,7 @@ namespace JalleRel
                             // during error handling.
                             SQRY = "EXEC USP_OBLELIN_EWB_ExpiryUpdate_Log '" + SqlQuote(docketEwaybill.EwayNo) + "','" + SqlQuote(docketEwaybill.DOCKNO) + "','" + SqlQuote(authStr) + "','" + SqlQuote(results) + "','" + type.ToString() + "'";
                             Dt = GF.GetDataTableFromSP(SQRY);
+                            }
                         }
                         else
                         {

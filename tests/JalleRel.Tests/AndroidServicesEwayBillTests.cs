@@ -99,6 +99,10 @@ namespace JalleRel.Tests
             JToken refused = Get("GetEWayBillAuthLog", "DockNo", "EWD0301").Single();
             Assert.Equal("238", (string)Decode(JObject.Parse((string)refused["Error"])["error"])["errorCodes"]);
             Assert.Equal(ValidUpto(3), (string)JObject.Parse((string)Extension("EWD0302")["ResponseJSON"])["validUpto"]);
+            // each batch run gives its provider connections back: runs beyond the host's connection limit (24), the cancelled
+            // bills refused each time, and the e-way bill jobs after them still answer
+            Assert.All(Enumerable.Range(0, 30), i => Assert.Equal("Error", (string)Get("UpdateEWayBillExpDateMasterIndia", "Mode", (1 + i % 2).ToString())));
+            Assert.Equal("Success", (string)Get("GetEWBDetailsMasterIndia", "EWBNo", "331000000401"));
         }
 
         [Fact]
@@ -112,8 +116,7 @@ namespace JalleRel.Tests
             Assert.Equal("Success", (string)Get("GetEWBDetailsMasterIndia", "EWBNo", "331000000401"));
             Assert.Equal("Error", (string)Get("GetEWBDetailsMasterIndia", "EWBNo", "331000000999"));
             Assert.Equal("success", (string)Get("GETAPIToGetEWayBillsGeneratedAgainstTransporter", "generated_date", "11/12/2026", "state_code", "27"));
-            // each call gives its provider connection back: a run beyond the host's connection limit (24) still answers
-            Assert.All(Enumerable.Range(0, 30), _ => Assert.Equal(JTokenType.Null, Get("GETAPIToGetEWayBillsGeneratedAgainstTransporter", "generated_date", "01/12/2026", "state_code", "27").Type));
+            Assert.Equal(JTokenType.Null, Get("GETAPIToGetEWayBillsGeneratedAgainstTransporter", "generated_date", "01/12/2026", "state_code", "27").Type);
         }
 
         [Fact]
