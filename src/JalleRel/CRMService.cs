@@ -53,8 +53,8 @@ namespace JalleRel
 
         public List<Oblelin_Quotation_Master_RelationshipManager> GetRelationshipManager(string Prefix)
         {
-            string queryString = "exec [USP_GetRelationshipManager] '" + Prefix + "'";
-            DataTable dt = GF.GetDataTableFromSP(queryString);
+            string queryString = "exec [USP_GetRelationshipManager] @p0";
+            DataTable dt = GF.GetDataTableFromSP(queryString, Prefix);
             List<Oblelin_Quotation_Master_RelationshipManager> objList = DataRowToObject.CreateListFromTable<Oblelin_Quotation_Master_RelationshipManager>(dt);
             return objList;
         }
@@ -65,7 +65,7 @@ namespace JalleRel
             bool ISInserted = false;
             Query = "exec Usp_AddEdit_Quotation_Master_Company '" + xmlString.Trim() + "','" + BaseUserCode + "'";
             int logId = GF.SaveRequestServices(Query.Replace("'", "''"), "AddEditCompany", "", "");
-            DataSet dsquot = GF.GetDataSetFromSP(Query);
+            DataSet dsquot = GF.GetDataSetFromSP("exec Usp_AddEdit_Quotation_Master_Company @p0,@p1", xmlString.Trim(), BaseUserCode);
             if (dsquot != null && dsquot.Tables.Count > 0 && dsquot.Tables[0] != null && dsquot.Tables[0].Rows.Count > 0)
             {
                 ISInserted = true;
@@ -92,7 +92,7 @@ namespace JalleRel
                 ",'" + xmlStateGST.Trim() + "','" + xmlCodeService.Trim() + "','" + BaseLocationCode + "','" + BaseFinYear + "'" +
                 ",'" + BaseUserName + "','" + BaseCompanyCode + "'";
             int logId = GF.SaveRequestServices(Query.Replace("'", "''"), "InsertUpdateCompany", "", "");
-            DataSet dsquot = GF.GetDataSetFromSP(Query);
+            DataSet dsquot = GF.GetDataSetFromSP("exec Usp_InsertUpdateCompany @p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8", xmlHdr.Trim(), xmlGSTCompliance.Trim(), xmlClient.Trim(), xmlStateGST.Trim(), xmlCodeService.Trim(), BaseLocationCode, BaseFinYear, BaseUserName, BaseCompanyCode);
             if (dsquot != null && dsquot.Tables.Count > 0 && dsquot.Tables[0] != null && dsquot.Tables[0].Rows.Count > 0)
             {
                 ISInserted = true;
@@ -124,8 +124,8 @@ namespace JalleRel
 
         public List<Oblelin_Quotation_Master_Company> GetQuotationCompanyList(string Prefix)
         {
-            string queryString = "exec [USP_GetQuotationCompanyList] '" + Prefix + "'";
-            DataTable dt = GF.GetDataTableFromSP(queryString);
+            string queryString = "exec [USP_GetQuotationCompanyList] @p0";
+            DataTable dt = GF.GetDataTableFromSP(queryString, Prefix);
             List<Oblelin_Quotation_Master_Company> objList = DataRowToObject.CreateListFromTable<Oblelin_Quotation_Master_Company>(dt);
             return objList;
         }
@@ -144,7 +144,7 @@ namespace JalleRel
             bool ISInserted = false;
             Query = "exec Usp_AddEdit_Quotation_Master_Contact '" + xmlString.Trim() + "','" + BaseUserCode + "'";
             int logId = GF.SaveRequestServices(Query.Replace("'", "''"), "AddEditRelManager", "", "");
-            DataSet dsquot = GF.GetDataSetFromSP(Query);
+            DataSet dsquot = GF.GetDataSetFromSP("exec Usp_AddEdit_Quotation_Master_Contact @p0,@p1", xmlString.Trim(), BaseUserCode);
             if (dsquot != null && dsquot.Tables.Count > 0 && dsquot.Tables[0] != null && dsquot.Tables[0].Rows.Count > 0)
             {
                 ISInserted = true;
@@ -171,7 +171,7 @@ namespace JalleRel
                 ",'" + xmlStateGST.Trim() + "','" + xmlCodeService.Trim() + "','" + BaseLocationCode + "','" + BaseFinYear + "'" +
                 ",'" + BaseUserName + "','" + BaseCompanyCode + "'";
             int logId = GF.SaveRequestServices(Query.Replace("'", "''"), "AddEditContact", "", "");
-            DataSet dsquot = GF.GetDataSetFromSP(Query);
+            DataSet dsquot = GF.GetDataSetFromSP("exec Usp_InsertUpdateContact @p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8", xmlHdr.Trim(), xmlGSTCompliance.Trim(), xmlClient.Trim(), xmlStateGST.Trim(), xmlCodeService.Trim(), BaseLocationCode, BaseFinYear, BaseUserName, BaseCompanyCode);
             if (dsquot != null && dsquot.Tables.Count > 0 && dsquot.Tables[0] != null && dsquot.Tables[0].Rows.Count > 0)
             {
                 ISInserted = true;
@@ -203,8 +203,8 @@ namespace JalleRel
 
         public List<Oblelin_Quotation_Master_Contact> GetQuotationContactList(string Prefix, string CompanyCode)
         {
-            string queryString = "EXEC [USP_GetQuotationContactList] '" + Prefix + "','" + CompanyCode + "'";
-            DataTable dt = GF.GetDataTableFromSP(queryString);
+            string queryString = "EXEC [USP_GetQuotationContactList] @p0,@p1";
+            DataTable dt = GF.GetDataTableFromSP(queryString, Prefix, CompanyCode);
             List<Oblelin_Quotation_Master_Contact> objList = DataRowToObject.CreateListFromTable<Oblelin_Quotation_Master_Contact>(dt);
             return objList;
         }
@@ -288,8 +288,8 @@ namespace JalleRel
         public List<OBLELIN.Models.Oblelin_Quotation_Header> QuotationRecallingList(string Location, string UserName, string FromDate, string ToDate, string EnquiryNo, string QuotNo, string BaseCompanyCode)
         {
 
-            string queryString = "EXEC USP_QuotationRecall_List '" + Location + "', '" + UserName + "','" + FromDate + "', '" + ToDate + "', '" + EnquiryNo + "','" + QuotNo + "','" + BaseCompanyCode + "'";
-            DataTable dt = GF.GetDataTableFromSP(queryString);
+            string queryString = "EXEC USP_QuotationRecall_List @p0, @p1,@p2, @p3, @p4,@p5,@p6";
+            DataTable dt = GF.GetDataTableFromSP(queryString, Location, UserName, FromDate, ToDate, EnquiryNo, QuotNo, BaseCompanyCode);
             List<OBLELIN.Models.Oblelin_Quotation_Header> objList = DataRowToObject.CreateListFromTable<OBLELIN.Models.Oblelin_Quotation_Header>(dt);
             return objList;
         }
@@ -397,7 +397,7 @@ namespace JalleRel
             Query = "EXEC Usp_MailQuotationApproveReject '" + QuotationId.Trim() + "','" + MailStatus.Trim() + "','" + Feedback.Trim() + "','" + RejectionReason.Trim() + "'," +
                 TargetPrice.Trim() + ",'" + VehPlaceDate.Trim() + "','"+QuotNo.Trim()+"'";
             int logId = GF.SaveRequestServices(Query.Replace("'", "''"), "MailQuotationApproveRejectSubmit", "", "");
-            return GF.GetDataTableFromSP(Query);
+            return GF.GetDataTableFromSP("EXEC Usp_MailQuotationApproveReject @p0,@p1,@p2,@p3,@p4,@p5,@p6", QuotationId.Trim(), MailStatus.Trim(), Feedback.Trim(), RejectionReason.Trim(), TargetPrice.Trim(), VehPlaceDate.Trim(), QuotNo.Trim());
         }
 
         public List<OBLELIN.Models.Oblelin_Quotation_Header> QuotationListForDocket(string Location, string UserName, string FromDate, string ToDate, string QuotNo, string CompanyCode)
@@ -453,7 +453,7 @@ namespace JalleRel
                 "'" + BaseLocationCode + "','" + BaseFinYear + "','" + BaseUserCode + "','" + BaseCompanyCode + "','" + SubTotal + "'," +
                 "'" + strXMLChargesEntry.Trim() + "','"  + xmlQuolst.Trim() + "'";
             int logId = GF.SaveRequestServices(Query.Replace("'", "''"), "AddEditQuickQuotation", "", "");
-            return GF.GetDataSetFromSP(Query);
+            return GF.GetDataSetFromSP("EXEC USP_AddEdit_QuickQuotation @p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8", xmlHeaderString.Trim(), xmlDetailsString.Trim(), BaseLocationCode, BaseFinYear, BaseUserCode, BaseCompanyCode, SubTotal, strXMLChargesEntry.Trim(), xmlQuolst.Trim());
         }
 
         public DataTable GetMailDetailFromQuickQuotation(string DocumentNo, string DocumentType)
@@ -517,14 +517,14 @@ namespace JalleRel
         {
             string Query = "EXEC USP_OBLELIN_Edit_CompanyKYC '" + CompanyCode + "','" + xmlDocCompanyDet + "','" + xmlDocGST_ContactCompliance_Header + "','" + xmlDocCompanyKYCStateGST + "'";
             int logId = GF.SaveRequestServices(Query.Replace("'", "''"), "AddEditCompanyKYCDetail", "", "");
-            DataSet dsquot = GF.GetDataSetFromSP(Query);
+            DataSet dsquot = GF.GetDataSetFromSP("EXEC USP_OBLELIN_Edit_CompanyKYC @p0,@p1,@p2,@p3", CompanyCode, xmlDocCompanyDet, xmlDocGST_ContactCompliance_Header, xmlDocCompanyKYCStateGST);
             return dsquot.Tables[0];
         }
 
         public List<LANNEDOR_COMPANY_MASTER> GetCompanyList(string Prefix)
         {
-            string queryString = "exec [USP_GetCompany_List] '" + Prefix + "'";
-            DataTable dt = GF.GetDataTableFromSP(queryString);
+            string queryString = "exec [USP_GetCompany_List] @p0";
+            DataTable dt = GF.GetDataTableFromSP(queryString, Prefix);
             List<LANNEDOR_COMPANY_MASTER> objList = DataRowToObject.CreateListFromTable<LANNEDOR_COMPANY_MASTER>(dt);
             return objList;
         }  
@@ -658,8 +658,8 @@ namespace JalleRel
 
         public DataTable QuotationItemDetailForMail(string MailBody, string Sub, string Myprofile, string ToMailId, string Attacments)
         {
-            string queryString = "EXEC [USP_Quotation_Mail_Process] '" + MailBody.Trim() + "','" + Sub.Trim() + "','" + Myprofile + "','" + ToMailId + "','" + Attacments + "'";
-            return GF.GetDataTableFromSP(queryString);
+            string queryString = "EXEC [USP_Quotation_Mail_Process] @p0,@p1,@p2,@p3,@p4";
+            return GF.GetDataTableFromSP(queryString, MailBody.Trim(), Sub.Trim(), Myprofile, ToMailId, Attacments);
 
         }
 

@@ -584,7 +584,13 @@ namespace JalleRel
                 dt1 = GF.GetDataTableFromSP(strSQL1);
                 for (int k = 0; k < dt1.Rows.Count; k++)
                 {
-                    dt.Rows[k]["slab" + i.ToString()] = dt1.Rows[k]["slab1"].ToString();
+                    for (int t = 0; t < dt.Rows.Count; t++)
+                    {
+                        if (dt.Rows[t]["FromLoc"].ToString() == dt1.Rows[k]["FromLoc"].ToString() && dt.Rows[t]["toloc"].ToString() == dt1.Rows[k]["toloc"].ToString())
+                        {
+                            dt.Rows[t]["slab" + i.ToString()] = dt1.Rows[k]["slab1"].ToString();
+                        }
+                    }
                 }
             }
             List<Lannedor_CustContract_FRTMatrix_SingleSlab> MatrixList = DataRowToObject.CreateListFromTable<Lannedor_CustContract_FRTMatrix_SingleSlab>(dt);

@@ -29,8 +29,8 @@ namespace JalleRel
 
         public VendorContractDetails GetVendorContract(string VendorCode)
         {
-            string sSQLString = "EXEC [Usp_GetVendorContractDetail] '" + VendorCode + "','',''";
-            DataTable dtResult = GF.GetDataTableFromSP(sSQLString);
+            string sSQLString = "EXEC [Usp_GetVendorContractDetail] @p0,'',''";
+            DataTable dtResult = GF.GetDataTableFromSP(sSQLString, VendorCode);
             List<VendorContractDetails> dtResultList = DataRowToObject.CreateListFromTable<VendorContractDetails>(dtResult);
             return dtResultList.FirstOrDefault();
         }
@@ -64,9 +64,9 @@ namespace JalleRel
         public List<OBLELIN_BA_ServiceTax> GetBAStax(string DocumentDate)
         {
             string sSQLString = "SELECT TOP 1 * FROM OBLELIN_BA_ServiceTax "
-                            + " WHERE '" + DocumentDate + "' BETWEEN startdate AND EndDate";
+                            + " WHERE @p0 BETWEEN startdate AND EndDate";
 
-            DataTable dtResult = GF.GetDataTableFromSP(sSQLString);
+            DataTable dtResult = GF.GetDataTableFromSP(sSQLString, DocumentDate);
             List<OBLELIN_BA_ServiceTax> dtResultList = DataRowToObject.CreateListFromTable<OBLELIN_BA_ServiceTax>(dtResult);
             return dtResultList;
         }
@@ -156,7 +156,7 @@ namespace JalleRel
 
             int outt = GF.SaveRequestServices(SqlQuery.Replace("'", "''"), "Insert_BillEntry_" + EntryType, "", "");
 
-            DataTable dtResult = GF.GetDataTableFromSP(SqlQuery);
+            DataTable dtResult = GF.GetDataTableFromSP("EXEC [Usp_BillEntryGST] @p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7", LOcation, Xml_PAY_Det, Xml_PAY_Mst, Xml_GST_Det, FinYear, BaseYearVal, CurrentEmployeeID.ToString(), EntryType);
             return dtResult;
 
         }
@@ -176,8 +176,8 @@ namespace JalleRel
 
         public List<lannedor_master_charge> ListCharge(string ChargeType)
         {
-            string sSQLString = "SELECT *,operator1=operator FROM lannedor_master_charge where isnull(activeflag,'Y')='Y' and chargetype='" + ChargeType + "'";
-            DataTable dtResult = GF.GetDataTableFromSP(sSQLString);
+            string sSQLString = "SELECT *,operator1=operator FROM lannedor_master_charge where isnull(activeflag,'Y')='Y' and chargetype=@p0";
+            DataTable dtResult = GF.GetDataTableFromSP(sSQLString, ChargeType);
             List<lannedor_master_charge> lst = DataRowToObject.CreateListFromTable<lannedor_master_charge>(dtResult);
             return lst;
         }
@@ -265,8 +265,8 @@ namespace JalleRel
 
         public bool IsValidDocument(string DocumentNo)
         {
-            string query = "SELECT Count(*) FROM LANNEDOR_THC_PDC_FIN_DET WHERE DOCNO='" + DocumentNo + "' and TransactionType='Bill Entry'";
-            double count = Convert.ToDouble(GF.ExecuteScalerQuery(query));
+            string query = "SELECT Count(*) FROM LANNEDOR_THC_PDC_FIN_DET WHERE DOCNO=@p0 and TransactionType='Bill Entry'";
+            double count = Convert.ToDouble(GF.ExecuteScalerQuery(query, DocumentNo));
             bool IsValid = false;
             if (count > 0)
                 IsValid = false;
@@ -365,8 +365,8 @@ namespace JalleRel
         {
 
             string sSQLString = "select Acccode,Accdesc,Pan_no,servtaxno,AcctHead  from lannedor_vendor_hdr A With(NOLOCK) Inner join lannedor_AcctHead  B With(NOLOCK) on B.Codeid=A.vendor_type " +
-"  Inner join lannedor_acctinfo at  WITH(NOLOCK) on b.accthead=at.acccode where Vendorcode='" + Vendor + "' ";
-            DataTable dtResult = GF.GetDataTableFromSP(sSQLString);
+"  Inner join lannedor_acctinfo at  WITH(NOLOCK) on b.accthead=at.acccode where Vendorcode=@p0 ";
+            DataTable dtResult = GF.GetDataTableFromSP(sSQLString, Vendor);
             return DataRowToObject.CreateListFromTable<VendorDetails>(dtResult);
         }
 
@@ -639,17 +639,17 @@ namespace JalleRel
         public DataTable Insert_lannedor_oct_det_1(string BillNo)
         {
             string sSQLString;
-            sSQLString = "select isnull(ocbillno,'') as ocbillno  from lannedor_oct_hdr where ocbillno='" + BillNo + "' and cancel_yn='N'";
-            DataTable dtResult = GF.GetDataTableFromSP(sSQLString);
+            sSQLString = "select isnull(ocbillno,'') as ocbillno  from lannedor_oct_hdr where ocbillno=@p0 and cancel_yn='N'";
+            DataTable dtResult = GF.GetDataTableFromSP(sSQLString, BillNo);
             return dtResult;
         }
         public DataTable Insert_lannedor_oct_det_2(string OBillNo)
         {
             string sSQLString;
 
-            sSQLString = "select isnull(ocbillno,'') as ocbillno , isnull(voucherno,'') as voucherno  from lannedor_oct_det where dockno='" + OBillNo + "'";
+            sSQLString = "select isnull(ocbillno,'') as ocbillno , isnull(voucherno,'') as voucherno  from lannedor_oct_det where dockno=@p0";
 
-            DataTable dtResult = GF.GetDataTableFromSP(sSQLString);
+            DataTable dtResult = GF.GetDataTableFromSP(sSQLString, OBillNo);
             return dtResult;
         }
 
@@ -657,10 +657,10 @@ namespace JalleRel
         {
             string sSQLString;
 
-            sSQLString = "insert into lannedor_oct_det(ocbillno,dockno,octamt,recptno,recptdt,DOCKSF, DECLVAL,oct_vendorcd,oct_vendornm,vendor_paiddt) values ('" + BillNo + "','" + DocNo + "'," + OCtAmount.ToString() + ",'" + ReciptNo + "','" + Reciptdt + "','.','" + Hnd_Declval.ToString() + "',"
-                            + "'" + DrpAgent + "','" + DrpAgent + "','" + BillDate + "')";
+            sSQLString = "insert into lannedor_oct_det(ocbillno,dockno,octamt,recptno,recptdt,DOCKSF, DECLVAL,oct_vendorcd,oct_vendornm,vendor_paiddt) values (@p0,@p1,@p2,@p3,@p4,'.',@p5,"
+                            + "@p6,@p6,@p7)";
 
-            DataTable dtResult = GF.GetDataTableFromSP(sSQLString);
+            DataTable dtResult = GF.GetDataTableFromSP(sSQLString, BillNo, DocNo, OCtAmount, ReciptNo, Reciptdt, Hnd_Declval, DrpAgent, BillDate);
             return dtResult;
         }
 
@@ -668,10 +668,10 @@ namespace JalleRel
         {
             string sSQLString;
 
-            sSQLString = "Update lannedor_OCT_DET set ocbillno='" + BillNo + "' ,OCTAMT=" + OCtAmount.ToString() + ",RECPTNO='" + ReciptNo + "',RECPTDT='" + Reciptdt + "' "
-                                + " ,oct_vendorcd='" + DrpAgent + "',oct_vendornm='" + DrpAgent + "',vendor_paiddt='" + BillDate + "'  where DOCKNO='" + DocNo + "'";
+            sSQLString = "Update lannedor_OCT_DET set ocbillno=@p0 ,OCTAMT=@p1,RECPTNO=@p2,RECPTDT=@p3 "
+                                + " ,oct_vendorcd=@p4,oct_vendornm=@p4,vendor_paiddt=@p5  where DOCKNO=@p6";
 
-            DataTable dtResult = GF.GetDataTableFromSP(sSQLString);
+            DataTable dtResult = GF.GetDataTableFromSP(sSQLString, BillNo, OCtAmount, ReciptNo, Reciptdt, DrpAgent, BillDate, DocNo);
             return dtResult;
         }
 
@@ -679,9 +679,9 @@ namespace JalleRel
         {
             string sSQLString;
 
-            sSQLString = "Update lannedor_trans_docket_status set OCTROI='Y' where DOCKNO='" + DocNo + "'";
+            sSQLString = "Update lannedor_trans_docket_status set OCTROI='Y' where DOCKNO=@p0";
 
-            DataTable dtResult = GF.GetDataTableFromSP(sSQLString);
+            DataTable dtResult = GF.GetDataTableFromSP(sSQLString, DocNo);
             return dtResult;
         }
 
@@ -689,8 +689,8 @@ namespace JalleRel
         {
             string sSQLString;
 
-            sSQLString = "exec usp_Octroi_Agentbill_Transaction 1,'" + BillNo + "','" + FinYear + "'";
-            DataTable dtResult = GF.GetDataTableFromSP(sSQLString);
+            sSQLString = "exec usp_Octroi_Agentbill_Transaction 1,@p0,@p1";
+            DataTable dtResult = GF.GetDataTableFromSP(sSQLString, BillNo, FinYear);
             return dtResult;
         }
 
@@ -926,12 +926,12 @@ namespace JalleRel
         {
             string sSQLString = "";
             sSQLString = "EXEC usp_POApprove_NewPortal" + " " +
-                "'" + POcodeList + "'" +
-                ",'" + UserName + "'" +
-                 ",'" + approveDate + "'" +
-                 ",'" + POorWo + "'";
+                "@p0" +
+                ",@p1" +
+                 ",@p2" +
+                 ",@p3";
 
-            DataTable dtResult = GF.GetDataTableFromSP(sSQLString);
+            DataTable dtResult = GF.GetDataTableFromSP(sSQLString, POcodeList, UserName, approveDate, POorWo);
             return dtResult;
         }
 
@@ -1069,9 +1069,9 @@ namespace JalleRel
             string Sqlquery;
 
             Sqlquery = "UPDATE DBO.lannedor_BILLMST WITH(ROWLOCK) SET BSBDT = NULL,BillStatus = 'Bill Generated',";
-            Sqlquery = Sqlquery + "BILLSUBTO = NULL, SUBTOTEL=NULL,Bill_UnSubmit_By='" + BaseUserName + "',Bill_UnSubmit_On='" + VoucherDate + "'";
-            Sqlquery = Sqlquery + " WHERE BillNO='" + billno + "'";
-            DataTable dtResult = GF.GetDataTableFromSP(Sqlquery);
+            Sqlquery = Sqlquery + "BILLSUBTO = NULL, SUBTOTEL=NULL,Bill_UnSubmit_By=@p0,Bill_UnSubmit_On=@p1";
+            Sqlquery = Sqlquery + " WHERE BillNO=@p2";
+            DataTable dtResult = GF.GetDataTableFromSP(Sqlquery, BaseUserName, VoucherDate, billno);
             return dtResult;
         }
 

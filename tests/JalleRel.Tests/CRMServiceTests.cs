@@ -29,13 +29,16 @@ namespace JalleRel.Tests
             Assert.Equal("DEMO LOGISTICS", rm.OwnerCompanyName);
             Assert.Equal("DELHI", crm.GetRelationshipManager(name.Substring(0, 6)).Single(r => r.ManagerName == name).LocationName);
             Assert.Equal("ravi@example.com", crm.GetRMMailFromName(name).Rows[0]["EmailId"]);
+            string irish = Service.Key("O'Brien ");
+            Assert.True(crm.AddEditRelManager("<DocumentElement><ManagerCode>0</ManagerCode><ManagerName>" + irish + "</ManagerName><activeflag>true</activeflag></DocumentElement>", "admin"));
+            Assert.Equal(irish, crm.GetRelationshipManager(irish.Substring(0, 9)).Single(r => r.ManagerName == irish).ManagerName);
         }
 
         [Fact]
         public void CompanyIsSavedWithItsGstDetails()
         {
             string name = Service.Key("CO ");
-            Assert.True(crm.InsertUpdateCompany("<DocumentElement><CompanyCode>0</CompanyCode><CompanyName>" + name + "</CompanyName><MangerCode>1</MangerCode><CityName>Delhi</CityName><Pincode>110001</Pincode><EmailId>accounts@acme.example</EmailId><activeflag>true</activeflag></DocumentElement>",
+            Assert.True(crm.InsertUpdateCompany("<DocumentElement><CompanyCode>0</CompanyCode><CompanyName>" + name + "</CompanyName><MangerCode>1</MangerCode><AddressStreet1>St. Mary's Road</AddressStreet1><CityName>Delhi</CityName><Pincode>110001</Pincode><EmailId>accounts@acme.example</EmailId><activeflag>true</activeflag></DocumentElement>",
                 "<DocumentElement><CompanyCode>0</CompanyCode><PANNo>AAACA1234A</PANNo></DocumentElement>",
                 "<ArrayOfDocumentElement><DocumentElement><PersonName>Asha</PersonName><MobileNo>9822222222</MobileNo></DocumentElement></ArrayOfDocumentElement>",
                 "<ArrayOfDocumentElement><DocumentElement><GSTNo>07AAACA1234A1Z5</GSTNo><StateCD>DL</StateCD></DocumentElement></ArrayOfDocumentElement>",
@@ -47,7 +50,7 @@ namespace JalleRel.Tests
             Assert.Equal("07AAACA1234A1Z5", ds.Tables[3].Rows[0]["GSTNo"]);
             long code = Convert.ToInt64(company["CompanyCode"]);
             Assert.Equal("DL", crm.ListGSTHistory(code).Single().StateCD);
-            DataTable kyc = crm.EditCompanyKYCDetail(code, "<DocumentElement><Pincode>110002</Pincode></DocumentElement>", "<DocumentElement><PANNo>AAACB9999B</PANNo></DocumentElement>",
+            DataTable kyc = crm.EditCompanyKYCDetail(code, "<DocumentElement><Pincode>110002</Pincode></DocumentElement>", "<DocumentElement><PANNo>AAACB9999B</PANNo><NameinPAN>D'Souza Traders</NameinPAN></DocumentElement>",
                 "<ArrayOfDocumentElement><DocumentElement><GSTNo>27AAACB9999B1Z1</GSTNo><StateCD>MH</StateCD></DocumentElement></ArrayOfDocumentElement>");
             Assert.Equal(true, kyc.Rows[0]["IsKYC"]);
             Assert.Equal("27AAACB9999B1Z1", crm.GetStateWiseGSTDetailsCustKYC("C", code.ToString()).Rows.Cast<DataRow>().Single()["GSTNo"]);
@@ -56,23 +59,24 @@ namespace JalleRel.Tests
             Assert.Empty(crm.EditCompanyKYCDetail(-1, "<DocumentElement />", "<DocumentElement />", "<ArrayOfDocumentElement />").Rows);
             Assert.Equal("accounts@acme.example", crm.SendCustomerKycLink(code.ToString(), "http://kyc.example/" + code).Rows[0]["ToMailId"]);
             Assert.Equal("http://kyc.example/" + code, crm.GetMailDetailFromQuotation(code.ToString(), "KYC").Rows[0]["MailBody"]);
-            string other = Service.Key("CO ");
+            string other = Service.Key("CO O'Hara ");
             Assert.True(crm.AddEditCompany("<DocumentElement><CompanyCode>0</CompanyCode><CompanyName>" + other + "</CompanyName><activeflag>true</activeflag></DocumentElement>", "admin"));
             Assert.Contains(crm.QuotationCompanyList(), c => c.CompanyName == other);
             Assert.Equal(other, crm.GetQuotationCompanyList(other.Substring(0, 7)).Single().CompanyName);
             Assert.StartsWith("DEMO L", crm.GetCompanyList("DEMO L").Single().CompanyName);
+            Assert.Empty(crm.GetCompanyList("D'"));
         }
 
         [Fact]
         public void ContactIsSavedAndListed()
         {
             string name = Service.Key("CT ");
-            Assert.True(crm.InsertUpdateContact("<DocumentElement><ContactCode>0</ContactCode><FirstName>" + name + "</FirstName><LastName>Shah</LastName><CompnyCode>1</CompnyCode><EmailId>neha@acme.example</EmailId><activeflag>true</activeflag></DocumentElement>",
+            Assert.True(crm.InsertUpdateContact("<DocumentElement><ContactCode>0</ContactCode><FirstName>" + name + "</FirstName><LastName>D'Silva</LastName><CompnyCode>1</CompnyCode><EmailId>neha@acme.example</EmailId><activeflag>true</activeflag></DocumentElement>",
                 "<DocumentElement />", "<ArrayOfDocumentElement />", "<ArrayOfDocumentElement />", "<ArrayOfDocumentElement />", "HQTR", "2024-2025", "admin", "C001"));
             var contact = crm.QuotationContactList(0).Tables[0].Rows.Cast<DataRow>().Single(r => (string)r["FirstName"] == name);
-            Assert.Equal("Shah", contact["LastName"]);
+            Assert.Equal("D'Silva", contact["LastName"]);
             Assert.Equal("neha@acme.example", crm.GetContactMailFromCode(Convert.ToInt32(contact["ContactCode"])).Rows[0]["EmailId"]);
-            string other = Service.Key("CT ");
+            string other = Service.Key("CT O'Neil ");
             Assert.True(crm.AddEditContact("<DocumentElement><ContactCode>0</ContactCode><FirstName>" + other + "</FirstName><CompnyCode>2</CompnyCode><activeflag>true</activeflag></DocumentElement>", "admin"));
             Assert.Contains(crm.QuotationAllContactList(), c => c.FirstName == other);
             Assert.Single(crm.GetQuotationContactList(other.Substring(0, 7), "2"));
@@ -137,6 +141,7 @@ namespace JalleRel.Tests
             Assert.Empty(crm.GetNonUpdatedQuotationList(filter));
             crm.QuotationApprovalRejection(q, false, false, true, "admin");
             Assert.Single(crm.QuotationRecallingList("DEL", "admin", "", "", "", q, "C001"));
+            Assert.Empty(crm.QuotationRecallingList("DEL", "admin", "", "", "O'Brien's enquiry", q, "C001"));
             Assert.Empty(crm.QuotationListForDocket("DEL", "admin", "", "", q, ""));
             Assert.True(crm.QuotationApprove(q, "manager"));
             Assert.Empty(crm.QuotationRecallingList("DEL", "admin", "", "", "", q, "C001"));
@@ -160,11 +165,11 @@ namespace JalleRel.Tests
             DataRow mail = crm.GetMailDetailFromQuotation(documentNo, "Quotation").Rows.Cast<DataRow>().Single();
             Assert.Equal("neha@acme.example", mail["ToMailId"]);
             Assert.Equal("q.pdf", mail["FileName"]);
-            Assert.Equal("neha@acme.example", crm.QuotationItemDetailForMail("Please find attached.", "Quotation", "admin", "neha@acme.example", "/files/a.pdf,/files/b.pdf").Rows[0]["ToMailId"]);
+            Assert.Equal("neha@acme.example", crm.QuotationItemDetailForMail("Please find the customer's quotation attached.", "Quotation's copy", "admin", "neha@acme.example", "/files/a.pdf,/files/b.pdf").Rows[0]["ToMailId"]);
             DataRow q = NewQuotation("R7");
-            Assert.Equal("Done", crm.MailQuotationApproveRejectSubmit(Convert.ToString(q["Id"]), "Rejected", "", "Rate too high", "45000", "2024-05-10", "").Rows[0]["TranXaction"]);
+            Assert.Equal("Done", crm.MailQuotationApproveRejectSubmit(Convert.ToString(q["Id"]), "Rejected", "", "Customer's rate is lower", "45000", "2024-05-10", "").Rows[0]["TranXaction"]);
             DataRow answered = crm.QuotationItemDetailForMailApproveReject(Convert.ToString(q["Id"])).Tables[0].Rows[0];
-            Assert.Equal(new object[] { true, "Rate too high", 45000m }, new[] { answered["IsRejection"], answered["StatusReason"], answered["TargetPrice"] });
+            Assert.Equal(new object[] { true, "Customer's rate is lower", 45000m }, new[] { answered["IsRejection"], answered["StatusReason"], answered["TargetPrice"] });
             Assert.Equal("FTL", crm.QuotationItemDetailForMailApproveReject(Convert.ToString(q["Id"])).Tables[1].Rows[0]["LoadType"]);
         }
 
@@ -174,12 +179,12 @@ namespace JalleRel.Tests
             string from = Service.Key("F"), to = Service.Key("T");
             string lane = "<From>" + from + "</From><To>" + to + "</To><MatrixType>L</MatrixType><TransportType>ROAD</TransportType>";
             DataRow saved = crm.AddEditQuickQuotation("<DocumentElement><QuotationNo /><CompanyCode>1</CompanyCode></DocumentElement>", "<ArrayOfOblelin_Quotation_Details />", "DEL", "2024-2025", "admin", "C001", 1500.50m,
-                "<ArrayOfOBLELIN_QuickWuotationRateCharge><OBLELIN_QuickWuotationRateCharge>" + lane + "<chargecode>SCHG01</chargecode><chargename>Docket Charge</chargename><Rate>100</Rate></OBLELIN_QuickWuotationRateCharge></ArrayOfOBLELIN_QuickWuotationRateCharge>",
+                "<ArrayOfOBLELIN_QuickWuotationRateCharge><OBLELIN_QuickWuotationRateCharge>" + lane + "<chargecode>SCHG01</chargecode><chargename>Driver's Charge</chargename><Rate>100</Rate></OBLELIN_QuickWuotationRateCharge></ArrayOfOBLELIN_QuickWuotationRateCharge>",
                 "<ArrayOfOBLELIN_QuickWuotationRateCharge><OBLELIN_QuickWuotationRateCharge>" + lane + "<FreightRate>12.5</FreightRate><RateType>W</RateType></OBLELIN_QuickWuotationRateCharge></ArrayOfOBLELIN_QuickWuotationRateCharge>").Tables[0].Rows[0];
             Assert.StartsWith("QQ", (string)saved["QuotationNo"]);
             var rates = crm.GET_DETAIL_Quotation_Rate(from, to, "L", "ROAD");
             Assert.Equal(2, rates.Count);
-            Assert.Contains(rates, r => r.chargecode == "SCHG01");
+            Assert.Contains(rates, r => r.chargecode == "SCHG01" && r.chargename == "Driver's Charge");
             Assert.Empty(crm.GET_DETAIL_Quotation_Rate(to, from, "L", "ROAD"));
             Assert.Equal(2, crm.GetMailDetailFromQuickQuotation((string)saved["QuotationNo"], "QuickQuotation").Rows.Count);
         }

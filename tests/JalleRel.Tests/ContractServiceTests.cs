@@ -174,6 +174,9 @@ namespace JalleRel.Tests
             Done(ccm.DeletefreightSlabZoneWise(zone.srno, "DEL", "C001", "admin"));
             Assert.Empty(ccm.GetFreightlab(cid, "NONE", "NONE", "NONE", "NONE", "R", "2", "", ""));
             Assert.Equal(2, ccm.GetFreightlab(cid, "NONE", "NONE", "NONE", "NONE", "L", "2", "", "").Count);
+            // a lane left without a SLAB2 rate: the next lane's SLAB2 rate stays on that lane
+            Done(ccm.USP_INSERT_CUSTCONTRACT_SUNDRY_MULTISLAB_DETAILS(Xml(lane("DEL", "BOM", 10, 9, 8).Replace("<Slab2>9</Slab2>", "<Slab2></Slab2>"), lane("BOM", "DEL", 12, 11, 10))));
+            Assert.Equal(new[] { "DEL-BOM 10 0 8", "BOM-DEL 12 11 10" }, ccm.GetFreightlab(cid, "NONE", "NONE", "NONE", "NONE", "L", "2", "", "").Select(r => r.FromLoc + "-" + r.toloc + " " + r.Slab1 + " " + r.Slab2 + " " + r.Slab3));
         }
 
         [Fact]

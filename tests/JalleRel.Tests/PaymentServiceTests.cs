@@ -44,6 +44,7 @@ namespace JalleRel.Tests
             Assert.Equal(1180m, Convert.ToDecimal(bill["NetAmt"]));
             Assert.Empty(pay.GetDocketList(query));
             Assert.Equal(18m, pay.GetBAStaxList((int?)1).Single().ServiceTax);
+            Assert.Equal(18m, pay.GetBAStax("2024-05-01").Single().ServiceTax);
         }
 
         [Fact]
@@ -72,6 +73,7 @@ namespace JalleRel.Tests
             Pay(Thc("THC03", "<Amount>10000</Amount>"), "BAL");
             Assert.Null(Balance("THC03"));
             Assert.True(pay.IsValidDocument("THC03"));
+            Assert.True(pay.IsValidDocument("O'THC03"));
             Assert.Matches(@"^VB\d{6}~DONE~BE~NA$", Pay(Thc("THC03", "<Amount>10000</Amount>"), "BE", "<ArrayOfDocumentElement />"));
             Assert.False(pay.IsValidDocument("THC03"));
 
@@ -103,7 +105,7 @@ namespace JalleRel.Tests
         public void BillIsSettledByPaymentAndDebitNote()
         {
             string billNo = (string)pay.Insert_BillEntry("<DocumentElement><VendorCode>VSU01</VendorCode><VendorBillNo>" + Service.Key("S") + "</VendorBillNo></DocumentElement>",
-                Rows("<DocType>EXP</DocType><AccCode>EXP001</AccCode><Amount>1000</Amount><Narration>Stationery</Narration>"), "<ArrayOfDocumentElement />", "EXPENSE", "DEL", "2024", "2024", "admin").Rows[0]["BillNo"];
+                Rows("<DocType>EXP</DocType><AccCode>EXP001</AccCode><Amount>1000</Amount><Narration>Stationery for Delhi's office</Narration>"), "<ArrayOfDocumentElement />", "EXPENSE", "DEL", "2024", "2024", "admin").Rows[0]["BillNo"];
             var bills = new BillEntryPaymentFilter { BillNo = billNo };
             var notes = new BillEntryPaymentFilter { VendorCode = "VSU01" };
             Assert.Equal(1000m, pay.BillEntryList(bills, "", "", "").Single().PendingAmt);
@@ -140,7 +142,11 @@ namespace JalleRel.Tests
             master.AddEditVendorContractBased(Rows("<CONTRACTCD>" + contract + "</CONTRACTCD><RouteCode>R001</RouteCode><FTL_Type>32FT</FTL_Type><Chg_Rate>25000</Chg_Rate>"), "A", "RB", "", "VMK01");
             Assert.Equal("32FT", pay.GetFTLVehiclefromContract("VMK01", contract, "").Single().CodeId);
             Assert.Equal("RAJ ROADWAYS", pay.GetVendorContract("VMK01").VendorName);
+            Assert.Null(pay.GetVendorContract("O'NEIL"));
             var vendor = pay.GetVendorTypeLedger("VSU01").Single();
+            Assert.Empty(pay.GetVendorTypeLedger("O'NEIL"));
+            Assert.Contains("DOCKET CHARGE", pay.ListCharge("DKT").Select(c => c.chargename));
+            Assert.Empty(pay.ListCharge("O'DKT"));
             Assert.Equal(new[] { "CRS0001", "AAACO1234F" }, new[] { vendor.Acccode, vendor.Pan_no });
             Assert.Equal("07AAACO1234F1Z5", pay.GetVendorServiceNoAndPanNo("VSU01").Rows[0]["servtaxno"]);
             Assert.Equal(new[] { "TDS0001", "TDS0002" }, pay.GetTDSLedger().Select(l => l.CodeId).OrderBy(c => c));
@@ -177,9 +183,13 @@ namespace JalleRel.Tests
         {
             string bill = (string)pay.Insert_Agent_BillEntry("admin", "DEL", "<DocumentElement><AgentCode>VOC01</AgentCode><BillDate>2024-05-12</BillDate></DocumentElement>").Rows[0]["BillNo"];
             string docket = Service.Key("D");
-            pay.Insert_lannedor_oct_det_3(bill, docket, 350, "R7", "2024-05-06", 9000, "VOC01", "2024-05-12");
+            pay.Insert_lannedor_oct_det_3(bill, docket, 350, "R7/D'LHI", "2024-05-06", 9000, "VOC01", "2024-05-12");
             Assert.Equal(bill, pay.Insert_lannedor_oct_det_2(docket).Rows[0]["ocbillno"]);
             Assert.Equal(350m, Convert.ToDecimal(pay.Insert_lannedor_oct_det_6(bill, "2024").Rows[0]["BillAmt"]));
+            pay.Insert_lannedor_oct_det_4(bill, docket, 400, "R8/D'LHI", "2024-05-07", "VOC01", "2024-05-12");
+            pay.Insert_lannedor_oct_det_5(docket);
+            Assert.Equal(bill, pay.Insert_lannedor_oct_det_1(bill).Rows[0]["ocbillno"]);
+            Assert.Equal(400m, Convert.ToDecimal(pay.Insert_lannedor_oct_det_6(bill, "2024").Rows[0]["BillAmt"]));
         }
 
         [Fact]
@@ -194,9 +204,9 @@ namespace JalleRel.Tests
         public void ApprovedPoLeavesTheApprovalListAndIsSeenFromHeadOffice()
         {
             Assert.Single(pay.GetPOData("", "", "", "", "PO0001", "", "DEL"));
-            Assert.Equal("Done", pay.ApprovePO("PO0001", "approver", "2024-05-08", "PO").Rows[0]["TranXaction"]);
+            Assert.Equal("Done", pay.ApprovePO("PO0001", "O'Brien", "2024-05-08", "PO").Rows[0]["TranXaction"]);
             Assert.Empty(pay.GetPOData("", "", "", "", "PO0001", "", "DEL"));
-            Assert.Equal("approver", pay.Get_POViewList("1", "", "", "", "PO0001", "HQTR").Single().ApprovedBy);
+            Assert.Equal("O'Brien", pay.Get_POViewList("1", "", "", "", "PO0001", "HQTR").Single().ApprovedBy);
             Assert.Empty(pay.Get_POViewList("1", "", "", "", "PO0001", "BOM"));
         }
 
@@ -243,7 +253,7 @@ namespace JalleRel.Tests
         public void UnsubmittedBillLeavesTheSubmittedList()
         {
             Assert.Equal("Bill Submitted", pay.Get_BillUnSubmissionList("BL0001", "", "", "", "", "DEL", "").Single().BillStatus);
-            pay.BillUnSubmissionSubmit("BL0001", "admin", "2024-05-20");
+            pay.BillUnSubmissionSubmit("BL0001", "O'Brien", "2024-05-20");
             Assert.Empty(pay.Get_BillUnSubmissionList("BL0001", "", "", "", "", "DEL", ""));
         }
     }

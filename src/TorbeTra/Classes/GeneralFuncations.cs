@@ -24,43 +24,53 @@ namespace TorbeTra.Classes
             return ConfigurationManager.ConnectionStrings["DefaultConnection"].ConnectionString;
         }
 
-        public DataSet GetDataSetFromSP(string sql)
+        // values: the parameters @p0, @p1, ... of the SQL text, in order.
+        public DataSet GetDataSetFromSP(string sql, params object[] values)
         {
             DataSet ds = new DataSet();
             using (SqlConnection con = new SqlConnection(GetConnstr()))
             using (SqlDataAdapter da = new SqlDataAdapter(sql, con))
             {
                 da.SelectCommand.CommandTimeout = 0;
+                AddValues(da.SelectCommand, values);
                 da.Fill(ds);
             }
             return ds;
         }
 
-        public DataTable GetDataTableFromSP(string sql)
+        public DataTable GetDataTableFromSP(string sql, params object[] values)
         {
-            DataSet ds = GetDataSetFromSP(sql);
+            DataSet ds = GetDataSetFromSP(sql, values);
             return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable("Table");
         }
 
-        public DataTable GetdatetablefromQuery(string sql)
+        public DataTable GetdatetablefromQuery(string sql, params object[] values)
         {
-            return GetDataTableFromSP(sql);
+            return GetDataTableFromSP(sql, values);
         }
 
-        public Task<DataTable> GetDataTableFromQueryAsync(string sql)
+        public Task<DataTable> GetDataTableFromQueryAsync(string sql, params object[] values)
         {
-            return Task.Run(() => GetDataTableFromSP(sql));
+            return Task.Run(() => GetDataTableFromSP(sql, values));
         }
 
-        public string ExecuteScalerQuery(string sql)
+        public string ExecuteScalerQuery(string sql, params object[] values)
         {
             using (SqlConnection con = new SqlConnection(GetConnstr()))
             using (SqlCommand cmd = new SqlCommand(sql, con))
             {
+                AddValues(cmd, values);
                 con.Open();
                 object value = cmd.ExecuteScalar();
                 return value == null || value == DBNull.Value ? null : Convert.ToString(value);
             }
+        }
+
+        // A null value stands for '' as in the quoted SQL text that the parameters replace.
+        static void AddValues(SqlCommand cmd, object[] values)
+        {
+            for (int i = 0; i < values.Length; i++)
+                cmd.Parameters.AddWithValue("@p" + i, values[i] ?? "");
         }
 
         public DataSet GetdatasetFromParams(string procName, IDictionary<string, string> parameters)
