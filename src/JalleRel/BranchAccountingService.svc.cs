@@ -274,11 +274,9 @@ namespace JalleRel
 
         public List<TorbeTra.Models.OBLELIN_Branch_Travelling_Tour_HDR> Get_Travelling_Tour_Advance_Details(string BRCD, string BillNo, DateTime FromDate, DateTime ToDate, string Staff)
         {
-            // FromDate and ToDate are DateTime values turned into text by ToString() under the
-            // current thread culture. The day and month order and the time part the procedure
-            // receives therefore follow that culture.
-            string SQLQuery = "exec USP_Get_Travelling_Expense_Advance_BillList '" + SqlValue(BRCD) + "','" + SqlValue(BillNo) + "','" + FromDate + "','" + ToDate + "','" + SqlValue(Staff) + "'";
-            DataTable dt = GF.GetDataTableFromSP(SQLQuery);
+            // FromDate and ToDate go as DateTime parameters, whatever the current thread culture.
+            string SQLQuery = "exec USP_Get_Travelling_Expense_Advance_BillList '" + SqlValue(BRCD) + "','" + SqlValue(BillNo) + "',@p0,@p1,'" + SqlValue(Staff) + "'";
+            DataTable dt = GF.GetDataTableFromSP(SQLQuery, FromDate, ToDate);
             List<TorbeTra.Models.OBLELIN_Branch_Travelling_Tour_HDR> lst = TorbeTra.Classes.DataRowToObject.CreateListFromTable<TorbeTra.Models.OBLELIN_Branch_Travelling_Tour_HDR>(dt);
             return lst;
         }

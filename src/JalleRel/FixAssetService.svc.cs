@@ -39,8 +39,8 @@ namespace JalleRel {
 		public string getnewassetcd() {
 			string sql = "";
 			// Skips the two-character prefix and takes the numeric part of each code, then returns
-			// the highest number plus one.
-			sql = "Select max(convert(int,substring(assetcd,3,6)))+1 as maxOCAGCD from lannedor_assetmaster";
+			// the highest number plus one (1 while there is no code yet).
+			sql = "Select isnull(max(convert(int,substring(assetcd,3,6))),0)+1 as maxOCAGCD from lannedor_assetmaster";
 			DataTable dt = GF.GetDataTableFromSP(sql);
 			string Newcode = dt.Rows[0]["maxOCAGCD"].ToString();
 			// Pads the number to five digits after "FA". For example, a highest code of FA00041
@@ -76,9 +76,10 @@ namespace JalleRel {
 					DataTable dtNew = GF.GetDataTableFromSP(sql);
 				}
 			} catch (Exception objE) {
+				throw;
 			}
-			// The caller always gets this empty table, whether the statement succeeded or an
-			// exception was caught above.
+			// The caller gets this empty table when the statement succeeded; a failure reaches it
+			// as the exception.
 			return dt;
 		}
 		public List<TorbeTra.ViewModels.LannedorAssetmaster> ListAsserMaster() {

@@ -43,9 +43,9 @@ namespace JalleRel
 
         public List<LANNEDOR_FLEET_DRIVERMST> GetValidDriverList(string driverName, string BranCode, string Flag, string VechicalNo)
         {
-            string squery = "exec USP_VALID_Driver '" + driverName + "','" + BranCode + "','" + Flag + "','" + VechicalNo + "'";
+            string squery = "exec USP_VALID_Driver @p0,@p1,@p2,@p3";
 
-            System.Data.DataTable dt = GF.GetDataTableFromSP(squery);
+            System.Data.DataTable dt = GF.GetDataTableFromSP(squery, driverName, BranCode, Flag, VechicalNo);
 
             List<LANNEDOR_FLEET_DRIVERMST> modelList = TorbeTra.Classes.DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_DRIVERMST>(dt);
 
@@ -175,9 +175,9 @@ namespace JalleRel
 
         public LANNEDOR_FLEET_VEHICLE_ISSUE DetailsFromId(string id)
         {
-            string squery = "SELECT * from vw_TripSheetClose_Newportal where VSlipNo='" + id + "'";
+            string squery = "SELECT * from vw_TripSheetClose_Newportal where VSlipNo=@p0";
 
-            System.Data.DataTable dt = GF.GetDataTableFromSP(squery);
+            System.Data.DataTable dt = GF.GetDataTableFromSP(squery, id);
 
             return TorbeTra.Classes.DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_VEHICLE_ISSUE>(dt).FirstOrDefault();
         }
@@ -735,8 +735,8 @@ namespace JalleRel
         // Driver name dropdown
         public List<Lannedor_Master_General> Get_DriverList(String Search)
         {
-            String Query = "Select Manual_Driver_Code as CodeId,Driver_Name as CodeDesc from LANNEDOR_FLEET_DRIVERMST where ActiveFlag='Y' and Driver_Name like '%" + Search + "%' order by Driver_Name ";
-            System.Data.DataTable dt = GF.GetdatetablefromQuery(Query);
+            String Query = "Select Manual_Driver_Code as CodeId,Driver_Name as CodeDesc from LANNEDOR_FLEET_DRIVERMST where ActiveFlag='Y' and Driver_Name like '%' + @p0 + '%' order by Driver_Name ";
+            System.Data.DataTable dt = GF.GetdatetablefromQuery(Query, Search);
             List<Lannedor_Master_General> modelList = TorbeTra.Classes.DataRowToObject.CreateListFromTable<Lannedor_Master_General>(dt);
             return modelList;
         }
@@ -1089,17 +1089,17 @@ namespace JalleRel
 
         public System.Data.DataTable Insert_Docu_Type(string DOCU_TYPE, string DECS, string APPLICABLE_STATE, int RENEW_AUTH_ID, string COST_CAPTURED, string ACTIVE_FLAG)
         {
-            string sQuery = "exec usp_Insert_Docu_Type '','" + DOCU_TYPE + "','" + DECS + "','" + APPLICABLE_STATE + "','" + RENEW_AUTH_ID + "','" + COST_CAPTURED + "','" + ACTIVE_FLAG + "' ";
+            string sQuery = "exec usp_Insert_Docu_Type '',@p0,@p1,@p2,@p3,@p4,@p5 ";
 
-            System.Data.DataTable dt = GF.GetDataTableFromSP(sQuery);
+            System.Data.DataTable dt = GF.GetDataTableFromSP(sQuery, DOCU_TYPE, DECS, APPLICABLE_STATE, RENEW_AUTH_ID, COST_CAPTURED, ACTIVE_FLAG);
             return dt;
         }
 
         public System.Data.DataTable Update_Docu_Type(int DOCU_TYPE_ID, string DOCU_TYPE, string DECS, string APPLICABLE_STATE, int RENEW_AUTH_ID, string COST_CAPTURED, string ACTIVE_FLAG)
         {
-            string sQuery = "UPDATE LANNEDOR_FLEET_DOCU_TYPE_MST SET DOCU_TYPE='" + DOCU_TYPE + "',DECS='" + DECS + "',APPLICABLE_STATE='" + APPLICABLE_STATE + "',RENEW_AUTH_ID='" + RENEW_AUTH_ID + "',COST_CAPTURED='" + COST_CAPTURED + "',ACTIVE_FLAG='" + ACTIVE_FLAG + "' WHERE DOCU_TYPE_ID='" + DOCU_TYPE_ID + "'";
+            string sQuery = "UPDATE LANNEDOR_FLEET_DOCU_TYPE_MST SET DOCU_TYPE=@p0,DECS=@p1,APPLICABLE_STATE=@p2,RENEW_AUTH_ID=@p3,COST_CAPTURED=@p4,ACTIVE_FLAG=@p5 WHERE DOCU_TYPE_ID=@p6";
 
-            System.Data.DataTable dt = GF.GetDataTableFromSP(sQuery);
+            System.Data.DataTable dt = GF.GetDataTableFromSP(sQuery, DOCU_TYPE, DECS, APPLICABLE_STATE, RENEW_AUTH_ID, COST_CAPTURED, ACTIVE_FLAG, DOCU_TYPE_ID);
             return dt;
         }
         #endregion
@@ -1190,7 +1190,14 @@ namespace JalleRel
                 "'" + array[7] + "','" + DVM.WFDDD.VoterId_YN + "','" + array[8] + "','" + DVM.WFDDD.PAN_YN + "','" + array[9] + "','" + DVM.WFDM.Guarantor_Name + "','" + DVM.WFDDD.Thumb_Impression_YN + "','" + array[11] + "','" + DVM.WFDDD.Driver_Registration_Form_YN + "','" + array[5] + "','" + DVM.WFDM.EntryBy + "','" + DVM.WFDM.UpdatedBy + "'," +
                 "''";
             int j = GF.SaveRequestServices(Query.Replace("'", "''"), "AddEditDriver", "", "");
-            return GF.GetDataTableFromSP(Query);
+            return GF.GetDataTableFromSP("EXEC usp_Driver_InsertUpdate @p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12,@p13,@p14,@p15,@p16,@p17,@p18,@p19,@p20,@p21,@p22,@p23,@p24,@p25,@p26,@p27," +
+                "@p28,@p29,@p30,@p31,@p32,@p33,@p34,@p35,@p36,@p37,@p38,@p39,@p40,@p41,@p42,@p43,@p44,@p45,@p46,@p47,@p48,@p49,@p50,@p51,@p52,@p53,@p54,''",
+                DVM.WFDM.Driver_Id, Flag, DVM.WFDM.Driver_Name, DVM.WFDM.Manual_Driver_Code, DVM.WFDM.DFather_Name, DVM.WFDM.VEHNO, DVM.WFDM.License_No,
+                GF.FormateDate(DVM.WFDM.Valdity_dt), DVM.WFDM.ActiveFlag, DVM.WFDM.Issue_By_RTO, DVM.WFDM.Name_Of_bank, DVM.WFDM.Bank_AC_Number, DVM.WFDM.IFSC_Code,
+                DVM.WFDM.Driver_Location, DVM.WFDM.Mobileno, DVM.WFDM.P_Address, DVM.WFDM.P_City, DVM.WFDM.P_Pincode, DVM.WFDM.C_Address, DVM.WFDM.C_City, DVM.WFDM.C_Pincode, DVM.WFDM.D_category, GF.FormateDate(DVM.WFDM.D_DOB),
+                DVM.WFDM.D_Ethnicity_Id, GF.FormateDate(DVM.WFDM.D_Lic_Initial_Issuance_Date), GF.FormateDate(DVM.WFDM.D_Lic_Current_Issuance_Date), DVM.WFDDD.License_Verified, DVM.WFDDD.Address_Verified, GF.FormateDate(DVM.WFDDD.License_Verified_Dt), array[10], DVM.WFDDD.Electricity_Bill_YN, array[0], DVM.WFDDD.Telephone_Bill_YN,
+                array[1], DVM.WFDDD.BankAcc_YN, array[2], DVM.WFDDD.Passport_YN, array[3], DVM.WFDDD.Rationcard_YN, array[4], DVM.WFDDD.ID_Passport_YN, array[6], DVM.WFDDD.Driving_lic_YN,
+                array[7], DVM.WFDDD.VoterId_YN, array[8], DVM.WFDDD.PAN_YN, array[9], DVM.WFDM.Guarantor_Name, DVM.WFDDD.Thumb_Impression_YN, array[11], DVM.WFDDD.Driver_Registration_Form_YN, array[5], DVM.WFDM.EntryBy, DVM.WFDM.UpdatedBy);
         }
         #endregion
 
@@ -1441,9 +1448,9 @@ namespace JalleRel
 
         public List<lannedor_VEHICLE_HDR> GetVehicleBasedonTyreSize(string VehicleNo)
         {
-            string Query = "SELECT * FROM lannedor_VEHICLE_HDR A WHERE A.TyreSize = (SELECT B.TyreSize FROM lannedor_VEHICLE_HDR B WHERE B.VEHNO = '" + VehicleNo + "') and A.VEHNO NOT IN ('" + VehicleNo + "') AND A. ACTIVEFLAG='Y'";
+            string Query = "SELECT * FROM lannedor_VEHICLE_HDR A WHERE A.TyreSize = (SELECT B.TyreSize FROM lannedor_VEHICLE_HDR B WHERE B.VEHNO = @p0) and A.VEHNO NOT IN (@p0) AND A. ACTIVEFLAG='Y'";
 
-            System.Data.DataTable dt = GF.GetDataTableFromSP(Query);
+            System.Data.DataTable dt = GF.GetDataTableFromSP(Query, VehicleNo);
             List<lannedor_VEHICLE_HDR> modelList = TorbeTra.Classes.DataRowToObject.CreateListFromTable<lannedor_VEHICLE_HDR>(dt);
             return modelList;
         }
@@ -1705,7 +1712,7 @@ namespace JalleRel
         {
             string squery = "INSERT INTO [LANNEDOR_VENDORBILL_PAYDET] SELECT [BILLNO],[BILLSF],[BRCD],[BILLDT],[VENDORCODE],[VENDORNAME],[VENDORBILLDT],[VENDORBILLNO],[DUEDT],[PAYDT],'" + voucherNo + "',[NETAMT]," + CurrentAmt + "," + pendamt + "  FROM  LANNEDOR_vendorbill_hdr WHERE BILLNO='" + BILLNO + "'";
             int i = GF.SaveRequestServices(squery.Replace("'", "''"), "InsertInToLANNEDOR_VENDORBILL_PAYDET", "", "");
-            System.Data.DataTable dt = GF.GetDataTableFromSP(squery);
+            System.Data.DataTable dt = GF.GetDataTableFromSP("INSERT INTO [LANNEDOR_VENDORBILL_PAYDET] SELECT [BILLNO],[BILLSF],[BRCD],[BILLDT],[VENDORCODE],[VENDORNAME],[VENDORBILLDT],[VENDORBILLNO],[DUEDT],[PAYDT],@p0,[NETAMT],@p1,@p2  FROM  LANNEDOR_vendorbill_hdr WHERE BILLNO=@p3", voucherNo, CurrentAmt, pendamt, BILLNO);
 
             return dt;
         }
@@ -1715,8 +1722,8 @@ namespace JalleRel
             string squery1 = "update LANNEDOR_vendorbill_hdr set pendamt=isnull(pendamt,0)-" + CurrentAmt + ",finclosedt='" + selectDate + "',voucherNo='" + voucherNo + "',PAYDT='" + selectDate + "' where BillNo='" + BILLNO + "'";
             string squery2 = "update LANNEDOR_vendorbill_det set voucherNo='" + voucherNo + "',PAYDT='" + selectDate + "' where BillNo='" + BILLNO + "'";
             int i = GF.SaveRequestServices(squery1.Replace("'", "''") + " - " + squery2.Replace("'", "''"), "UpdateVendorbill_det", "", "");
-            System.Data.DataTable dt = GF.GetDataTableFromSP(squery1);
-            System.Data.DataTable dt1 = GF.GetDataTableFromSP(squery2);
+            System.Data.DataTable dt = GF.GetDataTableFromSP("update LANNEDOR_vendorbill_hdr set pendamt=isnull(pendamt,0)-@p0,finclosedt=@p1,voucherNo=@p2,PAYDT=@p1 where BillNo=@p3", CurrentAmt, selectDate, voucherNo, BILLNO);
+            System.Data.DataTable dt1 = GF.GetDataTableFromSP("update LANNEDOR_vendorbill_det set voucherNo=@p0,PAYDT=@p1 where BillNo=@p2", voucherNo, selectDate, BILLNO);
 
             return dt;
         }
@@ -1725,7 +1732,7 @@ namespace JalleRel
         {
             string squery1 = "update LANNEDOR_vendorbill_hdr set pendamt=isnull(pendamt,0)-" + CurrentAmt + ",finclosedt='" + selectDate + "',voucherNo='" + voucherNo + "',PAYDT='" + selectDate + "' where BillNo='" + BILLNO + "'";
             int i = GF.SaveRequestServices(squery1.Replace("'", "''"), "UpdateVendorbill_hdr", "", "");
-            System.Data.DataTable dt = GF.GetDataTableFromSP(squery1);
+            System.Data.DataTable dt = GF.GetDataTableFromSP("update LANNEDOR_vendorbill_hdr set pendamt=isnull(pendamt,0)-@p0,finclosedt=@p1,voucherNo=@p2,PAYDT=@p1 where BillNo=@p3", CurrentAmt, selectDate, voucherNo, BILLNO);
 
             return dt;
         }

@@ -26,9 +26,9 @@ namespace JalleRel
 
         public List<LoadingSheetDatatable> DocketListForMFGeneration(string BaseLocationCode, string NextStop, string TransferMode, string DateFrom, string DateTo, string DestinationList, string DocketList, string MFDate, string LoadingBy, string RateType)
         {
-            string query = "exec usp_DocketList_For_MF_Generation_ver4 '" + BaseLocationCode + "','" + NextStop + "','" + TransferMode + "','" + DateFrom + "','" + DateTo + "'," +
-                "'" + DestinationList + "','','','','" + DocketList + "','" + MFDate + "','N','" + LoadingBy + "','" + RateType + "'";
-            DataTable dt = GF.GetDataTableFromSP(query);
+            string query = "exec usp_DocketList_For_MF_Generation_ver4 @p0,@p1,@p2,@p3,@p4," +
+                "@p5,'','','',@p6,@p7,'N',@p8,@p9";
+            DataTable dt = GF.GetDataTableFromSP(query, BaseLocationCode, NextStop, TransferMode, DateFrom, DateTo, DestinationList, DocketList, MFDate, LoadingBy, RateType);
             List<LoadingSheetDatatable> _list = DataRowToObject.CreateListFromTable<LoadingSheetDatatable>(dt);
             return _list;
         }
@@ -1596,12 +1596,19 @@ namespace JalleRel
         {
 
             string acctdesc = "";
-            string query = "select accdesc from " + ATableName + "  with(NOLOCK) where acccode='" + Code + "'";
-            DataTable dt = GF.GetDataTableFromSP(query);
+            string query = "select accdesc from " + TableName(ATableName) + "  with(NOLOCK) where acccode=@p0";
+            DataTable dt = GF.GetDataTableFromSP(query, Code);
             acctdesc = dt.Rows[0]["AccDesc"].ToString();
             if (acctdesc == null)
                 acctdesc = "";
             return acctdesc;
+        }
+
+        // A table name cannot be a parameter: the name the caller gives is taken only as a plain name (letters, digits, _).
+        static string TableName(string name)
+        {
+            if (name == null || !System.Text.RegularExpressions.Regex.IsMatch(name, "^[A-Za-z0-9_]+$")) throw new ArgumentException("Invalid table name: " + name);
+            return name;
         }
 
         public DataTable gettranjaction(string transTable, string Bankcode,string Fromdate)
@@ -1643,8 +1650,8 @@ namespace JalleRel
         }
         public DataTable UpdateBankReModule(string transTable, string clearDate, string commet, decimal srno, string chkno, string chqdate, string ChqIssueddate)
         {
-            string query = "Update " + transTable +" set chqcleardate='" + clearDate + "',Comment='" + commet + "',ChqIssueddate='" + ChqIssueddate + "' where  srno='" + srno.ToString() + "'";
-            DataTable dt = GF.GetDataTableFromSP(query);
+            string query = "Update " + TableName(transTable) +" set chqcleardate=@p0,Comment=@p1,ChqIssueddate=@p2 where  srno=@p3";
+            DataTable dt = GF.GetDataTableFromSP(query, clearDate, commet, ChqIssueddate, srno);
             return dt;
         }
         public DataTable UpdateBankReModule_06_07(string clearDate, string commet, string chkno, string chqdate,string ChqIssueddate)
@@ -1669,8 +1676,8 @@ namespace JalleRel
         }
         public DataTable AddTDSReclocation(string FileName, string ReceiveDate, string SRNO)
         {
-            string query = "UPDATE LANNEDOR_TDS_HDR SET FORM16_RCV_STATUS='Y',FORM16_RCV_COPYNM='"+ FileName + "',FORM16_RCV_DT='" + ReceiveDate + "' WHERE Srno='"+ SRNO+"'";
-            DataTable dt = GF.GetDataTableFromSP(query);
+            string query = "UPDATE LANNEDOR_TDS_HDR SET FORM16_RCV_STATUS='Y',FORM16_RCV_COPYNM=@p0,FORM16_RCV_DT=@p1 WHERE Srno=@p2";
+            DataTable dt = GF.GetDataTableFromSP(query, FileName, ReceiveDate, SRNO);
             return dt;
         }
 
@@ -1784,8 +1791,8 @@ namespace JalleRel
         }
         public List<JalleRel.Models.lannedor_CUSTHDR> GetCustmer(string CUSTCD)
         {
-            string query = "select * from lannedor_CUSTHDR where CUSTCD='" + CUSTCD + "' ";
-            DataTable dt = GF.GetDataTableFromSP(query);
+            string query = "select * from lannedor_CUSTHDR where CUSTCD=@p0 ";
+            DataTable dt = GF.GetDataTableFromSP(query, CUSTCD);
             List<JalleRel.Models.lannedor_CUSTHDR> _list = DataRowToObject.CreateListFromTable<JalleRel.Models.lannedor_CUSTHDR>(dt);
             return _list;
         }
@@ -1903,7 +1910,7 @@ namespace JalleRel
                 query = "exec usp_Generate_ManualAccountDetail_Ver4GST '" + TorbeTra.Classes.ExtensionMethods.ReplaceSpecialCharacters(Xml_Acccode_Details)
                     + "','" + TorbeTra.Classes.ExtensionMethods.ReplaceSpecialCharacters(Xml_Other_Details) + "','" + TorbeTra.Classes.ExtensionMethods.ReplaceSpecialCharacters(xmlDocGSTCha) + "'";
                 int a = GF.SaveRequestServices(query.Replace("'", "''"), "InsertVoucherDetails", "", "");
-                Voucherno = GF.GetDataTableFromSP(query).Rows[0][0].ToString();
+                Voucherno = SqlHelper.ExecuteDataset(trans, CommandType.Text, query).Tables[0].Rows[0][0].ToString();
             }
             catch (Exception exc)
             {
@@ -2111,8 +2118,8 @@ namespace JalleRel
         public string UpdateFINDET(string findetval, string THCNo)
         {
             string query = "UPDATE dbo.Lannedor_THC_PDC_FIN_DET SET " + findetval;
-            query = query + " WHERE DocNo='" + THCNo + "'";
-            DataTable dt = GF.GetDataTableFromSP(query);
+            query = query + " WHERE DocNo=@p0";
+            DataTable dt = GF.GetDataTableFromSP(query, THCNo);
             return "SUCESS";
         }
         public string UpdateTHCSUMMARY(decimal Contamt, decimal Advamt, string Advamtpdat, string Balamtpdat, string HidEditedFiled, string THCNo)
@@ -2393,7 +2400,7 @@ namespace JalleRel
                 {
                     string query = "exec USP_E_DOCKET_ENTRY_NewPortal '" + strXMLMasterEntry + "','" + strXMLDocumentEntry + "','" + strXMLInvoiceEntry + "','" + strXMLBCSerialEntry + "','" + FinYear4d + "'";
                     int a = GF.SaveRequestServices(query.Replace("'", "''"), "MasterEDocketEntry", "", "");
-                    dt =  GF.GetDataTableFromSP(query);
+                    dt =  SqlHelper.ExecuteDataset(trn, CommandType.StoredProcedure, "USP_E_DOCKET_ENTRY_NewPortal", arrParam1).Tables[0];
                 }
                 catch (Exception exc)
                 {

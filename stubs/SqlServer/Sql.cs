@@ -147,6 +147,8 @@ sealed partial class Session
 
     // A 'dd MMM yyyy' literal is a date to SQL Server: it becomes the stored form 'yyyy-MM-dd 00:00:00'.
     static readonly Regex DateLiteral = new Regex(@"^\d{1,2} [A-Za-z]{3} \d{4}$");
+    static object DateValue(object v) =>
+        v is string s && DateLiteral.IsMatch(s) && DateTime.TryParseExact(s, "d MMM yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date.ToString("yyyy-MM-dd 00:00:00") : v;
     // T-SQL select-list items `alias = expr` become `expr AS alias` (SELECT CodeId='All', X=(CASE ... END) FROM ...).
     static readonly HashSet<string> ListEnd = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "FROM", "INTO", "WHERE", "GROUP", "ORDER", "HAVING", "UNION", "EXCEPT", "INTERSECT" };
 
@@ -446,9 +448,11 @@ sealed partial class Session
     List<object> ExecuteSql(List<RpcParam> ps, Resp r, bool rpc)
     {
         var vars = NewVars();
-        for (int k = 2; k < ps.Count; k++)
-            if (!string.IsNullOrEmpty(ps[k].Name)) vars[ps[k].Name.TrimStart('@')] = ps[k].Value;
         var text = ps.Count > 0 ? Types.ToStr(ps[0].Value) ?? "" : "";
+        // a 'dd MMM yyyy' value of a plain statement is a date, as the same literal is; a procedure gets it as given
+        bool plain = !Regex.IsMatch(text, @"^\s*exec", RegexOptions.IgnoreCase);
+        for (int k = 2; k < ps.Count; k++)
+            if (!string.IsNullOrEmpty(ps[k].Name)) vars[ps[k].Name.TrimStart('@')] = plain ? DateValue(ps[k].Value) : ps[k].Value;
         if (rpc) lastStatement = text;
         Batch(text, vars, r, true);
         return ps.Select((p, k) => k >= 2 && !string.IsNullOrEmpty(p.Name) && vars.TryGetValue(p.Name.TrimStart('@'), out var v) ? v : p.Value).ToList();

@@ -166,12 +166,22 @@ namespace JalleRel.Tests
             Assert.Single(ba.GetBrancAcct_Aprroval_Reject_Porter(porter, 3).Tables[0].Rows);
         }
 
+        // The advances of 10-31 May 2024 that the service lists in-process under a day-first culture.
+        private static string[] DayFirstAdvances(OperationService service, System.Data.SqlClient.SqlTransaction trn, string[] br)
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+            try { return new BranchAccountingService().Get_Travelling_Tour_Advance_Details(br[0], "", new DateTime(2024, 5, 10), new DateTime(2024, 5, 31), "E1001").Select(a => a.BillNo).ToArray(); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
         [Fact]
         public void TravellingTourIsPaidWithItsAdvance()
         {
             string br = Service.Key("TT");
             string advance = Done(ba.Travelling_Expenses_Open(Header, br, "admin", FinYear));
             Assert.Equal(advance, ba.Get_Travelling_Tour_Advance_Details(br, "", new DateTime(2024, 5, 1), new DateTime(2024, 5, 31), "E1001").Single().BillNo);
+            Assert.Equal(new[] { advance }, Portal.Start().InTransaction(DayFirstAdvances, br));
             Assert.Equal("RAVI SHARMA", ba.GetTravelling_Expense_Advance_BillList(advance).Single().EmpName);
             string closed = Done(ba.Travelling_Expenses_Close(Header, Lines, br, "admin", FinYear));
             Assert.Equal(closed, ba.Get_Travelling_Expenses_Close_List("", "2024-05-01", "2024-05-31", br, "E1001").Single().BillNo);

@@ -64,7 +64,7 @@ namespace JalleRel.Tests
         [Fact]
         public void TripSheetIsOpenedForAFreeDriver()
         {
-            string name = Service.Key("DRV ");
+            string name = Service.Key("DRV O'Brien ");
             int driver = SaveDriver(name);
             Assert.Contains(fleet.GetValidDriverList(name, "DEL", "", ""), d => d.Driver_Id == driver);
             Assert.Equal(1000m, Convert.ToDecimal(fleet.GetVechicalKM("MH04FL0001").Rows[0]["current_KM_Read"]));
@@ -82,6 +82,7 @@ namespace JalleRel.Tests
             Assert.Equal(5000m, advance.AdvAmt);
             Assert.Equal(advance.AdvDate.ToString("dd/MM/yyyy"), advance.ADate);
             Assert.Null(fleet.DetailsFromId("NO-SUCH"));
+            Assert.Null(fleet.DetailsFromId("TS/O'NEIL"));
         }
 
         [Fact]
@@ -335,13 +336,14 @@ namespace JalleRel.Tests
         public void DocumentTypeIsAddedAndUpdated()
         {
             string type = Service.Key("PERMIT ");
-            Assert.Equal("Done", fleet.Insert_Docu_Type(type, "State permit", "MH", 1, "Y", "Y").Rows[0]["TranXaction"]);
+            Assert.Equal("Done", fleet.Insert_Docu_Type(type, "Owner's state permit", "MH", 1, "Y", "Y").Rows[0]["TranXaction"]);
             var saved = fleet.GetDocumentTypeList("", type).Single();
             Assert.Equal("RTO", saved.RENEW_AUTH);
             Assert.Contains(fleet.GetCheckList_Document(), d => d.CodeId == saved.DOCU_TYPE_ID.ToString() && d.CodeDesc == type);
-            fleet.Update_Docu_Type(saved.DOCU_TYPE_ID, type, "National permit", "ALL", 2, "N", "Y");
+            Assert.Equal("Owner's state permit", saved.DECS);
+            fleet.Update_Docu_Type(saved.DOCU_TYPE_ID, type, "Driver's national permit", "ALL", 2, "N", "Y");
             var updated = fleet.GetDocumentTypeList(saved.DOCU_TYPE_ID.ToString(), "").Single();
-            Assert.Equal("National permit", updated.DECS);
+            Assert.Equal("Driver's national permit", updated.DECS);
             Assert.Equal("Insurance Company", updated.RENEW_AUTH);
         }
 
@@ -367,8 +369,9 @@ namespace JalleRel.Tests
         [Fact]
         public void DriverIsAddedThenEditedInPlace()
         {
-            string name = Service.Key("DRV ");
+            string name = Service.Key("DRV D'Souza ");
             int id = SaveDriver(name);
+            Assert.Contains(fleet.Get_DriverList(name), d => d.CodeDesc == name);
             Assert.Equal("doc0.pdf", fleet.GetDriverDetDetails().Single(d => d.Driver_Id == id).Electricity_Bill_File);
             Assert.Equal(id, SaveDriver(name, id, "9800000002"));
             var driver = fleet.GetDriverMstDetails().Single(d => d.Driver_Name == name);
@@ -401,6 +404,7 @@ namespace JalleRel.Tests
             Assert.Equal(2500m, fleet.GetTyreDetailByTruck("MH04FL0006").Single(t => t.TYRE_ID == "TY31").FITMENT_KM);
             Assert.Empty(fleet.GetTyreDetailByTruck("MH04FL0004"));
             Assert.Equal(new[] { "MH04FL0006" }, fleet.GetVehicleBasedonTyreSize("MH04FL0004").Select(v => v.VEHNO));
+            Assert.Empty(fleet.GetVehicleBasedonTyreSize("MH04'FL"));
         }
 
         [Fact]
@@ -456,6 +460,17 @@ namespace JalleRel.Tests
             Assert.Equal(180m, fleet.Get_RemoldTyreBillPaymentList("", "", "V0501", bill).Single().pendamt);
             fleet.Remold_Tyre_Bill_payments("<Payments><Bill><BILLNO>" + bill + "</BILLNO><VOUCHERNO>" + voucher + "</VOUCHERNO><CURRAMT>180</CURRAMT></Bill></Payments>");
             Assert.DoesNotContain(fleet.Get_RemoldTyreBillPaymentList("", "", "V0501", ""), b => b.BILLNO == bill);
+        }
+
+        [Fact]
+        public void RemoldBillIsPaidByVoucherEntry()
+        {
+            string bill = RemoldBill("TY24", 1000, 1180), voucher = Service.Key("VR/O'NEIL/");
+            fleet.InsertInToLANNEDOR_VENDORBILL_PAYDET(voucher, 1000, 180, bill);
+            fleet.UpdateVendorbill_det(1000, "2024-08-05", voucher, bill);
+            Assert.Equal(180m, fleet.Get_RemoldTyreBillPaymentList("", "", "V0501", bill).Single().pendamt);
+            fleet.UpdateVendorbill_hdr(180, "2024-08-06", voucher, bill);
+            Assert.Equal(0m, fleet.Get_RemoldTyreBillPaymentList("", "", "V0501", bill).Single().pendamt);
         }
 
         [Fact]

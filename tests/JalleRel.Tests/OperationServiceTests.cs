@@ -50,6 +50,7 @@ namespace JalleRel.Tests
         {
             string d = Docket("DEL", "BOM");
             Assert.Equal(5, op.DocketListForMFGeneration("DEL", "BOM", "", "", "", "", d, "", "", "").Single().PKGSNO);
+            Assert.Equal(d, op.DocketListForMFGeneration("DEL", "BOM", "", "", "", "", d, "", "D'Souza", "").Single().DOCKNO);
             string ls = Sheet("LS", "DEL", "BOM", d);
             Assert.StartsWith("LSDEL", ls);
             Assert.Empty(op.DocketListForMFGeneration("DEL", "BOM", "", "", "", "", d, "", "", ""));
@@ -328,6 +329,24 @@ namespace JalleRel.Tests
             Assert.Equal("Pending", op.GetEDocketCompletionListDT("", "", ed, "", "DEL", "C001").Rows[0]["Status"]);
         }
 
+        // An e-docket and a manual voucher entered under the portal's transaction, which it then rolls back.
+        private static string[] RolledBackEntries(OperationService service, System.Data.SqlClient.SqlTransaction trn, string[] no)
+        {
+            string[] results = { (string)service.MasterEDocketEntry(Master(no[0] + "</DOCKNO>"), "<root/>", "<root/>", "<root/>", "2024", trn).Rows[0]["TranXaction"],
+                service.InsertVoucherDetails("<root>" + Acc("OPHQ01", "<Amount>100</Amount>") + "</root>", Voucher(no[1], "<VoucherType>Debit</VoucherType><PayAcccode>CASH</PayAcccode>"), "<root/>", trn) };
+            trn.Rollback();
+            return results;
+        }
+
+        [Fact]
+        public void PortalRollbackUndoesItsEDocketAndVoucher()
+        {
+            string ed = Service.Key("E"), b = Service.Key("B");
+            Assert.Equal(new[] { "Done", "VR/" + b + "/24_25/00001" }, Portal.Start().InTransaction(RolledBackEntries, ed, b));
+            Assert.Equal(0, op.GetEDocketCompletionListDT("", "", ed, "", "DEL", "C001").Rows.Count);
+            Assert.Equal("VR/" + b + "/24_25/00001", op.NextVoucherno(b, "24_25"));
+        }
+
         [Fact]
         public void PickupRequestIsClosedByItsDockets()
         {
@@ -582,6 +601,8 @@ namespace JalleRel.Tests
             Assert.DoesNotContain("OPOLD1", heads);
             Assert.Equal("VOP02", op.GetCustomerUserVehicleDriverListFromSearch("OP MARKET", "Vendor").Single().CUSTCD);
             Assert.Equal("OP MARKET CARRIERS", op.GetCustmer_Type("VOP02", "V").Single().CUSTNM);
+            Assert.Equal("CUSTOP8", op.GetCustmer("CUSTOP8").Single().CUSTCD);
+            Assert.Empty(op.GetCustmer("D'SOUZA"));
             Assert.Equal("CUSTOP8", op.GetCustomerListFromSearch_BranchWise("CREDIT", "DEL").Single().CUSTCD);
         }
 
@@ -672,6 +693,8 @@ namespace JalleRel.Tests
             op.UpdateBankReModule("lannedor_acctrans", "14 Aug 2024", "cleared", entry.srno, chq, "2024-08-10", "10 Aug 2024");
             Assert.Empty(entries("U"));
             Assert.StartsWith("2024-08-14", entries("C").Single().chqcleardate);
+            op.UpdateBankReModule("lannedor_acctrans", "15 Aug 2024", "cleared by D'Souza", entry.srno, chq, "2024-08-10", "10 Aug 2024");
+            Assert.Equal("cleared by D'Souza", entries("C").Single().Comment);
             Assert.Empty(op.GetAccountTranCreaditList("lannedor_acctrans", "BANKOP1", "2024-08-01", "2024-08-31", "", chq, "C001"));
             Assert.Equal(750m, op.USPGETCHEQUEDETAILS(chq, "2024-08-10").Rows.Cast<DataRow>().Single()["debit"]);
             Assert.Equal("OP BANK CURRENT A/C", op.getAccountDesc("lannedor_acctinfo", "BANKOP1"));
@@ -707,6 +730,8 @@ namespace JalleRel.Tests
             op.AddTDSReclocation("form16-op.pdf", "2024-09-01", tds.Srno.ToString());
             tds = op.GetTDSReconlicationList("", mr, "", "", "").Single();
             Assert.Equal(new object[] { "Y", "form16-op.pdf" }, new object[] { tds.FORM16_RCV_STATUS, tds.FORM16_RCV_COPYNM });
+            op.AddTDSReclocation("form16-d'souza.pdf", "2024-09-02", tds.Srno.ToString());
+            Assert.Equal("form16-d'souza.pdf", op.GetTDSReconlicationList("", mr, "", "", "").Single().FORM16_RCV_COPYNM);
         }
 
         [Fact]

@@ -24,7 +24,8 @@ namespace JalleRel.Tests
             return (Portal)ApplicationHost.CreateApplicationHost(typeof(Portal), "/", app);
         }
 
-        // Calls work(service, transaction, args) under an open transaction, then commits; returns what it returned.
+        // Calls work(service, transaction, args) under an open transaction, then commits it unless work rolled it back;
+        // returns what work returned.
         // work crosses into the application's domain: a static method.
         public string[] InTransaction(Func<OperationService, SqlTransaction, string[], string[]> work, params string[] args)
         {
@@ -34,7 +35,7 @@ namespace JalleRel.Tests
                 conn.Open();
                 SqlTransaction trn = conn.BeginTransaction();
                 string[] result = work(new OperationService(), trn, args);
-                trn.Commit();
+                if (trn.Connection != null) trn.Commit();
                 return result;
             }
         }
