@@ -112,7 +112,7 @@ namespace JalleRel
 
             public string transMode { get; set; }
             public int extnRsnCode { get; set; }
-            public int extnRemarks { get; set; }
+            public string extnRemarks { get; set; }
             public int fromPincode { get; set; }
             public string consignmentStatus { get; set; }
 

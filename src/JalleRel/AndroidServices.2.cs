@@ -99,9 +99,9 @@ public partial class AndroidServices : IAndroidServices
         PODUpload PODUpload = GET_PODUpload(DockNo);
         var jsonData = new
         {
-            username = "demo_user",
-            password = "<password>",
-            clientId = "<client-id>",
+            username = System.Configuration.ConfigurationManager.AppSettings["PODUploadUserName"],
+            password = System.Configuration.ConfigurationManager.AppSettings["PODUploadPassword"],
+            clientId = System.Configuration.ConfigurationManager.AppSettings["PODUploadClientId"],
             source = "DALDAZA",
             dockno = DockNo,
             PODUpload = PODUpload
@@ -514,7 +514,7 @@ public partial class AndroidServices : IAndroidServices
     {
         try
         {
-            string serverKey = "<fcm-server-key>";
+            string serverKey = System.Configuration.ConfigurationManager.AppSettings["FCMServerKey"];
             var webRequest = WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["FCMSendURL"]);
 
             webRequest.Method = "post";

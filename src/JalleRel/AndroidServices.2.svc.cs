@@ -226,7 +226,8 @@ namespace JalleRel
                     }
                 }
                 Query = "exec Usp_InsertEWayBillAuthDetails '" + EscapeSql(ref_code) + "','" + EscapeSql(plainappkey) + "','" + EscapeSql(authtoken) + "','" + EscapeSql(sek) + "'";
-                dt = GF.GetDataTableFromSP(Query);
+                if (authtoken != "")
+                    dt = GF.GetDataTableFromSP(Query);
             }
             catch (Exception ex)
             {

@@ -26,8 +26,8 @@ namespace JalleRel
     {
         /// <summary>
         /// Processes every row returned by the post-event procedure. When the new API is on, it
-        /// reads each bill, then requests a validity extension. Any exception stops the remaining
-        /// rows, because the only catch is around the whole loop.
+        /// reads each bill, then requests a validity extension. An exception on one row is logged
+        /// for that docket and the remaining rows are still processed.
         /// </summary>
         public void PostEvent_UpdateEWayBillExpDateMasterIndia(int Mode)
         {
@@ -45,6 +45,8 @@ namespace JalleRel
 
                     for (int i = 0; i < DktDtCount; i++)
                     {
+                        try
+                        {
                         string EwayBillNo = Dt.Rows[i]["EWayBillNo"].ToString();
                         if (!string.IsNullOrEmpty(EwayBillNo))
                         {
@@ -121,7 +123,7 @@ namespace JalleRel
                                     };
                                     // ewbNo and remainingDistance are converted to numbers here,
                                     // so a non-numeric bill number or distance throws and the
-                                    // outer catch ends the run for every remaining row.
+                                    // row's catch logs it and moves on to the next row.
                                     var json = new JavaScriptSerializer().Serialize(new
                                     {
                                         ewbNo = Convert.ToUInt64(docketEwaybill.EwayNo),
@@ -199,8 +201,8 @@ namespace JalleRel
                                         {
                                             // Assumes errorCodes is a comma-separated list of
                                             // integers with no spaces or trailing comma. Anything
-                                            // else makes int.Parse throw, which the outer catch
-                                            // turns into an error status for the whole run.
+                                            // else makes int.Parse throw, which the row's catch
+                                            // logs as an error for that docket.
                                             int[] ErrorCodeNum = Array.ConvertAll(results.Split(',')
                                             , s => int.Parse(s));
                                             foreach (int i1 in ErrorCodeNum)
@@ -241,6 +243,14 @@ namespace JalleRel
 
                         }
 
+                        }
+                        catch (Exception ex)
+                        {
+                            // a failed bill is recorded in the log the monitor reads, and the next bill is processed
+                            oFareyeDRSGenerationResponse.status = "Error";
+                            oFareyeDRSGenerationResponse.code = 0;
+                            GF.GetDataTableFromSP("exec Usp_InsertEWayBillAuthLog_Ver1 @p0,@p1,'','0'", ex.Message, Dt.Rows[i]["DOCKNO"].ToString());
+                        }
                     }
 
                 }

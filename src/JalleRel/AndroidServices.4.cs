@@ -25,7 +25,7 @@ namespace JalleRel
                 DataTable dt2 = GF.GetDataTableFromSP(strQry1);
                 if (dt2.Rows.Count > 0)
                 {
-                    for (int i = 1; dt2.Rows.Count > i; i++)
+                    for (int i = 0; dt2.Rows.Count > i; i++)
                     {
                         string json = "";
                         string url = "";
@@ -199,7 +199,7 @@ namespace JalleRel
                                     string gstin_of_consignorss = eway_bill.fromGstin;
                                     string legal_name_of_consignorss = eway_bill.fromTrdName;
                                     string address1_of_consignorss = eway_bill.fromAddr1.Replace("'", "''"); ;
-                                    string address2_of_consignorss = eway_bill.fromAddr2.Replace("'", "''"); ;
+                                    string address2_of_consignorss = EscapeSqlText(eway_bill.fromAddr2); ;
                                     string place_of_consignorss = eway_bill.fromPlace;                                    
                                     string pincode_of_consignorss = Convert.ToString(eway_bill.fromPincode);
                                     string state_of_consignorss = Convert.ToString(eway_bill.fromStateCode);
@@ -275,7 +275,7 @@ namespace JalleRel
                     if (dt2.Rows.Count > 0)
                     {
                       
-                        for (int i = 1; dt2.Rows.Count > i; i++)
+                        for (int i = 0; dt2.Rows.Count > i; i++)
                         {
                             string json = "";
                             url = System.Configuration.ConfigurationManager.AppSettings["EwayBillDataURL"] + "?access_token=" + AcessToken + "&action=GetEwayBill&gstin=" + GSTIN + "&eway_bill_number=" + dt2.Rows[i]["eway_bill_number"].ToString();
@@ -315,9 +315,9 @@ namespace JalleRel
                                                 string document_numberss = stDataObj.document_number;
                                                 string document_datess = stDataObj.document_date;
                                                 string gstin_of_consignorss = stDataObj.gstin_of_consignor;
-                                                string legal_name_of_consignorss = stDataObj.legal_name_of_consignor.Replace("'", "''"); ;
-                                                string address1_of_consignorss = stDataObj.address1_of_consignor.Replace("'", "''"); ;
-                                                string address2_of_consignorss = stDataObj.address2_of_consignor.Replace("'", "''");                                             
+                                                string legal_name_of_consignorss = EscapeSqlText(stDataObj.legal_name_of_consignor); ;
+                                                string address1_of_consignorss = EscapeSqlText(stDataObj.address1_of_consignor); ;
+                                                string address2_of_consignorss = EscapeSqlText(stDataObj.address2_of_consignor);                                             
                                                 string place_of_consignorss = stDataObj.place_of_consignor;
                                                 string pincode_of_consignorss = stDataObj.pincode_of_consignor;
                                                 string state_of_consignorss = stDataObj.state_of_consignor;
@@ -448,7 +448,7 @@ namespace JalleRel
                                     string gstin_of_consignorss = eway_bill.fromGstin;
                                     string legal_name_of_consignorss = eway_bill.fromTrdName;
                                     string address1_of_consignorss = eway_bill.fromAddr1.Replace("'", "''"); ;
-                                    string address2_of_consignorss = eway_bill.fromAddr2.Replace("'", "''"); ;
+                                    string address2_of_consignorss = EscapeSqlText(eway_bill.fromAddr2); ;
                                     string place_of_consignorss = eway_bill.fromPlace;
                                     string pincode_of_consignorss = Convert.ToString(eway_bill.fromPincode);
                                     string state_of_consignorss = Convert.ToString(eway_bill.fromStateCode);
@@ -524,7 +524,7 @@ namespace JalleRel
                     if (dt2.Rows.Count > 0)
                     {
 
-                        for (int i = 1; dt2.Rows.Count > i; i++)
+                        for (int i = 0; dt2.Rows.Count > i; i++)
                         {
                             string json = "";
                             url = System.Configuration.ConfigurationManager.AppSettings["EwayBillDataURL"] + "?access_token=" + AcessToken + "&action=GetEwayBill&gstin=" + GSTIN + "&eway_bill_number=" + dt2.Rows[i]["eway_bill_number"].ToString();
@@ -564,9 +564,9 @@ namespace JalleRel
                                                 string document_numberss = stDataObj.document_number;
                                                 string document_datess = stDataObj.document_date;
                                                 string gstin_of_consignorss = stDataObj.gstin_of_consignor;
-                                                string legal_name_of_consignorss = stDataObj.legal_name_of_consignor.Replace("'", "''"); ;
-                                                string address1_of_consignorss = stDataObj.address1_of_consignor.Replace("'", "''"); ;
-                                                string address2_of_consignorss = stDataObj.address2_of_consignor.Replace("'", "''");
+                                                string legal_name_of_consignorss = EscapeSqlText(stDataObj.legal_name_of_consignor); ;
+                                                string address1_of_consignorss = EscapeSqlText(stDataObj.address1_of_consignor); ;
+                                                string address2_of_consignorss = EscapeSqlText(stDataObj.address2_of_consignor);
                                                 string place_of_consignorss = stDataObj.place_of_consignor;
                                                 string pincode_of_consignorss = stDataObj.pincode_of_consignor;
                                                 string state_of_consignorss = stDataObj.state_of_consignor;

@@ -249,8 +249,8 @@ namespace JalleRel
                                     string DOCDATE = obResult.docDate;
                                     string FROMGSTIN = obResult.fromGstin;
                                     string FROMTRDNAME = obResult.fromTrdName;
-                                    string FROMADDR1 = obResult.fromAddr1.Replace("'", "''");
-                                    string FROMADDR2 = obResult.fromAddr2.Replace("'", "''");
+                                    string FROMADDR1 = obResult.fromAddr1;
+                                    string FROMADDR2 = obResult.fromAddr2;
                                     string FROMPLACE = obResult.fromPlace;
                                     string FROMPINCODE = Convert.ToString(obResult.fromPincode);
                                     string FROMSTATECODE = Convert.ToString(obResult.fromStateCode);
@@ -267,8 +267,8 @@ namespace JalleRel
                                     string TOTALDIST = "";
                                     try
                                     {
-                                        query = "exec INSERT_Generation_EWayBill_DETAILS '" + DOC_NO + "','" + EWayBillNo + "','" + EWAYBILLDATE + "','" + EXPIRYDATE + "','" + SUPPLYTYPE + "','" + SUBSUPPLYTYPE + "','" + DOCTYPE + "','" + DOCNO + "','" + DOCDATE + "','" + FROMGSTIN + "','" + FROMTRDNAME + "','" + FROMADDR1 + "','" + FROMADDR2 + "','" + FROMPLACE + "','" + FROMPINCODE + "','" + FROMSTATECODE + "','" + TOPLACE + "','" + TOSTATECODE + "','" + TOPINCODE + "','" + TOTALVALUE + "','" + CESSVALUE + "','" + VEHICALENO + "','" + TRANSMODE + "','" + GROSSWEIGHT + "','" + ACTUALDIST + "','" + TOTALDIST + "','" + TOTINVVALUE + "'";
-                                        dt = GF.GetDataTableFromSP(query);
+                                        query = "exec INSERT_Generation_EWayBill_DETAILS @p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12,@p13,@p14,@p15,@p16,@p17,@p18,@p19,@p20,@p21,@p22,@p23,@p24,@p25,@p26";
+                                        dt = GF.GetDataTableFromSP(query, DOC_NO, EWayBillNo, EWAYBILLDATE, EXPIRYDATE, SUPPLYTYPE, SUBSUPPLYTYPE, DOCTYPE, DOCNO, DOCDATE, FROMGSTIN, FROMTRDNAME, FROMADDR1, FROMADDR2, FROMPLACE, FROMPINCODE, FROMSTATECODE, TOPLACE, TOSTATECODE, TOPINCODE, TOTALVALUE, CESSVALUE, VEHICALENO, TRANSMODE, GROSSWEIGHT, ACTUALDIST, TOTALDIST, TOTINVVALUE);
                                         eWayBill_Response.status = "success";
                                     }
                                     catch (Exception ex1)
@@ -285,9 +285,9 @@ namespace JalleRel
                                 dtJson = System.Text.Encoding.UTF8.GetString(responseBases);
                                 Error obResult = serializer.Deserialize<Error>(dtJson);
                                 responseData = obResult.errorCodes;
-                                query = "exec Usp_InsertEWayBillListJsonDetails_New'" + responseData.ToString() + "','" + obResult_Get_V2.status + "','" + baseURL + "','BillDetails'";
+                                query = "exec Usp_InsertEWayBillListJsonDetails_New @p0,@p1,@p2,'BillDetails'";
 
-                                dt = GF.GetDataTableFromSP(query);
+                                dt = GF.GetDataTableFromSP(query, responseData, obResult_Get_V2.status, baseURL);
                             }
                             }
                         }
@@ -413,8 +413,8 @@ namespace JalleRel
                             sgst_value = dt.Rows[0]["SGSTAmount"].ToString(),
                             igst_value = dt.Rows[0]["IGSTAmount"].ToString(),
                             total_cess_value = dt.Rows[0]["total_cess_value"].ToString(),
-                            OthChrg = dt.Rows[0]["D_company_name"].ToString(),
-                            Discount = dt.Rows[0]["D_company_name"].ToString(),
+                            OthChrg = "0",
+                            Discount = "0",
                             total_assessable_value = dt.Rows[0]["BILLAMT"].ToString(),
                             total_cess_value_of_state = dt.Rows[0]["total_cess_value_of_state"].ToString(),
                             round_off_amount = dt.Rows[0]["round_off_amount"].ToString(),

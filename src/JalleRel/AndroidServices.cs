@@ -84,6 +84,7 @@ namespace JalleRel
                     }
                     else
                     {
+                        conn.Close();
                         lstuser = ListUser();
                         objUser = lstuser.First();
                         objUser.Message = "Please Enter Valid Username Password";
@@ -94,6 +95,7 @@ namespace JalleRel
                     int user_count = Convert.ToInt16(count);
                     if (user_count == 0)
                     {
+                        conn.Close();
                         lstuser = ListUser();
                         objUser = lstuser.First();
                         objUser.Message = "Please Enter Valid Username Password";
@@ -112,6 +114,7 @@ namespace JalleRel
                             qrpwd = read1["userpwd"].ToString();
                         }
                         read1.Close();
+                        conn.Close();
                         UserKey = Decrypt(qrpwd,Salt);
                         if (objLoginVars.Password != UserKey)
                         {
@@ -160,7 +163,7 @@ namespace JalleRel
                                     lstuser = ListUser();
                                     objUser = lstuser.First();
                                     objUser.Message = "UserName and Password does not Match !!";
-                                    GF.ReturnJSONStreamError(objUser, "UserName and Password does not Match !!");
+                                    stream = GF.ReturnJSONStreamError(objUser, "UserName and Password does not Match !!");
 
                                 }
                             }
@@ -169,7 +172,7 @@ namespace JalleRel
                                 lstuser = ListUser();
                                 objUser = lstuser.First();
                                 objUser.Message = "UserName and Password does not Match or Branch Not Valid !!";
-                                GF.ReturnJSONStreamError(objUser, "UserName and Password does not Match !!");
+                                stream = GF.ReturnJSONStreamError(objUser, "UserName and Password does not Match !!");
                             }
                             return stream;
 
@@ -543,7 +546,7 @@ namespace JalleRel
                                           + "<RELATION>" + dr["RELATION"].ToString() + "</RELATION>"
                                           + "<CLIENTCODE>" + dr["CLIENTCODE"].ToString() + "</CLIENTCODE>"
                                           + "<CLIENTNAME>" + dr["CLIENTNAME"].ToString() + "</CLIENTNAME>"
-                                          + "<POD_Link>" + lstGC.First().PODLink + "</POD_Link></HeaderDetail>";
+                                          + "<POD_Link>" + lstGC.Select(x => x.PODLink).FirstOrDefault() + "</POD_Link></HeaderDetail>";
 
                     returnString = returnString + "<Detail>";
                     foreach (Detail_Track_ViewModel DET in lstGC)
@@ -573,7 +576,7 @@ namespace JalleRel
                 xmlDoc.Load(memoryStream); 
             }
 
-            return xmlDoc.InnerXml;
+            return Type == "XML" ? returnString : xmlDoc.InnerXml;
         }
         public String TrackingWebsite_API_Xml(string DOCKNO)
         {

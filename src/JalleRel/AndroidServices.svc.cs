@@ -226,15 +226,15 @@ namespace JalleRel
         {
             //Set XmL Data Info
             string StrXml = "<quick><docket>";
-            StrXml = StrXml + "<party_code>" + QuickDocketViewModel.CustomerCode + "</party_code>";
-            StrXml = StrXml + "<from_loc>" + QuickDocketViewModel.City + "</from_loc>";
-            StrXml = StrXml + "<orgncd>" + QuickDocketViewModel.Orgncd + "</orgncd>";
-            StrXml = StrXml + "<destcd>" + QuickDocketViewModel.Destcd + "</destcd>";
+            StrXml = StrXml + "<party_code>" + System.Security.SecurityElement.Escape(QuickDocketViewModel.CustomerCode) + "</party_code>";
+            StrXml = StrXml + "<from_loc>" + System.Security.SecurityElement.Escape(QuickDocketViewModel.City) + "</from_loc>";
+            StrXml = StrXml + "<orgncd>" + System.Security.SecurityElement.Escape(QuickDocketViewModel.Orgncd) + "</orgncd>";
+            StrXml = StrXml + "<destcd>" + System.Security.SecurityElement.Escape(QuickDocketViewModel.Destcd) + "</destcd>";
             StrXml = StrXml + "<pkgsno>" + QuickDocketViewModel.PKGS.ToString() + "</pkgsno>";
             StrXml = StrXml + "<actuwt>" + QuickDocketViewModel.Weight.ToString() + "</actuwt>";
             StrXml = StrXml + "<chrgwt>0</chrgwt>";
-            StrXml = StrXml + "<entryby>" + QuickDocketViewModel.CustomerCode + "</entryby>";
-            StrXml = StrXml + "<brcd>" + QuickDocketViewModel.Orgncd + "</brcd>";
+            StrXml = StrXml + "<entryby>" + System.Security.SecurityElement.Escape(QuickDocketViewModel.CustomerCode) + "</entryby>";
+            StrXml = StrXml + "<brcd>" + System.Security.SecurityElement.Escape(QuickDocketViewModel.Orgncd) + "</brcd>";
             StrXml = StrXml + "</docket></quick>";
             string SP = "exec USP_Direct_QUICK_DOCKET_ENTRY '" + SqlValue(StrXml) + "','" + SqlValue(QuickDocketViewModel.FinStartYear) + "','" + SqlValue(QuickDocketViewModel.CustomerCode) + "','','" + SqlValue(QuickDocketViewModel.Orgncd) + "'";
             int Docket = this.GF.SaveRequestServices(SP.Replace("'", "''"), "QuickDocketGeneration", "", "");
@@ -404,6 +404,8 @@ namespace JalleRel
                     System.Drawing.Image img;
 
                     string Miniimage = System.IO.Path.GetFileName(fileName);
+                    if (!new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".pdf" }.Contains(System.IO.Path.GetExtension(Miniimage).ToLowerInvariant()))
+                        return "ERROR Invalid file type.";
                     UploadFileType = p.ContentType;
                     byte[] test = p.FileContents;
                     string FileName;

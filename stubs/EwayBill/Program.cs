@@ -318,6 +318,9 @@ static class Program
         var items = body["item_list"] as JsonArray;
         if (doc == null || seller == null || buyer == null || items == null || items.Count == 0) throw new Fail("400", "document, seller, buyer and items are required");
         if (Text(seller, "gstin") != Text(body, "gstin")) throw new Fail("111", "seller gstin not of this account");
+        var values = body["value_details"] as JsonObject;
+        if (values == null || new[] { "OthChrg", "Discount" }.Any(k => !decimal.TryParse(Text(values, k), NumberStyles.Number, Inv, out _)))
+            throw new Fail("400", "other charges and discount must be amounts");
         var date = Day(Text(doc, "document_date"));
         int fy = date.Month >= 4 ? date.Year : date.Year - 1;
         string key = Text(seller, "gstin") + fy + "-" + (fy + 1) % 100 + Text(doc, "document_type") + Text(doc, "document_number");

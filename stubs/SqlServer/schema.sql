@@ -1336,6 +1336,9 @@ CREATE TABLE LanneDor_User_IMEI (
     IMEINo NVARCHAR(30)
 );
 INSERT INTO LanneDor_User_IMEI VALUES ('PODUSER', '356938035643809');
+-- a deactivated app user (the login procedure gives no row for it), its password and device as PODUSER's
+INSERT INTO LanneDor_Master_Users (UserId, userpwd, Name, User_Type, BranchCode, EmpId, CompanyCode, ActiveFlag) VALUES ('PODUSER2', 'JXo5G9sCt887AqQ5n6EffA==', 'MOHAN LAL', 'SUPERVISOR', 'DEL', 'E1003', 'C001', 'N');
+INSERT INTO LanneDor_User_IMEI VALUES ('PODUSER2', '356938035643809');
 
 -- customers of the customer app (CUSTPASS as the app sends it)
 CREATE TABLE lannedor_CUSTHDR (
@@ -2171,6 +2174,7 @@ INSERT INTO OBLELIN_Docket_EWayBill (DOCKNO, DOCKDT, EWayBillNo, VehicleNo, Tran
     ('EWD0302', '2026-12-10 00:00:00', '331000000302', 'DL01GA1002', '1', 'JAIPUR', 'RAJASTHAN', 8, '302001', 540, 'T', 'W', 'TRANSPORT NAGAR', 'JAIPUR', 'RAJASTHAN', date('now', 'localtime') || ' 23:59:00', 'API', 0),
     ('EWD0401', '2026-12-10 00:00:00', '331000000401', 'RJ14XY5005', '1', 'JAIPUR', 'RAJASTHAN', 8, '302001', 1607, 'M', '', '', '', '', date('now', 'localtime', '+6 days') || ' 23:59:00', 'API', 0),
     ('EWD0501', '2026-12-11 00:00:00', '331000000501', 'DL01GA1001', '1', 'BHIWANDI', 'MAHARASHTRA', 27, '421302', 20, 'M', '', '', '', '', date('now', 'localtime') || ' 23:59:00', 'API', 1),
+    ('EWD0601', '2026-12-10 00:00:00', '331000000601', 'RJ14XY5006', '1', 'JAIPUR', 'RAJASTHAN', 8, '302001', 900, 'M', '', '', '', '', date('now', 'localtime', '+10 days') || ' 23:59:00', 'API', 0),
     ('EWD0701', '2026-12-09 00:00:00', '331000000701', 'DL01GA1002', '1', 'MUMBAI', 'MAHARASHTRA', 27, '400001', 10, 'M', '', '', '', '', date('now', 'localtime') || ' 23:59:00', 'API', 1),
     ('EWD0711', '2026-12-09 00:00:00', '331000000701', 'DL01GA1002', '1', 'JAIPUR', 'RAJASTHAN', 8, '302001', 300, 'M', '', '', '', '', date('now', 'localtime', '-1 day') || ' 23:59:00', 'API', 0),
     ('EWD0712', '2026-12-09 00:00:00', '331000000701', 'DL01GA1002', '1', 'JAIPUR', 'RAJASTHAN', 8, '302001', 300, 'T', 'W', 'TRANSPORT NAGAR', 'JAIPUR', 'RAJASTHAN', date('now', 'localtime', '-1 day') || ' 23:59:00', 'API', 0);
@@ -2237,7 +2241,7 @@ CREATE TABLE OBLELIN_Customer_PreferedLocation (EntryBy NVARCHAR(50), BRCD NVARC
 -- driver app login (Manual_Driver_Code or Driver_Id, Password)
 CREATE TABLE LANNEDOR_FLEET_DRIVERMST (Password NVARCHAR(100), FirstTimeLogin INT);
 UPDATE LANNEDOR_FLEET_DRIVERMST SET Password = 'Drv@2026', FirstTimeLogin = 1 WHERE Driver_Id = 501;
--- the document (consignor's invoice) of a docket's e-way bill, as the bill carries it
+-- the document (consignor's invoice) of a docket's e-way bill, as the bill carries it (none known for EWD0601's)
 CREATE TABLE OBLELIN_Docket_EWayBill (DocNo NVARCHAR(30), DocDate NVARCHAR(10));
 UPDATE OBLELIN_Docket_EWayBill SET (DocNo, DocDate) = (SELECT v.column2, v.column3 FROM (VALUES ('331000000101', 'KE/2026/1041', '10/12/2026'),
     ('331000000201', 'UV/2026/0077', '10/12/2026'), ('331000000301', 'NS/2026/0301', '10/12/2026'), ('331000000302', 'CP/2026/0302', '10/12/2026'),

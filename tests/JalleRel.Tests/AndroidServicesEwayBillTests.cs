@@ -108,15 +108,21 @@ namespace JalleRel.Tests
         [Fact]
         public void BillsAreImportedOnceAndTheTransporterListIsRead()
         {
-            // the provider's list, matched on each docket bill's own document number and date (the first row is skipped by the code)
+            // the provider's list, matched on each docket bill's own document number and date, the first one too
             Assert.Equal("success", (string)Get("GETAPIToGetEWayBillsList"));
+            Assert.Single(Service.Soap<IOperationService>("OperationService").GetEwayBillDetails("331000000101").Rows);
             Assert.Equal(JTokenType.Null, Get("GETAPIToGetEWayBillsList").Type);
+            // the bill-by-bill import reads what the list could not match (EWD0601's bill, its document not known), then nothing is left
             Assert.Equal("success", (string)Get("GETAPIToGetEWayBillsData"));
             Assert.Equal(JTokenType.Null, Get("GETAPIToGetEWayBillsData").Type);
             Assert.Equal("Success", (string)Get("GetEWBDetailsMasterIndia", "EWBNo", "331000000401"));
             Assert.Equal("Error", (string)Get("GetEWBDetailsMasterIndia", "EWBNo", "331000000999"));
             Assert.Equal("success", (string)Get("GETAPIToGetEWayBillsGeneratedAgainstTransporter", "generated_date", "11/12/2026", "state_code", "27"));
             Assert.Equal(JTokenType.Null, Get("GETAPIToGetEWayBillsGeneratedAgainstTransporter", "generated_date", "01/12/2026", "state_code", "27").Type);
+            // bills read by number: a trade name with an apostrophe, and a consignor without a second address line
+            Assert.Equal("success", (string)Get("GetEWayBillDocDetails", "strEwayBills", "331000000801"));
+            Assert.Equal("D'SOUZA TRADERS", (string)Service.Soap<IOperationService>("OperationService").GetEwayBillDetails("331000000801").Rows[0]["FromTrdName"]);
+            Assert.Equal("success", (string)Get("GetEWayBillDocDetails", "strEwayBills", "331000000802"));
         }
 
         [Fact]

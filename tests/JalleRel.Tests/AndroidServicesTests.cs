@@ -85,6 +85,9 @@ namespace JalleRel.Tests
             Assert.StartsWith("Your Device is Not Register", (string)refused["Message"]);
             Assert.Equal("", (string)refused["UserId"]);
             Assert.Equal("Password Does Not Match", (string)Login("356938035643809", "pod@2026")["Data"]["Message"]);
+            // a deactivated user with the right password is refused with the error reply
+            JToken inactive = PostRaw("DALDAZA_Login", new { UserName = "PODUSER2", Password = "Pod@2026", RememberMe = true, APKVersion = "2.4", IMEINumber = "356938035643809" });
+            Assert.Equal("UserName and Password does not Match !!", (string)inactive["Data"]["Message"]);
 
             Assert.Equal("2.4", (string)Get("GetPODAPPVersion"));
             JToken customer = Get("PasswordUpdate", "UserName", "C1002", "NewPass", "Gupta#2026").Single();
@@ -116,6 +119,7 @@ namespace JalleRel.Tests
             string scanLink = Upload(scan, "uploadImage").Substring("DONE___".Length);
             Assert.Equal("http://127.0.0.1:8080/Images/FMScanDocument/" + scan, scanLink);
             Assert.Equal(Photo.Take(8), Http.GetByteArrayAsync(scanLink).Result.Take(8));
+            Assert.Equal("ERROR Invalid file type.", Upload("NOTE_" + booked + ".txt", "uploadImage"));
             Assert.Equal("Done", (string)Get("GetGCForPODUpdate", "GCNO", booked, "ImageName", scan).Single()["Status"]);
             Assert.Equal(scanLink, (string)Get("CheckGCValidationForPODUpdate", "GCNO", booked).Single()["PODLink"]);
         }
@@ -142,6 +146,7 @@ namespace JalleRel.Tests
             Assert.Equal("SHARMA TEXTILES", (string)header["CLIENTNAME"]);
             Assert.Equal("DOCKET BOOKED", (string)track["Detail"].Single()["ACTIVITY"]);
             Assert.Equal("Docket No not found.", (string)Get("TrackingWebsite_API_Json", "DOCKNO", "NO-SUCH")["ActionFlag"]);
+            Assert.StartsWith("<HeaderDetail><DOCKNO>" + docket + "</DOCKNO>", (string)Get("Get_TrackingWebsite_API", "DOCKNO", docket, "Type", "XML"));
             JToken operation = Get("DocketTracking", "DocketNo", docket)["Data"].Single();
             Assert.Equal("DOCKET BOOKED", (string)operation["ACTIVITY"]);
             Assert.Equal("SHARMA TEXTILES", (string)operation["PARTY_NAME"]);
@@ -283,6 +288,7 @@ namespace JalleRel.Tests
             Assert.Equal("GUPTA AGENCIES", (string)booked["CLIENTNAME"]);
             Assert.Equal("BLR", (string)booked["DESTINATION"]);
             Assert.Equal(0, (int)Post("QuickDocketGeneration", new { CustomerCode = "C1002", Orgncd = "DEL", Destcd = "BLR", PKGS = 0 })["StatusCode"]);
+            Assert.Equal(1, (int)Post("QuickDocketGeneration", new { CustomerCode = "C1002", City = "OKHLA R&D PARK", Orgncd = "DEL", Destcd = "BLR", PKGS = 1, Weight = 5m, FinStartYear = "2026" })["StatusCode"]);
         }
 
         [Fact]
