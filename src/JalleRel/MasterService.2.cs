@@ -247,7 +247,7 @@ namespace JalleRel
 
         #region Vendor Detail
         /// <summary>
-        /// No method in this class rewrites this file. InsertVendor can only delete it, after which
+        /// InsertVendor rewrites this file from its detail result, or deletes it, after which
         /// the next call reloads it.
         /// </summary>
         public List<lannedor_VENDOR_DET> GetVendorDetObject()
@@ -290,8 +290,8 @@ namespace JalleRel
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[0] != null && ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0][0].ToString() == "1")
             {
                 dt = ds.Tables[0];
-                // The list cache is rewritten from result table 1 only when the procedure returns
-                // more than two tables and both table 1 and table 2 have rows. Otherwise both
+                // The list and detail caches are rewritten from result tables 1 and 2 only when the
+                // procedure returns more than two tables and both table 1 and table 2 have rows. Otherwise both
                 // vendor cache files are deleted so the next read reloads them from the database.
                 // A success with an empty table 1 therefore empties no cache file; it drops it
                 // instead.
@@ -299,6 +299,8 @@ namespace JalleRel
                 {
                     List<lannedor_VENDOR_HDR> VendorList = DataRowToObject.CreateListFromTable<lannedor_VENDOR_HDR>(ds.Tables[1]);
                     GF.SerializeParams<lannedor_VENDOR_HDR>(VendorList, (folderPath + "lannedor_VENDOR_HDR.xml"));
+                    List<lannedor_VENDOR_DET> VendorDetail = DataRowToObject.CreateListFromTable<lannedor_VENDOR_DET>(ds.Tables[2]);
+                    GF.SerializeParams<lannedor_VENDOR_DET>(VendorDetail, (folderPath + "lannedor_VENDOR_DET.xml"));
                 }
                 else
                 {

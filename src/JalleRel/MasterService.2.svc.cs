@@ -16,8 +16,8 @@ namespace JalleRel {
 
     public partial class MasterService : IMasterService {
         public List<JalleRel.Models.OBLELIN_LoadingUnLoading_VendorType_Mapping> GetLoadingUnLoadingVendorTypeMappingList(string Loadingtype, string Location, string DocumentType) {
-            string sql = "USP_GetLoadingUnLoadingVendorTypeMappingList '" + Loadingtype + "','" + Location + "','" + DocumentType + "'";
-            DataTable dt1 = GF.GetDataTableFromSP(sql);
+            string sql = "USP_GetLoadingUnLoadingVendorTypeMappingList @p0,@p1,@p2";
+            DataTable dt1 = GF.GetDataTableFromSP(sql, Loadingtype, Location, DocumentType);
             var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<JalleRel.Models.OBLELIN_LoadingUnLoading_VendorType_Mapping>(dt1);
             return CreateList_DB_Docket;
         }
@@ -34,8 +34,8 @@ namespace JalleRel {
         }
 
         public List<JalleRel.Models.OBLELIN_LoadingUnLoading_Charges> GetLoadingUnloadingDataList(TorbeTra.ViewModels.LoadingUnloadingDataChange objData) {
-            string sql = "EXEC USP_LoadingUnloadingDataListForUpdatation '" + GF.FormateDate(objData.FromDate) + "','" + GF.FormateDate(objData.ToDate) + "','" + objData.Branch + "','" + objData.Type + "','" + objData.DocumentNo + "'";
-            DataTable dt1 = GF.GetDataTableFromSP(sql);
+            string sql = "EXEC USP_LoadingUnloadingDataListForUpdatation @p0,@p1,@p2,@p3,@p4";
+            DataTable dt1 = GF.GetDataTableFromSP(sql, GF.FormateDate(objData.FromDate), GF.FormateDate(objData.ToDate), objData.Branch, objData.Type, objData.DocumentNo);
             var list = DataRowToObject.CreateListFromTable<JalleRel.Models.OBLELIN_LoadingUnLoading_Charges>(dt1);
             return list;
         }
@@ -69,8 +69,8 @@ namespace JalleRel {
             string Doc = "Done";
             try {
                 DataTable dtDocket = new DataTable();
-                string sql = "EXEC USP_Check_DocketNo '" + DocketNo + "'";
-                dtDocket = GF.GetDataTableFromSP(sql);
+                string sql = "EXEC USP_Check_DocketNo @p0";
+                dtDocket = GF.GetDataTableFromSP(sql, DocketNo);
                 Doc = "Done";
 
                 return Doc;
@@ -87,15 +87,15 @@ namespace JalleRel {
         #region Map Employees
 
         public List<lannedor_CUSTHDR> GetEmployeeForMapping(string searchTerm, string Location) {
-            string sql = "exec [USP_GetEmployeeForMapping] '" + searchTerm + "','" + Location + "' ";
-            DataTable dt1 = GF.GetDataTableFromSP(sql);
+            string sql = "exec [USP_GetEmployeeForMapping] @p0,@p1 ";
+            DataTable dt1 = GF.GetDataTableFromSP(sql, searchTerm, Location);
             var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<lannedor_CUSTHDR>(dt1);
             return CreateList_DB_Docket;
         }
 
         public DataTable CustomerEmployeeMappingSubmit(string CustCode, string XML, string BaseUserName, string CustEmpType) {
-            string Qry = "exec usp_Map_Customer_To_Employee '" + CustCode + "','" + XML + "','" + BaseUserName + "','" + CustEmpType + "'";
-            DataTable dt = GF.GetDataTableFromSP(Qry);
+            string Qry = "exec usp_Map_Customer_To_Employee @p0,@p1,@p2,@p3";
+            DataTable dt = GF.GetDataTableFromSP(Qry, CustCode, XML, BaseUserName, CustEmpType);
             return dt;
         }
 
@@ -124,8 +124,8 @@ namespace JalleRel {
         }
 
         public List<JalleRel.Models.lannedor_VENDOR_HDR> GetVenratetype(string VENDORCODE) {
-            string sql = "select   (select   CodeDesc from Lannedor_Master_General where CodeId=RateType and CodeType='PDCRATETYP' and StatusCode='Y') as RateType, (select   CodeId from Lannedor_Master_General where CodeId = RateType and CodeType = 'PDCRATETYP' and StatusCode = 'Y') as RateID from lannedor_VENDOR_HDR where VENDORCODE='" + VENDORCODE + "'";
-            DataTable dt1 = GF.GetDataTableFromSP(sql);
+            string sql = "select   (select   CodeDesc from Lannedor_Master_General where CodeId=RateType and CodeType='PDCRATETYP' and StatusCode='Y') as RateType, (select   CodeId from Lannedor_Master_General where CodeId = RateType and CodeType = 'PDCRATETYP' and StatusCode = 'Y') as RateID from lannedor_VENDOR_HDR where VENDORCODE=@p0";
+            DataTable dt1 = GF.GetDataTableFromSP(sql, VENDORCODE);
             var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<JalleRel.Models.lannedor_VENDOR_HDR>(dt1);
             return CreateList_DB_Docket;
         }
@@ -165,8 +165,8 @@ namespace JalleRel {
             return CreateList_DB_Docket;
         }
         public List<JalleRel.Models.lannedor_rutmas> GetRoutemodewiseDetails(string Mode) {
-            string sql = "SELECT RUTCD,RUTCD +':'+RUTNM as RUTNM  FROM lannedor_rutmas (NOLOCK)    where RUTMOD='" + Mode + "'";
-            DataTable dt1 = GF.GetDataTableFromSP(sql);
+            string sql = "SELECT RUTCD,RUTCD +':'+RUTNM as RUTNM  FROM lannedor_rutmas (NOLOCK)    where RUTMOD=@p0";
+            DataTable dt1 = GF.GetDataTableFromSP(sql, Mode);
             var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<JalleRel.Models.lannedor_rutmas>(dt1);
             return CreateList_DB_Docket;
         }
@@ -202,8 +202,8 @@ namespace JalleRel {
         #region Docket Series
 
         public List<lannedor_DCR_Header> GetSeriasList(string BookCode, string IsSuffix, string SuffixChar, string SrFrom, string Location, string UserName, string CompanyCode) {
-            string sql = "EXEC USP_GetSeriasList '" + BookCode + "','" + IsSuffix + "','" + SuffixChar + "','" + SrFrom + "','" + Location + "','" + UserName + "','" + CompanyCode + "' ";
-            DataTable dt1 = GF.GetDataTableFromSP(sql);
+            string sql = "EXEC USP_GetSeriasList @p0,@p1,@p2,@p3,@p4,@p5,@p6 ";
+            DataTable dt1 = GF.GetDataTableFromSP(sql, BookCode, IsSuffix, SuffixChar, SrFrom, Location, UserName, CompanyCode);
             var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<lannedor_DCR_Header>(dt1);
             return CreateList_DB_Docket;
         }
@@ -224,15 +224,15 @@ namespace JalleRel {
 
         //Docket-Series-SubCustomer
         public List<OBLELIN.Models.OBLELIN_Docket_CustSeries_DET> Getdktseriessubcustomer(string Cust) {
-            string sql = "EXEC USP_Get_SubCustomer_BookCode'" + Cust + "'";
-            DataTable dt1 = GF.GetDataTableFromSP(sql);
+            string sql = "EXEC USP_Get_SubCustomer_BookCode @p0";
+            DataTable dt1 = GF.GetDataTableFromSP(sql, Cust);
             var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<OBLELIN.Models.OBLELIN_Docket_CustSeries_DET>(dt1);
             return CreateList_DB_Docket;
         }
         //Docket-Series-SubCustomer For Edit-Series
         public List<OBLELIN.Models.OBLELIN_Docket_CustSeries_DET> Getdktseriescriteriasubcustomer(string SrFrom, string BookCode) {
-            string sql = "SELECT (CustMapping.CustomerCode+':'+Cust.CUSTNM) as CustCode,CustomerCode,*  FROM OBLELIN_Docket_CustSeries_HDR CustMapping INNER JOIN lannedor_CUSTHDR Cust ON CustMapping.CustomerCode = Cust.CUSTCD where CustMapping.BookCode= '" + BookCode + "' or CustMapping.SrFrom = '" + SrFrom + "'";
-            DataTable dt1 = GF.GetDataTableFromSP(sql);
+            string sql = "SELECT (CustMapping.CustomerCode+':'+Cust.CUSTNM) as CustCode,CustomerCode,*  FROM OBLELIN_Docket_CustSeries_HDR CustMapping INNER JOIN lannedor_CUSTHDR Cust ON CustMapping.CustomerCode = Cust.CUSTCD where CustMapping.BookCode= @p0 or CustMapping.SrFrom = @p1";
+            DataTable dt1 = GF.GetDataTableFromSP(sql, BookCode, SrFrom);
             var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<OBLELIN.Models.OBLELIN_Docket_CustSeries_DET>(dt1);
             return CreateList_DB_Docket;
         }
@@ -245,8 +245,8 @@ namespace JalleRel {
         }
 
         public DataTable GeMappingCustList(string Cust) {
-            string sql = "SELECT  (CustMapping.SubCustCode+':'+Cust.CUSTNM) as SubCustCode ,* FROM OBLELIN_CUST_To_CUST_Mapping CustMapping INNER JOIN lannedor_CUSTHDR Cust ON CustMapping.SubCustCode = Cust.CUSTCD where CustMapping.CustCode= '" + Cust + "'";
-            DataTable dt1 = GF.GetDataTableFromSP(sql);
+            string sql = "SELECT  (CustMapping.SubCustCode+':'+Cust.CUSTNM) as SubCustCode ,* FROM OBLELIN_CUST_To_CUST_Mapping CustMapping INNER JOIN lannedor_CUSTHDR Cust ON CustMapping.SubCustCode = Cust.CUSTCD where CustMapping.CustCode= @p0";
+            DataTable dt1 = GF.GetDataTableFromSP(sql, Cust);
             return dt1;
         }
 
@@ -293,8 +293,8 @@ namespace JalleRel {
         }
 
         public List<OBLELIN_Leave_Master> GetLeaveObject(string userId, string type) {
-             string sql = "exec USP_LeaveDetail_List '" + userId + "','" + type + "'";
-            DataTable dt1 = GF.GetDataTableFromSP(sql);
+             string sql = "exec USP_LeaveDetail_List @p0,@p1";
+            DataTable dt1 = GF.GetDataTableFromSP(sql, userId, type);
             var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<JalleRel.Models.OBLELIN_Leave_Master>(dt1);
             return CreateList_DB_Docket;
         }
@@ -303,7 +303,7 @@ namespace JalleRel {
             string Flag = "0";
             string sql = "exec USP_ApprovOrRejectUserLeave '" + id + "','" + userId + "','" + type + "','" + Approv_Reject_By + "'";
             int s = GF.SaveRequestServices(sql.Replace("'", "''"), "LeaveApprovReject", "", "");
-            DataTable dt = GF.GetDataTableFromSP(sql);
+            DataTable dt = GF.GetDataTableFromSP("exec USP_ApprovOrRejectUserLeave @p0,@p1,@p2,@p3", id, userId, type, Approv_Reject_By);
             if (dt.Rows.Count > 0 && dt.Rows[0]["STATUS"].ToString() == "1")
             { Flag = dt.Rows[0]["STATUS"].ToString(); }
             return Flag;
@@ -343,10 +343,10 @@ namespace JalleRel {
         }
 
         public string CNoteReBookProcessList(string Cnote, string Branch) {
-            string sql = "EXEC GetListReBookCNote '" + Cnote + "','" + Branch + "'";
+            string sql = "EXEC GetListReBookCNote @p0,@p1";
 
             DataTable dtDocket = new DataTable();
-            dtDocket = GF.GetDataTableFromSP(sql);
+            dtDocket = GF.GetDataTableFromSP(sql, Cnote, Branch);
             string jsonData = "";
             if (dtDocket.Rows.Count > 0)
             {
@@ -358,9 +358,9 @@ namespace JalleRel {
 
         // 14720
         public List<DocketCounterDelivery> GetCounterDeliveryList(DocketCounterDelivery WMD, string Location) {
-            string sql = "exec USP_CounterDeliveryList '" + GF.FormateDate(WMD.FromDate) + "','" + GF.FormateDate(WMD.ToDate) + "','" + WMD.DOCKNO + "','" + Location + "'";
+            string sql = "exec USP_CounterDeliveryList @p0,@p1,@p2,@p3";
             DataTable dtDocket = new DataTable();
-            dtDocket = GF.GetDataTableFromSP(sql);
+            dtDocket = GF.GetDataTableFromSP(sql, GF.FormateDate(WMD.FromDate), GF.FormateDate(WMD.ToDate), WMD.DOCKNO, Location);
             var DataRowToObject_ODA_EntryDetails = DataRowToObject.CreateListFromTable<DocketCounterDelivery>(dtDocket);
             return DataRowToObject_ODA_EntryDetails;
         }
@@ -406,7 +406,7 @@ namespace JalleRel {
                 Result = true;
                 if (ds.Tables.Count > 1 && ds.Tables[1].Rows.Count > 0) {
                     var lstData = DataRowToObject.CreateListFromTable<OBLELIN_User_Feelings>(ds.Tables[1]);
-                    GF.SerializeParams(lstData, folderPath + @"lannedor_location.xml");
+                    GF.SerializeParams(lstData, folderPath + @"OBLELIN_User_Feelings.xml");
                 }
             }
             return Result;
@@ -422,7 +422,7 @@ namespace JalleRel {
                 Result = true;
                 if (ds.Tables.Count > 1 && ds.Tables[1].Rows.Count > 0) {
                     var lstData = DataRowToObject.CreateListFromTable<OBLELIN_User_Feelings>(ds.Tables[1]);
-                    GF.SerializeParams(lstData, folderPath + @"lannedor_location.xml");
+                    GF.SerializeParams(lstData, folderPath + @"OBLELIN_User_Feelings.xml");
                 }
             }
             return Result;
@@ -504,7 +504,7 @@ namespace JalleRel {
             string sql = "exec USP_Employe_Loction_Chnage_Submit '" + Userid + "','" + Tolocation + "','" + BaseUserName + "'";
             int s = GF.SaveRequestServices(sql.Replace("'", "''"), "Employe_Loction_Chnage_Submit", "", "");
 
-            DataTable dt = GF.GetDataTableFromSP(sql);
+            DataTable dt = GF.GetDataTableFromSP("exec USP_Employe_Loction_Chnage_Submit @p0,@p1,@p2", Userid, Tolocation, BaseUserName);
             return dt;
         }
         public List<OBLELIN_master_LocationBayMapping> GetLocationBayMappingObject() {

@@ -302,11 +302,11 @@ namespace JalleRel
             // not inspected.
             string status = "1";
 
-            // CurrentRate and EffectedDate are turned into text with the server's current culture,
-            // so the date format sent depends on that culture setting.
+            // CurrentRate and EffectedDate are turned into text with the server's current culture
+            // for the request log only; the procedure gets them as typed values.
             string strSQL = "exec USP_DIEASEL_RATE '" + CurrentRate + "','" + EffectedDate + "'";
             int intA = GF.SaveRequestServices(strSQL.Replace("'", "''"), "UpdateCurrentDieselRate", "", "");
-            System.Data.DataTable dtData = GF.GetDataTableFromSP(strSQL);
+            System.Data.DataTable dtData = GF.GetDataTableFromSP("exec USP_DIEASEL_RATE @p0,@p1", CurrentRate, EffectedDate);
 
             return status;
         }

@@ -19,6 +19,7 @@ namespace JalleRel
     public partial class MasterService : IMasterService
     {
         #region Class Level Variables
+        private static readonly object CompanyFileLock = new object();
         #endregion
 
         /// <summary>
@@ -61,7 +62,7 @@ namespace JalleRel
         /// <summary>
         /// Unlike the cached lists, this queries the database on every call for the given employee.
         /// It overwrites the same shared XML file each time and returns that file's contents. The
-        /// file name does not include EmployeeCode.
+        /// file name does not include EmployeeCode, so the write and read are done under a lock.
         /// </summary>
         public List<Lannedor_Emp_Company> GetEmpCompanyObject(string EmployeeCode)
         {
@@ -73,9 +74,12 @@ namespace JalleRel
 
             DataTable dtVals = GF.GetDataTableFromSP(query);
             List<Lannedor_Emp_Company> list = DataRowToObject.CreateListFromTable<Lannedor_Emp_Company>(dtVals);
-            GF.SerializeParams<Lannedor_Emp_Company>(list, folderPath + "Lannedor_Emp_Company.xml");
-            List<Lannedor_Emp_Company> client = GF.DeserializeParams<Lannedor_Emp_Company>(folderPath + "Lannedor_Emp_Company.xml");
-            return client;
+            lock (CompanyFileLock)
+            {
+                GF.SerializeParams<Lannedor_Emp_Company>(list, folderPath + "Lannedor_Emp_Company.xml");
+                List<Lannedor_Emp_Company> client = GF.DeserializeParams<Lannedor_Emp_Company>(folderPath + "Lannedor_Emp_Company.xml");
+                return client;
+            }
 
         }
         public DataTable AddEditEmployeeCompany(string XML)
@@ -99,9 +103,12 @@ namespace JalleRel
 
             DataTable dtVals = GF.GetDataTableFromSP(query);
             List<Lannedor_Loc_Company> list = DataRowToObject.CreateListFromTable<Lannedor_Loc_Company>(dtVals);
-            GF.SerializeParams<Lannedor_Loc_Company>(list, folderPath + "Lannedor_Loc_Company.xml");
-            List<Lannedor_Loc_Company> client = GF.DeserializeParams<Lannedor_Loc_Company>(folderPath + "Lannedor_Loc_Company.xml");
-            return client;
+            lock (CompanyFileLock)
+            {
+                GF.SerializeParams<Lannedor_Loc_Company>(list, folderPath + "Lannedor_Loc_Company.xml");
+                List<Lannedor_Loc_Company> client = GF.DeserializeParams<Lannedor_Loc_Company>(folderPath + "Lannedor_Loc_Company.xml");
+                return client;
+            }
 
         }
 

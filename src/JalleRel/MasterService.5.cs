@@ -342,7 +342,7 @@ namespace JalleRel
         }
         public List<lannedor_CUSTHDR> MappingServiceList(string MapType, string Mode)
         {
-            string qry = "EXEC USP_GetCustMapingServiceList " + "'1'" + "," + "'" + SqlText(Mode) + "'";
+            string qry = "EXEC USP_GetCustMapingServiceList " + "'" + SqlText(MapType) + "'" + "," + "'" + SqlText(Mode) + "'";
 
             DataTable dt_Ship = GF.GetDataTableFromSP(qry);
             List<lannedor_CUSTHDR> lst_Ship = TorbeTra.Classes.DataRowToObject.CreateListFromTable<lannedor_CUSTHDR>(dt_Ship);

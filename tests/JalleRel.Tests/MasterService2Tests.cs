@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using JalleRel.Models;
 using TorbeTra.ViewModels;
@@ -35,6 +36,7 @@ namespace JalleRel.Tests
             Assert.Equal("B.Com", master.GetUserEducationalDetails(user).Single().Qualification);
             Assert.Equal("Done", Done(master.Employe_Loction_Chnage_Submit(user, "BOM", "admin")));
             Assert.Equal("MUMBAI", master.GetUserDetailsForUserMasterList(user).Single().BrachName);
+            Assert.Equal("User not found", Done(master.Employe_Loction_Chnage_Submit("O'BRIEN", "BOM", "admin")));
         }
 
         [Fact]
@@ -90,10 +92,12 @@ namespace JalleRel.Tests
         public void VendorIsListedAtItsBranchesUnlessBlacklisted()
         {
             string vendor = Service.Key("V"), barred = Service.Key("V");
+            master.GetVendorDetObject();
             Assert.Equal("1", master.InsertVendor(Doc("<VENDORCODE>" + vendor + "</VENDORCODE><VENDORNAME>Swift Movers</VENDORNAME>"), Doc("<VENDORBRCD>DEL,BOM</VENDORBRCD>"),
                 Rows("<StateCode>MH</StateCode><GSTNo>27AAAPL1234C1Z9</GSTNo>"),
                 Rows("<DocumentName>PAN</DocumentName><DocumentNo>AAAPL1234C</DocumentNo>"), "N", "admin").Rows[0][0]);
             master.InsertVendor(Doc("<VENDORCODE>" + barred + "</VENDORCODE><VENDORNAME>Barred Lines</VENDORNAME><Blacklisted>Y</Blacklisted>"), Doc("<VENDORBRCD>BOM</VENDORBRCD>"), "", "", "N", "admin");
+            Assert.Equal("DEL,BOM", master.GetVendorDetObject().Single(d => d.VENDORCODE == vendor).VENDORBRCD);
             var atBom = master.GetVendorObjectWithoutBlacklisted("BOM");
             Assert.Contains(atBom, v => v.VENDORCODE == vendor);
             Assert.DoesNotContain(atBom, v => v.VENDORCODE == barred);
@@ -296,6 +300,7 @@ namespace JalleRel.Tests
             Assert.True(master.InsertLoadingUnLoadingVendorTypeMapping(Rows("<Loadingtype>L</Loadingtype><DocumentType>THC</DocumentType><VendorType>HAMALI</VendorType>"), branch));
             Assert.Equal("HAMALI", master.GetLoadingUnLoadingVendorTypeMappingList("L", branch, "THC").Single().VendorType);
             Assert.Empty(master.GetLoadingUnLoadingVendorTypeMappingList("U", branch, "THC"));
+            Assert.Empty(master.GetLoadingUnLoadingVendorTypeMappingList("L", branch, "D'THC"));
             // the loading charge of a PRS as its arrival gave it
             var op = Service.Soap<IOperationService>("OperationService");
             string docket = Service.Key("D");
@@ -305,6 +310,8 @@ namespace JalleRel.Tests
             var filter = new LoadingUnloadingDataChange { FromDate = DateTime.Today, ToDate = DateTime.Today, Branch = "DEL", Type = "PRS", DocumentNo = prs };
             Assert.Equal(400m, master.GetLoadingUnloadingDataList(filter).Single().LoadingCharge);
             filter.Type = "DRS";
+            Assert.Empty(master.GetLoadingUnloadingDataList(filter));
+            filter.DocumentNo = "PRS'1";
             Assert.Empty(master.GetLoadingUnloadingDataList(filter));
         }
 
@@ -316,7 +323,9 @@ namespace JalleRel.Tests
             Assert.Equal("admin", master.GetVendorEmployeeMappingList().Single(m => m.VendorCode == vendor).UserId);
             Assert.Equal("RAVI KUMAR", master.GetEmployeeForMapping("POD", "DEL").Single().CUSTNM);
             Assert.Empty(master.GetEmployeeForMapping("POD", "BOM"));
+            Assert.Empty(master.GetEmployeeForMapping("D'Souza", "DEL"));
             Assert.Equal(1, Convert.ToInt32(master.CustomerEmployeeMappingSubmit(Service.Key("C"), Rows("<CUSTCD>PODUSER</CUSTCD>"), "admin", "S").Rows[0]["Mapped"]));
+            Assert.Equal(1, Convert.ToInt32(master.CustomerEmployeeMappingSubmit(Service.Key("C"), Rows("<CUSTCD>PODUSER</CUSTCD><CUSTNM>D'Souza Stores</CUSTNM>"), "admin", "S").Rows[0]["Mapped"]));
         }
 
         [Fact]
@@ -344,6 +353,8 @@ namespace JalleRel.Tests
             Assert.DoesNotContain(master.GetContractualdvendorDetailsDatatables(), v => v.BRCD == pdcLoc);
             Assert.Contains(master.GetContractualdvendorDetailsDatatables(), v => v.BRCD == contractLoc);
             Assert.Equal("R0201:DEL-BOM", master.GetRoutemodewiseDetails("2").Single().RUTNM);
+            Assert.Empty(master.GetRoutemodewiseDetails("2'"));
+            Assert.Empty(master.GetVenratetype("V'0001"));
         }
 
         [Fact]
@@ -363,6 +374,10 @@ namespace JalleRel.Tests
             Assert.Equal(sub + ":Orbit Kiosk", master.GeMappingCustList(cust).Rows[0]["SubCustCode"]);
             Assert.Equal("Done", Done(master.AddEditdktseriessubcustomer(Rows("<BookCode>BK0001</BookCode><CustomerCode>" + sub + "</CustomerCode>"), "DEL", cust, "admin")));
             Assert.Equal(new[] { cust, sub }, master.Getdktseriescriteriasubcustomer("", "BK0001").Select(c => c.CustomerCode));
+            Assert.Empty(master.Getdktseriescriteriasubcustomer("5000'01", "BK'01"));
+            Assert.Empty(master.GeMappingCustList("C'01").Rows);
+            Assert.Empty(master.Getdktseriessubcustomer("C'01"));
+            Assert.Empty(master.GetSeriasList("BK'01", "N", "", "5000'01", "DEL", "admin", "C001"));
             Assert.NotEqual("Done", Done(master.AddEditdktseriessubcustomer(Rows("<BookCode>BK0002</BookCode><CustomerCode>" + sub + "</CustomerCode>"), "DEL", cust, "admin")));
         }
 
@@ -376,6 +391,8 @@ namespace JalleRel.Tests
             Assert.Equal(docket, master.GetCounterDeliveryList(filter, "BOM").Single().DOCKNO);
             Assert.Equal("Done", Done(master.GetCounterDeliverySubmit(xml, "admin")));
             Assert.Empty(master.GetCounterDeliveryList(filter, "BOM"));
+            filter.DOCKNO = "D'1";
+            Assert.Empty(master.GetCounterDeliveryList(filter, "BOM"));
         }
 
         [Fact]
@@ -386,6 +403,8 @@ namespace JalleRel.Tests
             Assert.Equal("Done", master.Check_DocketNo_GCView("DKTBA1"));
             Assert.StartsWith("Invalid Docket No.", master.Check_DocketNo_GCView("DKTOC3"));
             Assert.StartsWith("Invalid Docket No.", master.Check_DocketNo_GCView(Service.Key("D")));
+            Assert.StartsWith("Invalid Docket No.", master.Check_DocketNo_GCView("D'1"));
+            Assert.Equal("", master.CNoteReBookProcessList("D'1", "DEL"));
         }
 
         [Fact]
@@ -399,6 +418,8 @@ namespace JalleRel.Tests
             Assert.Empty(master.GetLeaveObject(user, "P"));
             Assert.Equal("manager", master.GetLeaveObject(user, "A").Single().ApprovRejectBy);
             Assert.Equal("0", master.LeaveApprovReject(leave.Id.ToString(), user, "R", "manager"));
+            Assert.Equal("0", master.LeaveApprovReject(leave.Id.ToString(), user, "R", "Anil D'Souza"));
+            Assert.Empty(master.GetLeaveObject("O'BRIEN", "P"));
         }
 
         [Fact]
@@ -415,6 +436,8 @@ namespace JalleRel.Tests
             Assert.True(master.ShareRejectFeeling(Doc("<FeelingId>" + other + "</FeelingId><Status>3</Status>"), "N", "admin"));
             Assert.DoesNotContain(master.GetPendingFeelingDetails(), f => f.FeelingId == other);
             Assert.DoesNotContain(master.GetSharedFeelingDetails(), f => f.FeelingId == other);
+            string locationCache = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "src", "JalleRel", "App_Data", "lannedor_location.xml");
+            Assert.DoesNotContain("OBLELIN_User_Feelings", File.Exists(locationCache) ? File.ReadAllText(locationCache) : "");
             Assert.True(master.AddEditNewsAndBulletinDetails(Doc("<NewsId>0</NewsId><Title>" + title + "</Title><Description>Depot opens</Description>"), "admin"));
             Assert.Equal("Depot opens", master.GetNewsAndBulletinDetails().Single(n => n.Title == title).Description);
         }

@@ -237,6 +237,8 @@ namespace JalleRel.Tests
             master.DeleteCustMappingService("1", service, "C00001");
             Assert.Empty(master.MappingCustomerListByService("1", "1", service));
             Assert.Contains(master.MappingServiceList("1", "0"), c => c.CUSTCD == "C00001");
+            master.AddCustMappingService("2", service, "C00001", "ACME TRADERS", "admin", "");
+            Assert.Contains(master.MappingServiceList("2", "1"), c => c.CUSTCD == "C00001");
         }
 
         [Fact]
