@@ -238,7 +238,7 @@ namespace JalleRel
             string Query = "";
             Query = "EXEC Usp_AddEdit_Quotation_EnquirySummary '" + xmlString.Trim() + "','" + BaseLocationCode + "','" + BaseFinYear + "','" + BaseUserCode + "','" + BaseCompanyCode + "'";
             int logId = GF.SaveRequestServices(Query.Replace("'", "''"), "EnquirySummary", "", "");
-            return GF.GetDataSetFromSP(Query);
+            return GF.GetDataSetFromSP("EXEC Usp_AddEdit_Quotation_EnquirySummary @p0,@p1,@p2,@p3,@p4", xmlString.Trim(), BaseLocationCode, BaseFinYear, BaseUserCode, BaseCompanyCode);
         }
 
         public DataSet AddEditEnquiryDetails(string xmlString, string BaseLocationCode, string BaseUserCode)
@@ -246,7 +246,7 @@ namespace JalleRel
             string Query = "";
             Query = "EXEC Usp_AddEdit_Quotation_Details_Tracker '" + xmlString.Trim() + "','" + BaseLocationCode + "','" + BaseUserCode + "'";
             int logId = GF.SaveRequestServices(Query.Replace("'", "''"), "EnquiryTaskSummary", "", "");
-            return GF.GetDataSetFromSP(Query);
+            return GF.GetDataSetFromSP("EXEC Usp_AddEdit_Quotation_Details_Tracker @p0,@p1,@p2", xmlString.Trim(), BaseLocationCode, BaseUserCode);
             
         }
 
@@ -273,7 +273,7 @@ namespace JalleRel
             string Query = "";
             Query = "EXEC Usp_AddEdit_Quotation '" + xmlHeaderString.Trim() + "','" + xmlDetailsString.Trim() + "','" + BaseLocationCode + "','" + BaseFinYear + "','" + BaseUserCode + "','" + BaseCompanyCode + "'";
             int logId = GF.SaveRequestServices(Query.Replace("'", "''"), "AddEditQuotation", "", "");
-            return GF.GetDataSetFromSP(Query);
+            return GF.GetDataSetFromSP("EXEC Usp_AddEdit_Quotation @p0,@p1,@p2,@p3,@p4,@p5", xmlHeaderString.Trim(), xmlDetailsString.Trim(), BaseLocationCode, BaseFinYear, BaseUserCode, BaseCompanyCode);
         }
 
         public List<OBLELIN.Models.Oblelin_Quotation_Header> QuotationList(string Location, string UserName)
@@ -314,7 +314,7 @@ namespace JalleRel
             string Query = "EXEC Usp_Quotation_StatusUpdate '" + xmlString.Trim() + "','" + BaseUserCode.Trim() + "'";
 
             int logId = GF.SaveRequestServices(Query.Replace("'", "''"), "QuotationStatusUpdate", "", "");
-            DataSet dsquot = GF.GetDataSetFromSP(Query);
+            DataSet dsquot = GF.GetDataSetFromSP("EXEC Usp_Quotation_StatusUpdate @p0,@p1", xmlString.Trim(), BaseUserCode.Trim());
             if (dsquot != null && dsquot.Tables.Count > 0 && dsquot.Tables[0] != null && dsquot.Tables[0].Rows.Count > 0)
             {
                 ISInserted = true;
@@ -355,7 +355,7 @@ namespace JalleRel
             string Query = "exec Usp_Quotation_Close '" + xmlString.Trim() + "','" + BaseUserCode + "'";
 
             int logId = GF.SaveRequestServices(Query.Replace("'", "''"), "QuotationClosureSubmit", "", "");
-            DataSet dsquot = GF.GetDataSetFromSP(Query);
+            DataSet dsquot = GF.GetDataSetFromSP("exec Usp_Quotation_Close @p0,@p1", xmlString.Trim(), BaseUserCode);
             if (dsquot != null && dsquot.Tables.Count > 0 && dsquot.Tables[0] != null && dsquot.Tables[0].Rows.Count > 0)
             {
                 ISInserted = true;
@@ -491,7 +491,7 @@ namespace JalleRel
             string Query = "";
             Query = "exec Usp_AddEdit_RateQuot '" + xmlHeaderString.Trim() + "','" + xmlDetailsString.Trim() + "','" + BaseLocationCode + "','" + BaseFinYear + "','" + BaseUserCode + "','" + BaseCompanyCode + "'";
             int logId = GF.SaveRequestServices(Query.Replace("'", "''"), "AddEditQuotation", "", "");
-            return GF.GetDataSetFromSP(Query);
+            return GF.GetDataSetFromSP("exec Usp_AddEdit_RateQuot @p0,@p1,@p2,@p3,@p4,@p5", xmlHeaderString.Trim(), xmlDetailsString.Trim(), BaseLocationCode, BaseFinYear, BaseUserCode, BaseCompanyCode);
         }
         public DataSet GetQuotDetailsForRateQuot(int Id)
         {
@@ -554,8 +554,8 @@ namespace JalleRel
 
         public DataTable AddEditQuotationDiscountLayerMaster(string XML_Main, string strXMLChargesEntry, string EditFlag, string BaseUserName)
         {
-            string queryString = "EXEC Usp_InsertCodeForQuotationDiscountLayerDetails'" + XML_Main + "','" + strXMLChargesEntry + "','" + EditFlag + "','" + BaseUserName + "'";
-            DataSet ds = GF.GetDataSetFromSP(queryString);
+            string queryString = "EXEC Usp_InsertCodeForQuotationDiscountLayerDetails @p0,@p1,@p2,@p3";
+            DataSet ds = GF.GetDataSetFromSP(queryString, XML_Main, strXMLChargesEntry, EditFlag, BaseUserName);
 
             if (ds.Tables[0] != null)
             {
@@ -673,15 +673,15 @@ namespace JalleRel
 
         public DataTable AddEditQuotationFreightRateMaster(string XML)
         {
-            string queryString = "exec Usp_InsertQuotationContractFreightRates '" + XML + "'";
-            DataSet ds = GF.GetDataSetFromSP(queryString);
+            string queryString = "exec Usp_InsertQuotationContractFreightRates @p0";
+            DataSet ds = GF.GetDataSetFromSP(queryString, XML);
             return ds.Tables[0];
         }
 
         public DataTable AddEditQuotationChargesRateMaster(string XML)
         {
-            string queryString = "exec Usp_InsertQuotationContractChargesRates '"+ XML + "'";
-            DataSet ds = GF.GetDataSetFromSP(queryString);
+            string queryString = "exec Usp_InsertQuotationContractChargesRates @p0";
+            DataSet ds = GF.GetDataSetFromSP(queryString, XML);
             return ds.Tables[0];
         }
 
@@ -699,7 +699,7 @@ namespace JalleRel
             bool ISInserted = false;
             Query = "exec Usp_AddEdit_Quotation_Rate_Charges '" + xmlRate.Trim() + "','" + xmlCharges.Trim() + "','" + BaseUserCode + "'";
             int logId = GF.SaveRequestServices(Query.Replace("'", "''"), "AddEditRateCharges", "", "");
-            DataSet dsinv = GF.GetDataSetFromSP(Query);
+            DataSet dsinv = GF.GetDataSetFromSP("exec Usp_AddEdit_Quotation_Rate_Charges @p0,@p1,@p2", xmlRate.Trim(), xmlCharges.Trim(), BaseUserCode);
             if (dsinv != null && dsinv.Tables[0] != null && dsinv.Tables[0].Rows.Count>0 && dsinv.Tables[0].Rows[0]["TranXaction"].ToString()== "Done")
             {
                 ISInserted = true;

@@ -129,7 +129,7 @@ namespace JalleRel
 
             int outt = GF.SaveRequestServices(SqlQuery.Replace("'", "''"), "Insert_BillEntry_BA_Bill", "", "");
 
-            DataTable dtResult = GF.GetDataTableFromSP(SqlQuery);
+            DataTable dtResult = GF.GetDataTableFromSP(EntryType == "BA_Bill" ? "EXEC [Usp_Doc_BA_BillEntry_NewPortalGST] @p0,@p1,@p2,@p3,@p4,@p5" : SqlQuery, Location, Xml_PAY_Det, Xml_PAY_Mst, Xml_GSTCharges, FinYear, CurrentEmployeeID);
             return dtResult;
 
         }
@@ -580,7 +580,7 @@ namespace JalleRel
 
             int outt = GF.SaveRequestServices(SqlQuery.Replace("'", "''"), "Insert_BillEntry_Payment_Data", "", "");
 
-            DataTable dtResult = GF.GetDataTableFromSP(SqlQuery);
+            DataTable dtResult = GF.GetDataTableFromSP("EXEC Usp_BillEntry_PaymentGST @p0,@p1,@p2,@p3,@p4,@p5", BaseLocationCode, Xml_PAY_Det, Xml_PAY_MST, BaseFinYear, BaseUserName, Xml_DebitNote);
             return dtResult;
         }
 
@@ -599,7 +599,7 @@ namespace JalleRel
 
             int outt = GF.SaveRequestServices(SqlQuery.Replace("'", "''"), "Insert_BillEntry_Payment_Data", "", "");
 
-            DataTable dtResult = GF.GetDataTableFromSP(SqlQuery);
+            DataTable dtResult = GF.GetDataTableFromSP("EXEC Usp_BillEntry_PaymentGSTExe @p0,@p1,@p2,@p3,@p4,@p5", BaseLocationCode, Xml_PAY_Det, Xml_PAY_MST, BaseFinYear, BaseUserName, Xml_DebitNote);
 
 
             return dtResult;
@@ -621,8 +621,8 @@ namespace JalleRel
         public DataTable Insert_Agent_BillEntry(string userName, string brcd, string XML)
 
         {
-            string sSQLString = "exec sp_Insert_BillEntry  '" + userName + "','" + brcd + "','" + XML + "'";
-            DataTable dtResult = GF.GetDataTableFromSP(sSQLString);
+            string sSQLString = "exec sp_Insert_BillEntry  @p0,@p1,@p2";
+            DataTable dtResult = GF.GetDataTableFromSP(sSQLString, userName, brcd, XML);
             return dtResult;
         }
 
@@ -770,7 +770,7 @@ namespace JalleRel
             int oute = GF.SaveRequestServices(sSQLString.Replace("'", "''"), "InsertOctroiBillPayment", "", "");
 
 
-            DataTable dtResult = GF.GetDataTableFromSP(sSQLString);
+            DataTable dtResult = GF.GetDataTableFromSP("exec usp_Prepare_Agent_Bill_Entry @p0,@p1,@p2,@p3,'N'", BaseLocationCode, Xml_OctBillHeader, Xml_OctBillDetail, BaseFinYear);
 
 
             return dtResult;
@@ -860,7 +860,7 @@ namespace JalleRel
 
             int outt = GF.SaveRequestServices(sSQLString.Replace("'", "''"), "InsertSKUMASTERADD", "", "");
 
-            DataTable dtResult = GF.GetDataTableFromSP(sSQLString);
+            DataTable dtResult = GF.GetDataTableFromSP("exec Usp_Insert_SKUMASTERADD_NewPortal @p0,@p1,@p2", XML, EntryBy, SKUID);
             return dtResult;
         }
 
@@ -870,7 +870,7 @@ namespace JalleRel
 
             int outt = GF.SaveRequestServices(sSQLString.Replace("'", "''"), "UpdateSKUMASTERADD", "", "");
 
-            DataTable dtResult = GF.GetDataTableFromSP(sSQLString);
+            DataTable dtResult = GF.GetDataTableFromSP("exec Usp_Update_SKUMASTERADD_NewPortal @p0,@p1", XML, EntryBy);
             return dtResult;
         }
 

@@ -87,12 +87,12 @@ namespace JalleRel.Tests
         public void EnquiryGetsANumberAndIsReadBack()
         {
             string topic = Service.Key("EQ ");
-            DataRow saved = crm.AddEditEnquiry("<DocumentElement><EnquiryNo /><CompanyCode>1</CompanyCode><Topic>" + topic + "</Topic><DispatchLocation>DEL</DispatchLocation><DestinationLocation>BOM</DestinationLocation></DocumentElement>", "DEL", "2024-2025", "admin", "C001").Tables[0].Rows[0];
+            DataRow saved = crm.AddEditEnquiry("<DocumentElement><EnquiryNo /><CompanyCode>1</CompanyCode><Topic>" + topic + "</Topic><DispatchLocation>DEL</DispatchLocation><DestinationLocation>BOM</DestinationLocation><AdditionalRemarks>Customer's own loading</AdditionalRemarks></DocumentElement>", "DEL", "2024-2025", "admin", "C001").Tables[0].Rows[0];
             Assert.StartsWith("ENQ", (string)saved["EnquiryNo"]);
             DataRow read = crm.GetEnquiryDetailsFromEnquiryNo((string)saved["EnquiryNo"]).Tables[0].Rows[0];
             Assert.Equal(topic, read["Topic"]);
-            Assert.Equal("BOM", read["DestinationLocation"]);
-            string line(string to) => "<Oblelin_Quotation_Details><EnquiryNo>" + saved["EnquiryNo"] + "</EnquiryNo><DispatchLocation>DEL</DispatchLocation><DestinationLocation>" + to + "</DestinationLocation><Quantity>3</Quantity></Oblelin_Quotation_Details>";
+            Assert.Equal(new object[] { "BOM", "Customer's own loading" }, new[] { read["DestinationLocation"], read["AdditionalRemarks"] });
+            string line(string to) => "<Oblelin_Quotation_Details><EnquiryNo>" + saved["EnquiryNo"] + "</EnquiryNo><DispatchLocation>DEL</DispatchLocation><DestinationLocation>" + to + "</DestinationLocation><Quantity>3</Quantity><AdditionalRemarks>Driver's helper</AdditionalRemarks></Oblelin_Quotation_Details>";
             Assert.Equal(2, Convert.ToInt32(crm.AddEditEnquiryDetails("<ArrayOfOblelin_Quotation_Details>" + line("BOM") + line("HQTR") + "</ArrayOfOblelin_Quotation_Details>", "DEL", "admin").Tables[0].Rows[0]["Lines"]));
             DataSet forQuotation = crm.GetEnquiryDetailsFromEnquiryNoForQuotation((string)saved["EnquiryNo"], "");
             Assert.Equal(topic, forQuotation.Tables[0].Rows[0]["Topic"]);
@@ -102,9 +102,9 @@ namespace JalleRel.Tests
         [Fact]
         public void QuotationIsSavedWithItsLines()
         {
-            string quotationNo = (string)NewQuotation("R5 FTL")["QuotationNo"];
+            string quotationNo = (string)NewQuotation("R5 Driver's FTL")["QuotationNo"];
             DataSet ds = crm.GetQuotation(quotationNo, "");
-            Assert.Equal("R5 FTL", ds.Tables[0].Rows[0]["Topic"]);
+            Assert.Equal("R5 Driver's FTL", ds.Tables[0].Rows[0]["Topic"]);
             Assert.Equal("FTL", ds.Tables[1].Rows[0]["LoadType"]);
             Assert.Equal(50000m, Convert.ToDecimal(ds.Tables[1].Rows[0]["TotalPrice"]));
             var charge = crm.GetQuotationChargesDetails(quotationNo).Single();
@@ -135,7 +135,7 @@ namespace JalleRel.Tests
             var filter = new QuotationFilter { FromDate = DateTime.Today.AddDays(-1), ToDate = DateTime.Today.AddDays(1), QuotationNo = q };
             Assert.Single(crm.GetQuotationList(filter));
             Assert.Single(crm.GetNonUpdatedQuotationList(filter));
-            Assert.True(crm.QuotationStatusUpdate("<DocumentElement><QuotationNo>" + q + "</QuotationNo><QuotationStatus>Negotiation</QuotationStatus></DocumentElement>", "admin"));
+            Assert.True(crm.QuotationStatusUpdate("<DocumentElement><QuotationNo>" + q + "</QuotationNo><QuotationStatus>Negotiation</QuotationStatus><StatusReason>Customer's budget</StatusReason></DocumentElement>", "admin"));
             Assert.False(crm.QuotationStatusUpdate("<DocumentElement><QuotationNo>NO-SUCH</QuotationNo><QuotationStatus>Negotiation</QuotationStatus></DocumentElement>", "admin"));
             Assert.Equal("Negotiation", crm.GetUpdatedQuotationList(filter).Single().QuotationStatus);
             Assert.Empty(crm.GetNonUpdatedQuotationList(filter));
@@ -149,7 +149,7 @@ namespace JalleRel.Tests
             Assert.True(crm.QuotationActiveUpdate(q, "0", "admin"));
             Assert.Empty(crm.QuotationListForDocket("DEL", "admin", "", "", q, ""));
             Assert.False(crm.QuotationApprove(q, "manager"));
-            Assert.True(crm.QuotationClosureSubmit("<DocumentElement><QuotationNo>" + q + "</QuotationNo><QuotationStatus>Won</QuotationStatus><ClosureActualRevenue>48000</ClosureActualRevenue></DocumentElement>", "admin"));
+            Assert.True(crm.QuotationClosureSubmit("<DocumentElement><QuotationNo>" + q + "</QuotationNo><QuotationStatus>Won</QuotationStatus><ClosureActualRevenue>48000</ClosureActualRevenue><ClosureDescription>Won on the driver's record</ClosureDescription></DocumentElement>", "admin"));
             DataRow closed = crm.QuotationItemDetailsForApproveReject(q).Tables[0].Rows[0];
             Assert.Equal(new object[] { "Won", 48000m, "admin" }, new[] { closed["QuotationStatus"], closed["ClosureActualRevenue"], closed["ApproveCloseBy"] });
         }
@@ -193,7 +193,7 @@ namespace JalleRel.Tests
         public void RateCardKeepsOneRatePerLaneModeAndCharge()
         {
             string from = Service.Key("F"), to = Service.Key("T");
-            string row(string mode, string more) => "<OBLELIN_QuickWuotationRateCharge><From>" + from + "</From><To>" + to + "</To><MatrixType>L</MatrixType><TransportType>" + mode + "</TransportType>" + more + "</OBLELIN_QuickWuotationRateCharge>";
+            string row(string mode, string more) => "<OBLELIN_QuickWuotationRateCharge><From>" + from + "</From><To>" + to + "</To><ToName>St. Mary's Depot</ToName><MatrixType>L</MatrixType><TransportType>" + mode + "</TransportType>" + more + "</OBLELIN_QuickWuotationRateCharge>";
             string list(params string[] rows) => "<ArrayOfOBLELIN_QuickWuotationRateCharge>" + string.Concat(rows) + "</ArrayOfOBLELIN_QuickWuotationRateCharge>";
             Assert.True(crm.AddEditRateCharges(list(row("ROAD", "<FreightRate>10</FreightRate>"), row("AIR", "<FreightRate>50</FreightRate>")), list(row("ROAD", "<chargecode>SCHG02</chargecode><Rate>100</Rate>")), "admin"));
             Assert.Equal("Done", crm.AddEditQuotationRateSubmit(list(row("ROAD", "<FreightRate>12</FreightRate>")), "admin").Tables[0].Rows[0]["TranXaction"]);
@@ -213,9 +213,9 @@ namespace JalleRel.Tests
         {
             string enquiry = Service.Key("RQ");
             DataRow saved = crm.AddEditRateQuot("<Oblelin_RateQuot_Header><QuotationNo /><EnquiryNo>" + enquiry + "</EnquiryNo><CompanyCode>1</CompanyCode><DieselRate>90.5</DieselRate></Oblelin_RateQuot_Header>",
-                "<ArrayOfOblelin_RateQuot_Details><Oblelin_RateQuot_Details><ChargeName>Freight</ChargeName><ChargeRate>12</ChargeRate></Oblelin_RateQuot_Details></ArrayOfOblelin_RateQuot_Details>", "DEL", "2024-2025", "admin", "C001").Tables[0].Rows[0];
+                "<ArrayOfOblelin_RateQuot_Details><Oblelin_RateQuot_Details><ChargeName>Driver's Bata</ChargeName><ChargeRate>12</ChargeRate></Oblelin_RateQuot_Details></ArrayOfOblelin_RateQuot_Details>", "DEL", "2024-2025", "admin", "C001").Tables[0].Rows[0];
             var list = crm.RateQuotList("DEL", "admin", "", "", enquiry, (string)saved["QuotationNo"]);
-            Assert.Equal("Freight", crm.GetQuotDetailsForRateQuot(Convert.ToInt32(saved["Id"])).Tables[1].Rows[0]["ChargeName"]);
+            Assert.Equal("Driver's Bata", crm.GetQuotDetailsForRateQuot(Convert.ToInt32(saved["Id"])).Tables[1].Rows[0]["ChargeName"]);
             Assert.Equal(enquiry, list.Single().EnquiryNo);
             Assert.Empty(crm.RateQuotList("BOM", "admin", "", "", enquiry, (string)saved["QuotationNo"]));
         }
@@ -234,7 +234,7 @@ namespace JalleRel.Tests
         public void DiscountLayerIsSavedAndListed()
         {
             string user = Service.Key("DL");
-            DataTable saved = crm.AddEditQuotationDiscountLayerMaster("<ArrayOfOBLELIN_Master_QuotationDiscountLayer><OBLELIN_Master_QuotationDiscountLayer><Id>0</Id><Level>1</Level><UserId>" + user + "</UserId><DiscPer>5</DiscPer></OBLELIN_Master_QuotationDiscountLayer></ArrayOfOBLELIN_Master_QuotationDiscountLayer>", "<ArrayOfQuickDocketBalancecharges />", "N", "admin");
+            DataTable saved = crm.AddEditQuotationDiscountLayerMaster("<ArrayOfOBLELIN_Master_QuotationDiscountLayer><OBLELIN_Master_QuotationDiscountLayer><Id>0</Id><Level>1</Level><UserId>" + user + "</UserId><DiscPer>5</DiscPer></OBLELIN_Master_QuotationDiscountLayer></ArrayOfOBLELIN_Master_QuotationDiscountLayer>", "<ArrayOfQuickDocketBalancecharges><QuickDocketBalancecharges><chargename>Driver's Charge</chargename></QuickDocketBalancecharges></ArrayOfQuickDocketBalancecharges>", "N", "admin");
             Assert.Equal("Done", saved.Rows[0]["TranXaction"]);
             Assert.Equal(5m, crm.GetQuotationDiscountLayerMasterObject().Single(l => l.UserId == user).DiscPer);
             DataRow q = NewQuotation("R6 discount", 4);

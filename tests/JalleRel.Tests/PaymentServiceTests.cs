@@ -38,7 +38,7 @@ namespace JalleRel.Tests
         {
             var query = new BABillEntyQuery { billType = "B", VendorCode = "VBA01", Location = "DEL", BookingDelivery = "B", FromDate = new DateTime(2024, 5, 1), ToDate = new DateTime(2024, 5, 31), DocumentNo = "DKTBA1" };
             Assert.Equal(5000m, pay.GetDocketList(query).Single().DKTTOT);
-            DataRow bill = pay.Insert_BA_BillEntry_Data("<DocumentElement><VendorCode>VBA01</VendorCode><VendorBillNo>" + Service.Key("BA") + "</VendorBillNo></DocumentElement>",
+            DataRow bill = pay.Insert_BA_BillEntry_Data("<DocumentElement><VendorCode>VBA01</VendorCode><VendorBillNo>" + Service.Key("BA") + "</VendorBillNo><Remarks>Agent's bill for May</Remarks></DocumentElement>",
                 Rows("<DockNo>DKTBA1</DockNo><BookingDelivery>B</BookingDelivery><Amount>1000</Amount>"), Rows("<ChargeCode>IGST</ChargeCode><Amount>180</Amount>"), "BA_Bill", "DEL", "2024", "admin").Rows[0];
             Assert.Equal("Done", bill["TranXaction"]);
             Assert.Equal(1180m, Convert.ToDecimal(bill["NetAmt"]));
@@ -111,7 +111,7 @@ namespace JalleRel.Tests
             Assert.Equal(1000m, pay.BillEntryList(bills, "", "", "").Single().PendingAmt);
             Assert.Equal(200m, pay.DebitNoteEntryList(notes).Single(n => n.DNNo == "DN0001").PendingAmt);
             string cheque = Service.Key("C");
-            DataRow paid = pay.Insert_BillEntry_Payment_Data("<DocumentElement><VoucherDate>2024-05-20</VoucherDate><PaymentMode>Cheque</PaymentMode><ChqNo>" + cheque + "</ChqNo><ChqDate>2024-05-20</ChqDate></DocumentElement>",
+            DataRow paid = pay.Insert_BillEntry_Payment_Data("<DocumentElement><VoucherDate>2024-05-20</VoucherDate><PaymentMode>Cheque</PaymentMode><ChqNo>" + cheque + "</ChqNo><ChqDate>2024-05-20</ChqDate><Narration>Paid for Delhi's office</Narration></DocumentElement>",
                 Rows("<BillNo>" + billNo + "</BillNo><PayAmt>800</PayAmt>"), "", "DEL", "admin", "2024", Rows("<DNNo>DN0001</DNNo><BillNo>" + billNo + "</BillNo><Amount>200</Amount>")).Rows[0];
             Assert.Equal("Done", paid["TranXaction"]);
             Assert.Empty(pay.BillEntryList(bills, "", "", ""));
@@ -129,7 +129,7 @@ namespace JalleRel.Tests
                 Rows("<DocType>EXP</DocType><AccCode>EXP001</AccCode><Amount>700</Amount>"), "<ArrayOfDocumentElement />", "EXPENSE", "DEL", "2024", "2024", "admin").Rows[0]["BillNo"];
             var bills = new BillEntryPaymentFilter { BillNo = billNo };
             Assert.Equal(700m, pay.BillEntryListEXE(bills, "", "", "").Single().PendingAmt);
-            Assert.Equal("Done", pay.Insert_BillEntry_Payment_Data_Exe("<DocumentElement><PaymentMode>Cash</PaymentMode></DocumentElement>", Rows("<BillNo>" + billNo + "</BillNo><PayAmt>700</PayAmt>"), "", "BOM", "admin", "2024", "").Rows[0]["TranXaction"]);
+            Assert.Equal("Done", pay.Insert_BillEntry_Payment_Data_Exe("<DocumentElement><PaymentMode>Cash</PaymentMode><Narration>Driver's cash</Narration></DocumentElement>", Rows("<BillNo>" + billNo + "</BillNo><PayAmt>700</PayAmt>"), "", "BOM", "admin", "2024", "").Rows[0]["TranXaction"]);
             Assert.Empty(pay.BillEntryListEXE(bills, "", "", ""));
         }
 
@@ -172,7 +172,7 @@ namespace JalleRel.Tests
         public void OctroiAgentBillFillsTheDocketsOctroi()
         {
             Assert.Equal("false|02/05/2024|N|", pay.checkDocketNo("DKTOC1", "2024-2025", "2024"));
-            DataTable bill = pay.InsertOctroiBillPayment("DEL", "<DocumentElement><AgentCode>VOC01</AgentCode><BillDate>2024-05-12</BillDate></DocumentElement>",
+            DataTable bill = pay.InsertOctroiBillPayment("DEL", "<DocumentElement><AgentCode>VOC01</AgentCode><BillDate>2024-05-12</BillDate><Remarks>Agent's octroi bill</Remarks></DocumentElement>",
                 Rows("<DockNo>DKTOC1</DockNo><OctAmt>500</OctAmt><ReceiptNo>R1</ReceiptNo><ReceiptDate>2024-05-05</ReceiptDate><DeclaredValue>20000</DeclaredValue>"), "2024", "N");
             Assert.Equal("Done", bill.Rows[0]["TranXaction"]);
             Assert.Equal("true|500.00|R1|05/05/2024|02/05/2024|Y|", pay.checkDocketNo("DKTOC1", "2024-2025", "2024"));
@@ -181,7 +181,7 @@ namespace JalleRel.Tests
         [Fact]
         public void AgentBillEnteredDocketByDocketIsTotalled()
         {
-            string bill = (string)pay.Insert_Agent_BillEntry("admin", "DEL", "<DocumentElement><AgentCode>VOC01</AgentCode><BillDate>2024-05-12</BillDate></DocumentElement>").Rows[0]["BillNo"];
+            string bill = (string)pay.Insert_Agent_BillEntry("admin", "DEL", "<DocumentElement><AgentCode>VOC01</AgentCode><BillDate>2024-05-12</BillDate><Remarks>Agent's bill</Remarks></DocumentElement>").Rows[0]["BillNo"];
             string docket = Service.Key("D");
             pay.Insert_lannedor_oct_det_3(bill, docket, 350, "R7/D'LHI", "2024-05-06", 9000, "VOC01", "2024-05-12");
             Assert.Equal(bill, pay.Insert_lannedor_oct_det_2(docket).Rows[0]["ocbillno"]);
@@ -235,10 +235,12 @@ namespace JalleRel.Tests
         public void SkuIsSavedAndRead()
         {
             string id = Service.Key("SKU");
-            Assert.Equal("Done", pay.InsertSKUMASTERADD("<DocumentElement><MatCat_Id>STAT</MatCat_Id><SKU_Desc>Stapler</SKU_Desc><SKU_Type>CONSUMABLE</SKU_Type><UOM_ID>NOS</UOM_ID></DocumentElement>", "admin", id).Rows[0]["TranXaction"]);
+            Assert.Equal("Done", pay.InsertSKUMASTERADD("<DocumentElement><MatCat_Id>STAT</MatCat_Id><SKU_Desc>Driver's seat cover</SKU_Desc><SKU_Type>CONSUMABLE</SKU_Type><UOM_ID>NOS</UOM_ID></DocumentElement>", "admin", id).Rows[0]["TranXaction"]);
             DataRow sku = pay.GetSKUItemDetails(id).Rows[0];
-            Assert.Equal("Stapler", sku["SKU_Desc"]);
+            Assert.Equal("Driver's seat cover", sku["SKU_Desc"]);
             Assert.Equal("NOS", sku["UOM_ID"]);
+            Assert.Equal("Done", pay.UpdateSKUMASTERADD("<DocumentElement><SKU_ID>" + id + "</SKU_ID><SKU_Desc>Cleaner's kit</SKU_Desc><UOM_ID>NOS</UOM_ID></DocumentElement>", "admin").Rows[0]["TranXaction"]);
+            Assert.Equal("Cleaner's kit", pay.GetSKUItemDetails(id).Rows[0]["SKU_Desc"]);
         }
 
         [Fact]
