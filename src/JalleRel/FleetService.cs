@@ -115,9 +115,9 @@ namespace JalleRel
 
         public System.Data.DataTable Insert_Lannedor_Fleet_Drivermst_Attached(int Driver_Id, string Driver_Name, string License_No, DateTime Valdity_dt, string Manual_Driver_Code, string ActiveFlag, string EntryBy)
         {
-            string squery = "exec Usp_Insert_Lannedor_Fleet_Drivermst_Attached '" + Driver_Id + "','" + Driver_Name + "','" + License_No + "','" + Valdity_dt + "','" + Manual_Driver_Code + "','" + ActiveFlag + "','" + EntryBy + "'";
+            string squery = "exec Usp_Insert_Lannedor_Fleet_Drivermst_Attached @p0,@p1,@p2,@p3,@p4,@p5,@p6";
 
-            System.Data.DataTable dt = GF.GetDataTableFromSP(squery);
+            System.Data.DataTable dt = GF.GetDataTableFromSP(squery, Driver_Id, Driver_Name, License_No, Valdity_dt, Manual_Driver_Code, ActiveFlag, EntryBy);
 
             return dt;
         }
@@ -186,7 +186,7 @@ namespace JalleRel
         {
             string squery = "exec Usp_Operationally_TripClose '" + XML + "','" + XML1 + "','" + XML2 + "','" + XML3 + "','" + XML4 + "','" + TripsheetNo + "','" + Location + "','" + Company + "'";
             int i = GF.SaveRequestServices(squery.Replace("'", "''"), "TripOperationally_Close", "", "");
-            System.Data.DataTable dt = GF.GetDataTableFromSP(squery);
+            System.Data.DataTable dt = GF.GetDataTableFromSP("exec Usp_Operationally_TripClose @p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7", XML, XML1, XML2, XML3, XML4, TripsheetNo, Location, Company);
 
             return dt;
         }
@@ -791,8 +791,8 @@ namespace JalleRel
 
         public System.Data.DataTable AddEditTranRut(string HdrXML, string XML, string Entry_EditFlag, string Finyear)
         {
-            string sQuery = "exec [usp_InsertUpdate_lannedor_Trip_Rut] '" + HdrXML + "','" + XML + "','" + Entry_EditFlag + "','" + Finyear + "'";
-            DataSet ds = GF.GetDataSetFromSP(sQuery);
+            string sQuery = "exec [usp_InsertUpdate_lannedor_Trip_Rut] @p0,@p1,@p2,@p3";
+            DataSet ds = GF.GetDataSetFromSP(sQuery, HdrXML, XML, Entry_EditFlag, Finyear);
             if (ds.Tables[0] != null && ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0]["TranXaction"].ToString() == "Done")
             {
                 List<lannedor_trip_rutmas> rmodelList = TorbeTra.Classes.DataRowToObject.CreateListFromTable<lannedor_trip_rutmas>(ds.Tables[1]);
@@ -846,9 +846,9 @@ namespace JalleRel
 
         public DataTable TyreOdometersubmit(decimal Tran_No, int VEH_INTERNAL_NO, decimal Last_Km_Reading, decimal Odometer_Reading, string Odometer_Reading_Dt, string Odometer_Reason)
         {
-            string sQuery = "exec USP_INS_UP_TYREODOMETER '" + Tran_No + "', '" + VEH_INTERNAL_NO + "','" + Last_Km_Reading + "','" + Odometer_Reading + "','" + Odometer_Reading_Dt + "','" + Odometer_Reason + "'";
+            string sQuery = "exec USP_INS_UP_TYREODOMETER @p0, @p1,@p2,@p3,@p4,@p5";
 
-            System.Data.DataTable dt = GF.GetDataTableFromSP(sQuery);
+            System.Data.DataTable dt = GF.GetDataTableFromSP(sQuery, Tran_No, VEH_INTERNAL_NO, Last_Km_Reading, Odometer_Reading, Odometer_Reading_Dt, Odometer_Reason);
             return dt;
         }
         #endregion
@@ -902,9 +902,9 @@ namespace JalleRel
         public bool Fleet_Fuel_Insert_LANNEDOR_FLEET_FUELBRAND(int Fuel_Brand_ID, string Fuel_Brand_Name, string VendorCode, string Fuel_Type_ID, string Active_Flag)
         {
             bool IsTrue = false;
-            string sQuery = "EXEC [sp_Fleet_Fuel_Insert_LANNEDOR_FLEET_FUELBRAND] '" + Fuel_Brand_ID + "','" + Fuel_Brand_Name + "','" + VendorCode + "','" + Fuel_Type_ID + "','" + Active_Flag + "'";
+            string sQuery = "EXEC [sp_Fleet_Fuel_Insert_LANNEDOR_FLEET_FUELBRAND] @p0,@p1,@p2,@p3,@p4";
 
-            DataSet ds = GF.GetDataSetFromSP(sQuery);
+            DataSet ds = GF.GetDataSetFromSP(sQuery, Fuel_Brand_ID, Fuel_Brand_Name, VendorCode, Fuel_Type_ID, Active_Flag);
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[0] != null && ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0][0].ToString() == "1")
             {
                 IsTrue = true;
@@ -916,9 +916,9 @@ namespace JalleRel
         public bool Fleet_Fuel_Update_LANNEDOR_FLEET_FUELBRAND(int Fuel_Brand_ID, string Fuel_Brand_Name, string VendorCode, string Fuel_Type_ID, string Active_Flag)
         {
             bool IsTrue = false;
-            string sQuery = "EXEC [sp_Fleet_Fuel_Update_LANNEDOR_FLEET_FUELBRAND] '" + Fuel_Brand_ID + "','" + Fuel_Brand_Name + "','" + VendorCode + "','" + Fuel_Type_ID + "','" + Active_Flag + "'";
+            string sQuery = "EXEC [sp_Fleet_Fuel_Update_LANNEDOR_FLEET_FUELBRAND] @p0,@p1,@p2,@p3,@p4";
 
-            DataSet ds = GF.GetDataSetFromSP(sQuery);
+            DataSet ds = GF.GetDataSetFromSP(sQuery, Fuel_Brand_ID, Fuel_Brand_Name, VendorCode, Fuel_Type_ID, Active_Flag);
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[0] != null && ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0][0].ToString() == "1")
             {
                 IsTrue = true;
@@ -1044,18 +1044,18 @@ namespace JalleRel
 
         public System.Data.DataTable AddCheckList(string chk_cat, string Chk_Desc, string Chk_Document_Shown, string ActiveFlag, string BaseUserName, string BaseLocationCode)
         {
-            string sQuery = "exec USP_FLEET_INSERT_CHECKLIST_MST '" + chk_cat + "','" + Chk_Desc + "','" + Chk_Document_Shown + "','" + ActiveFlag + "','" + BaseUserName + "','" + BaseLocationCode + "' ";
+            string sQuery = "exec USP_FLEET_INSERT_CHECKLIST_MST @p0,@p1,@p2,@p3,@p4,@p5 ";
 
-            System.Data.DataTable dt = GF.GetDataTableFromSP(sQuery);
+            System.Data.DataTable dt = GF.GetDataTableFromSP(sQuery, chk_cat, Chk_Desc, Chk_Document_Shown, ActiveFlag, BaseUserName, BaseLocationCode);
 
             return dt;
         }
 
         public System.Data.DataTable EditCheckList(decimal chk_id, string chk_cat, string Chk_Desc, string Chk_Document_Shown, string ActiveFlag, string BaseUserName, string BaseCompanyCode)
         {
-            string sQuery = "exec USP_FLEET_EDIT_CHECKLIST_MST '" + chk_id.ToString() + "','" + chk_cat + "','" + Chk_Desc + "','" + Chk_Document_Shown + "','" + ActiveFlag + "','" + BaseUserName + "','" + System.DateTime.Now + "','" + BaseCompanyCode + "' ";
+            string sQuery = "exec USP_FLEET_EDIT_CHECKLIST_MST @p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7 ";
 
-            System.Data.DataTable dt = GF.GetDataTableFromSP(sQuery);
+            System.Data.DataTable dt = GF.GetDataTableFromSP(sQuery, chk_id, chk_cat, Chk_Desc, Chk_Document_Shown, ActiveFlag, BaseUserName, System.DateTime.Now, BaseCompanyCode);
 
             return dt;
         }
@@ -1252,7 +1252,7 @@ namespace JalleRel
             string Query = "";
             Query = "exec USP_Insert_EnroutExpance '" + XML + "','" + mBranchCode + "','" + mTripSheetNo + "','" + mFinYear + "','" + mYearVal + "','" + BaseCompanyCode + "','" + Username + "'";
             int j = GF.SaveRequestServices(Query.Replace("'", "''"), "AddInsert_EnroutExpance", "", "");
-            return GF.GetDataTableFromSP(Query);
+            return GF.GetDataTableFromSP("exec USP_Insert_EnroutExpance @p0,@p1,@p2,@p3,@p4,@p5,@p6", XML, mBranchCode, mTripSheetNo, mFinYear, mYearVal, BaseCompanyCode, Username);
         }
         #endregion
 
@@ -1333,9 +1333,9 @@ namespace JalleRel
         public System.Data.DataTable DocumentEntrysubmit(string RENEWAL_AUTU_NAME, string DOCUMENT_NO, DateTime START_DT, DateTime EXPRITY_DT, decimal REMINDER_IN_DAYS, string APPLICABLE_STATE, string DOCU_COST,
                                 string REMARKS, string FILENAME, string BaseUserName, string ENTER_BY, int vehicleno, string Flag, int DOCU_TYPE_ID, int DOCU_ID)
         {
-            string squery = "exec usp_LANNEDOR_FLEET_DOCUMENT_DET_Insert_NewPortal '" + RENEWAL_AUTU_NAME + "', '" + DOCUMENT_NO + "','" + START_DT + "','" + EXPRITY_DT + "','" + REMINDER_IN_DAYS + "','" + APPLICABLE_STATE + "', '" + DOCU_COST + "','" + REMARKS + "','" + FILENAME + "','" + BaseUserName + "','" + ENTER_BY + "','" + vehicleno + "', '" + Flag + "','" + DOCU_TYPE_ID + "','" + DOCU_ID + "'";
+            string squery = "exec usp_LANNEDOR_FLEET_DOCUMENT_DET_Insert_NewPortal @p0, @p1,@p2,@p3,@p4,@p5, @p6,@p7,@p8,@p9,@p10,@p11, @p12,@p13,@p14";
 
-            System.Data.DataTable dt = GF.GetDataTableFromSP(squery);
+            System.Data.DataTable dt = GF.GetDataTableFromSP(squery, RENEWAL_AUTU_NAME, DOCUMENT_NO, START_DT, EXPRITY_DT, REMINDER_IN_DAYS, APPLICABLE_STATE, DOCU_COST, REMARKS, FILENAME, BaseUserName, ENTER_BY, vehicleno, Flag, DOCU_TYPE_ID, DOCU_ID);
             return dt;
         }
         #endregion
@@ -1567,7 +1567,7 @@ namespace JalleRel
         {
             string Query = "exec USP_TYRE_CLAIM_UPDATE_NewPortal '" + TYRE_ID + "', '" + CLAIM_REMOLD_SALE_ID + "','" + ClaimDT + "','" + BaseLocationCode + "','" + VENDORCODE + "','Pending','CLAIM','" + CLAIM_AMT + "', '" + Remark + "','N','c','" + Dist_Covered + "','" + BaseUserName + "'";
             int i = GF.SaveRequestServices(Query.Replace("'", "''"), "Claimsubmit", "", "");
-            System.Data.DataTable dt = GF.GetDataTableFromSP(Query);
+            System.Data.DataTable dt = GF.GetDataTableFromSP("exec USP_TYRE_CLAIM_UPDATE_NewPortal @p0, @p1,@p2,@p3,@p4,'Pending','CLAIM',@p5, @p6,'N','c',@p7,@p8", TYRE_ID, CLAIM_REMOLD_SALE_ID, ClaimDT, BaseLocationCode, VENDORCODE, CLAIM_AMT, Remark, Dist_Covered, BaseUserName);
 
             return dt;
         }
@@ -1742,7 +1742,7 @@ namespace JalleRel
             string squery = "exec USP_RemoldTyreBill_payments '" + Xml_Other_Details.Replace("&", "&amp;").Trim() + "'";
 
             int i = GF.SaveRequestServices(squery.Replace("'", "''"), "Remold_Tyre_Bill_payments", "", "");
-            System.Data.DataTable dt = GF.GetDataTableFromSP(squery);
+            System.Data.DataTable dt = GF.GetDataTableFromSP("exec USP_RemoldTyreBill_payments @p0", Xml_Other_Details.Replace("&", "&amp;").Trim());
             string str = "";
             try
             {

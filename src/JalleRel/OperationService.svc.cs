@@ -168,7 +168,9 @@ namespace JalleRel
               "'" + ChargeType + "','" + VendorCode + "','" + VendorName + "','" + (IsMathadi ? "1" : "0") + "','" + SlipNo +
               "'," + Amt.ToString() + ",'" + date.ToString() + "'";
             int a = GF.SaveRequestServices(query.Replace("'", "''"), "AddEditTHCArrivalDetails", "", "");
-            DataTable dt = GF.GetDataTableFromSP(query);
+            DataTable dt = GF.GetDataTableFromSP("exec usp_Update_Incoming_THC_NewPortal @p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12,@p13,@p14,@p15,@p16,@p17,@p18,@p19,@p20,@p21",
+                thcno, brcd, arrvdt.ToString(), arrvtm, seal, sealstatus, inremark, empcd, latearrival, openkm, closekm, Seal_in_Reason, Charge.ToString(), Rate.ToString(), LoadingBy,
+                ChargeType, VendorCode, VendorName, (IsMathadi ? "1" : "0"), SlipNo, Amt, date.ToString());
             return dt;
         }
         public DataTable AddEditStockUpdateDetails(string thcno, string brcd, string Xml)
@@ -948,7 +950,7 @@ namespace JalleRel
             string query = "EXEC [usp_do_THC_Departure_NewPortal] '" + thcno + "','" + deptdt.ToString() + "','" + depttm + "'," +
                 "'" + sealno + "','" + outremark + "','" + empcd + "','" + brcd + "','" + xmlTC + "'";
             int a = GF.SaveRequestServices(query.Replace("'", "''"), "THC_Departure", "", "");
-            DataTable dt = GF.GetDataTableFromSP(query);
+            DataTable dt = GF.GetDataTableFromSP("EXEC [usp_do_THC_Departure_NewPortal] @p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7", thcno, deptdt.ToString(), depttm, sealno, outremark, empcd, brcd, xmlTC);
             return dt;
         }
         #endregion
@@ -1171,7 +1173,7 @@ namespace JalleRel
             string query1 = "INSERT OBLELIN_Called_GCServices (String,ModuleName,Succes,ErrorMessage,EntryDate)" +
                 "VALUES('" + query.Replace("'", "''") + "','PO EDIT WITHOUT SERIALNO','','',getdate())";
             DataTable dt1 = GF.GetDataTableFromSP(query1);
-            DataTable dt = GF.GetDataTableFromSP(query);
+            DataTable dt = GF.GetDataTableFromSP("exec Usp_Update_SKUPO_Edit_NewPortal @p0,@p1,@p2,@p3,@p4,@p5,@p6", XML1, XML2, EntryBy, terms_condition, remarks, Specification, PaymentTerms);
             return dt;
         }
         public List<JalleRel.Models.lannedor_BILLMST> GetBillForSubmission(TorbeTra.ViewModels.BillingFilterViewModel model,string Loccode, string CompanyCode, string UserID,string Finyear)
@@ -1413,7 +1415,8 @@ namespace JalleRel
             string query = "exec usp_Insert_lannedor_Advice_hdr_ChqDetail_NewPortal '" + AdviceDt + "','" + AdviceType + "','" + RaisedOn + "','" + RaisedBy + "','" + PaymentAmount.ToString() + "','" + reason + "'" +
                ",'" + PayMode + "','" + enclosed + "','" + BaseFinYear + "','" + AdvGenByCd + "','" + fromAcccode + "','" + ChequeNo + "','" + ChequeDate + "','" + ChqueEntry_YN_14 + "','" + COMPANY_CODE + "','"+ Adviceno+ "'";
             int a = GF.SaveRequestServices(query.Replace("'", "''"), "Advice Generation", "", "");
-            DataTable dt = GF.GetDataTableFromSP(query);
+            DataTable dt = GF.GetDataTableFromSP("exec usp_Insert_lannedor_Advice_hdr_ChqDetail_NewPortal @p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12,@p13,@p14,@p15",
+                AdviceDt, AdviceType, RaisedOn, RaisedBy, PaymentAmount.ToString(), reason, PayMode, enclosed, BaseFinYear, AdvGenByCd, fromAcccode, ChequeNo, ChequeDate, ChqueEntry_YN_14, COMPANY_CODE, Adviceno);
             return dt;
         }
 
@@ -1460,7 +1463,7 @@ namespace JalleRel
             int a = GF.SaveRequestServices(query.Replace("'", "''"), "AdviceCancellation", "", "");
             
 
-            DataTable dt = GF.GetDataTableFromSP(query);
+            DataTable dt = GF.GetDataTableFromSP("exec usp_Advice_Cancellation_NewPortal @p0,@p1,@p2,@p3,@p4", entryby, fromdate, Cancel_Reason, Adviceno, BaseFinancialYear);
 
             return dt;
         }
@@ -2164,7 +2167,8 @@ namespace JalleRel
             string query = "exec USP_UpdatePDC_Details '" + PRS_DETAILS + "','" + PRSAVM.PAVM.PDCNO + "','" + PRSAVM.PAVM.RateType + "','" + PRSAVM.PAVM.UnloadBy + "','" + PRSAVM.PAVM.LoadingCharge.ToString() + "'," +
                 "'" + PRSAVM.PAVM.Rate.ToString() + "','" + PRSAVM.PAVM.ArrivalDT.ToString() + "','" + UserId + "','" + PRSAVM.PAVM.VendorCode_new + "','" + PRSAVM.PAVM.VendorName_new + "'";
             int a = GF.SaveRequestServices(query.Replace("'", "''"), "UpdatePRSArrival", "", "");
-            return GF.GetDataSetFromSP(query);
+            return GF.GetDataSetFromSP("exec USP_UpdatePDC_Details @p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9", PRS_DETAILS, PRSAVM.PAVM.PDCNO, PRSAVM.PAVM.RateType, PRSAVM.PAVM.UnloadBy, PRSAVM.PAVM.LoadingCharge.ToString(),
+                PRSAVM.PAVM.Rate.ToString(), PRSAVM.PAVM.ArrivalDT.ToString(), UserId, PRSAVM.PAVM.VendorCode_new, PRSAVM.PAVM.VendorName_new);
 
         }
         #endregion -- PRS Arrival ------
@@ -2426,8 +2430,8 @@ namespace JalleRel
         public string EDocketApprovedNO(string dockno, string Username, string type, string CancelComment)
         {
             string Result = "";
-            string query = "exec USP_Update_EDocketApproved '" + dockno + "','" + Username + "','"+ CancelComment + "','" + type + "'";
-            DataTable dt = GF.GetDataTableFromSP(query);
+            string query = "exec USP_Update_EDocketApproved @p0,@p1,@p2,@p3";
+            DataTable dt = GF.GetDataTableFromSP(query, dockno, Username, CancelComment, type);
             Result = dt.Rows[0][0].ToString();
             return Result;
         }

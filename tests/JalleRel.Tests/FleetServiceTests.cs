@@ -90,7 +90,7 @@ namespace JalleRel.Tests
         {
             string slip = OpenTrip("MH04FL0002", SaveDriver(Service.Key("DRV ")));
             Assert.Contains(fleet.GetTripSheetData(slip, "", "", "DEL", "", "", "C001", "O"), t => t.VSlipNo == slip);
-            Assert.Equal("Done", fleet.TripOperationally_Close("<LANNEDOR_FLEET_VEHICLE_ISSUE><f_closure_closekm>1450</f_closure_closekm></LANNEDOR_FLEET_VEHICLE_ISSUE>", None, None, None, None, slip, "DEL", "C001").Rows[0]["TranXaction"]);
+            Assert.Equal("Done", fleet.TripOperationally_Close("<LANNEDOR_FLEET_VEHICLE_ISSUE><f_closure_closekm>1450</f_closure_closekm><Remarks>Driver's report</Remarks></LANNEDOR_FLEET_VEHICLE_ISSUE>", None, None, None, None, slip, "DEL", "C001").Rows[0]["TranXaction"]);
             Assert.Empty(fleet.GetTripSheetData(slip, "", "", "DEL", "", "", "C001", "O"));
             Assert.Equal(1450m, fleet.GetTripSheetData(slip, "", "", "DEL", "", "", "C001", "F").Single().f_closure_closekm);
             Assert.Equal(1450m, Convert.ToDecimal(fleet.GetVechicalKM("MH04FL0002").Rows[0]["current_KM_Read"]));
@@ -103,7 +103,7 @@ namespace JalleRel.Tests
         public void EnrouteExpensesAreEnteredAndApproved()
         {
             string slip = Service.Key("TS");
-            Assert.Equal("Done", fleet.AddInsert_EnroutExpance("<ArrayOfLANNEDOR_FLEET_ENROUTE_EXP><LANNEDOR_FLEET_ENROUTE_EXP><id>1</id><Amount_Spent>250</Amount_Spent><BillNo>T-1</BillNo></LANNEDOR_FLEET_ENROUTE_EXP><LANNEDOR_FLEET_ENROUTE_EXP><id>2</id><Amount_Spent>500</Amount_Spent></LANNEDOR_FLEET_ENROUTE_EXP></ArrayOfLANNEDOR_FLEET_ENROUTE_EXP>",
+            Assert.Equal("Done", fleet.AddInsert_EnroutExpance("<ArrayOfLANNEDOR_FLEET_ENROUTE_EXP><LANNEDOR_FLEET_ENROUTE_EXP><id>1</id><Amount_Spent>250</Amount_Spent><BillNo>T-1</BillNo><Remarks>Driver's toll</Remarks></LANNEDOR_FLEET_ENROUTE_EXP><LANNEDOR_FLEET_ENROUTE_EXP><id>2</id><Amount_Spent>500</Amount_Spent></LANNEDOR_FLEET_ENROUTE_EXP></ArrayOfLANNEDOR_FLEET_ENROUTE_EXP>",
                 "DEL", slip, "2024", "24_25", "C001", "admin").Rows[0]["TranXaction"]);
             var lines = fleet.Get_TripExp_List(slip);
             Assert.Equal(new[] { "Toll Tax (+)", "Police Challan (+)" }, lines.Select(l => l.CodeDesc));
@@ -240,7 +240,7 @@ namespace JalleRel.Tests
         public void TripRouteIsSavedAndItsCachesRewritten()
         {
             fleet.GetTripRutMstDetails(); // the cache files exist from here on
-            string name = Service.Key("Route ");
+            string name = Service.Key("Route O'Hare ");
             DataRow saved = fleet.AddEditTranRut("<lannedor_trip_rutmas><RUTNM>" + name + "</RUTNM><RUTKM>1400</RUTKM><RUTSTBR>DEL</RUTSTBR><RUTENDBR>BOM</RUTENDBR></lannedor_trip_rutmas>",
                 "<R><S><LOCCD>DEL</LOCCD><DIST_KM>0</DIST_KM></S><S><LOCCD>BOM</LOCCD><DIST_KM>1400</DIST_KM></S></R>", "Entry", "2024").Rows[0];
             Assert.Equal("Done", saved["TranXaction"]);
@@ -282,7 +282,7 @@ namespace JalleRel.Tests
         [Fact]
         public void OdometerReadingBecomesTheVehicleReading()
         {
-            Assert.Equal("Done", fleet.TyreOdometersubmit(0, 9106, 1000, 15250, "2024-06-01", "Meter replaced").Rows[0]["TranXaction"]);
+            Assert.Equal("Done", fleet.TyreOdometersubmit(0, 9106, 1000, 15250, "2024-06-01", "Driver's meter replaced").Rows[0]["TranXaction"]);
             Assert.Equal(15250m, fleet.GetVEHICLE("MH04FL0006").Single().Current_KM_Read);
             Assert.Equal(15250m, Convert.ToDecimal(fleet.GetVEHNOCUKM("MH04FL0006").Rows[0]["Current_KM_Read"]));
             Assert.Contains(fleet.GetOdometerResion(), r => r.Odometer_Reason == "Meter replaced");
@@ -299,7 +299,7 @@ namespace JalleRel.Tests
         [Fact]
         public void FuelBrandAndFuelCardAreSavedOnce()
         {
-            string brand = Service.Key("BRAND ");
+            string brand = Service.Key("BRAND D'Silva ");
             Assert.True(fleet.Fleet_Fuel_Insert_LANNEDOR_FLEET_FUELBRAND(0, brand, "V0477", "DSL", "Y"));
             Assert.False(fleet.Fleet_Fuel_Insert_LANNEDOR_FLEET_FUELBRAND(0, brand, "V0477", "DSL", "Y"));
             var saved = fleet.GetFuelBrandList().Single(b => b.Fuel_Brand_Name == brand);
@@ -320,7 +320,7 @@ namespace JalleRel.Tests
         [Fact]
         public void ChecklistItemIsAddedAndDeactivated()
         {
-            string item = Service.Key("Check ");
+            string item = Service.Key("Check driver's seat ");
             DataRow saved = fleet.AddCheckList("1", item, "Y", "Y", "admin", "DEL").Rows[0];
             Assert.Equal("Done", saved["TranXaction"]);
             Assert.Equal("Vehicle", fleet.GetListOfCheckList().Single(c => c.Chk_Desc == item).Category);
@@ -352,7 +352,7 @@ namespace JalleRel.Tests
         {
             string document = Service.Key("DOC");
             int type = Convert.ToInt32(fleet.Insert_Docu_Type(Service.Key("INS "), "Insurance", "ALL", 2, "Y", "Y").Rows[0]["DOCU_TYPE_ID"]);
-            Assert.Equal("Done", fleet.DocumentEntrysubmit("New India", document, new DateTime(2024, 4, 1), new DateTime(2025, 3, 31), 30, "ALL", "15000", "renewed", "policy.pdf", "admin", "admin", 9101, "I", type, 0).Rows[0]["TranXaction"]);
+            Assert.Equal("Done", fleet.DocumentEntrysubmit("New India's Assurance", document, new DateTime(2024, 4, 1), new DateTime(2025, 3, 31), 30, "ALL", "15000", "renewed at owner's cost", "policy.pdf", "admin", "admin", 9101, "I", type, 0).Rows[0]["TranXaction"]);
             var saved = fleet.GetEditDocumentEntryList(9101, type).Single();
             Assert.Equal(document, saved.DOCUMENT_NO);
             Assert.Equal("MH04FL0001", saved.VEHNO);
@@ -412,7 +412,7 @@ namespace JalleRel.Tests
         {
             string claim = Service.Key("CL");
             Assert.Equal("Done", fleet.Internalsubmit("TY20I", "", "", "admin", "DEL", 18000).Rows[0]["TranXaction"]);
-            Assert.Equal("Done", fleet.Claimsubmit("TY20C", claim, "2024-07-01", "DEL", "V0501", "Settled", "SALE", 3000, "side wall cut", "Y", "", 12000, "admin").Rows[0]["TranXaction"]);
+            Assert.Equal("Done", fleet.Claimsubmit("TY20C", claim, "2024-07-01", "DEL", "V0501", "Settled", "SALE", 3000, "driver's side wall cut", "Y", "", 12000, "admin").Rows[0]["TranXaction"]);
             SendForRemold("TY20R");
             Assert.Equal("Done", fleet.TyreSalesubmit("TY20S", Service.Key("SL"), "V0501", "", 1500, "9811111111", "DEL", "CASH", "CSH0001", "", DateTime.Today, 0, 1500, "CSH0001", "", 1500, "admin").Rows[0]["TranXaction"]);
             Assert.DoesNotContain(fleet.GetOldTyreList(), t => t.TYRE_ID.StartsWith("TY20"));
@@ -456,7 +456,7 @@ namespace JalleRel.Tests
             Assert.Equal(1180m, fleet.Get_RemoldTyreBillPaymentList("", "", "V0501", bill).Single().pendamt);
             string voucher = (string)fleet.NextVoucherno("DEL", "2024").Rows[0]["voucherNo"];
             // the narration's & is escaped by the service, so the XML stays readable
-            Assert.Equal("Done", fleet.Remold_Tyre_Bill_payments("<Payments><Bill><BILLNO>" + bill + "</BILLNO><VOUCHERNO>" + voucher + "</VOUCHERNO><CURRAMT>1000</CURRAMT><NARRATION>Paid to M&M Remolders</NARRATION></Bill></Payments>"));
+            Assert.Equal("Done", fleet.Remold_Tyre_Bill_payments("<Payments><Bill><BILLNO>" + bill + "</BILLNO><VOUCHERNO>" + voucher + "</VOUCHERNO><CURRAMT>1000</CURRAMT><NARRATION>Paid to M&M Remolders' agent</NARRATION></Bill></Payments>"));
             Assert.Equal(180m, fleet.Get_RemoldTyreBillPaymentList("", "", "V0501", bill).Single().pendamt);
             fleet.Remold_Tyre_Bill_payments("<Payments><Bill><BILLNO>" + bill + "</BILLNO><VOUCHERNO>" + voucher + "</VOUCHERNO><CURRAMT>180</CURRAMT></Bill></Payments>");
             Assert.DoesNotContain(fleet.Get_RemoldTyreBillPaymentList("", "", "V0501", ""), b => b.BILLNO == bill);

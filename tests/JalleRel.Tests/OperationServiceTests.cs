@@ -93,7 +93,7 @@ namespace JalleRel.Tests
             Assert.Equal(thc, op.THCArrivalStockUpdateList("BOM", "", "", thc, "", "", "", "1", "").Rows.Cast<DataRow>().Single()["THCNO"]);
             Assert.Equal("S1", op.GetSealNoDetails(thc));
             Assert.Equal("DEL", op.GetTHCDetailsObject(thc).Single().THCBR);
-            Assert.Equal("Done", op.AddEditTHCArrivalDetails(thc, "BOM", Day, "18:00", "S1", "Intact", "", "E01", "", "100", "450", "", 0, 0, "", "", "", "", false, "", 0, Day).Rows[0][0]);
+            Assert.Equal("Done", op.AddEditTHCArrivalDetails(thc, "BOM", Day, "18:00", "S1", "Intact", "Driver's seal intact", "E01", "", "100", "450", "", 0, 0, "", "", "", "", false, "", 0, Day).Rows[0][0]);
             Assert.Equal(0, op.THCArrivalStockUpdateList("BOM", "", "", thc, "", "", "", "1", "").Rows.Count);
             Assert.Equal(d, op.THCArrivalStockUpdateList("BOM", "", "", thc, "", "", "", "2", "").Rows.Cast<DataRow>().Single()["DOCKNO"]);
             Assert.Equal(d, op.GetStockUpdateObject(thc, "BOM").Single().DOCKNO);
@@ -113,7 +113,7 @@ namespace JalleRel.Tests
             Assert.Equal(1, Convert.ToInt32(op.Get_THC_For_Departure_Summary(thc, "DEL").Rows[0]["Manifests"]));
             Assert.Equal(mf, op.Get_MF_For_OutgoingTHC(thc).Rows[0]["TCNO"]);
             Assert.Equal("BOM", op.ListOFTHCDepartures("DEL", thc, "", "", "", "").Rows.Cast<DataRow>().Single()["TOBH_CODE"]);
-            Assert.Equal("Done", op.Usp_do_THC_Departure(thc, Day, "10:30", "S1", "on time", "E01", "DEL", "<root/>").Rows[0][0]);
+            Assert.Equal("Done", op.Usp_do_THC_Departure(thc, Day, "10:30", "S1", "driver's on time", "E01", "DEL", "<root/>").Rows[0][0]);
             Assert.Equal(0, op.ListOFTHCDepartures("DEL", thc, "", "", "", "").Rows.Count);
         }
 
@@ -290,7 +290,7 @@ namespace JalleRel.Tests
             Func<object> state = () => op.GetEDocketCompletionListDT("2024-08-01", "2024-08-31", "ED000001", "", "DEL", "C001").Rows[0]["Status"];
             Assert.Equal("Pending", state());
             Assert.Empty(op.EDocketViewList(filter, "DEL"));
-            Assert.Equal("Done", op.EDocketApprovedNO("ED000001", "admin", "A", ""));
+            Assert.Equal("Done", op.EDocketApprovedNO("ED000001", "admin", "A", "consignor's copy checked"));
             Assert.Equal("Approved", state());
             Assert.Equal("ACME TEXTILES", op.EDocketViewList(filter, "DEL").Single().Consinor);
             Assert.True(op.GetEDocketApprovedList(filter, "DEL", "admin").Single().IsApproved);
@@ -374,7 +374,7 @@ namespace JalleRel.Tests
         private decimal ArrivePrs(string unloadBy, out string prs)
         {
             prs = Challan("PRS", "DEL", Rows("DOCKNO", Docket("DEL", "BOM")));
-            var arrival = new PRSArrivalsDetailViewModel { PDCNO = prs, UnloadBy = unloadBy, RateType = "W", Rate = 2, LoadingCharge = 900, MaxLimit = 500, ArrivalDT = Day };
+            var arrival = new PRSArrivalsDetailViewModel { PDCNO = prs, UnloadBy = unloadBy, RateType = "W", Rate = 2, LoadingCharge = 900, MaxLimit = 500, ArrivalDT = Day, VendorName_new = "O'Brien Loaders" };
             Assert.Equal("Done", op.UpdatePRSArrival("<root/>", new PRSArrivalsViewModel { PAVM = arrival }, "admin").Tables[0].Rows[0]["TranXaction"]);
             return op.GetPDCDetailsObject(prs, "", "", "DEL").Single().LoadingCharge;
         }
@@ -496,8 +496,8 @@ namespace JalleRel.Tests
             string po = Po("PO"), wo = Po("WO");
             Assert.Equal(po, op.GetDataForPOEdit("", "", "", "", po, "", "DEL").Single().POCode);
             string lines = "<root><r><assetcd>SKU0OP001</assetcd><qty>10</qty><rate>300</rate></r></root>";
-            Assert.Equal("Done", op.GetSKUPOUpdate("<root><POCode>" + po + "</POCode></root>", lines, "admin", "30 days", "rate revised", "", "").Rows[0]["TranXaction"]);
-            Assert.Equal(new object[] { 3000m, "rate revised" }, new[] { op.GetPODetails(po).Rows[0]["POAmount"], op.GetPODetails(po).Rows[0]["Remarks"] });
+            Assert.Equal("Done", op.GetSKUPOUpdate("<root><POCode>" + po + "</POCode></root>", lines, "admin", "30 days", "rate revised at vendor's request", "", "").Rows[0]["TranXaction"]);
+            Assert.Equal(new object[] { 3000m, "rate revised at vendor's request" }, new[] { op.GetPODetails(po).Rows[0]["POAmount"], op.GetPODetails(po).Rows[0]["Remarks"] });
             Assert.Equal(3000m, op.GetPOData("", "", "", "", po, "", "DEL").Single().POAmount);
             Assert.Equal("Done", op.ApprovePO(po, "approver", "2024-08-11", "PO").Rows[0]["TranXaction"]);
             Assert.Empty(op.GetPOData("", "", "", "", po, "", "DEL"));
@@ -633,7 +633,7 @@ namespace JalleRel.Tests
         [Fact]
         public void AdviceIsAcknowledgedOrCancelled()
         {
-            Func<string> advise = () => (string)op.GetAdviceGenerationSubmit("2024-08-10", "Fund Transfer", "BOM", "DEL", 25000, "rent", "Cheque", "", "2024", "admin", "BANKOP1", "CH77", "2024-08-10", "Y", "C001", "").Rows[0]["Adviceno"];
+            Func<string> advise = () => (string)op.GetAdviceGenerationSubmit("2024-08-10", "Fund Transfer", "BOM", "DEL", 25000, "owner's rent", "Cheque", "", "2024", "admin", "BANKOP1", "CH77", "2024-08-10", "Y", "C001", "").Rows[0]["Adviceno"];
             string a = advise(), c = advise();
             DateTime from = new DateTime(2024, 8, 1), to = new DateTime(2024, 8, 31);
             Assert.Equal(25000m, op.GetAdivceAcknowledgementList(from, to, a, "BOM", "", "C001").Single().PaymentAmount);
@@ -641,7 +641,7 @@ namespace JalleRel.Tests
             Assert.Empty(op.GetAdivceAcknowledgementList(from, to, a, "BOM", "", "C001"));
             Assert.Empty(op.GetAdviceCancellationList(from, to, a));
             Assert.Equal(c, op.GetAdviceCancellationList(from, to, c).Single().Adviceno);
-            Assert.Equal("Done", op.GetAdviceCancellationSubmit("admin", new DateTime(2024, 8, 13), "wrong branch", c, "2024").Rows[0]["TranXaction"]);
+            Assert.Equal("Done", op.GetAdviceCancellationSubmit("admin", new DateTime(2024, 8, 13), "wrong branch's advice", c, "2024").Rows[0]["TranXaction"]);
             Assert.Empty(op.GetAdivceAcknowledgementList(from, to, c, "BOM", "", "C001"));
         }
 
