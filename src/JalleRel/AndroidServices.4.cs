@@ -198,7 +198,7 @@ namespace JalleRel
                                     string document_datess = eway_bill.docDate;
                                     string gstin_of_consignorss = eway_bill.fromGstin;
                                     string legal_name_of_consignorss = eway_bill.fromTrdName;
-                                    string address1_of_consignorss = eway_bill.fromAddr1.Replace("'", "''"); ;
+                                    string address1_of_consignorss = EscapeSqlText(eway_bill.fromAddr1); ;
                                     string address2_of_consignorss = EscapeSqlText(eway_bill.fromAddr2); ;
                                     string place_of_consignorss = eway_bill.fromPlace;                                    
                                     string pincode_of_consignorss = Convert.ToString(eway_bill.fromPincode);
@@ -447,7 +447,7 @@ namespace JalleRel
                                     string document_datess = eway_bill.docDate;
                                     string gstin_of_consignorss = eway_bill.fromGstin;
                                     string legal_name_of_consignorss = eway_bill.fromTrdName;
-                                    string address1_of_consignorss = eway_bill.fromAddr1.Replace("'", "''"); ;
+                                    string address1_of_consignorss = EscapeSqlText(eway_bill.fromAddr1); ;
                                     string address2_of_consignorss = EscapeSqlText(eway_bill.fromAddr2); ;
                                     string place_of_consignorss = eway_bill.fromPlace;
                                     string pincode_of_consignorss = Convert.ToString(eway_bill.fromPincode);

@@ -145,8 +145,8 @@ namespace JalleRel
                                     try
                                     {
 
-                                        query = "exec Usp_InsertEWAYBILL_ExpiredDate_Log '" + dt_Doc.Rows[i]["DOCKNO"].ToString() + "','" + dt_Doc.Rows[i]["EWayBillNo"].ToString() + "' ,'" + obResult.validUpto + "' ,''";
-                                        dt = GF.GetDataTableFromSP(query);
+                                        query = "exec Usp_InsertEWAYBILL_ExpiredDate_Log @p0,@p1,@p2,''";
+                                        dt = GF.GetDataTableFromSP(query, dt_Doc.Rows[i]["DOCKNO"].ToString(), dt_Doc.Rows[i]["EWayBillNo"].ToString(), obResult.validUpto);
                                         eWayBill_Response.status = "success";
                                     }
                                     catch (Exception ex1)
@@ -163,9 +163,9 @@ namespace JalleRel
                                 dtJson = System.Text.Encoding.UTF8.GetString(responseBases);
                                 Error obResult = serializer.Deserialize<Error>(dtJson);
                                 responseData = obResult.errorCodes;
-                                query = "exec Usp_InsertEWayBillListJsonDetails_New'" + responseData.ToString() + "','" + obResult_Get_V2.status + "','" + baseURL + "','BillDetails'";
+                                query = "exec Usp_InsertEWayBillListJsonDetails_New @p0,@p1,@p2,'BillDetails'";
 
-                                dt = GF.GetDataTableFromSP(query);
+                                dt = GF.GetDataTableFromSP(query, responseData.ToString(), obResult_Get_V2.status, baseURL);
 
                             }
                             }

@@ -559,7 +559,7 @@ namespace JalleRel
                         returnString = returnString + "<EVENTDATE>" +  DET.ASDTDate+ "</EVENTDATE>"; 
                         returnString = returnString + "<EVENTDATETIME>" +  DET.ASDTTime + "</EVENTDATETIME>";
                         returnString = returnString + "<NEXT_LOCATION>" + DET.tobh_code + "</NEXT_LOCATION>"; 
-                        returnString = returnString + "<TRACKCODE>" + DET.TRACK_CODE.ToString() + "</TRACKCODE>";
+                        returnString = returnString + "<TRACKCODE>" + DET.TRACK_CODE + "</TRACKCODE>";
                      
                         returnString = returnString + "</ConsignmentTrack>";
                     }

@@ -112,7 +112,7 @@ namespace JalleRel.Tests
             Assert.Equal("success", (string)Get("GETAPIToGetEWayBillsList"));
             Assert.Single(Service.Soap<IOperationService>("OperationService").GetEwayBillDetails("331000000101").Rows);
             Assert.Equal(JTokenType.Null, Get("GETAPIToGetEWayBillsList").Type);
-            // the bill-by-bill import reads what the list could not match (EWD0601's bill, its document not known), then nothing is left
+            // the bill-by-bill import reads what the list could not match (EWD0601's bill, its document not known, no first address line), then nothing is left
             Assert.Equal("success", (string)Get("GETAPIToGetEWayBillsData"));
             Assert.Equal(JTokenType.Null, Get("GETAPIToGetEWayBillsData").Type);
             Assert.Equal("Success", (string)Get("GetEWBDetailsMasterIndia", "EWBNo", "331000000401"));
