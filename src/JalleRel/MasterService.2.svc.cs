@@ -117,9 +117,9 @@ namespace JalleRel {
         }
 
         public DataTable AddPRSDRSMaxLimit(string InnerXml, string PDCType, string BRCD, string BaseUserName) {
-            string sql = "EXEC USP_AddPRSDRSMaxLimit'" + InnerXml + "','" + PDCType + "','" + BRCD + "','" + BaseUserName + "'";
+            string sql = "EXEC USP_AddPRSDRSMaxLimit @p0,@p1,@p2,@p3";
 
-            DataTable dt1 = GF.GetDataTableFromSP(sql);
+            DataTable dt1 = GF.GetDataTableFromSP(sql, InnerXml, PDCType, BRCD, BaseUserName);
             return dt1;
         }
 
@@ -218,7 +218,7 @@ namespace JalleRel {
         public DataTable InsertCustomerSeries(string XML, string UserName, string Location, string CompnayCode) {
             string sql = "exec USP_SeriasAddToCustomer '" + XML + "','" + UserName + "','" + Location + "','" + CompnayCode + "'";
             int s = GF.SaveRequestServices(sql.Replace("'", "''"), "InsertCustomerSeries", "", "");
-            DataTable dt = GF.GetDataTableFromSP(sql);
+            DataTable dt = GF.GetDataTableFromSP("exec USP_SeriasAddToCustomer @p0,@p1,@p2,@p3", XML, UserName, Location, CompnayCode);
             return dt;
         }
 
@@ -239,8 +239,8 @@ namespace JalleRel {
 
         //Docket-Series-SubCustomer(INSERT DATA IN TABLE)
         public DataTable AddEditdktseriessubcustomer(string InnerXml, string BRCD, string CustCode, string BaseUserName) {
-            string sql = "EXEC USP_AddEditdktseriessubcustomer'" + InnerXml + "','" + BRCD + "','" + CustCode + "','" + BaseUserName + "'";
-            DataTable dt1 = GF.GetDataTableFromSP(sql);
+            string sql = "EXEC USP_AddEditdktseriessubcustomer @p0,@p1,@p2,@p3";
+            DataTable dt1 = GF.GetDataTableFromSP(sql, InnerXml, BRCD, CustCode, BaseUserName);
             return dt1;
         }
 
@@ -251,8 +251,8 @@ namespace JalleRel {
         }
 
         public DataTable AddEditMappincust(string InnerXml, string BRCD, string CustCode, string BaseUserName) {
-            string sql = "EXEC USP_AddEditCustToCustMapping'" + InnerXml + "','" + BRCD + "','" + CustCode + "','" + BaseUserName + "'";
-            DataTable dt1 = GF.GetDataTableFromSP(sql);
+            string sql = "EXEC USP_AddEditCustToCustMapping @p0,@p1,@p2,@p3";
+            DataTable dt1 = GF.GetDataTableFromSP(sql, InnerXml, BRCD, CustCode, BaseUserName);
             return dt1;
         }
 
@@ -337,7 +337,7 @@ namespace JalleRel {
         public DataTable InsertZoneDetail(string XML_Det, string BaseUserName) {
             string sql = "exec USP_Insert_Zone_Details '" + XML_Det + "','" + BaseUserName + "'";
             int s = GF.SaveRequestServices(sql.Replace("'", "''"), "InsertZoneDetail", "", "");
-            DataTable dt = GF.GetDataTableFromSP(sql);
+            DataTable dt = GF.GetDataTableFromSP("exec USP_Insert_Zone_Details @p0,@p1", XML_Det, BaseUserName);
             File.Delete(folderPath + @"Lannedor_Master_General.xml");
             return dt;
         }
@@ -369,7 +369,7 @@ namespace JalleRel {
             int s = GF.SaveRequestServices(sql.Replace("'", "''"), "CounterDeliverySubmit", "", "");
 
             DataTable dtDocket = new DataTable();
-            dtDocket = GF.GetDataTableFromSP(sql);
+            dtDocket = GF.GetDataTableFromSP("exec usp_XML_CounterDelivery_Update @p0,@p1", XML_Det, BaseUserName);
             return dtDocket;
         }
         //End 14720
@@ -401,7 +401,7 @@ namespace JalleRel {
             string Qry = "exec Usp_InsertFeelingMaster_NewPortal '" + XML + "','" + EditFlag + "','" + EntryBy + "'";
 
             int s = GF.SaveRequestServices(Qry.Replace("'", "''"), "InsertFeeling", "", "");
-            DataSet ds = GF.GetDataSetFromSP(Qry);
+            DataSet ds = GF.GetDataSetFromSP("exec Usp_InsertFeelingMaster_NewPortal @p0,@p1,@p2", XML, EditFlag, EntryBy);
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[0] != null && ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0][0].ToString() == "1") {
                 Result = true;
                 if (ds.Tables.Count > 1 && ds.Tables[1].Rows.Count > 0) {
@@ -417,7 +417,7 @@ namespace JalleRel {
             string Qry = "exec Usp_ShareRejectFeelingMaster_NewPortal '" + XML + "','" + EditFlag + "','" + EntryBy + "'";
 
             int s = GF.SaveRequestServices(Qry.Replace("'", "''"), "ShareRejectFeeling", "", "");
-            DataSet ds = GF.GetDataSetFromSP(Qry);
+            DataSet ds = GF.GetDataSetFromSP("exec Usp_ShareRejectFeelingMaster_NewPortal @p0,@p1,@p2", XML, EditFlag, EntryBy);
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[0] != null && ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0][0].ToString() == "1") {
                 Result = true;
                 if (ds.Tables.Count > 1 && ds.Tables[1].Rows.Count > 0) {
@@ -481,7 +481,7 @@ namespace JalleRel {
             string Qry = "exec Usp_AddEdit_NewsAndBulletinDetails_NewPortal '" + XML + "','" + EntryBy + "'";
 
             int s = GF.SaveRequestServices(Qry.Replace("'", "''"), "AddEditNews", "", "");
-            DataSet ds = GF.GetDataSetFromSP(Qry);
+            DataSet ds = GF.GetDataSetFromSP("exec Usp_AddEdit_NewsAndBulletinDetails_NewPortal @p0,@p1", XML, EntryBy);
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[0] != null && ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0][0].ToString() == "1") {
                 Result = true;
             }

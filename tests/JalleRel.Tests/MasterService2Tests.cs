@@ -57,6 +57,8 @@ namespace JalleRel.Tests
             master.GetGeneralMasterObject();
             Assert.Equal("Done", Done(master.InsertZoneDetail(Rows("<CodeId>" + zone + "</CodeId><CodeDesc>EAST ZONE</CodeDesc>"), "admin")));
             Assert.Equal("EAST ZONE", master.GetGeneralMasterObject().Single(g => g.CodeId == zone).CodeDesc);
+            Assert.Equal("Done", Done(master.InsertZoneDetail(Rows("<CodeId>" + zone + "</CodeId><CodeDesc>KING'S CIRCLE</CodeDesc>"), "admin")));
+            Assert.Equal("KING'S CIRCLE", master.GetGeneralMasterObject().Single(g => g.CodeId == zone).CodeDesc);
         }
 
         [Fact]
@@ -335,6 +337,8 @@ namespace JalleRel.Tests
             Assert.Equal("Done", Done(master.AddPRSDRSMaxLimit(Rows("<Type_Code>T407</Type_Code><MaxLimit>25</MaxLimit>"), "PRS", branch, "admin")));
             Assert.Equal(25m, master.GePRSDRSMaxList("PRS", branch).Rows[0]["MaxLimit"]);
             Assert.Empty(master.GePRSDRSMaxList("DRS", branch).Rows);
+            Assert.Equal("Done", Done(master.AddPRSDRSMaxLimit(Rows("<Type_Code>T407</Type_Code><Type_Name>TATA 407 (DRIVER'S CAB)</Type_Name><MaxLimit>30</MaxLimit>"), "DRS", branch, "admin")));
+            Assert.Equal(30m, master.GePRSDRSMaxList("DRS", branch).Rows[0]["MaxLimit"]);
         }
 
         [Fact]
@@ -362,7 +366,7 @@ namespace JalleRel.Tests
         {
             string cust = Service.Key("C");
             master.AddEditCustomerMaster(Doc("<CUSTCD>" + cust + "</CUSTCD><CUSTNM>Orbit Retail</CUSTNM>"), "", "", "admin");
-            Assert.Equal("Done", Done(master.InsertCustomerSeries(Rows("<BookCode>BK0001</BookCode><CustomerCode>" + cust + "</CustomerCode>"), "admin", "DEL", "C001")));
+            Assert.Equal("Done", Done(master.InsertCustomerSeries(Rows("<BookCode>BK0001</BookCode><CustomerCode>" + cust + "</CustomerCode><CUSTNM>Orbit's Retail</CUSTNM>"), "admin", "DEL", "C001")));
             Assert.Equal(cust, master.GetSeriasList("BK0001", "N", "", "", "DEL", "admin", "C001").Single().CustomerCode);
             Assert.Equal(cust + ":Orbit Retail", master.Getdktseriescriteriasubcustomer("5000001", "BK0001").Single().CustCode);
             Assert.Contains(master.GetMappedCustomerForSeries("DEL", "admin"), c => c.CUSTCD == cust);
@@ -370,9 +374,9 @@ namespace JalleRel.Tests
             // a sub-customer of the customer gets a book of the customer
             string sub = Service.Key("C");
             master.AddEditCustomerMaster(Doc("<CUSTCD>" + sub + "</CUSTCD><CUSTNM>Orbit Kiosk</CUSTNM>"), "", "", "admin");
-            Assert.Equal("Done", Done(master.AddEditMappincust(Rows("<SubCustCode>" + sub + "</SubCustCode>"), "DEL", cust, "admin")));
+            Assert.Equal("Done", Done(master.AddEditMappincust(Rows("<SubCustCode>" + sub + "</SubCustCode><CUSTNM>Orbit's Kiosk</CUSTNM>"), "DEL", cust, "admin")));
             Assert.Equal(sub + ":Orbit Kiosk", master.GeMappingCustList(cust).Rows[0]["SubCustCode"]);
-            Assert.Equal("Done", Done(master.AddEditdktseriessubcustomer(Rows("<BookCode>BK0001</BookCode><CustomerCode>" + sub + "</CustomerCode>"), "DEL", cust, "admin")));
+            Assert.Equal("Done", Done(master.AddEditdktseriessubcustomer(Rows("<BookCode>BK0001</BookCode><CustomerCode>" + sub + "</CustomerCode><CUSTNM>Orbit's Kiosk</CUSTNM>"), "DEL", cust, "admin")));
             Assert.Equal(new[] { cust, sub }, master.Getdktseriescriteriasubcustomer("", "BK0001").Select(c => c.CustomerCode));
             Assert.Empty(master.Getdktseriescriteriasubcustomer("5000'01", "BK'01"));
             Assert.Empty(master.GeMappingCustList("C'01").Rows);
@@ -386,7 +390,7 @@ namespace JalleRel.Tests
         {
             string docket = Service.Key("D");
             var filter = new DocketCounterDelivery { FromDate = DateTime.Today.AddDays(-1), ToDate = DateTime.Today.AddDays(1), DOCKNO = docket };
-            string xml = "<ArrayOfDocketCounterDelivery><DocketCounterDelivery><DOCKNO>" + docket + "</DOCKNO><DelPkgs>2</DelPkgs><ReceivedBy>Ravi</ReceivedBy></DocketCounterDelivery></ArrayOfDocketCounterDelivery>";
+            string xml = "<ArrayOfDocketCounterDelivery><DocketCounterDelivery><DOCKNO>" + docket + "</DOCKNO><DelPkgs>2</DelPkgs><ReceivedBy>Ravi D'Souza</ReceivedBy></DocketCounterDelivery></ArrayOfDocketCounterDelivery>";
             master.GetAddRemoveCounterDeliverySubmit(xml, "admin", 1);
             Assert.Equal(docket, master.GetCounterDeliveryList(filter, "BOM").Single().DOCKNO);
             Assert.Equal("Done", Done(master.GetCounterDeliverySubmit(xml, "admin")));
@@ -431,15 +435,15 @@ namespace JalleRel.Tests
             Assert.DoesNotContain(master.GetSharedFeelingDetails(), f => f.FeelingId == feeling.FeelingId);
             Assert.True(master.ShareFeeling(feeling.FeelingId, "admin"));
             Assert.Contains(master.GetSharedFeelingDetails(), f => f.FeelingId == feeling.FeelingId);
-            master.InsertFeeling(Doc("<UserId>" + user + "</UserId><Feeling>Long shift</Feeling>"), "N", user);
-            long other = master.GetFeelingDetails(user).Single(f => f.Feeling == "Long shift").FeelingId;
-            Assert.True(master.ShareRejectFeeling(Doc("<FeelingId>" + other + "</FeelingId><Status>3</Status>"), "N", "admin"));
+            Assert.True(master.InsertFeeling(Doc("<UserId>" + user + "</UserId><Feeling>Driver's shift</Feeling>"), "N", user));
+            long other = master.GetFeelingDetails(user).Single(f => f.Feeling == "Driver's shift").FeelingId;
+            Assert.True(master.ShareRejectFeeling(Doc("<FeelingId>" + other + "</FeelingId><Feeling>Driver's shift</Feeling><Status>3</Status>"), "N", "admin"));
             Assert.DoesNotContain(master.GetPendingFeelingDetails(), f => f.FeelingId == other);
             Assert.DoesNotContain(master.GetSharedFeelingDetails(), f => f.FeelingId == other);
             string locationCache = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "src", "JalleRel", "App_Data", "lannedor_location.xml");
             Assert.DoesNotContain("OBLELIN_User_Feelings", File.Exists(locationCache) ? File.ReadAllText(locationCache) : "");
-            Assert.True(master.AddEditNewsAndBulletinDetails(Doc("<NewsId>0</NewsId><Title>" + title + "</Title><Description>Depot opens</Description>"), "admin"));
-            Assert.Equal("Depot opens", master.GetNewsAndBulletinDetails().Single(n => n.Title == title).Description);
+            Assert.True(master.AddEditNewsAndBulletinDetails(Doc("<NewsId>0</NewsId><Title>" + title + "</Title><Description>Driver's lounge opens</Description>"), "admin"));
+            Assert.Equal("Driver's lounge opens", master.GetNewsAndBulletinDetails().Single(n => n.Title == title).Description);
         }
     }
 }
