@@ -98,7 +98,7 @@ namespace TorbeTra.ViewModels
     public class LanneDor_Master_Docket_Invoice_EwayBillDateChange
     {
         /// <summary>
-        /// SrNo is decimal here but int in the other row models.
+        /// SrNo is decimal here and in Demurrage_Charges_Discount but int in the other row models.
         /// </summary>
         public decimal SrNo { get; set; }
         public string DOCKNO { get; set; }
