@@ -90,9 +90,8 @@ namespace JalleRel
             strproc = strproc + "CONVERT(VARCHAR,contract_eddate,106) AS Nenddate,Image_Path,";
             strproc = strproc + "Contract_Type=(SELECT codedesc FROM lannedor_master_general WHERE codetype='PAYTYP' AND codeid=contract_type),contracttype=(SELECT codedesc FROM lannedor_master_general WHERE codetype='PAYTYP' AND codeid=contract_type)";
             strproc = strproc + " FROM lannedor_custcontract_hdr WHERE custcode='" + SqlText(CoustomerCode) + "'";
-            string query = strproc;
 
-            DataTable dt = GF.GetDataTableFromSP(query);
+            DataTable dt = GF.GetDataTableFromSP(strproc);
             List<lannedor_custcontract_hdr> CustContrlist = DataRowToObject.CreateListFromTable<lannedor_custcontract_hdr>(dt); return CustContrlist;
 
 
@@ -102,8 +101,7 @@ namespace JalleRel
         {
 
             string strproc = "SELECT Contract_Stdate,Contract_Eddate,Contract_Effectdate,* FROM lannedor_custcontract_hdr WHERE contractid='" + SqlText(CoustomerCode) + "'";
-            string query = strproc;
-            return DataRowToObject.CreateListFromTable<lannedor_custcontract_hdr>(GF.GetDataTableFromSP(query));
+            return DataRowToObject.CreateListFromTable<lannedor_custcontract_hdr>(GF.GetDataTableFromSP(strproc));
 
 
 
@@ -137,8 +135,7 @@ namespace JalleRel
         {
 
             string strproc = "SELECT * FROM dbo.lannedor_custcontract_charge WITH(NOLOCK) WHERE contractid='" + SqlText(contractid) + "'";
-            string query = strproc;
-            return DataRowToObject.CreateListFromTable<lannedor_custcontract_charge>(GF.GetDataTableFromSP(query));
+            return DataRowToObject.CreateListFromTable<lannedor_custcontract_charge>(GF.GetDataTableFromSP(strproc));
 
 
 
