@@ -528,7 +528,7 @@ namespace JalleRel
             strproc = strproc + " WHERE contractid='" + SqlText(contractid) + "' AND chargecode='" + SqlText(chargecode) + "' AND chargetype='" + SqlText(chargetype) + "'";
 
             DataTable dt = GF.GetDataTableFromSP(strproc);
-            List<lannedor_custcontract_charge_constraint> pinlist = DataRowToObject.CreateListFromTable<lannedor_custcontract_charge_constraint>(dt); return pinlist;
+            List<lannedor_custcontract_charge_constraint> chargelist = DataRowToObject.CreateListFromTable<lannedor_custcontract_charge_constraint>(dt); return chargelist;
         }
         public List<Lannedor_CustContract_FRTMatrix_SingleSlab> getstandardCharge(string ContractID)
         {
@@ -935,8 +935,8 @@ namespace JalleRel
             string strSQL = "USP_Custconzonelocationtransmodewisemaster '" + SqlText(Loccode) + "'";
 
             DataTable dt = GF.GetDataTableFromSP(strSQL);
-            List<Oblelin_Custcontract_locaton_zone_transmode_wise_master> GetMatrixCharglist = DataRowToObject.CreateListFromTable<Oblelin_Custcontract_locaton_zone_transmode_wise_master>(dt);
-            return GetMatrixCharglist;
+            List<Oblelin_Custcontract_locaton_zone_transmode_wise_master> ZoneMasterList = DataRowToObject.CreateListFromTable<Oblelin_Custcontract_locaton_zone_transmode_wise_master>(dt);
+            return ZoneMasterList;
         }
 
         public bool InsertCustcon_zonelocationtransmodewisemaster(string XML, string branch)
