@@ -700,8 +700,7 @@ namespace JalleRel
         public string checkDocketNo(string DockNo, string Finear, string FirstFinear)
         {
             string Msg = "";
-            string dockno = DockNo;
-            string sSQLString = "exec USP_Oct_Docket_Validation '" + dockno + "','Vend','',''";
+            string sSQLString = "exec USP_Oct_Docket_Validation '" + DockNo + "','Vend','',''";
 
             DataTable dtResult = GF.GetDataTableFromSP(sSQLString);
 
@@ -713,11 +712,11 @@ namespace JalleRel
                 }
                 else
                 {
-                    string sSQLString1 = "exec USP_Get_Oct_Docket_FinYear '" + dockno + "'";
+                    string sSQLString1 = "exec USP_Get_Oct_Docket_FinYear '" + DockNo + "'";
                     DataTable dtResult1 = GF.GetDataTableFromSP(sSQLString1);
                     if (dtResult1.Rows[0]["Finyear"].ToString() == FirstFinear)
                     {
-                        string sSQLString2 = "exec usp_get_AgentBill_GridDetails_NewPortal '" + dockno + "'";
+                        string sSQLString2 = "exec usp_get_AgentBill_GridDetails_NewPortal '" + DockNo + "'";
                         DataTable dtResult2 = GF.GetDataTableFromSP(sSQLString2);
                         if (dtResult2.Rows.Count > 0)
                         {
@@ -725,7 +724,7 @@ namespace JalleRel
                         }
                         else
                         {
-                            string sSQLString3 = "select DOCKDT = convert(varchar(50),DOCKDT,103) from LanneDor_Master_Docket where DOCKNO = '" + dockno + "'";
+                            string sSQLString3 = "select DOCKDT = convert(varchar(50),DOCKDT,103) from LanneDor_Master_Docket where DOCKNO = '" + DockNo + "'";
                             DataTable dtResult3 = GF.GetDataTableFromSP(sSQLString3);
                             if (dtResult3.Rows.Count > 0)
                             {
