@@ -239,12 +239,12 @@ namespace JalleRel
             string firstFinyr, SecondFinyr, FinalYr;
 
 
-            firstFinyr = FinYear.ToString().Substring(2, 2);    //15                
-            SecondFinyr = FinYear.ToString();  //201516
+            firstFinyr = FinYear.Substring(2, 2);    //15                
+            SecondFinyr = FinYear;  //201516
             double firstFinyr1 = Convert.ToDouble(firstFinyr) + 1;
             SecondFinyr = firstFinyr + "_" + firstFinyr1.ToString().PadLeft(2, '0');
             Curr_date = DateTime.Now.ToString("yyyy");
-            FinalYr = FinYear.ToString();  //2015,2016
+            FinalYr = FinYear;  //2015,2016
 
             if (FinalYr == Curr_date)
                 DateValString = "01 Apr " + Curr_date.Substring(2, 2); //16
@@ -328,7 +328,7 @@ namespace JalleRel
                 GenVoucher = dtResult.Rows[0]["GeneratedVoucher"].ToString();
                 if (GenVoucher == "NA")
                 {
-                    Result = dtResult.Rows[0][0].ToString().Split('~')[0].ToString() + "~" + dtResult.Rows[0]["TranXaction"].ToString().ToUpper() + "~" + EntryType.ToUpper() + "~" + GenVoucher.ToUpper();
+                    Result = dtResult.Rows[0][0].ToString().Split('~')[0] + "~" + dtResult.Rows[0]["TranXaction"].ToString().ToUpper() + "~" + EntryType.ToUpper() + "~" + GenVoucher.ToUpper();
                 }
                 else
                 {
@@ -413,7 +413,7 @@ namespace JalleRel
 
             DataTable dtResult = GF.GetDataTableFromSP(sSQLString);
 
-            var outputList = DataRowToObject.CreateListFromTable<OtherBillEntryLedger>(dtResult).ToList();
+            var outputList = DataRowToObject.CreateListFromTable<OtherBillEntryLedger>(dtResult);
 
             return outputList;
         }
