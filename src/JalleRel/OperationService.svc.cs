@@ -675,7 +675,7 @@ namespace JalleRel
         public System.Xml.XmlDocument MasterDocketEntry(string strXMLMasterEntry, string strXMLChargesEntry, string strXMLDocumentEntry,
         string strXMLInvoiceEntry, string strXMLBCSerialEntry, string FinYear4d, SqlTransaction trn)
         {
-            XmlDocument XolDocument = new XmlDocument();
+            XmlDocument xmlDocument = new XmlDocument();
             string query = "exec USP_DOCKET_ENTRY_NewPortal '" + strXMLMasterEntry + "','" + strXMLChargesEntry + "','" + strXMLDocumentEntry + "'," +
                "'" + strXMLInvoiceEntry + "','" + strXMLBCSerialEntry + "','" + FinYear4d + "','<root></root>'";
             int a = GF.SaveRequestServices(query.Replace("'", "''"), "MasterDocketEntry", "", "");
@@ -692,7 +692,7 @@ namespace JalleRel
                 try
                 {
                     SqlHelper.ExecuteDataset(trn, CommandType.StoredProcedure, "USP_DOCKET_ENTRY_NewPortal", arrParam1);
-                    XolDocument.LoadXml(arrParam1[6].Value.ToString());
+                    xmlDocument.LoadXml(arrParam1[6].Value.ToString());
                 }
                 catch (Exception exc)
                 {
@@ -703,7 +703,7 @@ namespace JalleRel
             {
                 throw e;
             }
-            return XolDocument;
+            return xmlDocument;
         }
         public DataTable CheckCustomerOutstandingForDocketEntry(string LocationCode, string CustomerCode,decimal DKTTotal)
         {
@@ -2389,7 +2389,7 @@ namespace JalleRel
         #region-- EDocket Entry
         public System.Data.DataTable MasterEDocketEntry(string strXMLMasterEntry, string strXMLDocumentEntry, string strXMLInvoiceEntry, string strXMLBCSerialEntry, string FinYear4d, SqlTransaction trn)
         {
-            XmlDocument XolDocument = new XmlDocument();
+            XmlDocument xmlDocument = new XmlDocument();
             DataTable dt = new DataTable();
             try
             {
@@ -2487,7 +2487,7 @@ namespace JalleRel
         public System.Xml.XmlDocument ReeBookDocketEntry(string strXMLMasterEntry, string strXMLChargesEntry, string strXMLDocumentEntry,
        string strXMLInvoiceEntry, string strXMLBCSerialEntry, string FinYear4d, SqlTransaction trn)
         {
-            XmlDocument XolDocument = new XmlDocument();
+            XmlDocument xmlDocument = new XmlDocument();
             string query = "exec USP_ReBook_DOCKET_ENTRY_NewPortal '" + strXMLMasterEntry + "','" + strXMLChargesEntry + "','" + strXMLDocumentEntry + "'," +
                "'" + strXMLInvoiceEntry + "','" + strXMLBCSerialEntry + "','" + FinYear4d + "','<root></root>'";
             int a = GF.SaveRequestServices(query.Replace("'", "''"), "ReBookDocketEntry", "", "");
@@ -2504,7 +2504,7 @@ namespace JalleRel
                 try
                 {
                     SqlHelper.ExecuteDataset(trn, CommandType.StoredProcedure, "USP_ReBook_DOCKET_ENTRY_NewPortal", arrParam1);
-                    XolDocument.LoadXml(arrParam1[6].Value.ToString());
+                    xmlDocument.LoadXml(arrParam1[6].Value.ToString());
                 }
                 catch (Exception exc)
                 {
@@ -2515,7 +2515,7 @@ namespace JalleRel
             {
                 throw e;
             }
-            return XolDocument;
+            return xmlDocument;
         }
 
         #endregion -- END ReBook MVC --------
