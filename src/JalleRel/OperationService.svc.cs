@@ -496,7 +496,7 @@ namespace JalleRel
                 SqlHelper.ExecuteNonQuery(GF.GetConnstr(), CommandType.StoredProcedure, "USP_GET_CONTRACT_FREIGHT", arrParam);
                 string error = arrParam[1].ToString();
 
-                string abc = " exec USP_GET_CONTRACT_FREIGHT'" + cXMLContractKeys + "','<root></root>'";
+                string query = " exec USP_GET_CONTRACT_FREIGHT'" + cXMLContractKeys + "','<root></root>'";
 
                 xmldocumentObj = new XmlDocument();
                 xmldocumentObj.LoadXml(arrParam[1].Value.ToString());
@@ -786,8 +786,8 @@ namespace JalleRel
             arrParam[4] = OBLELIN.Controllers.ControllersHelper.GetSqlParameter("@" + "odacharge", 0, SqlDbType.Int, ParameterDirection.Output);
             arrParam[5] = OBLELIN.Controllers.ControllersHelper.GetSqlParameter("@" + "trdays", 0, SqlDbType.Int, ParameterDirection.Output);
             SqlHelper.ExecuteNonQuery(GF.GetConnstr(), CommandType.StoredProcedure, "USP_GET_ODA_CHARGE", arrParam);
-            int abc = SYSConvert.ToInt32(arrParam[5].Value);
-            return abc;
+            int odaDays = SYSConvert.ToInt32(arrParam[5].Value);
+            return odaDays;
         }
         public bool IsDateHoliday(DateTime dt, string loccode)
         {
@@ -1095,8 +1095,8 @@ namespace JalleRel
 
         public string WorkOrder_Done(string fin_year, string PONO)
         {
-            string abc = "lannedor_acctrans_" + fin_year;
-            string query = "exec Usp_Show_Doc_Accounting '" + PONO + "','" + abc + "'";
+            string transTable = "lannedor_acctrans_" + fin_year;
+            string query = "exec Usp_Show_Doc_Accounting '" + PONO + "','" + transTable + "'";
             return GF.ExecuteScalerQuery(query);
         }
 
@@ -1534,8 +1534,8 @@ namespace JalleRel
         }
         public List<TorbeTra.ViewModels.Cheque_det> ListChqDeposit(string Chqno, string ChqDate,string fin_year)
         {
-            string abc = "Lannedor_acctrans_" + fin_year;
-            string query = "exec USP_Chq_Deposit_Details '" + Chqno + "','" + ChqDate + "','" + abc + "'";
+            string transTable = "Lannedor_acctrans_" + fin_year;
+            string query = "exec USP_Chq_Deposit_Details '" + Chqno + "','" + ChqDate + "','" + transTable + "'";
             DataTable dt = GF.GetDataTableFromSP(query);
 
             List<TorbeTra.ViewModels.Cheque_det> _list = DataRowToObject.CreateListFromTable<TorbeTra.ViewModels.Cheque_det>(dt);
