@@ -1986,20 +1986,20 @@ namespace JalleRel
 
         public string CheckEditDocketAvilable(string XMLDocket)
         {
-            string rststt = "Done";
+            string status = "Done";
             try
             {
                 DataTable dt = new DataTable();
                 string Xmlua = "<root></root>";
                 string query = "EXEC USP_DOCKET_EDIT_ELIGIBLE '" + XMLDocket + "','" + Xmlua + "'";
                 dt = GF.GetDataTableFromSP(query);
-                rststt = "Done";
+                status = "Done";
             }
             catch (Exception e)
             {
-                rststt = e.Message;
+                status = e.Message;
             }
-            return rststt;
+            return status;
         }
 
         public List<OBLELIN.Models.LanneDor_Master_Docket> Get_master_docket(string dockno)
@@ -2411,9 +2411,9 @@ namespace JalleRel
                     throw exc;
                 }
             }
-            catch (Exception ejk)
+            catch (Exception e)
             {
-                throw ejk;
+                throw e;
             }
             return dt;
         }
