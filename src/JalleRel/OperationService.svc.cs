@@ -1509,8 +1509,8 @@ namespace JalleRel
 
         public DataTable checkBounceDetail(string Chqno, string ChqDate)
         {
-            string query = "";
-            query = Convert.ToDateTime(ChqDate).ToString("dd MMM yyyy");
+            string formattedDate = "";
+            formattedDate = Convert.ToDateTime(ChqDate).ToString("dd MMM yyyy");
             string query1 = "select Availabe_FOR_USE_YN from lannedor_Chq_Bounce_Reoffer_Details where chqno='" + Chqno + "' and convert(varchar,chqdt,106)=convert(datetime,'" + ChqDate + "',106) and Availabe_FOR_USE_YN='U'";
             DataTable dt = GF.GetDataTableFromSP(query1);
             return dt;
@@ -1704,13 +1704,13 @@ namespace JalleRel
             DataTable dtn = new DataTable();
             DataTable dt = new DataTable("Table");
             string query;
-            string query1 = "";
+            string finalized = "";
             if (BillType == "1")
             {
                 string query2 = "SELECT ISNULL(finalized,'N') as Finalized FROM lannedor_BILLMST WHERE BillNo='" + OctroiBill + "'";
                 dtn = GF.GetDataTableFromSP(query2);
-                query1 = dtn.Rows[0]["finalized"].ToString();
-                if (query1 == "N")
+                finalized = dtn.Rows[0]["finalized"].ToString();
+                if (finalized == "N")
                 {
                     query = "UPDATE dbo.lannedor_BILLMST WITH(ROWLOCK) SET finalized ='Y'";
                     query = query + " WHERE BillNo='" + OctroiBill + "';";
@@ -2643,20 +2643,20 @@ namespace JalleRel
         #region -- Booking Site- 31 December19 --
         public string InsertCartoonBoxNO(string xmlDocCartoonBox, string EntryBy)
         {
-            string CreditNoteNo = "";
+            string CartoonBoxNo = "";
             string query = "";
             try
             {
                 query = "exec usp_CartoonBoxNO_Insert '" +EntryBy + "','" + TorbeTra.Classes.ExtensionMethods.ReplaceSpecialCharacters(xmlDocCartoonBox) + "'";
                 int a = GF.SaveRequestServices(query.Replace("'", "''"), "InsertCartoonBoxDetails", "", "");
 
-                CreditNoteNo = GF.GetDataTableFromSP(query).Rows[0][0].ToString();
+                CartoonBoxNo = GF.GetDataTableFromSP(query).Rows[0][0].ToString();
             }
             catch (Exception exc)
             {
                 throw exc;
             }
-            return CreditNoteNo;
+            return CartoonBoxNo;
         }
         #endregion
 
