@@ -502,7 +502,7 @@ namespace JalleRel
                 xmldocumentObj.LoadXml(arrParam[1].Value.ToString());
                 ckeys.FreightCharge = SYSConvert.ToDouble(xmldocumentObj.GetElementsByTagName("FreightCharge").Item(0).InnerText);
                 ckeys.FreightRate = SYSConvert.ToDouble(xmldocumentObj.GetElementsByTagName("FreightRate").Item(0).InnerText);
-                ckeys.RateType = xmldocumentObj.GetElementsByTagName("RateType").Item(0).InnerText.ToString();
+                ckeys.RateType = xmldocumentObj.GetElementsByTagName("RateType").Item(0).InnerText;
                 ckeys.TRDays = SYSConvert.ToInt32((xmldocumentObj.GetElementsByTagName("TRDays").Item(0).InnerText));
 
                 ckeys.InvoiceRateApplay = xmldocumentObj.GetElementsByTagName("InvoiceRateApplay").Item(0).InnerText;
@@ -511,7 +511,7 @@ namespace JalleRel
                 ckeys.MinFreightCharges = SYSConvert.ToDouble((xmldocumentObj.GetElementsByTagName("MinFreightCharges").Item(0).InnerText));
 
 
-                if (Convert.ToString(ckeys.RateType).CompareTo("F") == 0)
+                if (ckeys.RateType.CompareTo("F") == 0)
                     ckeys.FlagProrata = "Y";
                 else ckeys.FlagProrata = "N";
             }
@@ -1553,7 +1553,7 @@ namespace JalleRel
             }
             catch (Exception e)
             {
-                return e.Message.ToString();
+                return e.Message;
             }
         }
         public string Chq_Reoffer_Updation1(string Chqno, string ChqDate, string BounceDate, string UserName, string FinYear, string SubYear)
@@ -1885,9 +1885,9 @@ namespace JalleRel
                 BranchRule = SqlHelper.ExecuteScalar(Connstr, CommandType.Text, "select RULE_Y_N from lannedor_modules_rules where Module_Name='Account Master' and RULE_DESC='Set Branch Code For Account Head'").ToString();
             }
             string Query = "";
-            if (BranchRule.ToString() == "Y")
+            if (BranchRule == "Y")
             {
-                Query = "select Acccode,Accdesc from lannedor_acctinfo where Activeflag='Y' and Acccode='" + CompanyCode + "' and (brcd like 'All' or PATINDEx ('%" + BranchCode.ToString() + "%',brcd)>0)";
+                Query = "select Acccode,Accdesc from lannedor_acctinfo where Activeflag='Y' and Acccode='" + CompanyCode + "' and (brcd like 'All' or PATINDEx ('%" + BranchCode + "%',brcd)>0)";
             }
             else
             {
@@ -2554,7 +2554,7 @@ namespace JalleRel
             }
             catch (Exception e)
             {
-                return e.Message.ToString();
+                return e.Message;
 
             }
 
@@ -2571,7 +2571,7 @@ namespace JalleRel
             }
             catch (Exception e)
             {
-                return e.Message.ToString();
+                return e.Message;
             }
 
         }
