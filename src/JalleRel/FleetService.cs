@@ -945,7 +945,6 @@ namespace JalleRel
             System.Data.DataTable dt = GF.GetDataTableFromSP(sQuery);
 
             List<Lannedor_Master_General> modelList = TorbeTra.Classes.DataRowToObject.CreateListFromTable<Lannedor_Master_General>(dt);
-            modelList = modelList.ToList();
 
             return modelList;
         }
@@ -1778,7 +1777,6 @@ namespace JalleRel
             System.Data.DataTable dt = GF.GetDataTableFromSP(Query);
 
             List<Lannedor_Master_General> modelList = TorbeTra.Classes.DataRowToObject.CreateListFromTable<Lannedor_Master_General>(dt);
-            modelList = modelList.ToList();
 
             return modelList;
         }
