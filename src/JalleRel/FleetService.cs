@@ -213,9 +213,9 @@ namespace JalleRel
         // Bind enroute expense type
         public List<Lannedor_Trip_Expense_Master> GetNatureofexp()
         {
-            string SaveString = "exec usp_fulExp_New_Portal";
+            string squery = "exec usp_fulExp_New_Portal";
 
-            System.Data.DataTable dt = GF.GetDataTableFromSP(SaveString);
+            System.Data.DataTable dt = GF.GetDataTableFromSP(squery);
 
             List<Lannedor_Trip_Expense_Master> modelList = TorbeTra.Classes.DataRowToObject.CreateListFromTable<Lannedor_Trip_Expense_Master>(dt);
 
