@@ -71,8 +71,8 @@ namespace JalleRel {
 				} else {
 					// The new code is read from the current maximum just before the insert, in a
 					// separate statement.
-					string as1 = getnewassetcd();
-					sql = "Insert into lannedor_assetmaster(assetcd,DEPMETHOD,DEPRATE,assetname,GRPASSTCD,UNITS,CATEGORY,ENTRYBY,ENTRYON,prefix,ExpiryDate) values('" + EscapeSql(as1) + "','" + EscapeSql(DEPMETHOD) + "','" + EscapeSql(DEPRATE) + "','" + EscapeSql(dec) + "','" + EscapeSql(GRPASSTCD) + "','" + EscapeSql(unit) + "','" + EscapeSql(category) + "','" + EscapeSql(username) + "',getdate(),'" + EscapeSql(prefix) + "','" + EscapeSql(ExpiryDate) + "')";
+					string newAssetCode = getnewassetcd();
+					sql = "Insert into lannedor_assetmaster(assetcd,DEPMETHOD,DEPRATE,assetname,GRPASSTCD,UNITS,CATEGORY,ENTRYBY,ENTRYON,prefix,ExpiryDate) values('" + EscapeSql(newAssetCode) + "','" + EscapeSql(DEPMETHOD) + "','" + EscapeSql(DEPRATE) + "','" + EscapeSql(dec) + "','" + EscapeSql(GRPASSTCD) + "','" + EscapeSql(unit) + "','" + EscapeSql(category) + "','" + EscapeSql(username) + "',getdate(),'" + EscapeSql(prefix) + "','" + EscapeSql(ExpiryDate) + "')";
 					DataTable dtNew = GF.GetDataTableFromSP(sql);
 				}
 			} catch (Exception objE) {
