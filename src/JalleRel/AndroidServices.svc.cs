@@ -17,14 +17,14 @@ namespace JalleRel
             var Check_PRQ = Get_PRQ_List(null, null, PrqNo, null, null, null, null, null, null, null, null, null).First();
             string URL = System.Configuration.ConfigurationManager.AppSettings["NearestVehicleURL"] + "?Gps_latitude=" + Check_PRQ.OriginLat + "&Gps_longitude=" + Check_PRQ.OriginLong + "";            
             string JsonData = GetVehicleList(URL);
-            System.Collections.Generic.SortedList<string, object> datanew_dddd = new System.Collections.Generic.SortedList<string, object>();
-            System.Web.Script.Serialization.JavaScriptSerializer js_dddd = new System.Web.Script.Serialization.JavaScriptSerializer();
-            datanew_dddd = js_dddd.Deserialize<System.Collections.Generic.SortedList<string, object>>(JsonData);
-            var Alldetl_dddd = GF.DictionaryToObjectList<NearestVehicle>(datanew_dddd["Nearest_vehicle"]);
+            System.Collections.Generic.SortedList<string, object> nearestData = new System.Collections.Generic.SortedList<string, object>();
+            System.Web.Script.Serialization.JavaScriptSerializer nearestSerializer = new System.Web.Script.Serialization.JavaScriptSerializer();
+            nearestData = nearestSerializer.Deserialize<System.Collections.Generic.SortedList<string, object>>(JsonData);
+            var nearestVehicles = GF.DictionaryToObjectList<NearestVehicle>(nearestData["Nearest_vehicle"]);
 
             string VehNo = "";
 
-            foreach (var item in Alldetl_dddd.OrderBy(c => c.Range).Take(20))
+            foreach (var item in nearestVehicles.OrderBy(c => c.Range).Take(20))
             {
                 if (VehNo == "")
                 {
@@ -37,10 +37,10 @@ namespace JalleRel
             }
             string URL1 = System.Configuration.ConfigurationManager.AppSettings["VehicleStatusURL"] + "?veh_reg=" + VehNo + "";
             string vehileData = GetVehicleList(URL1);
-            System.Collections.Generic.SortedList<string, object> datanew_ddd = new System.Collections.Generic.SortedList<string, object>();
-            System.Web.Script.Serialization.JavaScriptSerializer js_ddd = new System.Web.Script.Serialization.JavaScriptSerializer();
-            datanew_ddd = js_ddd.Deserialize<System.Collections.Generic.SortedList<string, object>>(vehileData);
-            var Alldetl = GF.DictionaryToObjectList<vehicleStatuslist>(datanew_ddd["vehicleStatuslist"]);
+            System.Collections.Generic.SortedList<string, object> statusData = new System.Collections.Generic.SortedList<string, object>();
+            System.Web.Script.Serialization.JavaScriptSerializer statusSerializer = new System.Web.Script.Serialization.JavaScriptSerializer();
+            statusData = statusSerializer.Deserialize<System.Collections.Generic.SortedList<string, object>>(vehileData);
+            var Alldetl = GF.DictionaryToObjectList<vehicleStatuslist>(statusData["vehicleStatuslist"]);
 
             System.Xml.XmlDocument VehXml = new System.Xml.XmlDocument();
             System.Xml.Serialization.XmlSerializer Xml_Serializer_1 = new System.Xml.Serialization.XmlSerializer(Alldetl.GetType());
@@ -286,9 +286,8 @@ namespace JalleRel
             datanew = js.Deserialize<System.Collections.Generic.SortedList<string, object>>(Data);
             var Details = GF.DictionaryToObjectList<Models.lannedor_CUSTHDR_Android>(datanew["Cust_Change_Pass"]).First();
             dt = Update_Cust_Pass(Details);
-            Models.lannedor_CUSTHDR_Android_Response TodayDetails = new Models.lannedor_CUSTHDR_Android_Response();
-            var TodayDetails2 = TorbeTra.Classes.DataRowToObject.CreateListFromTable<Models.lannedor_CUSTHDR_Android_Response>(dt);
-            System.IO.Stream JSONStream = this.GF.ReturnJSONStream<List<Models.lannedor_CUSTHDR_Android_Response>>(TodayDetails2);
+            var custResponse = TorbeTra.Classes.DataRowToObject.CreateListFromTable<Models.lannedor_CUSTHDR_Android_Response>(dt);
+            System.IO.Stream JSONStream = this.GF.ReturnJSONStream<List<Models.lannedor_CUSTHDR_Android_Response>>(custResponse);
 
             return JSONStream;
         }
@@ -296,7 +295,7 @@ namespace JalleRel
         {
             string SP = "";
             string EX_Error = "";
-            int DocketNo = 0;
+            int logstatus = 0;
             System.Data.DataTable dt = new System.Data.DataTable();
             try
             {
@@ -304,7 +303,7 @@ namespace JalleRel
                 SP = "exec USP_Change_CustPass '" + SqlValue(ObjCUST.CUSTCD) + "','" + SqlValue(ObjCUST.CUSTPASS) + "','" + SqlValue(ObjCUST.UserName) + "','" + SqlValue(ObjCUST.Location) + "','" + SqlValue(ObjCUST.Company) + "','" + SqlValue(ObjCUST.IMEINo) + "'";
                 string LogSP = "exec USP_Change_CustPass '" + SqlValue(ObjCUST.CUSTCD) + "','****','" + SqlValue(ObjCUST.UserName) + "','" + SqlValue(ObjCUST.Location) + "','" + SqlValue(ObjCUST.Company) + "','" + SqlValue(ObjCUST.IMEINo) + "'";
 
-                DocketNo = this.GF.SaveRequestServices(LogSP.Replace("'", "''"), "Update_Cust_Pass", "0", "");
+                logstatus = this.GF.SaveRequestServices(LogSP.Replace("'", "''"), "Update_Cust_Pass", "0", "");
 
 
                 dt = this.GF.GetDataTableFromSP(SP);
@@ -337,8 +336,8 @@ namespace JalleRel
             datanew = js.Deserialize<System.Collections.Generic.SortedList<string, object>>(Data);
             var Details = GF.DictionaryToObjectList<Models.Lannedor_DocketNo>(datanew["Docket_List"]).First();
             dt = Docket_Delivered_Status(Details.DOCKNO);
-            var TodayDetails2 = TorbeTra.Classes.DataRowToObject.CreateListFromTable<Models.Lannedor_DocketNo_Del_Status>(dt);
-            System.IO.Stream JSONStream = this.GF.ReturnJSONStream<List<Models.Lannedor_DocketNo_Del_Status>>(TodayDetails2);
+            var delStatus = TorbeTra.Classes.DataRowToObject.CreateListFromTable<Models.Lannedor_DocketNo_Del_Status>(dt);
+            System.IO.Stream JSONStream = this.GF.ReturnJSONStream<List<Models.Lannedor_DocketNo_Del_Status>>(delStatus);
 
             return JSONStream;
         }
@@ -347,14 +346,14 @@ namespace JalleRel
 
             string SP = "";
             string EX_Error = "";
-            int DocketNo = 0;
+            int logstatus = 0;
             System.Data.DataTable dt = new System.Data.DataTable();
             try
             {
 
                 SP = "exec USP_Get_Docket_Delivered_Status '" + SqlValue(Dockets) + "'";
 
-                DocketNo = this.GF.SaveRequestServices(SP.Replace("'", "''"), "USP_Get_Docket_Delivered_Status", "0", "");
+                logstatus = this.GF.SaveRequestServices(SP.Replace("'", "''"), "USP_Get_Docket_Delivered_Status", "0", "");
 
 
                 dt = this.GF.GetDataTableFromSP(SP);
@@ -407,12 +406,12 @@ namespace JalleRel
                     if (!new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".pdf" }.Contains(System.IO.Path.GetExtension(Miniimage).ToLowerInvariant()))
                         return "ERROR Invalid file type.";
                     UploadFileType = p.ContentType;
-                    byte[] test = p.FileContents;
+                    byte[] fileBytes = p.FileContents;
                     string FileName;
                     if (UploadFileType != "image/jpeg")
                     {
                         System.IO.FileStream fs = new System.IO.FileStream(System.Configuration.ConfigurationManager.AppSettings["FMScanDocument"] + Miniimage, System.IO.FileMode.Create);
-                        byte[] bytes = test;
+                        byte[] bytes = fileBytes;
                         int read;
                         int total = 0;
 
@@ -428,7 +427,7 @@ namespace JalleRel
                     }
                     else
                     {
-                        img = byteArrayToImage(test);
+                        img = byteArrayToImage(fileBytes);
                         FileName = System.Configuration.ConfigurationManager.AppSettings["FMScanDocument"] + Miniimage;
                         img.Save(FileName);
                     }
