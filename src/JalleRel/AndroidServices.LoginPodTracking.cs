@@ -473,15 +473,15 @@ namespace JalleRel
         }
         public void CreateDirectoryIfNotExists(string filePath)
         {    // Get the Directory name from the full filename/path passed in
-            DirectoryInfo file = new System.IO.FileInfo(filePath).Directory;
+            DirectoryInfo folder = new System.IO.FileInfo(filePath).Directory;
 
-            if (file == null)
+            if (folder == null)
             {
                 throw new Exception("Directory could not be determined for the filePath");
             }
 
             // Create it if it does not exist
-            Directory.CreateDirectory(file.FullName);
+            Directory.CreateDirectory(folder.FullName);
         }
         #endregion POD UPDATE API_NEW Start Option1
 
@@ -665,9 +665,9 @@ namespace JalleRel
             };
 
             var serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
-            var Consignmentvisited = serializer.Serialize(Finallist);
+            var json = serializer.Serialize(Finallist);
             System.ServiceModel.Web.WebOperationContext.Current.OutgoingResponse.ContentType = "application/json; charset=utf-8";
-            MemoryStream memStream = new MemoryStream(Encoding.UTF8.GetBytes(Consignmentvisited));
+            MemoryStream memStream = new MemoryStream(Encoding.UTF8.GetBytes(json));
 
             return memStream;
         }
@@ -704,18 +704,18 @@ namespace JalleRel
                string RetunString = ex.Message;
 
                 var serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
-                var DocketDetnno = serializer.Serialize(lstGC);
+                var json = serializer.Serialize(lstGC);
 
-                var DocketNF = new
+                var errorReply = new
                 {
                     count = 0,
                     Comment = ex.Message,
                     Status = ""
                 };
                 var serializer1 = new System.Web.Script.Serialization.JavaScriptSerializer();
-                DocketDetnno = serializer1.Serialize(DocketNF);
+                json = serializer1.Serialize(errorReply);
                 System.ServiceModel.Web.WebOperationContext.Current.OutgoingResponse.ContentType = "application/json; charset=utf-8";
-                MemoryStream memStream = new MemoryStream(Encoding.UTF8.GetBytes(DocketDetnno));
+                MemoryStream memStream = new MemoryStream(Encoding.UTF8.GetBytes(json));
                 return memStream;
             }
 
