@@ -296,12 +296,12 @@ public partial class AndroidServices : IAndroidServices
                 sql = "exec  usp_XML_DRS_Update_Single_NewPortal_Tab '" + SqlQuote(ObjDRS.DELYPERSON) + "','" + SqlQuote(StrNewPortal) + "'";
                 // This logged copy also has its quotes doubled a second time.
                 SvaeStatus = GF.SaveRequestServices(sql.Replace("'", "''"), "Insert_DRS_Update_Single_TAB", "0", "");
-                DataSet DsKMIN; DsKMIN = GF.GetDataSetFromSP(sql);
-                if (DsKMIN != null && DsKMIN.Tables.Count > 0 && DsKMIN.Tables[0] != null && DsKMIN.Tables[0].Rows.Count > 0)
+                DataSet dsUpdate; dsUpdate = GF.GetDataSetFromSP(sql);
+                if (dsUpdate != null && dsUpdate.Tables.Count > 0 && dsUpdate.Tables[0] != null && dsUpdate.Tables[0].Rows.Count > 0)
                 {
                     // Success is read from the second column of the first row. Only the string "1"
                     // yields DONE, and any other value leaves MESSAGE empty.
-                    if (DsKMIN.Tables[0].Rows[0][1].ToString() == "1")
+                    if (dsUpdate.Tables[0].Rows[0][1].ToString() == "1")
                     {
                         MESSAGE = "DONE";
                     }
@@ -384,28 +384,28 @@ public partial class AndroidServices : IAndroidServices
     {
         string sql = "exec USP_CityMaster_List";
         System.Data.DataTable dt1 = GF.GetDataTableFromSP(sql);
-        List<lannedor_citymaster> Login = DataRowToObject.CreateListFromTable<lannedor_citymaster>(dt1);
-        return Login;
+        List<lannedor_citymaster> cities = DataRowToObject.CreateListFromTable<lannedor_citymaster>(dt1);
+        return cities;
     }
 
     public Stream City_List()
     {
-        List<lannedor_citymaster> Login = Get_City_List();
-        return GF.ReturnJSONStream<List<lannedor_citymaster>>(Login);
+        List<lannedor_citymaster> cities = Get_City_List();
+        return GF.ReturnJSONStream<List<lannedor_citymaster>>(cities);
     }
 
     public List<Lannedor_State> Get_State_List()
     {
         string sql = "exec USP_StateMaster_List";
         System.Data.DataTable dt1 = GF.GetDataTableFromSP(sql);
-        List<Lannedor_State> Login = DataRowToObject.CreateListFromTable<Lannedor_State>(dt1);
-        return Login;
+        List<Lannedor_State> states = DataRowToObject.CreateListFromTable<Lannedor_State>(dt1);
+        return states;
     }
 
     public Stream State_List()
     {
-        List<Lannedor_State> Login = Get_State_List();
-        return GF.ReturnJSONStream<List<Lannedor_State>>(Login);
+        List<Lannedor_State> states = Get_State_List();
+        return GF.ReturnJSONStream<List<Lannedor_State>>(states);
     }
 
     #endregion
@@ -416,16 +416,16 @@ public partial class AndroidServices : IAndroidServices
         // The full pincode list is loaded and then filtered in memory.
         string sql = "exec USP_PincodeMaster_List";
         System.Data.DataTable dt1 = GF.GetDataTableFromSP(sql);
-        List<lannedor_pincode_master> Login = DataRowToObject.CreateListFromTable<lannedor_pincode_master>(dt1);
+        List<lannedor_pincode_master> pincodes = DataRowToObject.CreateListFromTable<lannedor_pincode_master>(dt1);
         // CityCode is compared with cityname, not with a code column. Only rows flagged "Y" are
         // kept, and the comparison is case-sensitive.
-        return Login.Where(c => c.cityname == CityCode && c.ActiveFlag == "Y").ToList();
+        return pincodes.Where(c => c.cityname == CityCode && c.ActiveFlag == "Y").ToList();
     }
 
     public Stream Pincode_List(string CityCode)
     {
-        List<lannedor_pincode_master> Login = Get_Pincode_List(CityCode);
-        return GF.ReturnJSONStream<List<lannedor_pincode_master>>(Login);
+        List<lannedor_pincode_master> pincodes = Get_Pincode_List(CityCode);
+        return GF.ReturnJSONStream<List<lannedor_pincode_master>>(pincodes);
     }
     #endregion
 
@@ -506,8 +506,8 @@ public partial class AndroidServices : IAndroidServices
         string sql = "EXEC USP_Get_Notification_Token_List '" + SqlQuote(UserID) + "'";
         System.Data.DataTable dt1 = GF.GetDataTableFromSP(sql);
         // First() throws when the user has no token row. The caller's catch absorbs this.
-        OBLELIN_Notification_Token Login = DataRowToObject.CreateListFromTable<OBLELIN_Notification_Token>(dt1).First();
-        return Login;
+        OBLELIN_Notification_Token token = DataRowToObject.CreateListFromTable<OBLELIN_Notification_Token>(dt1).First();
+        return token;
     }
 
     public void sendsinglenotfication_For_PRQ(String notification, string[] registerTokens, int badge, string PRQNo, string Title)
@@ -585,15 +585,15 @@ public partial class AndroidServices : IAndroidServices
         string sql = "exec USP_Get_PRQ_List '" + SqlQuote(FromDate) + "','" + SqlQuote(ToDate) + "','" + SqlQuote(PRQNo) + "','" + SqlQuote(CustomerCode) + "','" + SqlQuote(Driver) + "','" + SqlQuote(SuperVisor) + "','" + SqlQuote(BRCD) + "','" + SqlQuote(UserName) + "','" + SqlQuote(CompanyCode) + "','" + SqlQuote(IMEINo) + "','" + SqlQuote(Status) + "','" + SqlQuote(CustType) + "'";
         System.Data.DataTable dt1 = GF.GetDataTableFromSP(sql);
 
-        List<OBLELINPickupRequest> Login = DataRowToObject.CreateListFromTable<OBLELINPickupRequest>(dt1);
-        return Login;
+        List<OBLELINPickupRequest> prqList = DataRowToObject.CreateListFromTable<OBLELINPickupRequest>(dt1);
+        return prqList;
     }
 
     public Stream PRQ_List(string FromDate = null, string ToDate = null, string PRQNo = null, string CustomerCode = null, string Driver = null, string SuperVisor = null, string Status = null, string BRCD = null, string UserName = null, string CompanyCode = null, string IMEINo = null, string CustType = null)
     {
-        List<OBLELINPickupRequest> Login = Get_PRQ_List(FromDate, ToDate, PRQNo, CustomerCode, Driver, SuperVisor, Status, BRCD, UserName, CompanyCode, IMEINo, CustType);
+        List<OBLELINPickupRequest> prqList = Get_PRQ_List(FromDate, ToDate, PRQNo, CustomerCode, Driver, SuperVisor, Status, BRCD, UserName, CompanyCode, IMEINo, CustType);
 
-        return GF.ReturnJSONStream<List<OBLELINPickupRequest>>(Login);
+        return GF.ReturnJSONStream<List<OBLELINPickupRequest>>(prqList);
     }
 
     #endregion
@@ -690,22 +690,22 @@ public partial class AndroidServices : IAndroidServices
     {
         string sql = "exec Usp_GetVehicleTypeList";
         System.Data.DataTable dt1 = GF.GetDataTableFromSP(sql);
-        List<lannedor_Vehicle_Type_Android> Login = DataRowToObject.CreateListFromTable<lannedor_Vehicle_Type_Android>(dt1);
-        return Login;
+        List<lannedor_Vehicle_Type_Android> vehicleTypes = DataRowToObject.CreateListFromTable<lannedor_Vehicle_Type_Android>(dt1);
+        return vehicleTypes;
     }
 
     public Stream Vehicle_Type_List()
     {
-        List<lannedor_Vehicle_Type_Android> Login = Get_Vehicle_Type_List();
-        return GF.ReturnJSONStream<List<lannedor_Vehicle_Type_Android>>(Login);
+        List<lannedor_Vehicle_Type_Android> vehicleTypes = Get_Vehicle_Type_List();
+        return GF.ReturnJSONStream<List<lannedor_Vehicle_Type_Android>>(vehicleTypes);
     }
 
     public List<lannedor_VEHICLE_HDR_Andoid> Get_Vehicle_Driver_List(string UserName, string PrqNo, string Vehicle, string XML)
     {
         string sql = "exec USP_Get_Vehicle_Driver_List '" + SqlQuote(UserName) + "','" + SqlQuote(PrqNo) + "','" + SqlQuote(Vehicle) + "','" + SqlQuote(XML) + "'";
         System.Data.DataTable dt1 = GF.GetDataTableFromSP(sql);
-        List<lannedor_VEHICLE_HDR_Andoid> Login = DataRowToObject.CreateListFromTable<lannedor_VEHICLE_HDR_Andoid>(dt1);
-        return Login;
+        List<lannedor_VEHICLE_HDR_Andoid> vehicles = DataRowToObject.CreateListFromTable<lannedor_VEHICLE_HDR_Andoid>(dt1);
+        return vehicles;
     }
     #endregion
 
