@@ -299,8 +299,8 @@ namespace JalleRel
                         webRequest1.ContentType = "application/json";
                         using (var streamWriter = new StreamWriter(webRequest1.GetRequestStream()))
                         {
-                            string selkayData = "{\"encrpteddata\":\"" + sek + "\",\"plainappkey\":\"" + plainappkey + "\"}";
-                            streamWriter.Write(selkayData);
+                            string sekData = "{\"encrpteddata\":\"" + sek + "\",\"plainappkey\":\"" + plainappkey + "\"}";
+                            streamWriter.Write(sekData);
                             streamWriter.Flush();
                             streamWriter.Close();
 
@@ -369,9 +369,9 @@ namespace JalleRel
         {
             string status = "";
             string ewdata = "";
-            string authtoken = "";
-            string Query = "";
             string sek = "";
+            string Query = "";
+            string plainappkey = "";
             string decryteddataString = "";
             string encryteddataString = "";
             string Responses = "";
@@ -381,8 +381,8 @@ namespace JalleRel
             {
                 Query = "exec Usp_GetEwayBillKey";
                 dataTable = GF.GetDataTableFromSP(Query);
-                authtoken = dataTable.Rows[0]["sek"].ToString();
-                sek = dataTable.Rows[0]["plainKey"].ToString();
+                sek = dataTable.Rows[0]["sek"].ToString();
+                plainappkey = dataTable.Rows[0]["plainKey"].ToString();
                 string geturl = ConfigurationManager.AppSettings["ewayutility"].ToString() + "decrptyBySyymetricKey";
                 var u = new Uri(geturl);
                 var webRequest = WebRequest.Create(u) as HttpWebRequest;
@@ -390,7 +390,7 @@ namespace JalleRel
                 webRequest.ContentType = "application/json";
                 using (var streamWriter = new StreamWriter(webRequest.GetRequestStream()))
                 {
-                    string authtokenData = "{\"encrpteddata\":\"" + authtoken + "\",\"plainappkey\":\"" + sek + "\"}";
+                    string authtokenData = "{\"encrpteddata\":\"" + sek + "\",\"plainappkey\":\"" + plainappkey + "\"}";
                     streamWriter.Write(authtokenData);
                     streamWriter.Flush();
                     streamWriter.Close();
