@@ -34,7 +34,7 @@ namespace JalleRel
             string IsEwayBillNewAPI = ConfigurationManager.AppSettings["IsEwayBillNewAPI"].ToString();
             if (IsEwayBillNewAPI == "true")
             {
-                GetEWayBill_Response oFareyeDRSGenerationResponse = new GetEWayBill_Response();
+                GetEWayBill_Response ewayBillResponse = new GetEWayBill_Response();
                 try
                 {
 
@@ -90,8 +90,8 @@ namespace JalleRel
                                     EwayBillDetails billDetails = serial.Deserialize<EwayBillDetails>(requestData);
                                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
-                                    var EwkeyGenERlUrl = "" + ConfigurationManager.AppSettings["EwayAPIUrl"].ToString() + "/ewayapi/";
-                                    HttpWebRequest httpWebRequest2 = (HttpWebRequest)WebRequest.Create(EwkeyGenERlUrl);
+                                    var extendValidityUrl = "" + ConfigurationManager.AppSettings["EwayAPIUrl"].ToString() + "/ewayapi/";
+                                    HttpWebRequest httpWebRequest2 = (HttpWebRequest)WebRequest.Create(extendValidityUrl);
                                     httpWebRequest2.Method = "POST";
                                     httpWebRequest2.KeepAlive = true;
                                     httpWebRequest2.Accept = "*/*";
@@ -218,8 +218,8 @@ namespace JalleRel
                                                 }
                                             }
                                         }
-                                        oFareyeDRSGenerationResponse.status = "Error";
-                                        oFareyeDRSGenerationResponse.code = 0;
+                                        ewayBillResponse.status = "Error";
+                                        ewayBillResponse.code = 0;
                                     }
                                     // Written for both outcomes. type is 1 on success and 0 on
                                     // failure, and results holds the decrypted bill JSON or the
@@ -247,8 +247,8 @@ namespace JalleRel
                         catch (Exception ex)
                         {
                             // a failed bill is recorded in the log the monitor reads, and the next bill is processed
-                            oFareyeDRSGenerationResponse.status = "Error";
-                            oFareyeDRSGenerationResponse.code = 0;
+                            ewayBillResponse.status = "Error";
+                            ewayBillResponse.code = 0;
                             GF.GetDataTableFromSP("exec Usp_InsertEWayBillAuthLog_Ver1 @p0,@p1,'','0'", ex.Message, Dt.Rows[i]["DOCKNO"].ToString());
                         }
                     }
@@ -256,8 +256,8 @@ namespace JalleRel
                 }
                 catch (Exception ex)
                 {
-                    oFareyeDRSGenerationResponse.status = "Error";
-                    oFareyeDRSGenerationResponse.code = 0;
+                    ewayBillResponse.status = "Error";
+                    ewayBillResponse.code = 0;
                 }
 
             }
@@ -276,7 +276,7 @@ namespace JalleRel
         /// recorded outcome, which is null when nothing set it.
         /// </summary>
         public async  Task<string> UpdateEWayBillExpDateMasterIndia(int Mode)
-        { GetEWayBill_Response oFareyeDRSGenerationResponse = new GetEWayBill_Response();
+        { GetEWayBill_Response ewayBillResponse = new GetEWayBill_Response();
             try
             {
                 string SQRYMM = "EXEC USP_GETEWAYBILLEXPDATEUPDATE_Masterindia " + Mode.ToString();
@@ -439,8 +439,8 @@ namespace JalleRel
                                     // token, which is separate from an API rejection (0).
                                     type = 3;
                                 }
-                                oFareyeDRSGenerationResponse.status = "Error";
-                                oFareyeDRSGenerationResponse.code = 0;
+                                ewayBillResponse.status = "Error";
+                                ewayBillResponse.code = 0;
 
                             }
 
@@ -509,10 +509,10 @@ namespace JalleRel
                          
                                 // Unlike the other path, the reply is plain JSON read with
                                 // Json.NET, and success is the text Success in results.status.
-                                oFareyeDRSGenerationResponse = JsonConvert.DeserializeObject<GetEWayBill_Response>(results.ToString());
-                                if (oFareyeDRSGenerationResponse.results.status == "Success")
+                                ewayBillResponse = JsonConvert.DeserializeObject<GetEWayBill_Response>(results.ToString());
+                                if (ewayBillResponse.results.status == "Success")
                                 {
-                                    var EWBNONO = oFareyeDRSGenerationResponse.ewayBillNo;
+                                    var EWBNONO = ewayBillResponse.ewayBillNo;
                                     // Expiry and update dates are logged empty, because this reply
                                     // is not read for them.
                                     SQRY = "exec Usp_InsertEWAYBILL_ExpiredDate_Log '" + SqlQuote(docketEwaybill.DOCKNO) + "','" + SqlQuote(docketEwaybill.EwayNo) + "' ,'' ,''";
@@ -523,8 +523,8 @@ namespace JalleRel
                                     SQRY = "exec Usp_InsertEWayBillAuthLog_Ver1 '" + SqlQuote(results.ToString()) + "','" + SqlQuote(docketEwaybill.DOCKNO) + "','" + SqlQuote(TempJson) + "','" + "0" + "'";
                                     var DTTbl = await GF.GetDataTableFromQueryAsync(SQRY);
 
-                                    oFareyeDRSGenerationResponse.status = "Error";
-                                    oFareyeDRSGenerationResponse.code = 0;
+                                    ewayBillResponse.status = "Error";
+                                    ewayBillResponse.code = 0;
 
                                 }
 
@@ -539,11 +539,11 @@ namespace JalleRel
                 }
             }
             catch (Exception ex)
-            { oFareyeDRSGenerationResponse.status = "Error";
-                oFareyeDRSGenerationResponse.statusmessage = ex.Message;
-                oFareyeDRSGenerationResponse.code = 0;
+            { ewayBillResponse.status = "Error";
+                ewayBillResponse.statusmessage = ex.Message;
+                ewayBillResponse.code = 0;
             }
-            return oFareyeDRSGenerationResponse.status;
+            return ewayBillResponse.status;
         }
 
     }
