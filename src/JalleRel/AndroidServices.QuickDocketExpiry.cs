@@ -58,7 +58,7 @@ namespace JalleRel
             catch (Exception es)
             {
                 // On failure the response may be the object created above, or one partly filled by
-                // line 48, with only Success and Message set here.
+                // the header-row assignment, with only Success and Message set here.
                 QuickDocketResponse.Success = "0";
                 QuickDocketResponse.Message = es.Message.ToString();
             }
@@ -73,9 +73,9 @@ namespace JalleRel
             string data1 = string.Empty;
             string sek = string.Empty;
             string plainKey = string.Empty;
-            string terminate100kmURL = string.Empty;
+            string url = string.Empty;
             string appKey = string.Empty;
-            string encryptedDataT100km = string.Empty;
+            string encryptedData = string.Empty;
             string InGeneral = string.Empty;
 
             DataTable dtUpdateExpdate2 = new DataTable();
@@ -96,12 +96,12 @@ namespace JalleRel
                     dtKeyResponse = GF.GetDataTableFromSP(InGeneral);
                     sek = dtKeyResponse.Rows[0]["sek"].ToString();
                     plainKey = dtKeyResponse.Rows[0]["plainKey"].ToString();
-                    terminate100kmURL = ConfigurationManager.AppSettings["ewayutility"].ToString() + "decrptyBySyymetricKey";
-                    Uri Terminate100kmURl = new Uri(terminate100kmURL);
-                    // Keeps the decrypt endpoint because Terminate100kmURl is reassigned below.
-                    // Line 220 reuses it to decrypt the extension response.
-                    Uri decryptURl = Terminate100kmURl;
-                    HttpWebRequest decryptwebrequest = WebRequest.Create(Terminate100kmURl) as HttpWebRequest;
+                    url = ConfigurationManager.AppSettings["ewayutility"].ToString() + "decrptyBySyymetricKey";
+                    Uri uri = new Uri(url);
+                    // Keeps the decrypt endpoint because uri is reassigned below.
+                    // The status "1" branch reuses it to decrypt the extension response.
+                    Uri decryptURl = uri;
+                    HttpWebRequest decryptwebrequest = WebRequest.Create(uri) as HttpWebRequest;
                     decryptwebrequest.Method = "POST";
                     decryptwebrequest.ContentType = "application/json";
                     using (var streamWriter = new StreamWriter(decryptwebrequest.GetRequestStream()))
@@ -148,9 +148,9 @@ namespace JalleRel
                         }
                     }
 
-                    terminate100kmURL = ConfigurationManager.AppSettings["ewayutility"].ToString() + "encryptBySymmetricKey";
-                    Terminate100kmURl = new Uri(terminate100kmURL);
-                    decryptwebrequest = WebRequest.Create(Terminate100kmURl) as HttpWebRequest;
+                    url = ConfigurationManager.AppSettings["ewayutility"].ToString() + "encryptBySymmetricKey";
+                    uri = new Uri(url);
+                    decryptwebrequest = WebRequest.Create(uri) as HttpWebRequest;
                     decryptwebrequest.Method = "POST";
                     decryptwebrequest.ContentType = "application/json";
                     using (var streamWriter = new StreamWriter(decryptwebrequest.GetRequestStream()))
@@ -192,9 +192,9 @@ namespace JalleRel
                                 try
                                 {
                                     JObject joResponse6 = JObject.Parse(response);
-                                    // Empty helper responses leave encryptedDataT100km as it was.
+                                    // Empty helper responses leave encryptedData as it was.
                                     // The API call below still goes out with that value.
-                                    encryptedDataT100km = joResponse6["encryptedData"].ToString();
+                                    encryptedData = joResponse6["encryptedData"].ToString();
                                 }
                                 catch (Exception ex)
                                 {
@@ -212,9 +212,9 @@ namespace JalleRel
                         }
                     }
 
-                    terminate100kmURL = ConfigurationManager.AppSettings["UpdateEwayBillExpURL"].ToString();
-                    Terminate100kmURl = new Uri(terminate100kmURL);
-                    decryptwebrequest = WebRequest.Create(Terminate100kmURl) as HttpWebRequest;
+                    url = ConfigurationManager.AppSettings["UpdateEwayBillExpURL"].ToString();
+                    uri = new Uri(url);
+                    decryptwebrequest = WebRequest.Create(uri) as HttpWebRequest;
                     // The transaction id is the fixed prefix plus 15 generated characters. A new
                     // one is made for each bill, so every API call carries its own aua-txn header.
                     TransactionId = "TELSAVEL" + GF.GenerateString(15);
@@ -232,7 +232,7 @@ namespace JalleRel
                     using (var streamWriter = new StreamWriter(decryptwebrequest.GetRequestStream()))
                     {
                         string json = "{\"action\":" + "\"EXTENDVALIDITY\"" + "," +
-                                      "\"data\":" + "\"" + encryptedDataT100km + "\"" + "}";
+                                      "\"data\":" + "\"" + encryptedData + "\"" + "}";
                         streamWriter.Write(json);
                         streamWriter.Flush();
                         streamWriter.Close();
