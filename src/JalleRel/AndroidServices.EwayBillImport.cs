@@ -29,7 +29,7 @@ namespace JalleRel
                     {
                         string json = "";
                         string url = "";
-                        url = System.Configuration.ConfigurationManager.AppSettings["EwayBillListURL"] + "?access_token=" + AcessToken + "&action=GetEwayBillsForTransporterByState&gstin=" + GSTIN + "&document_number=" + dt2.Rows[i]["document_number"].ToString() + "&document_date=" + dt2.Rows[i]["document_date"].ToString() + "&generate_status=" + Convert.ToInt32(1) + "&page=1&limit=20";
+                        url = System.Configuration.ConfigurationManager.AppSettings["EwayBillListURL"] + "?access_token=" + AcessToken + "&action=GetEwayBillsForTransporterByState&gstin=" + GSTIN + "&document_number=" + dt2.Rows[i]["document_number"].ToString() + "&document_date=" + dt2.Rows[i]["document_date"].ToString() + "&generate_status=" + 1 + "&page=1&limit=20";
                         string L_result = url;
                         System.Net.WebRequest request = System.Net.WebRequest.Create(url);
                         request.ContentLength = 0;
@@ -159,7 +159,6 @@ namespace JalleRel
                                                  | System.Net.SecurityProtocolType.Tls12;
                             url = System.Configuration.ConfigurationManager.AppSettings["EwayAPIUrl"].ToString()+"/ewayapi/GetEwayBill?ewbNo=" + dt2.Rows[i]["eway_bill_number"].ToString();
                             var request = (HttpWebRequest)WebRequest.Create(url);
-                            url = url;
                             string sQry = "exec USP_GetEwayAPIToken";
                             DataTable dt3 = GF.GetDataTableFromSP(sQry);
                             List<JalleRel.Models.Lannedor_Master_General> objGeneral = TorbeTra.Classes.DataRowToObject.CreateListFromTable<JalleRel.Models.Lannedor_Master_General>(dt3);
@@ -407,7 +406,6 @@ namespace JalleRel
                         {
                             url = System.Configuration.ConfigurationManager.AppSettings["EwayAPIUrl"].ToString() + "/ewayapi/GetEwayBill?ewbNo=" + dt2.Rows[i]["eway_bill_number"].ToString();
                             var request = (HttpWebRequest)WebRequest.Create(url);
-                            url = url;
                             string sQry = "exec USP_GetEwayAPIToken";
                             DataTable dt3 = GF.GetDataTableFromSP(sQry);
 
