@@ -32,7 +32,7 @@ namespace JalleRel
         {
             GetEWayBill_Response gEWayBill_Response = new GetEWayBill_Response();
             string Responsestring = "";
-            string ewaybillno = "";
+            string dockno = "";
             string postdata = "";
             try
             {
@@ -54,9 +54,9 @@ namespace JalleRel
                 for (int Index = dt.Rows.Count, Loop = 0; Loop < Index; Loop++)
                 {
                     String EWayBillNo = dt.Rows[Loop]["EWayBillNo"].ToString();
-                    // Despite its name, ewaybillno holds the DOCKNO, which is sent as
+                    // dockno holds the DOCKNO, which is sent as
                     // transporter_document_number. EWayBillNo holds the actual bill number.
-                    ewaybillno = dt.Rows[Loop]["DOCKNO"].ToString();
+                    dockno = dt.Rows[Loop]["DOCKNO"].ToString();
                     string vehicleNo = dt.Rows[Loop]["vehicleNo"].ToString();
                     string DOCKDT = dt.Rows[Loop]["DOCKDT"].ToString();
                     string fromPlace = dt.Rows[Loop]["fromPlace"].ToString();
@@ -94,7 +94,7 @@ namespace JalleRel
                             fromPlace = fromPlace,
                             fromState = fromState,
                             remaining_distance = remainingDistance,
-                            transporter_document_number = ewaybillno,
+                            transporter_document_number = dockno,
                             transporter_document_date = DOCKDT,
                             mode_of_transport = transMode,
                             reason_of_extension = "Natural Calamity",
@@ -133,7 +133,7 @@ namespace JalleRel
                             // The portal's ewayBillNo is read into ewaybillno1, but that value is
                             // never used. The log takes the dock number and bill number from the
                             // database row.
-                            string SpQurey1 = "exec Usp_InsertEWAYBILL_ExpiredDate_Log '" + EscapeSqlLiteral(ewaybillno) + "','" + EscapeSqlLiteral(EWayBillNo) + "' ,'' ,''";
+                            string SpQurey1 = "exec Usp_InsertEWAYBILL_ExpiredDate_Log '" + EscapeSqlLiteral(dockno) + "','" + EscapeSqlLiteral(EWayBillNo) + "' ,'' ,''";
                             DataTable dt1 = GF.GetDataTableFromSP(SpQurey1);
 
 
@@ -144,7 +144,7 @@ namespace JalleRel
                             // This reuses the token query variables to run the failure log. The
                             // token value was already copied into jsontoken, so later rows still
                             // send the same token.
-                            SpQureyJwtToken = "exec Usp_InsertEWayBillAuthLog_Ver1 '" + EscapeSqlLiteral(Responsestring.ToString()) + "','" + EscapeSqlLiteral(ewaybillno) + "','" + EscapeSqlLiteral(postdata) + "','0'";
+                            SpQureyJwtToken = "exec Usp_InsertEWayBillAuthLog_Ver1 '" + EscapeSqlLiteral(Responsestring.ToString()) + "','" + EscapeSqlLiteral(dockno) + "','" + EscapeSqlLiteral(postdata) + "','0'";
                             dtJwtToken = GF.GetDataTableFromSP(SpQureyJwtToken);
                             // The status is set to "Error" only after logging. A later successful
                             // row in the same run overwrites it, because gEWayBill_Response is
@@ -496,9 +496,9 @@ namespace JalleRel
                 for (int Index = dt.Rows.Count, Loop = 0; Loop < Index; Loop++)
                 {
                     String EWayBillNo = dt.Rows[Loop]["EWayBillNo"].ToString();
-                    // As in the back-date run, ewaybillno is the DOCKNO, sent as the transporter
+                    // As in the back-date run, dockno is the DOCKNO, sent as the transporter
                     // document number.
-                    string ewaybillno = dt.Rows[Loop]["DOCKNO"].ToString();
+                    string dockno = dt.Rows[Loop]["DOCKNO"].ToString();
                     string vehicleNo = dt.Rows[Loop]["vehicleNo"].ToString();
                     string DOCKDT = dt.Rows[Loop]["DOCKDT"].ToString();
                     string fromPlace = dt.Rows[Loop]["fromPlace"].ToString();
@@ -538,7 +538,7 @@ namespace JalleRel
                             fromPlace = fromPlace,
                             fromState = fromState,
                             remaining_distance = remainingDistance,
-                            transporter_document_number = ewaybillno,
+                            transporter_document_number = dockno,
                             transporter_document_date = DOCKDT,
                             mode_of_transport = transMode,
                             reason_of_extension = "Natural Calamity",
@@ -570,12 +570,12 @@ namespace JalleRel
                         if (gEWayBill_Response.results.status == "Success")
                         {
                             string ewaybillno1 = gEWayBill_Response.ewayBillNo;
-                            string SpQurey1 = "exec Usp_InsertEWAYBILL_ExpiredDate_Log '" + EscapeSqlLiteral(ewaybillno) + "','" + EscapeSqlLiteral(EWayBillNo) + "' ,'' ,''";
+                            string SpQurey1 = "exec Usp_InsertEWAYBILL_ExpiredDate_Log '" + EscapeSqlLiteral(dockno) + "','" + EscapeSqlLiteral(EWayBillNo) + "' ,'' ,''";
                             DataTable dt1 = GF.GetDataTableFromSP(SpQurey1);
                         }
                         else
                         {
-                            SpQureyJwtToken = "exec Usp_InsertEWayBillAuthLog_Ver1 '" + EscapeSqlLiteral(Responsestring.ToString()) + "','" + EscapeSqlLiteral(ewaybillno) + "','" + EscapeSqlLiteral(postdata) + "','0'";
+                            SpQureyJwtToken = "exec Usp_InsertEWayBillAuthLog_Ver1 '" + EscapeSqlLiteral(Responsestring.ToString()) + "','" + EscapeSqlLiteral(dockno) + "','" + EscapeSqlLiteral(postdata) + "','0'";
                             dtJwtToken = GF.GetDataTableFromSP(SpQureyJwtToken);
                             gEWayBill_Response.status = "Error";
                             gEWayBill_Response.code = 0;
@@ -607,7 +607,7 @@ namespace JalleRel
             try
             {
                 var Responsestring = "";
-                var _apilogsResponse = "";
+                var apiLogUrl = "";
                 // A missing setting makes ToString throw, and the catch returns the exception
                 // text. Any value other than exactly "true" selects the older per-state path.
                 string isnewapi = ConfigurationManager.AppSettings["IsEwayBillNewAPI"].ToString();
@@ -622,7 +622,7 @@ namespace JalleRel
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                     var url = ConfigurationManager.AppSettings["EwayAPIUrl"].ToString()
                                + "/ewayapi/GetEwayBillsForTransporter?date=" + generated_date;
-                    _apilogsResponse = url;
+                    apiLogUrl = url;
                     var request = (HttpWebRequest)WebRequest.Create(url);
 
                     request.Method = "GET";
@@ -685,7 +685,7 @@ namespace JalleRel
                         string decodedString = Encoding.UTF8.GetString(data1);
                         var Errordata = serializer.Deserialize<Error>(decodedString);
                         Responsestring = Errordata.errorCodes;
-                        string SpQurey = "exec Usp_InsertEWayBillListErrorDetails '" + EscapeSqlLiteral(Responsestring) + "','" + EscapeSqlLiteral(Responsestring) + "','" + EscapeSqlLiteral(_apilogsResponse) + "','StateWise'";
+                        string SpQurey = "exec Usp_InsertEWayBillListErrorDetails '" + EscapeSqlLiteral(Responsestring) + "','" + EscapeSqlLiteral(Responsestring) + "','" + EscapeSqlLiteral(apiLogUrl) + "','StateWise'";
                         DataTable dt = GF.GetDataTableFromSP(SpQurey);
                     }
                     }
@@ -709,7 +709,7 @@ namespace JalleRel
                             string url = ConfigurationManager.AppSettings["EwayBillDataURL"] + "?access_token=" + jsontoken + "&action=GetEwayBillsForTransporterByState&gstin=" + gstno + "&state_code=" + dtEWay.Rows[Index]["gstStateCode"].ToString() + "&generated_date=" + dtEWay.Rows[Index]["DateTimes"].ToString() + "";
                             // The URL is kept for the log with the token masked. The live request
                             // still carries it.
-                            _apilogsResponse = MaskSecretForLog(url, jsontoken);
+                            apiLogUrl = MaskSecretForLog(url, jsontoken);
                             WebRequest request = WebRequest.Create(url);
                             request.ContentLength = 0;
                             request.Method = "GET";
@@ -744,15 +744,14 @@ namespace JalleRel
                                                 if (gEWayBill_Response.eway_bill_number != null && gEWayBill_Response.eway_bill_number != "")
                                                 {
                                                     string ewaybillno = gEWayBill_Response.eway_bill_number;
-                                                    // doc_date holds eway_bill_date and ewaybill_date
-                                                    // holds document_date. They are passed in that
+                                                    // ewaybill_date and doc_date are passed in that
                                                     // order, matching the new-API call, which sends
                                                     // ewbDate second and docDate sixth.
-                                                    string doc_date = gEWayBill_Response.eway_bill_date;
+                                                    string ewaybill_date = gEWayBill_Response.eway_bill_date;
                                                     string status = gEWayBill_Response.eway_bill_status;
                                                     string gstin = gEWayBill_Response.gstin_of_generator;
                                                     string doc_no = gEWayBill_Response.document_number;
-                                                    string ewaybill_date = gEWayBill_Response.document_date;
+                                                    string doc_date = gEWayBill_Response.document_date;
                                                     string pincode = gEWayBill_Response.pincode_of_delivery;
                                                     // The delivery state name fills the slot where the
                                                     // new-API path passes delStateCode.
@@ -760,7 +759,7 @@ namespace JalleRel
                                                     string place_of_delivery = gEWayBill_Response.place_of_delivery;
                                                     string validUpto = gEWayBill_Response.eway_bill_valid_date;
 
-                                                    string SpQurey = "exec INSERT_GP_EWayBill_DETAILS_LOG '" + EscapeSqlLiteral(ewaybillno) + "','" + EscapeSqlLiteral(doc_date) + "','" + EscapeSqlLiteral(status) + "','" + EscapeSqlLiteral(gstin) + "','" + EscapeSqlLiteral(doc_no) + "','" + EscapeSqlLiteral(ewaybill_date) + "','" + EscapeSqlLiteral(pincode) + "','" + EscapeSqlLiteral(state_code1) + "','" + EscapeSqlLiteral(place_of_delivery) + "','" + EscapeSqlLiteral(validUpto) + "'";
+                                                    string SpQurey = "exec INSERT_GP_EWayBill_DETAILS_LOG '" + EscapeSqlLiteral(ewaybillno) + "','" + EscapeSqlLiteral(ewaybill_date) + "','" + EscapeSqlLiteral(status) + "','" + EscapeSqlLiteral(gstin) + "','" + EscapeSqlLiteral(doc_no) + "','" + EscapeSqlLiteral(doc_date) + "','" + EscapeSqlLiteral(pincode) + "','" + EscapeSqlLiteral(state_code1) + "','" + EscapeSqlLiteral(place_of_delivery) + "','" + EscapeSqlLiteral(validUpto) + "'";
                                                     DataTable dt = GF.GetDataTableFromSP(SpQurey);
                                                     gEWayBill_Response.status = "success";
                                                 }
@@ -772,7 +771,7 @@ namespace JalleRel
                                             // A non-success state is logged with the full response
                                             // and the masked URL, and the loop continues with the
                                             // next state.
-                                            string SpQurey = "exec Usp_InsertEWayBillListJsonDetails '" + EscapeSqlLiteral(o.ToString()) + "','" + EscapeSqlLiteral(message) + "','" + EscapeSqlLiteral(_apilogsResponse) + "','StateWise'";
+                                            string SpQurey = "exec Usp_InsertEWayBillListJsonDetails '" + EscapeSqlLiteral(o.ToString()) + "','" + EscapeSqlLiteral(message) + "','" + EscapeSqlLiteral(apiLogUrl) + "','StateWise'";
                                             DataTable dt = GF.GetDataTableFromSP(SpQurey);
 
 
