@@ -538,22 +538,21 @@ namespace JalleRel
         {
             try
             {
-                byte[] bytesToEncrypt = Convert.FromBase64String(encryptedText);
-                byte[] sekBytes = key;
+                byte[] bytesToDecrypt = Convert.FromBase64String(encryptedText);
 
                 var crypt = new AesManaged();
                 crypt.KeySize = 256;
                 crypt.BlockSize = 128;
-                crypt.Key = sekBytes;
+                crypt.Key = key;
                 crypt.Mode = CipherMode.ECB;
                 crypt.Padding = PaddingMode.PKCS7;
 
                 ICryptoTransform transform = crypt.CreateDecryptor();
-                byte[] bytesEncrypted = transform.TransformFinalBlock(bytesToEncrypt, 0, bytesToEncrypt.Length);
+                byte[] bytesDecrypted = transform.TransformFinalBlock(bytesToDecrypt, 0, bytesToDecrypt.Length);
 
                 crypt.Clear();
 
-                string SummaryData = Convert.ToBase64String(bytesEncrypted);
+                string SummaryData = Convert.ToBase64String(bytesDecrypted);
                 return SummaryData;
             }
             catch (Exception ex)
@@ -630,25 +629,25 @@ namespace JalleRel
                 DataSet ds = GF.GetDataSetFromSP(query);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
-                    CustomerPincodeMappingViewModel obResult_Get_V2 = DataRowToObject.CreateListFromTable<CustomerPincodeMappingViewModel>(ds.Tables[0]).FirstOrDefault();
+                    CustomerPincodeMappingViewModel mappingViewModel = DataRowToObject.CreateListFromTable<CustomerPincodeMappingViewModel>(ds.Tables[0]).FirstOrDefault();
                     CustomerPincodeMapping obResult = new CustomerPincodeMapping();
                     obResult.Status = 1;
                     if (ds.Tables[1].Rows.Count > 0)
                     {
                         obResult = DataRowToObject.CreateListFromTable<CustomerPincodeMapping>(ds.Tables[1]).FirstOrDefault();
                         obResult.Status = 1;
-                        obResult_Get_V2.CustomerPincodeMapping = obResult;
+                        mappingViewModel.CustomerPincodeMapping = obResult;
                     }
                     else
                     {
                         obResult.Status = 0;
                         obResult.Message = "Mapping Not Exist";
-                        obResult_Get_V2.CustomerPincodeMapping = obResult;
+                        mappingViewModel.CustomerPincodeMapping = obResult;
                     }
                    
                     objResult.Status = 1;
                     objResult.Message = "Success";
-                    objResult.PincodeMappingViewModel = obResult_Get_V2;
+                    objResult.PincodeMappingViewModel = mappingViewModel;
                 }
             }
             return objResult;
