@@ -5824,7 +5824,7 @@ FROM lannedor_VEHICLE_HDR v LEFT JOIN LANNEDOR_FLEET_TYREMST t ON t.VEHNO = v.VE
 WHERE v.VEHNO = @TruckNo GROUP BY v.VEHNO, v.Current_KM_Read;
 GO
 
--- MasterService (part 2: MasterService.svc.cs, MasterService.2.cs, MasterService.2.svc.cs)
+-- MasterService (MasterService.svc.cs, MasterService.CustomersAndVendors.cs, MasterService.MappingsAndEmployees.cs)
 -- XML arguments: a header is one element under the root (/*: its fields), rows are the elements under the root (/*/*[i]).
 CREATE PROCEDURE USP_GetUserEducationalDetails @UserId
 AS
@@ -6757,7 +6757,7 @@ SELECT CASE WHEN changes() > 0 THEN '1' ELSE '0' END AS Status;
 SELECT FeelingId, UserId, Feeling, Status, StatusCode, EntryBy FROM OBLELIN_User_Feelings ORDER BY FeelingId;
 GO
 
--- MasterService (MasterService.3.cs, MasterService.4.cs, MasterService.5.cs)
+-- MasterService (MasterService.RoutesAndVehicles.cs, MasterService.VendorContractsAndDcr.cs, MasterService.AccountsAndRights.cs)
 -- Rows of a list XML are the children of its root (/*/*[i]); a one-row XML has its fields under the root (/*/Field).
 -- City to location mapping: one location a city.
 CREATE PROCEDURE usp_InsertUpdate_Lannedor_master_CityLocationMapping @XML, @Entry_EditFlag, @Finyear

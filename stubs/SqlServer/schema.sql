@@ -1618,7 +1618,7 @@ CREATE TABLE LANNEDOR_FLEET_VEHICLE_CARRY_FORWARD (Tripsheetno NVARCHAR(30));
 CREATE TABLE lannedor_location (LOC_LEVEL INT);
 INSERT OR IGNORE INTO lannedor_master_General (CodeType, CodeId, CodeDesc, StatusCode) VALUES ('ODORSN', '1', 'Meter replaced', 'Y'), ('ODORSN', '2', 'Meter fault', 'Y');
 
--- MasterService (part 2: MasterService.svc.cs, MasterService.2.cs, MasterService.2.svc.cs)
+-- MasterService (MasterService.svc.cs, MasterService.CustomersAndVendors.cs, MasterService.MappingsAndEmployees.cs)
 -- (tables other services or pieces also use are created here only if missing)
 CREATE TABLE OBLELIN_User_EducationalDetails (UserId NVARCHAR(50), Qualification NVARCHAR(100), University NVARCHAR(200), PassingYear NVARCHAR(4));
 
@@ -1764,7 +1764,7 @@ INSERT INTO lannedor_rutmas (RUTCD, RUTNM, RUTMOD) VALUES ('R0201', 'DEL-BOM', '
 CREATE TABLE OBLELIN_CUST_To_CUST_Mapping (CustCode NVARCHAR(20), SubCustCode NVARCHAR(20), BRCD NVARCHAR(10), EntryBy NVARCHAR(50), PRIMARY KEY (CustCode, SubCustCode));
 CREATE VIEW vw_Check_DocketNo AS SELECT DOCKNO FROM LanneDor_Master_Docket;
 
--- MasterService (MasterService.3.cs, MasterService.4.cs, MasterService.5.cs)
+-- MasterService (MasterService.RoutesAndVehicles.cs, MasterService.VendorContractsAndDcr.cs, MasterService.AccountsAndRights.cs)
 -- (vehicle, fleet, account, rule and cheque tables are shared with other services: created here only if missing)
 CREATE TABLE Lannedor_master_CityLocationMapping (City NVARCHAR(100) PRIMARY KEY, LocCode NVARCHAR(10), EntryBy NVARCHAR(50), EntryDate DATETIME);
 

@@ -5,8 +5,8 @@ using Xunit;
 
 namespace JalleRel.Tests
 {
-    // MasterService.3.cs, MasterService.4.cs, MasterService.5.cs
-    public class MasterServicePart3Tests
+    // The jobs of MasterService.RoutesAndVehicles.cs, MasterService.VendorContractsAndDcr.cs and MasterService.AccountsAndRights.cs.
+    public class MasterServiceRouteContractAndAccountTests
     {
         private readonly IMasterService master = Service.Soap<IMasterService>("MasterService");
 

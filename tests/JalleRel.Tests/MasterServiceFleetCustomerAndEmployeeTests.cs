@@ -8,8 +8,8 @@ using Xunit;
 
 namespace JalleRel.Tests
 {
-    // MasterService part 2: the jobs of MasterService.svc.cs, MasterService.2.cs and MasterService.2.svc.cs.
-    public class MasterService2Tests
+    // The jobs of MasterService.svc.cs, MasterService.CustomersAndVendors.cs and MasterService.MappingsAndEmployees.cs.
+    public class MasterServiceFleetCustomerAndEmployeeTests
     {
         private readonly IMasterService master = Service.Soap<IMasterService>("MasterService");
 
