@@ -80,8 +80,8 @@ namespace JalleRel
                 List<Lannedor_Fleet_TaskTypeMst> objs = DataRowToObject.CreateListFromTable<Lannedor_Fleet_TaskTypeMst>(dt);
                 GF.SerializeParams(objs, folderPath + "Lannedor_Fleet_TaskTypeMst.xml");
             }
-            List<Lannedor_Fleet_TaskTypeMst> objRate = GF.DeserializeParams<Lannedor_Fleet_TaskTypeMst>(folderPath + "Lannedor_Fleet_TaskTypeMst.xml");
-            return objRate;
+            List<Lannedor_Fleet_TaskTypeMst> list = GF.DeserializeParams<Lannedor_Fleet_TaskTypeMst>(folderPath + "Lannedor_Fleet_TaskTypeMst.xml");
+            return list;
         }
 
         /// <summary>
@@ -98,8 +98,8 @@ namespace JalleRel
                 List<lannedor_acctinfo> objs = DataRowToObject.CreateListFromTable<lannedor_acctinfo>(dt);
                 GF.SerializeParams(objs, folderPath + "lannedor_acctinfoTask.xml");
             }
-            List<lannedor_acctinfo> objRate = GF.DeserializeParams<lannedor_acctinfo>(folderPath + "lannedor_acctinfoTask.xml");
-            return objRate;
+            List<lannedor_acctinfo> list = GF.DeserializeParams<lannedor_acctinfo>(folderPath + "lannedor_acctinfoTask.xml");
+            return list;
         }
 
         public DataTable AddEditTaskType(int TaskTypeId, string TaskType, string AccCode, bool ActiveFlag, string EntryBy)
@@ -119,9 +119,9 @@ namespace JalleRel
                 {
                     // Table 1 is the refreshed task-type list. It replaces the same cache file
                     // that GetTaskTypeObject reads.
-                    List<Lannedor_Fleet_TaskTypeMst> objW_FLEET_WORKGROUPMST = DataRowToObject.CreateListFromTable<Lannedor_Fleet_TaskTypeMst>(DS.Tables[1]);
+                    List<Lannedor_Fleet_TaskTypeMst> objs = DataRowToObject.CreateListFromTable<Lannedor_Fleet_TaskTypeMst>(DS.Tables[1]);
                     string filename = folderPath + "Lannedor_Fleet_TaskTypeMst.xml";
-                    GF.SerializeParams(objW_FLEET_WORKGROUPMST, filename);
+                    GF.SerializeParams(objs, filename);
                 }
             }
             return DS.Tables[0];
@@ -208,9 +208,9 @@ namespace JalleRel
                     // one. The next reader then has to rebuild it from the database.
                     if (DS.Tables[1].Rows.Count > 0)
                     {
-                        List<Lannedor_Fleet_JS_Approval_Hrchy_Amt> objFLEET_JobsheetHead = DataRowToObject.CreateListFromTable<Lannedor_Fleet_JS_Approval_Hrchy_Amt>(DS.Tables[1]);
+                        List<Lannedor_Fleet_JS_Approval_Hrchy_Amt> objs = DataRowToObject.CreateListFromTable<Lannedor_Fleet_JS_Approval_Hrchy_Amt>(DS.Tables[1]);
                         string filename = folderPath + "Lannedor_Fleet_JS_Approval_Hrchy_Amt.xml";
-                        GF.SerializeParams(objFLEET_JobsheetHead, filename);
+                        GF.SerializeParams(objs, filename);
                     }
                     else
                     {
@@ -471,8 +471,8 @@ namespace JalleRel
             sqlquery = "exec Usp_Account_Data_Opnening_Balance" + " '" + EscapeSqlLiteral(AccountCode) + "'" + ", " + "'" + EscapeSqlLiteral(Accountcat) + "'," + "'" + EscapeSqlLiteral(Brcd) + "'" + ",'" + EscapeSqlLiteral(words[0]) + "'";
 
             DataTable dt = GF.GetDataTableFromSP(sqlquery);
-            List<lannedor_acctinfo> objusers = DataRowToObject.CreateListFromTable<lannedor_acctinfo>(dt);
-            return objusers;
+            List<lannedor_acctinfo> objs = DataRowToObject.CreateListFromTable<lannedor_acctinfo>(dt);
+            return objs;
         }
 
         public DataTable GetsetopnigBalancecategory(string Category)
