@@ -29,8 +29,8 @@ namespace JalleRel
         {
             string sqlString = "exec USP_CustomerMaster_List";
             DataTable dtModels = GF.GetDataTableFromSP(sqlString);
-            List<lannedor_CUSTHDR> objCityList = DataRowToObject.CreateListFromTable<lannedor_CUSTHDR>(dtModels);
-            return objCityList;
+            List<lannedor_CUSTHDR> objList = DataRowToObject.CreateListFromTable<lannedor_CUSTHDR>(dtModels);
+            return objList;
         }
 
         /// <summary>
@@ -41,8 +41,8 @@ namespace JalleRel
         {
             string sqlString = "exec USP_CustomerMaster_List '" + EscapeSqlValue(CustCode) + "'";
             DataTable dtModels = GF.GetDataTableFromSP(sqlString);
-            List<lannedor_CUSTHDR> objCityList = DataRowToObject.CreateListFromTable<lannedor_CUSTHDR>(dtModels);
-            return objCityList;
+            List<lannedor_CUSTHDR> objList = DataRowToObject.CreateListFromTable<lannedor_CUSTHDR>(dtModels);
+            return objList;
         }
 
         public List<lannedor_CUSTHDR> GetCustomerListingNew(string searchTerm, string GRPCD, string state = null)
@@ -50,8 +50,8 @@ namespace JalleRel
             // When state is omitted it defaults to null and reaches the procedure as ''.
             string sqlString = "exec USP_CustomerMaster_List_New '" + EscapeSqlValue(searchTerm) + "','" + EscapeSqlValue(GRPCD) + "','" + EscapeSqlValue(state) + "'";
             DataTable dtModels = GF.GetDataTableFromSP(sqlString);
-            List<lannedor_CUSTHDR> objCityList = DataRowToObject.CreateListFromTable<lannedor_CUSTHDR>(dtModels);
-            return objCityList;
+            List<lannedor_CUSTHDR> objList = DataRowToObject.CreateListFromTable<lannedor_CUSTHDR>(dtModels);
+            return objList;
         }
 
         public List<lannedor_CUSTHDR> GetCustomerListingNew_NEW(string searchTerm, string GRPCD, string LocCode, string state = null)
@@ -60,8 +60,8 @@ namespace JalleRel
             // method signature. When state is omitted it arrives as ''.
             string sqlString = "exec USP_CustomerMaster_List_New_NEW '" + EscapeSqlValue(searchTerm) + "','" + EscapeSqlValue(GRPCD) + "','" + EscapeSqlValue(state) + "','" + EscapeSqlValue(LocCode) + "'";
             DataTable dtModels = GF.GetDataTableFromSP(sqlString);
-            List<lannedor_CUSTHDR> objCityList = DataRowToObject.CreateListFromTable<lannedor_CUSTHDR>(dtModels);
-            return objCityList;
+            List<lannedor_CUSTHDR> objList = DataRowToObject.CreateListFromTable<lannedor_CUSTHDR>(dtModels);
+            return objList;
         }
 
         public List<lannedor_CUSTHDR> GetCustomerMasterObject1(string searchTerm, string Location, string Paybas)
@@ -70,8 +70,8 @@ namespace JalleRel
             // from the method's parameter order.
             string sqlString = "exec [USP_GetBillingParty] '" + EscapeSqlValue(searchTerm) + "','" + EscapeSqlValue(Paybas) + "','" + EscapeSqlValue(Location) + "' ";
             DataTable dtModels = GF.GetDataTableFromSP(sqlString);
-            List<lannedor_CUSTHDR> objCityList = DataRowToObject.CreateListFromTable<lannedor_CUSTHDR>(dtModels);
-            return objCityList;
+            List<lannedor_CUSTHDR> objList = DataRowToObject.CreateListFromTable<lannedor_CUSTHDR>(dtModels);
+            return objList;
         }
 
 
@@ -81,8 +81,8 @@ namespace JalleRel
             // Location.
             string sqlString = "exec USP_GetBillingParty_OctroiBill '" + EscapeSqlValue(searchTerm) + "','" + EscapeSqlValue(Paybas) + "','" + EscapeSqlValue(Location) + "' ";
             DataTable dtModels = GF.GetDataTableFromSP(sqlString);
-            List<lannedor_CUSTHDR> objCityList = DataRowToObject.CreateListFromTable<lannedor_CUSTHDR>(dtModels);
-            return objCityList;
+            List<lannedor_CUSTHDR> objList = DataRowToObject.CreateListFromTable<lannedor_CUSTHDR>(dtModels);
+            return objList;
         }
 
 
@@ -104,8 +104,8 @@ namespace JalleRel
         {
             string sqlString = "EXEC USP_GetDetailsFromCycleType '" + EscapeSqlValue(id) + "','" + EscapeSqlValue(CustomerCode) + "'";
             DataTable dtModels = GF.GetDataTableFromSP(sqlString);
-            List<Oblelin_CustomerBillCycleSetting> objCityList = DataRowToObject.CreateListFromTable<Oblelin_CustomerBillCycleSetting>(dtModels);
-            return objCityList;
+            List<Oblelin_CustomerBillCycleSetting> objList = DataRowToObject.CreateListFromTable<Oblelin_CustomerBillCycleSetting>(dtModels);
+            return objList;
         }
 
         public DataTable GetGSTWiseStateDetails(string GSTNo, string CustCode)
@@ -126,12 +126,12 @@ namespace JalleRel
                 string sqlString = "exec Get_lannedor_master_CustAddresses";
                 DataTable dtModels = GF.GetDataTableFromSP(sqlString);
 
-                List<lannedor_master_CustAddresses> objLocationList = DataRowToObject.CreateListFromTable<lannedor_master_CustAddresses>(dtModels);
-                GF.SerializeParams<lannedor_master_CustAddresses>(objLocationList, (folderPath + "lannedor_master_CustAddresses.xml"));
+                List<lannedor_master_CustAddresses> objList = DataRowToObject.CreateListFromTable<lannedor_master_CustAddresses>(dtModels);
+                GF.SerializeParams<lannedor_master_CustAddresses>(objList, (folderPath + "lannedor_master_CustAddresses.xml"));
             }
 
-            List<lannedor_master_CustAddresses> objLocationList1 = GF.DeserializeParams<lannedor_master_CustAddresses>((folderPath + "lannedor_master_CustAddresses.xml"));
-            return objLocationList1;
+            List<lannedor_master_CustAddresses> objList1 = GF.DeserializeParams<lannedor_master_CustAddresses>((folderPath + "lannedor_master_CustAddresses.xml"));
+            return objList1;
         }
 
         public DataTable AddEditAddress(string XML, string Entry_EditFlag, string Finyear)
@@ -144,8 +144,8 @@ namespace JalleRel
             // failed save leaves the existing file in place.
             if (dtModels.Tables[0] != null && dtModels.Tables[0].Rows.Count > 0 && dtModels.Tables[0].Rows[0]["TranXaction"].ToString() == "Done")
             {
-                List<lannedor_master_CustAddresses> Arealist = DataRowToObject.CreateListFromTable<lannedor_master_CustAddresses>(dtModels.Tables[1]);
-                GF.SerializeParams<lannedor_master_CustAddresses>(Arealist, (folderPath + "lannedor_master_CustAddresses.xml"));
+                List<lannedor_master_CustAddresses> objList = DataRowToObject.CreateListFromTable<lannedor_master_CustAddresses>(dtModels.Tables[1]);
+                GF.SerializeParams<lannedor_master_CustAddresses>(objList, (folderPath + "lannedor_master_CustAddresses.xml"));
             }
 
             return dtModels.Tables[0];
@@ -194,8 +194,8 @@ namespace JalleRel
             // mapping list written to the cache file.
             if (dtModels.Tables[0] != null && dtModels.Tables[0].Rows.Count > 0 && dtModels.Tables[0].Rows[0]["TranXaction"].ToString() == "Done")
             {
-                List<lannedor_master_CustAddr_Mapping> Arealist = DataRowToObject.CreateListFromTable<lannedor_master_CustAddr_Mapping>(dtModels.Tables[1]);
-                GF.SerializeParams<lannedor_master_CustAddr_Mapping>(Arealist, (folderPath + "lannedor_master_CustAddr_Mapping.xml"));
+                List<lannedor_master_CustAddr_Mapping> objList = DataRowToObject.CreateListFromTable<lannedor_master_CustAddr_Mapping>(dtModels.Tables[1]);
+                GF.SerializeParams<lannedor_master_CustAddr_Mapping>(objList, (folderPath + "lannedor_master_CustAddr_Mapping.xml"));
             }
 
             return dtModels.Tables[0];
@@ -367,8 +367,8 @@ namespace JalleRel
                 // non-empty even though only table 1 is written to the cache.
                 if (ds.Tables.Count > 2 && ds.Tables[1].Rows.Count > 0 && ds.Tables[2].Rows.Count > 0)//EXCUTE SUCCESSFULLY
                 {
-                    List<Lannedor_master_OptimumRouteMaster> objLocationList = DataRowToObject.CreateListFromTable<Lannedor_master_OptimumRouteMaster>(ds.Tables[1]);
-                    GF.SerializeParams<Lannedor_master_OptimumRouteMaster>(objLocationList, (folderPath + "Lannedor_master_OptimumRouteMaster.xml"));
+                    List<Lannedor_master_OptimumRouteMaster> objList = DataRowToObject.CreateListFromTable<Lannedor_master_OptimumRouteMaster>(ds.Tables[1]);
+                    GF.SerializeParams<Lannedor_master_OptimumRouteMaster>(objList, (folderPath + "Lannedor_master_OptimumRouteMaster.xml"));
                 }
                 else
                 {
@@ -447,12 +447,12 @@ namespace JalleRel
                 string sqlString = "exec Usp_GetVehicleTypeList";
                 DataTable dtModels = GF.GetDataTableFromSP(sqlString);
 
-                List<lannedor_Vehicle_Type> objLocationList = DataRowToObject.CreateListFromTable<lannedor_Vehicle_Type>(dtModels);
-                GF.SerializeParams<lannedor_Vehicle_Type>(objLocationList, (folderPath + "lannedor_Vehicle_Type.xml"));
+                List<lannedor_Vehicle_Type> objList = DataRowToObject.CreateListFromTable<lannedor_Vehicle_Type>(dtModels);
+                GF.SerializeParams<lannedor_Vehicle_Type>(objList, (folderPath + "lannedor_Vehicle_Type.xml"));
             }
 
-            List<lannedor_Vehicle_Type> objLocationList1 = GF.DeserializeParams<lannedor_Vehicle_Type>((folderPath + "lannedor_Vehicle_Type.xml"));
-            return objLocationList1;
+            List<lannedor_Vehicle_Type> objList1 = GF.DeserializeParams<lannedor_Vehicle_Type>((folderPath + "lannedor_Vehicle_Type.xml"));
+            return objList1;
         }
 
         public DataTable AddEditVehicleTypeMaster(string XML, string Entry_EditFlag, string Finyear)
@@ -489,12 +489,12 @@ namespace JalleRel
                 string sqlString = "exec USP_Delivery_Zone_List";
                 DataTable dtModels = GF.GetDataTableFromSP(sqlString);
 
-                List<lannedor_Delivery_Zone> objLocationList = DataRowToObject.CreateListFromTable<lannedor_Delivery_Zone>(dtModels);
-                GF.SerializeParams<lannedor_Delivery_Zone>(objLocationList, (folderPath + "lannedor_Delivery_Zone.xml"));
+                List<lannedor_Delivery_Zone> objList = DataRowToObject.CreateListFromTable<lannedor_Delivery_Zone>(dtModels);
+                GF.SerializeParams<lannedor_Delivery_Zone>(objList, (folderPath + "lannedor_Delivery_Zone.xml"));
             }
 
-            List<lannedor_Delivery_Zone> objLocationList1 = GF.DeserializeParams<lannedor_Delivery_Zone>((folderPath + "lannedor_Delivery_Zone.xml"));
-            return objLocationList1;
+            List<lannedor_Delivery_Zone> objList1 = GF.DeserializeParams<lannedor_Delivery_Zone>((folderPath + "lannedor_Delivery_Zone.xml"));
+            return objList1;
         }
 
         public DataTable AddEditDeliveryZone(string XML, string Entry_EditFlag, string Finyear)
@@ -508,8 +508,8 @@ namespace JalleRel
             string sqlString1 = "exec USP_Delivery_Zone_List";
             DataTable dtModels1 = GF.GetDataTableFromSP(sqlString1);
 
-            List<lannedor_Delivery_Zone> objLocationList = DataRowToObject.CreateListFromTable<lannedor_Delivery_Zone>(dtModels1);
-            GF.SerializeParams<lannedor_Delivery_Zone>(objLocationList, (folderPath + "lannedor_Delivery_Zone.xml"));
+            List<lannedor_Delivery_Zone> objList = DataRowToObject.CreateListFromTable<lannedor_Delivery_Zone>(dtModels1);
+            GF.SerializeParams<lannedor_Delivery_Zone>(objList, (folderPath + "lannedor_Delivery_Zone.xml"));
 
             return dtModels;
         }
@@ -541,12 +541,12 @@ namespace JalleRel
                 string sqlString = "exec Usp_Get_lannedor_Master_Airport_Detail";
                 DataTable dtModels = GF.GetDataTableFromSP(sqlString);
 
-                List<lannedor_Master_Airport> objLocationList = DataRowToObject.CreateListFromTable<lannedor_Master_Airport>(dtModels);
-                GF.SerializeParams<lannedor_Master_Airport>(objLocationList, (folderPath + "lannedor_Master_Airport.xml"));
+                List<lannedor_Master_Airport> objList = DataRowToObject.CreateListFromTable<lannedor_Master_Airport>(dtModels);
+                GF.SerializeParams<lannedor_Master_Airport>(objList, (folderPath + "lannedor_Master_Airport.xml"));
             }
 
-            List<lannedor_Master_Airport> objLocationList1 = GF.DeserializeParams<lannedor_Master_Airport>((folderPath + "lannedor_Master_Airport.xml"));
-            return objLocationList1;
+            List<lannedor_Master_Airport> objList1 = GF.DeserializeParams<lannedor_Master_Airport>((folderPath + "lannedor_Master_Airport.xml"));
+            return objList1;
         }
 
         public DataTable AddEditAirportMaster(string XML, string Entry_EditFlag, string Finyear)
@@ -560,8 +560,8 @@ namespace JalleRel
             string sqlString1 = "exec Usp_Get_lannedor_Master_Airport_Detail";
             DataTable dtModels1 = GF.GetDataTableFromSP(sqlString1);
 
-            List<lannedor_Master_Airport> objLocationList = DataRowToObject.CreateListFromTable<lannedor_Master_Airport>(dtModels1);
-            GF.SerializeParams<lannedor_Master_Airport>(objLocationList, (folderPath + "lannedor_Master_Airport.xml"));
+            List<lannedor_Master_Airport> objList = DataRowToObject.CreateListFromTable<lannedor_Master_Airport>(dtModels1);
+            GF.SerializeParams<lannedor_Master_Airport>(objList, (folderPath + "lannedor_Master_Airport.xml"));
 
             return dtModels;
         }
@@ -584,12 +584,12 @@ namespace JalleRel
                 string sqlString = "exec USP_Flight_Schedule_List_Det";
                 DataTable dtModels = GF.GetDataTableFromSP(sqlString);
 
-                List<lannedor_Master_Flight_Schedule_Det> objLocationList = DataRowToObject.CreateListFromTable<lannedor_Master_Flight_Schedule_Det>(dtModels);
-                GF.SerializeParams<lannedor_Master_Flight_Schedule_Det>(objLocationList, (folderPath + "lannedor_Master_Flight_Schedule_Det.xml"));
+                List<lannedor_Master_Flight_Schedule_Det> objList = DataRowToObject.CreateListFromTable<lannedor_Master_Flight_Schedule_Det>(dtModels);
+                GF.SerializeParams<lannedor_Master_Flight_Schedule_Det>(objList, (folderPath + "lannedor_Master_Flight_Schedule_Det.xml"));
             }
 
-            List<lannedor_Master_Flight_Schedule_Det> objLocationList1 = GF.DeserializeParams<lannedor_Master_Flight_Schedule_Det>((folderPath + "lannedor_Master_Flight_Schedule_Det.xml"));
-            return objLocationList1;
+            List<lannedor_Master_Flight_Schedule_Det> objList1 = GF.DeserializeParams<lannedor_Master_Flight_Schedule_Det>((folderPath + "lannedor_Master_Flight_Schedule_Det.xml"));
+            return objList1;
         }
 
         public List<lannedor_Master_Flight_Schedule_Hdr> GetFlightDetails()
@@ -601,12 +601,12 @@ namespace JalleRel
                 string sqlString = "exec USP_Flight_Schedule_Hdr_List";
                 DataTable dtModels = GF.GetDataTableFromSP(sqlString);
 
-                List<lannedor_Master_Flight_Schedule_Hdr> objLocationList = DataRowToObject.CreateListFromTable<lannedor_Master_Flight_Schedule_Hdr>(dtModels);
-                GF.SerializeParams<lannedor_Master_Flight_Schedule_Hdr>(objLocationList, (folderPath + "lannedor_Master_Flight_Schedule_Hdr.xml"));
+                List<lannedor_Master_Flight_Schedule_Hdr> objList = DataRowToObject.CreateListFromTable<lannedor_Master_Flight_Schedule_Hdr>(dtModels);
+                GF.SerializeParams<lannedor_Master_Flight_Schedule_Hdr>(objList, (folderPath + "lannedor_Master_Flight_Schedule_Hdr.xml"));
             }
 
-            List<lannedor_Master_Flight_Schedule_Hdr> objLocationList1 = GF.DeserializeParams<lannedor_Master_Flight_Schedule_Hdr>((folderPath + "lannedor_Master_Flight_Schedule_Hdr.xml"));
-            return objLocationList1;
+            List<lannedor_Master_Flight_Schedule_Hdr> objList1 = GF.DeserializeParams<lannedor_Master_Flight_Schedule_Hdr>((folderPath + "lannedor_Master_Flight_Schedule_Hdr.xml"));
+            return objList1;
         }
 
         public bool AddEditFlight_Schedule(string HdrXML, string XML, string Entry_EditFlag, string Finyear)
