@@ -18,8 +18,8 @@ namespace JalleRel {
         public List<JalleRel.Models.OBLELIN_LoadingUnLoading_VendorType_Mapping> GetLoadingUnLoadingVendorTypeMappingList(string Loadingtype, string Location, string DocumentType) {
             string sql = "USP_GetLoadingUnLoadingVendorTypeMappingList @p0,@p1,@p2";
             DataTable dt1 = GF.GetDataTableFromSP(sql, Loadingtype, Location, DocumentType);
-            var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<JalleRel.Models.OBLELIN_LoadingUnLoading_VendorType_Mapping>(dt1);
-            return CreateList_DB_Docket;
+            var list = DataRowToObject.CreateListFromTable<JalleRel.Models.OBLELIN_LoadingUnLoading_VendorType_Mapping>(dt1);
+            return list;
         }
 
         //If Required to Add new Vendor type in Mapping
@@ -47,8 +47,8 @@ namespace JalleRel {
         public List<TorbeTra.Models.Oblelin_VendorEmployeeMapping> GetVendorEmployeeMappingList() {
             string sql = "SELECT * FROM Oblelin_VendorEmployeeMapping WITH(NOLOCK)";
             DataTable dt1 = GF.GetDataTableFromSP(sql);
-            var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<TorbeTra.Models.Oblelin_VendorEmployeeMapping>(dt1);
-            return CreateList_DB_Docket;
+            var list = DataRowToObject.CreateListFromTable<TorbeTra.Models.Oblelin_VendorEmployeeMapping>(dt1);
+            return list;
         }
 
         public bool InsertVendorEmployeeMapping(string XML, string UserName) {
@@ -89,8 +89,8 @@ namespace JalleRel {
         public List<lannedor_CUSTHDR> GetEmployeeForMapping(string searchTerm, string Location) {
             string sql = "exec [USP_GetEmployeeForMapping] @p0,@p1 ";
             DataTable dt1 = GF.GetDataTableFromSP(sql, searchTerm, Location);
-            var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<lannedor_CUSTHDR>(dt1);
-            return CreateList_DB_Docket;
+            var list = DataRowToObject.CreateListFromTable<lannedor_CUSTHDR>(dt1);
+            return list;
         }
 
         public DataTable CustomerEmployeeMappingSubmit(string CustCode, string XML, string BaseUserName, string CustEmpType) {
@@ -112,8 +112,8 @@ namespace JalleRel {
         public List<JalleRel.Models.lannedor_Vehicle_Type> GetVehicleTypeList() {
             string sql = "select Type_Code,Type_Name from lannedor_Vehicle_Type where ActiveFlag='Y'";
             DataTable dt1 = GF.GetDataTableFromSP(sql);
-            var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<JalleRel.Models.lannedor_Vehicle_Type>(dt1);
-            return CreateList_DB_Docket;
+            var list = DataRowToObject.CreateListFromTable<JalleRel.Models.lannedor_Vehicle_Type>(dt1);
+            return list;
         }
 
         public DataTable AddPRSDRSMaxLimit(string InnerXml, string PDCType, string BRCD, string BaseUserName) {
@@ -126,8 +126,8 @@ namespace JalleRel {
         public List<JalleRel.Models.lannedor_VENDOR_HDR> GetVenratetype(string VENDORCODE) {
             string sql = "select   (select   CodeDesc from Lannedor_Master_General where CodeId=RateType and CodeType='PDCRATETYP' and StatusCode='Y') as RateType, (select   CodeId from Lannedor_Master_General where CodeId = RateType and CodeType = 'PDCRATETYP' and StatusCode = 'Y') as RateID from lannedor_VENDOR_HDR where VENDORCODE=@p0";
             DataTable dt1 = GF.GetDataTableFromSP(sql, VENDORCODE);
-            var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<JalleRel.Models.lannedor_VENDOR_HDR>(dt1);
-            return CreateList_DB_Docket;
+            var list = DataRowToObject.CreateListFromTable<JalleRel.Models.lannedor_VENDOR_HDR>(dt1);
+            return list;
         }
         #endregion PDC MAX Limit
 
@@ -136,14 +136,14 @@ namespace JalleRel {
         public List<JalleRel.Models.PDC_attached_vendor_master> GetPDCAttachedvendorDetails() {
             string sql = "exec USP_GetPDCAttachedvendorDetails";
             DataTable dt1 = GF.GetDataTableFromSP(sql);
-            var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<JalleRel.Models.PDC_attached_vendor_master>(dt1);
-            return CreateList_DB_Docket;
+            var list = DataRowToObject.CreateListFromTable<JalleRel.Models.PDC_attached_vendor_master>(dt1);
+            return list;
         }
         public List<JalleRel.Models.PDC_attached_vendor_master> GetPDCAttachedvendorDetailsDatetable() {
             string sql = "exec USP_GetPDCAttachedvendorDetailsDatatables";
             DataTable dt1 = GF.GetDataTableFromSP(sql);
-            var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<JalleRel.Models.PDC_attached_vendor_master>(dt1);
-            return CreateList_DB_Docket;
+            var list = DataRowToObject.CreateListFromTable<JalleRel.Models.PDC_attached_vendor_master>(dt1);
+            return list;
         }
 
         public bool AddEditPDCattachedvendor(string MstDetails, string BaseUserName, string BaseLocationCode, string Xml_Mst) {
@@ -161,14 +161,14 @@ namespace JalleRel {
             string sql = "exec USP_GET_PDCAttachedVendorDetails '" + id + "'";
 
             DataTable dt1 = GF.GetDataTableFromSP(sql);
-            var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<JalleRel.Models.CYGNYS_PDC_Attached_Vendor_Kg_Rate>(dt1);
-            return CreateList_DB_Docket;
+            var list = DataRowToObject.CreateListFromTable<JalleRel.Models.CYGNYS_PDC_Attached_Vendor_Kg_Rate>(dt1);
+            return list;
         }
         public List<JalleRel.Models.lannedor_rutmas> GetRoutemodewiseDetails(string Mode) {
             string sql = "SELECT RUTCD,RUTCD +':'+RUTNM as RUTNM  FROM lannedor_rutmas (NOLOCK)    where RUTMOD=@p0";
             DataTable dt1 = GF.GetDataTableFromSP(sql, Mode);
-            var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<JalleRel.Models.lannedor_rutmas>(dt1);
-            return CreateList_DB_Docket;
+            var list = DataRowToObject.CreateListFromTable<JalleRel.Models.lannedor_rutmas>(dt1);
+            return list;
         }
         #endregion PDC Attached Vendor
 
@@ -176,14 +176,14 @@ namespace JalleRel {
         public List<JalleRel.Models.PDC_attached_vendor_master> GetContractualdvendorDetails() {
             string sql = "exec USP_GetContractualvendorDetails";
             DataTable dt1 = GF.GetDataTableFromSP(sql);
-            var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<JalleRel.Models.PDC_attached_vendor_master>(dt1);
-            return CreateList_DB_Docket;
+            var list = DataRowToObject.CreateListFromTable<JalleRel.Models.PDC_attached_vendor_master>(dt1);
+            return list;
         }
         public List<JalleRel.Models.PDC_attached_vendor_master> GetContractualdvendorDetailsDatatables() {
             string sql = "exec USP_GetContractualvendorDetailsDatatables";
             DataTable dt1 = GF.GetDataTableFromSP(sql);
-            var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<JalleRel.Models.PDC_attached_vendor_master>(dt1);
-            return CreateList_DB_Docket;
+            var list = DataRowToObject.CreateListFromTable<JalleRel.Models.PDC_attached_vendor_master>(dt1);
+            return list;
         }
 
         public bool AddEditContractualvendor(string MstDetails, string BaseUserName, string BaseLocationCode) {
@@ -204,15 +204,15 @@ namespace JalleRel {
         public List<lannedor_DCR_Header> GetSeriasList(string BookCode, string IsSuffix, string SuffixChar, string SrFrom, string Location, string UserName, string CompanyCode) {
             string sql = "EXEC USP_GetSeriasList @p0,@p1,@p2,@p3,@p4,@p5,@p6 ";
             DataTable dt1 = GF.GetDataTableFromSP(sql, BookCode, IsSuffix, SuffixChar, SrFrom, Location, UserName, CompanyCode);
-            var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<lannedor_DCR_Header>(dt1);
-            return CreateList_DB_Docket;
+            var list = DataRowToObject.CreateListFromTable<lannedor_DCR_Header>(dt1);
+            return list;
         }
 
         public List<lannedor_CUSTHDR> GetMappedCustomerForSeries(string Location, string UserName) {
             string sql = "exec USP_GetMappedCustomerForSeries '" + Location + "','" + UserName + "'";
             DataTable dt1 = GF.GetDataTableFromSP(sql);
-            var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<lannedor_CUSTHDR>(dt1);
-            return CreateList_DB_Docket;
+            var list = DataRowToObject.CreateListFromTable<lannedor_CUSTHDR>(dt1);
+            return list;
         }
 
         public DataTable InsertCustomerSeries(string XML, string UserName, string Location, string CompnayCode) {
@@ -226,15 +226,15 @@ namespace JalleRel {
         public List<OBLELIN.Models.OBLELIN_Docket_CustSeries_DET> Getdktseriessubcustomer(string Cust) {
             string sql = "EXEC USP_Get_SubCustomer_BookCode @p0";
             DataTable dt1 = GF.GetDataTableFromSP(sql, Cust);
-            var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<OBLELIN.Models.OBLELIN_Docket_CustSeries_DET>(dt1);
-            return CreateList_DB_Docket;
+            var list = DataRowToObject.CreateListFromTable<OBLELIN.Models.OBLELIN_Docket_CustSeries_DET>(dt1);
+            return list;
         }
         //Docket-Series-SubCustomer For Edit-Series
         public List<OBLELIN.Models.OBLELIN_Docket_CustSeries_DET> Getdktseriescriteriasubcustomer(string SrFrom, string BookCode) {
             string sql = "SELECT (CustMapping.CustomerCode+':'+Cust.CUSTNM) as CustCode,CustomerCode,*  FROM OBLELIN_Docket_CustSeries_HDR CustMapping INNER JOIN lannedor_CUSTHDR Cust ON CustMapping.CustomerCode = Cust.CUSTCD where CustMapping.BookCode= @p0 or CustMapping.SrFrom = @p1";
             DataTable dt1 = GF.GetDataTableFromSP(sql, BookCode, SrFrom);
-            var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<OBLELIN.Models.OBLELIN_Docket_CustSeries_DET>(dt1);
-            return CreateList_DB_Docket;
+            var list = DataRowToObject.CreateListFromTable<OBLELIN.Models.OBLELIN_Docket_CustSeries_DET>(dt1);
+            return list;
         }
 
         //Docket-Series-SubCustomer(INSERT DATA IN TABLE)
@@ -263,8 +263,8 @@ namespace JalleRel {
         public List<JalleRel.Models.OBLELINPickupRequest> GETPRQBRCDList(string DocketNo) {
             string sql = "exec USP_PRQ_BRCD_ChangeList '" + DocketNo + "'";
             DataTable dt1 = GF.GetDataTableFromSP(sql);
-            var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<JalleRel.Models.OBLELINPickupRequest>(dt1);
-            return CreateList_DB_Docket;
+            var list = DataRowToObject.CreateListFromTable<JalleRel.Models.OBLELINPickupRequest>(dt1);
+            return list;
         }
 
         public DataTable PRQ_BRCD_Chnage_Submit(string ChangeBRCD, string PRQNo, string BaseUserName) {
@@ -295,8 +295,8 @@ namespace JalleRel {
         public List<OBLELIN_Leave_Master> GetLeaveObject(string userId, string type) {
              string sql = "exec USP_LeaveDetail_List @p0,@p1";
             DataTable dt1 = GF.GetDataTableFromSP(sql, userId, type);
-            var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<JalleRel.Models.OBLELIN_Leave_Master>(dt1);
-            return CreateList_DB_Docket;
+            var list = DataRowToObject.CreateListFromTable<JalleRel.Models.OBLELIN_Leave_Master>(dt1);
+            return list;
         }
 
         public string LeaveApprovReject(string id, string userId, string type, string Approv_Reject_By) {
@@ -316,8 +316,8 @@ namespace JalleRel {
         public List<JalleRel.Models.OBLELIN_Designation_Mapping> GetDesignationMappingList() {
             string sql = "SELECT CDM.SrNo,WMG.CodeId AS Category,ISNULL(CDM.Designation,'') AS Designation,CDM.Active,CDM.Entryby,CDM.Entrydt FROM Lannedor_Master_General WMG WITH(NOLOCK) LEFT JOIN OBLELIN_Designation_Mapping CDM WITH(NOLOCK) ON CDM.Category = WMG.CodeId WHERE CodeType='HIERARCHY'  AND WMG.StatusCode = 'Y'";
             DataTable dt1 = GF.GetDataTableFromSP(sql);
-            var CreateList_DB_Docket = DataRowToObject.CreateListFromTable<JalleRel.Models.OBLELIN_Designation_Mapping>(dt1);
-            return CreateList_DB_Docket;
+            var list = DataRowToObject.CreateListFromTable<JalleRel.Models.OBLELIN_Designation_Mapping>(dt1);
+            return list;
         }
 
         public string InsertDesignationMappingDetails(string Xml_Mst_Details, string userName) {
@@ -361,8 +361,8 @@ namespace JalleRel {
             string sql = "exec USP_CounterDeliveryList @p0,@p1,@p2,@p3";
             DataTable dtDocket = new DataTable();
             dtDocket = GF.GetDataTableFromSP(sql, GF.FormateDate(WMD.FromDate), GF.FormateDate(WMD.ToDate), WMD.DOCKNO, Location);
-            var DataRowToObject_ODA_EntryDetails = DataRowToObject.CreateListFromTable<DocketCounterDelivery>(dtDocket);
-            return DataRowToObject_ODA_EntryDetails;
+            var list = DataRowToObject.CreateListFromTable<DocketCounterDelivery>(dtDocket);
+            return list;
         }
         public DataTable GetCounterDeliverySubmit(string XML_Det, string BaseUserName) {
             string sql = "exec usp_XML_CounterDelivery_Update '" + XML_Det + "','" + BaseUserName + "'";
@@ -379,8 +379,8 @@ namespace JalleRel {
             string sql = "exec USP_GetUserFeelingsDetails '" + UserId + "'";
             DataTable dtDocket = new DataTable();
             dtDocket = GF.GetDataTableFromSP(sql);
-            var DataRowToObject_ODA_EntryDetails = DataRowToObject.CreateListFromTable<OBLELIN_User_Feelings>(dtDocket);
-            return DataRowToObject_ODA_EntryDetails;
+            var list = DataRowToObject.CreateListFromTable<OBLELIN_User_Feelings>(dtDocket);
+            return list;
         }
         public List<OBLELIN_User_Feelings> GetPendingFeelingDetails() {
             string sql = "exec USP_PendingFeelingDetails";
