@@ -40,8 +40,8 @@ namespace JalleRel
 
             if (result.Tables[0] != null && result.Tables[0].Rows.Count > 0 && result.Tables[0].Rows[0]["TranXaction"].ToString() == "Done")
             {
-                List<Lannedor_master_CityLocationMapping> bankBranch = DataRowToObject.CreateListFromTable<Lannedor_master_CityLocationMapping>(result.Tables[1]);
-                GF.SerializeParams(bankBranch, folderPath + "Lannedor_master_CityLocationMapping.xml");
+                List<Lannedor_master_CityLocationMapping> list = DataRowToObject.CreateListFromTable<Lannedor_master_CityLocationMapping>(result.Tables[1]);
+                GF.SerializeParams(list, folderPath + "Lannedor_master_CityLocationMapping.xml");
             }
             return result.Tables[0];
         }
@@ -58,8 +58,8 @@ namespace JalleRel
                 string sqlString = "exec GetRutMstCity";
                 DataTable dt = GF.GetDataTableFromSP(sqlString);
 
-                List<lannedor_rutmas_City> _city = DataRowToObject.CreateListFromTable<lannedor_rutmas_City>(dt);
-                GF.SerializeParams(_city, folderPath + "lannedor_rutmas_City.xml");
+                List<lannedor_rutmas_City> routes = DataRowToObject.CreateListFromTable<lannedor_rutmas_City>(dt);
+                GF.SerializeParams(routes, folderPath + "lannedor_rutmas_City.xml");
             }
             Details = GF.DeserializeParams<lannedor_rutmas_City>(folderPath + "lannedor_rutmas_City.xml");
 
@@ -77,8 +77,8 @@ namespace JalleRel
                 string sqlString = "exec GetRutTranCity";
                 DataTable dt = GF.GetDataTableFromSP(sqlString);
 
-                List<lannedor_ruttran_City> _city = DataRowToObject.CreateListFromTable<lannedor_ruttran_City>(dt);
-                GF.SerializeParams(_city, folderPath + "lannedor_ruttran_City.xml");
+                List<lannedor_ruttran_City> routeStops = DataRowToObject.CreateListFromTable<lannedor_ruttran_City>(dt);
+                GF.SerializeParams(routeStops, folderPath + "lannedor_ruttran_City.xml");
             }
             Details = GF.DeserializeParams<lannedor_ruttran_City>(folderPath + "lannedor_ruttran_City.xml");
 
@@ -96,11 +96,11 @@ namespace JalleRel
 
             if (result.Tables[0] != null && result.Tables[0].Rows.Count > 0 && result.Tables[0].Rows[0]["TranXaction"].ToString() == "Done")
             {
-                List<lannedor_rutmas_City> bankBranch = DataRowToObject.CreateListFromTable<lannedor_rutmas_City>(result.Tables[1]);
-                GF.SerializeParams(bankBranch, folderPath + "lannedor_rutmas_City.xml");
+                List<lannedor_rutmas_City> routes = DataRowToObject.CreateListFromTable<lannedor_rutmas_City>(result.Tables[1]);
+                GF.SerializeParams(routes, folderPath + "lannedor_rutmas_City.xml");
 
-                List<lannedor_ruttran_City> _city = DataRowToObject.CreateListFromTable<lannedor_ruttran_City>(result.Tables[2]);
-                GF.SerializeParams(_city, folderPath + "lannedor_ruttran_City.xml");
+                List<lannedor_ruttran_City> routeStops = DataRowToObject.CreateListFromTable<lannedor_ruttran_City>(result.Tables[2]);
+                GF.SerializeParams(routeStops, folderPath + "lannedor_ruttran_City.xml");
             }
             return result.Tables[0];
 
@@ -118,8 +118,8 @@ namespace JalleRel
                 string sqlString = "exec GetRutMst";
                 DataTable dt = GF.GetDataTableFromSP(sqlString);
 
-                List<lannedor_rutmas> _city = DataRowToObject.CreateListFromTable<lannedor_rutmas>(dt);
-                GF.SerializeParams(_city, folderPath + "lannedor_rutmas.xml");
+                List<lannedor_rutmas> routes = DataRowToObject.CreateListFromTable<lannedor_rutmas>(dt);
+                GF.SerializeParams(routes, folderPath + "lannedor_rutmas.xml");
             }
             Details = GF.DeserializeParams<lannedor_rutmas>(folderPath + "lannedor_rutmas.xml");
 
@@ -138,8 +138,8 @@ namespace JalleRel
                 string sqlString = "exec GetRutTran";
                 DataTable dt = GF.GetDataTableFromSP(sqlString);
 
-                List<lannedor_ruttran> _city = DataRowToObject.CreateListFromTable<lannedor_ruttran>(dt);
-                GF.SerializeParams(_city, folderPath + "lannedor_ruttran.xml");
+                List<lannedor_ruttran> routeStops = DataRowToObject.CreateListFromTable<lannedor_ruttran>(dt);
+                GF.SerializeParams(routeStops, folderPath + "lannedor_ruttran.xml");
             }
             Details = GF.DeserializeParams<lannedor_ruttran>(folderPath + "lannedor_ruttran.xml");
 
@@ -158,11 +158,11 @@ namespace JalleRel
             DataSet result = GF.GetDataSetFromSP(sqlString);
             if (result.Tables[0] != null && result.Tables[0].Rows.Count > 0 && result.Tables[0].Rows[0]["TranXaction"].ToString() == "Done")
             {
-                List<lannedor_rutmas> bankBranch = DataRowToObject.CreateListFromTable<lannedor_rutmas>(result.Tables[1]);
-                GF.SerializeParams(bankBranch, folderPath + "lannedor_rutmas.xml");
+                List<lannedor_rutmas> routes = DataRowToObject.CreateListFromTable<lannedor_rutmas>(result.Tables[1]);
+                GF.SerializeParams(routes, folderPath + "lannedor_rutmas.xml");
 
-                List<lannedor_ruttran> _city = DataRowToObject.CreateListFromTable<lannedor_ruttran>(result.Tables[2]);
-                GF.SerializeParams(_city, folderPath + "lannedor_ruttran.xml");
+                List<lannedor_ruttran> routeStops = DataRowToObject.CreateListFromTable<lannedor_ruttran>(result.Tables[2]);
+                GF.SerializeParams(routeStops, folderPath + "lannedor_ruttran.xml");
             }
             return result.Tables[0];
 
@@ -172,36 +172,36 @@ namespace JalleRel
         {
             string FilePath = folderPath + "lannedor_VEHICLE_HDR.xml";
 
-            List<lannedor_VEHICLE_HDR> Report;
+            List<lannedor_VEHICLE_HDR> Details;
 
             if (!System.IO.File.Exists(FilePath))
             {
                 string sqlString = "exec Sp_GetVehicleObject";
                 DataTable dt = GF.GetDataTableFromSP(sqlString);
-                List<lannedor_VEHICLE_HDR> papervalidity = DataRowToObject.CreateListFromTable<lannedor_VEHICLE_HDR>(dt);
+                List<lannedor_VEHICLE_HDR> list = DataRowToObject.CreateListFromTable<lannedor_VEHICLE_HDR>(dt);
 
-                GF.SerializeParams(papervalidity, folderPath + "lannedor_VEHICLE_HDR.xml");
+                GF.SerializeParams(list, folderPath + "lannedor_VEHICLE_HDR.xml");
             }
-            Report = GF.DeserializeParams<lannedor_VEHICLE_HDR>(folderPath + "lannedor_VEHICLE_HDR.xml");
-            return Report;
+            Details = GF.DeserializeParams<lannedor_VEHICLE_HDR>(folderPath + "lannedor_VEHICLE_HDR.xml");
+            return Details;
         }
 
         public List<lannedor_Vehicle_Type> GetVehicleTypeObject()
         {
             string FilePath = folderPath + "lannedor_Vehicle_Type.xml";
 
-            List<lannedor_Vehicle_Type> Report;
+            List<lannedor_Vehicle_Type> Details;
 
             if (!System.IO.File.Exists(FilePath))
             {
                 string sqlString = "exec Sp_GetVehicleTypeObject";
                 DataTable dt = GF.GetDataTableFromSP(sqlString);
-                List<lannedor_Vehicle_Type> papervalidity = DataRowToObject.CreateListFromTable<lannedor_Vehicle_Type>(dt);
+                List<lannedor_Vehicle_Type> list = DataRowToObject.CreateListFromTable<lannedor_Vehicle_Type>(dt);
 
-                GF.SerializeParams(papervalidity, folderPath + "lannedor_Vehicle_Type.xml");
+                GF.SerializeParams(list, folderPath + "lannedor_Vehicle_Type.xml");
             }
-            Report = GF.DeserializeParams<lannedor_Vehicle_Type>(folderPath + "lannedor_Vehicle_Type.xml");
-            return Report;
+            Details = GF.DeserializeParams<lannedor_Vehicle_Type>(folderPath + "lannedor_Vehicle_Type.xml");
+            return Details;
         }
 
         public bool InsertVehicle(string XML, string EditFlag, string EntryBy)
@@ -220,8 +220,8 @@ namespace JalleRel
                 Result = true;
                 if (DR.Tables.Count > 2 && DR.Tables[1].Rows.Count > 0 && DR.Tables[2].Rows.Count > 0)
                 {
-                    List<lannedor_VEHICLE_HDR> opmas = DataRowToObject.CreateListFromTable<lannedor_VEHICLE_HDR>(DR.Tables[1]);
-                    GF.SerializeParams(opmas, folderPath + "lannedor_VEHICLE_HDR.xml");
+                    List<lannedor_VEHICLE_HDR> list = DataRowToObject.CreateListFromTable<lannedor_VEHICLE_HDR>(DR.Tables[1]);
+                    GF.SerializeParams(list, folderPath + "lannedor_VEHICLE_HDR.xml");
                 }
                 else
                 {
@@ -235,18 +235,18 @@ namespace JalleRel
         {
             string FilePath = folderPath + "LANNEDOR_FLEET_TYREPATTERN.xml";
 
-            List<LANNEDOR_FLEET_TYREPATTERN> Report;
+            List<LANNEDOR_FLEET_TYREPATTERN> Details;
 
             if (!System.IO.File.Exists(FilePath))
             {
                 string sqlString = "exec USP_GetTyrePatternList";
                 DataTable dt = GF.GetDataTableFromSP(sqlString);
-                List<LANNEDOR_FLEET_TYREPATTERN> papervalidity = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREPATTERN>(dt);
+                List<LANNEDOR_FLEET_TYREPATTERN> list = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREPATTERN>(dt);
 
-                GF.SerializeParams(papervalidity, folderPath + "LANNEDOR_FLEET_TYREPATTERN.xml");
+                GF.SerializeParams(list, folderPath + "LANNEDOR_FLEET_TYREPATTERN.xml");
             }
-            Report = GF.DeserializeParams<LANNEDOR_FLEET_TYREPATTERN>(folderPath + "LANNEDOR_FLEET_TYREPATTERN.xml");
-            return Report;
+            Details = GF.DeserializeParams<LANNEDOR_FLEET_TYREPATTERN>(folderPath + "LANNEDOR_FLEET_TYREPATTERN.xml");
+            return Details;
         }
 
         public bool InsertUpdateTyrePattern(string XML,int TYRE_PATTERNID)
@@ -262,8 +262,8 @@ namespace JalleRel
                 Result = true;
                 if (DR.Tables.Count > 2 && DR.Tables[1].Rows.Count > 0 && DR.Tables[2].Rows.Count > 0)
                 {
-                    List<LANNEDOR_FLEET_TYREPATTERN> opmas = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREPATTERN>(DR.Tables[1]);
-                    GF.SerializeParams(opmas, folderPath + "LANNEDOR_FLEET_TYREPATTERN.xml");
+                    List<LANNEDOR_FLEET_TYREPATTERN> list = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREPATTERN>(DR.Tables[1]);
+                    GF.SerializeParams(list, folderPath + "LANNEDOR_FLEET_TYREPATTERN.xml");
                 }
                 else
                 {
@@ -277,18 +277,18 @@ namespace JalleRel
         {
             string FilePath = folderPath + "LANNEDOR_FLEET_TYRESIZEMST.xml";
 
-            List<LANNEDOR_FLEET_TYRESIZEMST> Report;
+            List<LANNEDOR_FLEET_TYRESIZEMST> Details;
 
             if (!System.IO.File.Exists(FilePath))
             {
                 string sqlString = "exec USP_GetTyreSizeList";
                 DataTable dt = GF.GetDataTableFromSP(sqlString);
-                List<LANNEDOR_FLEET_TYRESIZEMST> papervalidity = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYRESIZEMST>(dt);
+                List<LANNEDOR_FLEET_TYRESIZEMST> list = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYRESIZEMST>(dt);
 
-                GF.SerializeParams(papervalidity, folderPath + "LANNEDOR_FLEET_TYRESIZEMST.xml");
+                GF.SerializeParams(list, folderPath + "LANNEDOR_FLEET_TYRESIZEMST.xml");
             }
-            Report = GF.DeserializeParams<LANNEDOR_FLEET_TYRESIZEMST>(folderPath + "LANNEDOR_FLEET_TYRESIZEMST.xml");
-            return Report;
+            Details = GF.DeserializeParams<LANNEDOR_FLEET_TYRESIZEMST>(folderPath + "LANNEDOR_FLEET_TYRESIZEMST.xml");
+            return Details;
         }
 
         public bool InsertUpdateTyreSize(string XML, string TYRE_SIZEID)
@@ -305,8 +305,8 @@ namespace JalleRel
                 Result = true;
                 if (DR.Tables.Count > 2 && DR.Tables[1].Rows.Count > 0 && DR.Tables[2].Rows.Count > 0)
                 {
-                    List<LANNEDOR_FLEET_TYRESIZEMST> opmas = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYRESIZEMST>(DR.Tables[1]);
-                    GF.SerializeParams(opmas, folderPath + "LANNEDOR_FLEET_TYRESIZEMST.xml");
+                    List<LANNEDOR_FLEET_TYRESIZEMST> list = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYRESIZEMST>(DR.Tables[1]);
+                    GF.SerializeParams(list, folderPath + "LANNEDOR_FLEET_TYRESIZEMST.xml");
                 }
                 else
                 {
@@ -320,18 +320,18 @@ namespace JalleRel
         {
             string FilePath = folderPath + "LANNEDOR_FLEET_TYREMFG.xml";
 
-            List<LANNEDOR_FLEET_TYREMFG> Report;
+            List<LANNEDOR_FLEET_TYREMFG> Details;
 
             if (!System.IO.File.Exists(FilePath))
             {
                 string sqlString = "exec USP_GetTYREMFGList";
                 DataTable dt = GF.GetDataTableFromSP(sqlString);
-                List<LANNEDOR_FLEET_TYREMFG> papervalidity = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREMFG>(dt);
+                List<LANNEDOR_FLEET_TYREMFG> list = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREMFG>(dt);
 
-                GF.SerializeParams(papervalidity, folderPath + "LANNEDOR_FLEET_TYREMFG.xml");
+                GF.SerializeParams(list, folderPath + "LANNEDOR_FLEET_TYREMFG.xml");
             }
-            Report = GF.DeserializeParams<LANNEDOR_FLEET_TYREMFG>(folderPath + "LANNEDOR_FLEET_TYREMFG.xml");
-            return Report;
+            Details = GF.DeserializeParams<LANNEDOR_FLEET_TYREMFG>(folderPath + "LANNEDOR_FLEET_TYREMFG.xml");
+            return Details;
         }
 
         public bool InsertUpdateTYREMFG(string XML)
@@ -348,8 +348,8 @@ namespace JalleRel
                 Result = true;
                 if (DR.Tables.Count > 2 && DR.Tables[1].Rows.Count > 0 && DR.Tables[2].Rows.Count > 0)
                 {
-                    List<LANNEDOR_FLEET_TYREMFG> opmas = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREMFG>(DR.Tables[1]);
-                    GF.SerializeParams(opmas, folderPath + "LANNEDOR_FLEET_TYREMFG.xml");
+                    List<LANNEDOR_FLEET_TYREMFG> list = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREMFG>(DR.Tables[1]);
+                    GF.SerializeParams(list, folderPath + "LANNEDOR_FLEET_TYREMFG.xml");
                 }
                 else
                 {
@@ -363,18 +363,18 @@ namespace JalleRel
         {
             string FilePath = folderPath + "LANNEDOR_FLEET_TYREMODELMST.xml";
 
-            List<LANNEDOR_FLEET_TYREMODELMST> Report;
+            List<LANNEDOR_FLEET_TYREMODELMST> Details;
 
             if (!System.IO.File.Exists(FilePath))
             {
                 string sqlString = "exec USP_GetTyreModelList";
                 DataTable dt = GF.GetDataTableFromSP(sqlString);
-                List<LANNEDOR_FLEET_TYREMODELMST> papervalidity = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREMODELMST>(dt);
+                List<LANNEDOR_FLEET_TYREMODELMST> list = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREMODELMST>(dt);
 
-                GF.SerializeParams(papervalidity, folderPath + "LANNEDOR_FLEET_TYREMODELMST.xml");
+                GF.SerializeParams(list, folderPath + "LANNEDOR_FLEET_TYREMODELMST.xml");
             }
-            Report = GF.DeserializeParams<LANNEDOR_FLEET_TYREMODELMST>(folderPath + "LANNEDOR_FLEET_TYREMODELMST.xml");
-            return Report;
+            Details = GF.DeserializeParams<LANNEDOR_FLEET_TYREMODELMST>(folderPath + "LANNEDOR_FLEET_TYREMODELMST.xml");
+            return Details;
         }
 
         public bool InsertUpdateTyreModel(string XML, int TYRE_ModelID)
@@ -390,8 +390,8 @@ namespace JalleRel
                 Result = true;
                 if (DR.Tables.Count > 2 && DR.Tables[1].Rows.Count > 0 && DR.Tables[2].Rows.Count > 0)
                 {
-                    List<LANNEDOR_FLEET_TYREMODELMST> opmas = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREMODELMST>(DR.Tables[1]);
-                    GF.SerializeParams(opmas, folderPath + "LANNEDOR_FLEET_TYREMODELMST.xml");
+                    List<LANNEDOR_FLEET_TYREMODELMST> list = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREMODELMST>(DR.Tables[1]);
+                    GF.SerializeParams(list, folderPath + "LANNEDOR_FLEET_TYREMODELMST.xml");
                 }
                 else
                 {
@@ -406,18 +406,18 @@ namespace JalleRel
         {
             string FilePath = folderPath + "LANNEDOR_FLEET_TYREPOS.xml";
 
-            List<LANNEDOR_FLEET_TYREPOS> Report;
+            List<LANNEDOR_FLEET_TYREPOS> Details;
 
             if (!System.IO.File.Exists(FilePath))
             {
                 string sqlString = "exec USP_GetTYREPOSList";
                 DataTable dt = GF.GetDataTableFromSP(sqlString);
-                List<LANNEDOR_FLEET_TYREPOS> papervalidity = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREPOS>(dt);
+                List<LANNEDOR_FLEET_TYREPOS> list = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREPOS>(dt);
 
-                GF.SerializeParams(papervalidity, folderPath + "LANNEDOR_FLEET_TYREPOS.xml");
+                GF.SerializeParams(list, folderPath + "LANNEDOR_FLEET_TYREPOS.xml");
             }
-            Report = GF.DeserializeParams<LANNEDOR_FLEET_TYREPOS>(folderPath + "LANNEDOR_FLEET_TYREPOS.xml");
-            return Report;
+            Details = GF.DeserializeParams<LANNEDOR_FLEET_TYREPOS>(folderPath + "LANNEDOR_FLEET_TYREPOS.xml");
+            return Details;
         }
 
         public bool InsertUpdateTYREPOS(string XML)
@@ -434,8 +434,8 @@ namespace JalleRel
                 Result = true;
                 if (DR.Tables.Count > 2 && DR.Tables[1].Rows.Count > 0 && DR.Tables[2].Rows.Count > 0)
                 {
-                    List<LANNEDOR_FLEET_TYREPOS> opmas = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREPOS>(DR.Tables[1]);
-                    GF.SerializeParams(opmas, folderPath + "LANNEDOR_FLEET_TYREPOS.xml");
+                    List<LANNEDOR_FLEET_TYREPOS> list = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREPOS>(DR.Tables[1]);
+                    GF.SerializeParams(list, folderPath + "LANNEDOR_FLEET_TYREPOS.xml");
                 }
                 else
                 {
@@ -448,18 +448,18 @@ namespace JalleRel
         {
             string FilePath = folderPath + "LANNEDOR_FLEET_TYREMST.xml";
 
-            List<LANNEDOR_FLEET_TYREMST> Report;
+            List<LANNEDOR_FLEET_TYREMST> Details;
 
             if (!System.IO.File.Exists(FilePath))
             {
                 string sqlString = "exec USP_GetTyreobjectList_newPortal";
                 DataTable dt = GF.GetDataTableFromSP(sqlString);
-                List<LANNEDOR_FLEET_TYREMST> papervalidity = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREMST>(dt);
+                List<LANNEDOR_FLEET_TYREMST> list = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREMST>(dt);
 
-                GF.SerializeParams(papervalidity, folderPath + "LANNEDOR_FLEET_TYREMST.xml");
+                GF.SerializeParams(list, folderPath + "LANNEDOR_FLEET_TYREMST.xml");
             }
-            Report = GF.DeserializeParams<LANNEDOR_FLEET_TYREMST>(folderPath + "LANNEDOR_FLEET_TYREMST.xml");
-            return Report;
+            Details = GF.DeserializeParams<LANNEDOR_FLEET_TYREMST>(folderPath + "LANNEDOR_FLEET_TYREMST.xml");
+            return Details;
         }
 
         public bool InsertTyreMst(string XML, string EditFlag, string EntryBy)
@@ -476,8 +476,8 @@ namespace JalleRel
                 Result = true;
                 if (DR.Tables.Count > 2 && DR.Tables[1].Rows.Count > 0 && DR.Tables[2].Rows.Count > 0)
                 {
-                    List<LANNEDOR_FLEET_TYREMST> opmas = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREMST>(DR.Tables[1]);
-                    GF.SerializeParams(opmas, folderPath + "LANNEDOR_FLEET_TYREMST.xml");
+                    List<LANNEDOR_FLEET_TYREMST> list = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_TYREMST>(DR.Tables[1]);
+                    GF.SerializeParams(list, folderPath + "LANNEDOR_FLEET_TYREMST.xml");
                 }
                 else
                 {
@@ -493,18 +493,18 @@ namespace JalleRel
         {
             string FilePath = folderPath + "LanneDor_Master_Receiver.xml";
 
-            List<LanneDor_Master_Receiver> ROperation;
+            List<LanneDor_Master_Receiver> Details;
 
             if (!System.IO.File.Exists(FilePath))
             {
                 string sqlString = "exec Get_LanneDor_Master_Receiver";
                 DataTable dt = GF.GetDataTableFromSP(sqlString);
-                List<LanneDor_Master_Receiver> papervalidity = DataRowToObject.CreateListFromTable<LanneDor_Master_Receiver>(dt);
+                List<LanneDor_Master_Receiver> list = DataRowToObject.CreateListFromTable<LanneDor_Master_Receiver>(dt);
 
-                GF.SerializeParams(papervalidity, folderPath + "LanneDor_Master_Receiver.xml");
+                GF.SerializeParams(list, folderPath + "LanneDor_Master_Receiver.xml");
             }
-            ROperation = GF.DeserializeParams<LanneDor_Master_Receiver>(folderPath + "LanneDor_Master_Receiver.xml");
-            return ROperation;
+            Details = GF.DeserializeParams<LanneDor_Master_Receiver>(folderPath + "LanneDor_Master_Receiver.xml");
+            return Details;
 
         }
 
@@ -515,8 +515,8 @@ namespace JalleRel
 
             if (result.Tables[0] != null && result.Tables[0].Rows.Count > 0 && result.Tables[0].Rows[0]["TranXaction"].ToString() == "Done")
             {
-                List<LanneDor_Master_Receiver> bankBranch = DataRowToObject.CreateListFromTable<LanneDor_Master_Receiver>(result.Tables[1]);
-                GF.SerializeParams(bankBranch, folderPath + "LanneDor_Master_Receiver.xml");
+                List<LanneDor_Master_Receiver> list = DataRowToObject.CreateListFromTable<LanneDor_Master_Receiver>(result.Tables[1]);
+                GF.SerializeParams(list, folderPath + "LanneDor_Master_Receiver.xml");
             }
             return result.Tables[0];
         }
@@ -525,18 +525,18 @@ namespace JalleRel
         {
             string FilePath = folderPath + "lannedor_GODOWNMST.xml";
 
-            List<lannedor_GODOWNMST> ROperation;
+            List<lannedor_GODOWNMST> Details;
 
             if (!System.IO.File.Exists(FilePath))
             {
                 string sqlString = "exec Get_lannedor_GODOWNMST";
                 DataTable dt = GF.GetDataTableFromSP(sqlString);
-                List<lannedor_GODOWNMST> papervalidity = DataRowToObject.CreateListFromTable<lannedor_GODOWNMST>(dt);
+                List<lannedor_GODOWNMST> list = DataRowToObject.CreateListFromTable<lannedor_GODOWNMST>(dt);
 
-                GF.SerializeParams(papervalidity, folderPath + "lannedor_GODOWNMST.xml");
+                GF.SerializeParams(list, folderPath + "lannedor_GODOWNMST.xml");
             }
-            ROperation = GF.DeserializeParams<lannedor_GODOWNMST>(folderPath + "lannedor_GODOWNMST.xml");
-            return ROperation;
+            Details = GF.DeserializeParams<lannedor_GODOWNMST>(folderPath + "lannedor_GODOWNMST.xml");
+            return Details;
 
         }
 
@@ -547,8 +547,8 @@ namespace JalleRel
 
             if (result.Tables[0] != null && result.Tables[0].Rows.Count > 0 && result.Tables[0].Rows[0]["TranXaction"].ToString() == "Done")
             {
-                List<lannedor_GODOWNMST> bankBranch = DataRowToObject.CreateListFromTable<lannedor_GODOWNMST>(result.Tables[1]);
-                GF.SerializeParams(bankBranch, folderPath + "lannedor_GODOWNMST.xml");
+                List<lannedor_GODOWNMST> list = DataRowToObject.CreateListFromTable<lannedor_GODOWNMST>(result.Tables[1]);
+                GF.SerializeParams(list, folderPath + "lannedor_GODOWNMST.xml");
             }
             return result.Tables[0];
         }
