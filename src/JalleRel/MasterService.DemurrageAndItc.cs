@@ -237,8 +237,8 @@ namespace JalleRel
             // through as text, and the procedure decides what it means.
             string strSQL = "exec USP_AddRemoveCounterDeliveryList '" + SqlText(GF.FormateDate(WMD.FromDate)) + "','" + SqlText(GF.FormateDate(WMD.ToDate)) + "','" + SqlText(WMD.DOCKNO) + "','" + SqlText(WMD.AddRemove) + "'";
             System.Data.DataTable dtData = GF.GetDataTableFromSP(strSQL);
-            List<DocketCounterDelivery> custs = TorbeTra.Classes.DataRowToObject.CreateListFromTable<DocketCounterDelivery>(dtData);
-            return custs;
+            List<DocketCounterDelivery> data = TorbeTra.Classes.DataRowToObject.CreateListFromTable<DocketCounterDelivery>(dtData);
+            return data;
         }
 
         public System.Data.DataTable GetAddRemoveCounterDeliverySubmit(string XML_Det, string BaseUserName, int AddRemove)
@@ -247,8 +247,8 @@ namespace JalleRel
             // is still sent inside quotes.
             string strSQL = "exec usp_AddRemoveCounterDeliverySubmit '" + SqlText(XML_Det) + "','" + SqlText(BaseUserName) + "','" + AddRemove.ToString() + "'";
             int intA = GF.SaveRequestServices(strSQL.Replace("'", "''"), "CounterDeliverySubmit", "", "");
-            System.Data.DataTable custs = GF.GetDataTableFromSP(strSQL);
-            return custs;
+            System.Data.DataTable dt = GF.GetDataTableFromSP(strSQL);
+            return dt;
         }
 
         #endregion
@@ -273,8 +273,8 @@ namespace JalleRel
 
             string strSQL = "EXEC USP_AddEditCustomerPincodeMapping '" + SqlText(XML) + "','" + SqlText(BaseUserName) + "'";
             int intA = GF.SaveRequestServices(strSQL.Replace("'", "''"), "AddEditCustomerPincodeMapping", "", "");
-            System.Data.DataTable custs = GF.GetDataTableFromSP(strSQL);
-            return custs;
+            System.Data.DataTable dt = GF.GetDataTableFromSP(strSQL);
+            return dt;
 
         }
 
@@ -286,8 +286,8 @@ namespace JalleRel
         {
             string strSQL = "exec CreditNoteDocketList '" + SqlText(BIllno) + "'";
             System.Data.DataTable dtData = GF.GetDataTableFromSP(strSQL);
-            List<CreditNoteModelList> custs = TorbeTra.Classes.DataRowToObject.CreateListFromTable<CreditNoteModelList>(dtData);
-            return custs;
+            List<CreditNoteModelList> data = TorbeTra.Classes.DataRowToObject.CreateListFromTable<CreditNoteModelList>(dtData);
+            return data;
         }
 
 
@@ -378,8 +378,8 @@ namespace JalleRel
         {
             string strSQL = "exec GET_DEDUCATION_NOTE_LIST '" + SqlText(FromDate) + "','" + SqlText(ToDate) + "','" + SqlText(BillingParty) + "','" + SqlText(DeductionNoteNo) + "','" + SqlText(MRSNO) + "'";
             System.Data.DataTable dtData = GF.GetDataTableFromSP(strSQL);
-            List<DeductionNoteModelList> custs = TorbeTra.Classes.DataRowToObject.CreateListFromTable<DeductionNoteModelList>(dtData);
-            return custs;
+            List<DeductionNoteModelList> data = TorbeTra.Classes.DataRowToObject.CreateListFromTable<DeductionNoteModelList>(dtData);
+            return data;
         }
 
 
@@ -536,9 +536,9 @@ namespace JalleRel
 
             System.Data.DataTable dtData = GF.GetDataTableFromSP(strSQL);
 
-            List<LanneDor_DiscountDam> custs = TorbeTra.Classes.DataRowToObject.CreateListFromTable<LanneDor_DiscountDam>(dtData);
+            List<LanneDor_DiscountDam> data = TorbeTra.Classes.DataRowToObject.CreateListFromTable<LanneDor_DiscountDam>(dtData);
 
-            return custs;
+            return data;
         }
 
 
@@ -568,11 +568,11 @@ namespace JalleRel
 
         public DataTable USP_SQL_DEM_DISC_Mail(string DOCKNO, string EntryBy, decimal DiscountRatio, string MailId1)
         {
-            DataTable DsAddBook = new DataTable();
+            DataTable dt = new DataTable();
             // DiscountRatio sits between EntryBy and the mail address in the procedure call.
             string strSQL = "EXEC USP_SQL_DEM_DISC_Mail '" + SqlText(DOCKNO) + "','" + SqlText(EntryBy) + "','" + DiscountRatio + "','" + SqlText(MailId1) + "'";
-            DsAddBook = GF.GetDataTableFromSP(strSQL);
-            return DsAddBook;
+            dt = GF.GetDataTableFromSP(strSQL);
+            return dt;
         }
 
         #endregion
@@ -626,8 +626,8 @@ namespace JalleRel
             // The GST percentage is passed as text, and the procedure does the conversion.
             string strSQL = "exec USP_GetCustomerBillListForITCInvoiceBooking '" + SqlText(FromDate) + "','" + SqlText(ToDate) + "','" + SqlText(CustomerId) + "','" + SqlText(GSTType) + "','" + SqlText(GSTPer) + "','" + SqlText(BillNo) + "'";
             System.Data.DataTable dtData = GF.GetDataTableFromSP(strSQL);
-            List<ITCCreditNoteModelList> custs = TorbeTra.Classes.DataRowToObject.CreateListFromTable<ITCCreditNoteModelList>(dtData);
-            return custs;
+            List<ITCCreditNoteModelList> data = TorbeTra.Classes.DataRowToObject.CreateListFromTable<ITCCreditNoteModelList>(dtData);
+            return data;
         }
 
 
@@ -636,8 +636,8 @@ namespace JalleRel
             // This mirrors the customer bill query, but filters on the vendor code.
             string strSQL = "exec USP_GetVendorBillListForITCInvoiceBooking '" + SqlText(FromDate) + "','" + SqlText(ToDate) + "','" + SqlText(VendorCode) + "','" + SqlText(GSTType) + "','" + SqlText(GSTPer) + "','" + SqlText(BillNo) + "'";
             System.Data.DataTable dtData = GF.GetDataTableFromSP(strSQL);
-            List<ITCNoteModeVendorlList> custs = TorbeTra.Classes.DataRowToObject.CreateListFromTable<ITCNoteModeVendorlList>(dtData);
-            return custs;
+            List<ITCNoteModeVendorlList> data = TorbeTra.Classes.DataRowToObject.CreateListFromTable<ITCNoteModeVendorlList>(dtData);
+            return data;
         }
 
         #endregion
@@ -648,8 +648,8 @@ namespace JalleRel
         {
             string strSQL = "exec USP_Vendor_master_details '" + SqlText(Vendor_HDR) + "'";
             System.Data.DataTable dtData = GF.GetDataTableFromSP(strSQL);
-            List<lannedor_VENDOR_HDR> Dest = TorbeTra.Classes.DataRowToObject.CreateListFromTable<lannedor_VENDOR_HDR>(dtData);
-            return Dest;
+            List<lannedor_VENDOR_HDR> data = TorbeTra.Classes.DataRowToObject.CreateListFromTable<lannedor_VENDOR_HDR>(dtData);
+            return data;
         }
 
         #endregion
@@ -659,8 +659,8 @@ namespace JalleRel
         {
             string strSQL = "exec USP_GetUserDetails";
             System.Data.DataTable dtData = GF.GetDataTableFromSP(strSQL);
-            List<LanneDor_Master_Users> custs = TorbeTra.Classes.DataRowToObject.CreateListFromTable<LanneDor_Master_Users>(dtData);
-            return custs;
+            List<LanneDor_Master_Users> data = TorbeTra.Classes.DataRowToObject.CreateListFromTable<LanneDor_Master_Users>(dtData);
+            return data;
         }
 
 
@@ -689,8 +689,8 @@ namespace JalleRel
             // literals, not NULL.
             string strSQL = "exec USP_GetDataITCSetupList '" + SqlText(FromDate) + "','" + SqlText(ToDate) + "','" + SqlText(State) + "','" + SqlText(Type) + "','" + SqlText(Status) + "'";
             System.Data.DataTable dtData = GF.GetDataTableFromSP(strSQL);
-            List<ITCSetupList> custs = TorbeTra.Classes.DataRowToObject.CreateListFromTable<ITCSetupList>(dtData);
-            return custs;
+            List<ITCSetupList> data = TorbeTra.Classes.DataRowToObject.CreateListFromTable<ITCSetupList>(dtData);
+            return data;
         }
 
     
@@ -758,8 +758,8 @@ namespace JalleRel
         {
             string strSQL = "EXEC USP_GetTDSAccountDetails";
             System.Data.DataTable dtData = GF.GetDataTableFromSP(strSQL);
-            List<lannedor_acctinfo> custs = TorbeTra.Classes.DataRowToObject.CreateListFromTable<lannedor_acctinfo>(dtData);
-            return custs;
+            List<lannedor_acctinfo> data = TorbeTra.Classes.DataRowToObject.CreateListFromTable<lannedor_acctinfo>(dtData);
+            return data;
         }
         #endregion
 
