@@ -41,7 +41,7 @@ namespace JalleRel
         public List<lannedor_Pincode_Loc_Master> GetPincodeLocationObject()
         {
             string xmlpath = folderPath + "lannedor_Pincode_Loc_Master.xml";
-            List<lannedor_Pincode_Loc_Master> client = null;
+            List<lannedor_Pincode_Loc_Master> result = null;
             if (!File.Exists(xmlpath))
             {
 
@@ -52,8 +52,8 @@ namespace JalleRel
             }
             // This line always reads back from the file, even right after writing it. The caller
             // therefore gets the deserialized copy, not the list built from the DataTable.
-            client = GF.DeserializeParams<lannedor_Pincode_Loc_Master>(folderPath + "lannedor_Pincode_Loc_Master.xml");
-            return client;
+            result = GF.DeserializeParams<lannedor_Pincode_Loc_Master>(folderPath + "lannedor_Pincode_Loc_Master.xml");
+            return result;
 
         }
         #endregion
@@ -77,8 +77,8 @@ namespace JalleRel
             lock (CompanyFileLock)
             {
                 GF.SerializeParams<Lannedor_Emp_Company>(list, folderPath + "Lannedor_Emp_Company.xml");
-                List<Lannedor_Emp_Company> client = GF.DeserializeParams<Lannedor_Emp_Company>(folderPath + "Lannedor_Emp_Company.xml");
-                return client;
+                List<Lannedor_Emp_Company> result = GF.DeserializeParams<Lannedor_Emp_Company>(folderPath + "Lannedor_Emp_Company.xml");
+                return result;
             }
 
         }
@@ -106,8 +106,8 @@ namespace JalleRel
             lock (CompanyFileLock)
             {
                 GF.SerializeParams<Lannedor_Loc_Company>(list, folderPath + "Lannedor_Loc_Company.xml");
-                List<Lannedor_Loc_Company> client = GF.DeserializeParams<Lannedor_Loc_Company>(folderPath + "Lannedor_Loc_Company.xml");
-                return client;
+                List<Lannedor_Loc_Company> result = GF.DeserializeParams<Lannedor_Loc_Company>(folderPath + "Lannedor_Loc_Company.xml");
+                return result;
             }
 
         }
@@ -145,7 +145,7 @@ namespace JalleRel
         {
 
             string xmlpath = folderPath + "lannedor_rules_docket.xml";
-            List<lannedor_rules_docket> client = null;
+            List<lannedor_rules_docket> result = null;
             if (!File.Exists(xmlpath))
             {
 
@@ -154,14 +154,14 @@ namespace JalleRel
                 List<lannedor_rules_docket> list = DataRowToObject.CreateListFromTable<lannedor_rules_docket>(dtVals);
                 GF.SerializeParams<lannedor_rules_docket>(list, folderPath + "lannedor_rules_docket.xml");
             }
-            client = GF.DeserializeParams<lannedor_rules_docket>(folderPath + "lannedor_rules_docket.xml");
-            return client;
+            result = GF.DeserializeParams<lannedor_rules_docket>(folderPath + "lannedor_rules_docket.xml");
+            return result;
 
         }
         public List<Lannedor_Modules_Rules> GetModuleRule()
         {
             string xmlpath = folderPath + "Lannedor_Modules_Rules.xml";
-            List<Lannedor_Modules_Rules> client = null;
+            List<Lannedor_Modules_Rules> result = null;
             if (!File.Exists(xmlpath))
             {
 
@@ -170,8 +170,8 @@ namespace JalleRel
                 List<Lannedor_Modules_Rules> list = DataRowToObject.CreateListFromTable<Lannedor_Modules_Rules>(dtVals);
                 GF.SerializeParams<Lannedor_Modules_Rules>(list, folderPath + "Lannedor_Modules_Rules.xml");
             }
-            client = GF.DeserializeParams<Lannedor_Modules_Rules>(folderPath + "Lannedor_Modules_Rules.xml");
-            return client;
+            result = GF.DeserializeParams<Lannedor_Modules_Rules>(folderPath + "Lannedor_Modules_Rules.xml");
+            return result;
         }
         public List<Lannedor_Date_Rules> GetDateRule(string ModuleCode)
         {
@@ -219,7 +219,7 @@ namespace JalleRel
         {
 
             string xmlpath = folderPath + "OBLELIN_Manage_Modules.xml";
-            List<OBLELIN_Manage_Modules> client = null;
+            List<OBLELIN_Manage_Modules> result = null;
             if (!File.Exists(xmlpath))
             {
 
@@ -228,8 +228,8 @@ namespace JalleRel
                 List<OBLELIN_Manage_Modules> list = DataRowToObject.CreateListFromTable<OBLELIN_Manage_Modules>(dtVals);
                 GF.SerializeParams<OBLELIN_Manage_Modules>(list, folderPath + "OBLELIN_Manage_Modules.xml");
             }
-            client = GF.DeserializeParams<OBLELIN_Manage_Modules>(folderPath + "OBLELIN_Manage_Modules.xml");
-            return client;
+            result = GF.DeserializeParams<OBLELIN_Manage_Modules>(folderPath + "OBLELIN_Manage_Modules.xml");
+            return result;
 
         }
         /// <summary>
@@ -254,62 +254,62 @@ namespace JalleRel
             // The first procedure argument is always sent as an empty string. The third is always
             // 'Y'.
             string query = "Exec USP_GetVendors'','" + SqlEscape(Flag) + "','Y','" + SqlEscape(VendorType) + "'  ";
-            DataTable dask = GF.GetdatetablefromQuery(query);
-            List<Lannedor_Vendor_Contract_Summary_Ver1> clientlist = DataRowToObject.CreateListFromTable<Lannedor_Vendor_Contract_Summary_Ver1>(dask);
-            return clientlist;
+            DataTable dt = GF.GetdatetablefromQuery(query);
+            List<Lannedor_Vendor_Contract_Summary_Ver1> list = DataRowToObject.CreateListFromTable<Lannedor_Vendor_Contract_Summary_Ver1>(dt);
+            return list;
         }
 
         public DataSet GetVendorContractDetails(string VendorCode)
         {
             string query = "EXEC USP_GetVendorContractDetails'" + SqlEscape(VendorCode) + "'";
-            DataSet dask = GF.GetDataSetFromSP(query);
-            return dask;
+            DataSet ds = GF.GetDataSetFromSP(query);
+            return ds;
         }
         #endregion
         #region Add & Get OBJECTS
         public List<Lannedor_Vendor_Contract_Summary_Ver1> GetVendorContractObject(string VendorCode)
         {
             string query = "exec usp_Vendor_Contract_Summary_Ver1_GetListByVendorCode'" + SqlEscape(VendorCode) + "'";
-            DataTable dask = GF.GetDataTableFromSP(query);
-            List<Lannedor_Vendor_Contract_Summary_Ver1> clientlist = DataRowToObject.CreateListFromTable<Lannedor_Vendor_Contract_Summary_Ver1>(dask);
-            return clientlist;
+            DataTable dt = GF.GetDataTableFromSP(query);
+            List<Lannedor_Vendor_Contract_Summary_Ver1> list = DataRowToObject.CreateListFromTable<Lannedor_Vendor_Contract_Summary_Ver1>(dt);
+            return list;
         }
 
         public List<Lannedor_Vendor_Contract_DocketBased> GetVendorContractDocketObject(string VendorCode)
         {
             string query = "exec usp_Vendor_Contract_DocketBased_GetByVendorCode'" + SqlEscape(VendorCode) + "'";
-            DataTable dask = GF.GetDataTableFromSP(query);
-            List<Lannedor_Vendor_Contract_DocketBased> clientlist = DataRowToObject.CreateListFromTable<Lannedor_Vendor_Contract_DocketBased>(dask);
-            return clientlist;
+            DataTable dt = GF.GetDataTableFromSP(query);
+            List<Lannedor_Vendor_Contract_DocketBased> list = DataRowToObject.CreateListFromTable<Lannedor_Vendor_Contract_DocketBased>(dt);
+            return list;
         }
 
         public List<Lannedor_Vendor_Contract_DocketBased> GetVendorContractDocketChargesObject(string ContractID, string ChargeType)
         {
             string query = "exec usp_Vendor_Contract_DocketBased_GetByChgType'" + SqlEscape(ContractID) + "','" + SqlEscape(ChargeType) + "'";
-            DataTable dask = GF.GetDataTableFromSP(query);
-            List<Lannedor_Vendor_Contract_DocketBased> clientlist = DataRowToObject.CreateListFromTable<Lannedor_Vendor_Contract_DocketBased>(dask);
-            return clientlist;
+            DataTable dt = GF.GetDataTableFromSP(query);
+            List<Lannedor_Vendor_Contract_DocketBased> list = DataRowToObject.CreateListFromTable<Lannedor_Vendor_Contract_DocketBased>(dt);
+            return list;
         }
         public List<Lannedor_Vendor_Contract_CityBased> GetVendorContractCityObject(string VendorCode)
         {
             string query = "exec usp_Vendor_Contract_CityBased_GetByVendorCode'" + SqlEscape(VendorCode) + "'";
-            DataTable dask = GF.GetDataTableFromSP(query);
-            List<Lannedor_Vendor_Contract_CityBased> clientlist = DataRowToObject.CreateListFromTable<Lannedor_Vendor_Contract_CityBased>(dask);
-            return clientlist;
+            DataTable dt = GF.GetDataTableFromSP(query);
+            List<Lannedor_Vendor_Contract_CityBased> list = DataRowToObject.CreateListFromTable<Lannedor_Vendor_Contract_CityBased>(dt);
+            return list;
         }
         public List<Lannedor_Vendor_Contract_DistanceBased> GetVendorContractDistanceObject(string VendorCode)
         {
             string query = "exec usp_Vendor_Contract_DistanceBased_GetByVendorCode'" + SqlEscape(VendorCode) + "'";
-            DataTable dask = GF.GetDataTableFromSP(query);
-            List<Lannedor_Vendor_Contract_DistanceBased> clientlist = DataRowToObject.CreateListFromTable<Lannedor_Vendor_Contract_DistanceBased>(dask);
-            return clientlist;
+            DataTable dt = GF.GetDataTableFromSP(query);
+            List<Lannedor_Vendor_Contract_DistanceBased> list = DataRowToObject.CreateListFromTable<Lannedor_Vendor_Contract_DistanceBased>(dt);
+            return list;
         }
         public List<Lannedor_Vendor_Contract_RouteBased> GetVendorContractRouteObject(string VendorCode)
         {
             string query = "exec usp_Vendor_Contract_RouteBased_GetByVendorCode'" + SqlEscape(VendorCode) + "'";
-            DataTable dask = GF.GetDataTableFromSP(query);
-            List<Lannedor_Vendor_Contract_RouteBased> clientlist = DataRowToObject.CreateListFromTable<Lannedor_Vendor_Contract_RouteBased>(dask);
-            return clientlist;
+            DataTable dt = GF.GetDataTableFromSP(query);
+            List<Lannedor_Vendor_Contract_RouteBased> list = DataRowToObject.CreateListFromTable<Lannedor_Vendor_Contract_RouteBased>(dt);
+            return list;
         }
         #endregion
         #region Save Vendor Contract
@@ -465,7 +465,7 @@ namespace JalleRel
         public List<vw_DocumentName_DCR> GetDCRNameObject()
         {
             string xmlpath = folderPath + "vw_DocumentName_DCR.xml";
-            List<vw_DocumentName_DCR> client = null;
+            List<vw_DocumentName_DCR> result = null;
             if (!File.Exists(xmlpath))
             {
 
@@ -474,8 +474,8 @@ namespace JalleRel
                 List<vw_DocumentName_DCR> list = DataRowToObject.CreateListFromTable<vw_DocumentName_DCR>(dtVals);
                 GF.SerializeParams<vw_DocumentName_DCR>(list, folderPath + "vw_DocumentName_DCR.xml");
             }
-            client = GF.DeserializeParams<vw_DocumentName_DCR>(folderPath + "vw_DocumentName_DCR.xml");
-            return client;
+            result = GF.DeserializeParams<vw_DocumentName_DCR>(folderPath + "vw_DocumentName_DCR.xml");
+            return result;
 
         }
         /// <summary>
@@ -625,7 +625,7 @@ namespace JalleRel
         {
 
             string xmlpath = folderPath + "LANNEDOR_FLEET_WORKGROUPMST.xml";
-            List<LANNEDOR_FLEET_WORKGROUPMST> client = null;
+            List<LANNEDOR_FLEET_WORKGROUPMST> result = null;
             if (!File.Exists(xmlpath))
             {
 
@@ -637,8 +637,8 @@ namespace JalleRel
                 List<LANNEDOR_FLEET_WORKGROUPMST> list = DataRowToObject.CreateListFromTable<LANNEDOR_FLEET_WORKGROUPMST>(dtVals);
                 GF.SerializeParams<LANNEDOR_FLEET_WORKGROUPMST>(list, folderPath + "LANNEDOR_FLEET_WORKGROUPMST.xml");
             }
-            client = GF.DeserializeParams<LANNEDOR_FLEET_WORKGROUPMST>(folderPath + "LANNEDOR_FLEET_WORKGROUPMST.xml");
-            return client;
+            result = GF.DeserializeParams<LANNEDOR_FLEET_WORKGROUPMST>(folderPath + "LANNEDOR_FLEET_WORKGROUPMST.xml");
+            return result;
 
         }
         #endregion
