@@ -297,7 +297,7 @@ namespace JalleRel
         [OperationContract]
         List<OblelinCustomerGSTDetails> GetCustomerGSTStateList(string CustomerCode);
 
-        // MasterService.svc.cs, MasterService.2.cs, MasterService.2.svc.cs
+        // MasterService.svc.cs, MasterService.CustomersAndVendors.cs, MasterService.MappingsAndEmployees.cs
         [OperationContract]
         DataTable AddEditWorkGroup(int GROUPCODE, string GROUPDESC, bool FLAG, string ENTRY_BY,string Asset_Type);
 
@@ -711,7 +711,7 @@ namespace JalleRel
 
         [OperationContract]
         List<OBLELIN_master_LocationBayMapping> GetLocationBayMappingObject();
-        // MasterService.3.cs, MasterService.4.cs, MasterService.5.cs
+        // MasterService.RoutesAndVehicles.cs, MasterService.VendorContractsAndDcr.cs, MasterService.AccountsAndRights.cs
         [OperationContract]
         List<Lannedor_master_CityLocationMapping> GetCityMappingLocationObject();
 
