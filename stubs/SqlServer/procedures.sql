@@ -7705,8 +7705,8 @@ AS
 SELECT UserId, ModuleName, BackDays FROM Oblelin_Master_Voucher_BackDate_Access WHERE UserId = @Username AND ModuleName = @ModuleName;
 GO
 
--- OperationService (part 2: purchasing, billing and accounts)
--- Same conventions as part 1. Dates the C# formats as 'dd MMM yyyy' are read with the JanFeb... pattern.
+-- OperationService (purchasing, billing and accounts)
+-- Same conventions as above. Dates the C# formats as 'dd MMM yyyy' are read with the JanFeb... pattern.
 
 -- THC/PDC financial edit: THCs and PRS/DRS by number or by date, with their finance status.
 CREATE PROCEDURE USP_THC_Financial_Edit_Data @FromDate, @ToDate, @THCNo, @FinYear, @Type
@@ -8263,7 +8263,7 @@ WHERE a.activeflag = 'Y' AND IFNULL(a.EmpCode, '') <> '' AND date(a.ENTRYON) <= 
 ORDER BY a.allotcd;
 GO
 
--- Jobs 1-14 and the look-ups of every job (issue 21). Same conventions as part 1.
+-- Jobs 1-14 and the look-ups of every job. Same conventions as above.
 -- DRS update: DRSs of a branch with dockets still to update (by number list, else by date); a DRS's dockets with their
 -- delivery state (vw_DRS_Summary) and its delivered ones; delivery reasons (DLYPRC); whether a docket takes a single update.
 CREATE PROCEDURE usp_drs_for_updation @BaseLocationCode, @DateFrom, @DateTo, @DRSNoList

@@ -1936,7 +1936,7 @@ INSERT OR IGNORE INTO lannedor_Acccategory_master (Acccategory, ActiveFlag) VALU
 CREATE VIEW VW_getBranchWiseLoadingUnloadingVendorList AS
 SELECT h.BranchCode, h.Type, v.VENDORCODE, v.VENDORNAME FROM OBLELIN_HandlingCharge_Branch h JOIN lannedor_VENDOR_HDR v ON v.VENDORCODE = h.VendorCode;
 
--- OperationService (part 2: purchasing, billing and accounts)
+-- OperationService (purchasing, billing and accounts)
 -- THC and PRS/DRS finance columns (financial edit) and the vendor contract types they name (VCTYP).
 CREATE TABLE IF NOT EXISTS lannedor_THC_SUMMARY (THCNO NVARCHAR(30), CONTTYP NVARCHAR(10), ADVAMT DECIMAL(18,2), BALAMT DECIMAL(18,2), fincmplbr NVARCHAR(10), balamtbrcd NVARCHAR(10), FinStatus NVARCHAR(5), Financial_Edit NVARCHAR(200));
 CREATE TABLE IF NOT EXISTS lannedor_PDCHDR (PDCNO NVARCHAR(30), CONTTYP NVARCHAR(10), ADVAMT DECIMAL(18,2), BALAMT DECIMAL(18,2), fincmplbr NVARCHAR(10), balamtbrcd NVARCHAR(10), FinStatus NVARCHAR(5), Financial_Edit NVARCHAR(200));
@@ -2036,7 +2036,7 @@ INSERT INTO lannedor_assetmaster (assetcd, assetname, GRPASSTCD, UNITS, CATEGORY
 INSERT INTO lannedor_FAALLOT_DET (allotcd, assetcd, loccode, ENTRYBY, ENTRYON, activeflag, EmpCode) VALUES
     ('TABOP00001', 'FAOPTAB', 'BOM', 'admin', '2024-07-01 00:00:00', 'Y', 'EOP01'), ('TABOP00002', 'FAOPTAB', 'BOM', 'admin', '2024-09-01 00:00:00', 'Y', 'EOP02');
 
--- Jobs 1-14 (issue 21): what the look-ups, checks and views of those jobs read.
+-- Jobs 1-14: what the look-ups, checks and views of those jobs read.
 CREATE TABLE lannedor_location (loccity NVARCHAR(50), cutoff_yn NVARCHAR(1), report_loc NVARCHAR(10), LOC_LEVEL INT);
 UPDATE lannedor_location SET loccity = CASE LocCode WHEN 'BOM' THEN 'MUMBAI' ELSE 'DELHI' END, cutoff_yn = CASE LocCode WHEN 'DEL' THEN 'Y' ELSE 'N' END,
     report_loc = CASE WHEN LocCode <> 'HQTR' THEN 'HQTR' END, LOC_LEVEL = CASE LocCode WHEN 'HQTR' THEN 1 ELSE 2 END;

@@ -412,7 +412,7 @@ namespace JalleRel.Tests
             Assert.Empty(op.GetEwayBillList("", drs));
         }
 
-        // ---- part 2: purchasing, billing and accounts
+        // ---- purchasing, billing and accounts
 
         private static BillingFilterViewModel Bills(string party)
         {
