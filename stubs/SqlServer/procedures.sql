@@ -6245,7 +6245,7 @@ AS
 INSERT INTO PDC_attached_vendor_master (VendorCode, RateType, BRCD, Mode, EntryBy)
 VALUES (xml_value(@MstDetails, '/*/VendorCode'), xml_value(@MstDetails, '/*/RateType'), @BaseLocationCode, @Mode, @BaseUserName);
 INSERT INTO CYGNYS_PDC_Attached_Vendor_Kg_Rate (Id, FromKg, ToKg, Rate)
-SELECT last_insert_rowid(), xml_value(@Xml_Mst, '/*/*[' || x.i || ']/FromKg'), xml_value(@Xml_Mst, '/*/*[' || x.i || ']/ToKg'), xml_value(@Xml_Mst, '/*/*[' || x.i || ']/Rate')
+SELECT (SELECT MAX(Id) FROM PDC_attached_vendor_master), xml_value(@Xml_Mst, '/*/*[' || x.i || ']/FromKg'), xml_value(@Xml_Mst, '/*/*[' || x.i || ']/ToKg'), xml_value(@Xml_Mst, '/*/*[' || x.i || ']/Rate')
 FROM (WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < xml_count(@Xml_Mst, '/*/*')) SELECT i FROM n) x
 WHERE x.i <= xml_count(@Xml_Mst, '/*/*');
 SELECT '1' AS Status;

@@ -345,12 +345,12 @@ namespace JalleRel.Tests
         public void AttachedVendorIsListedAsPdcOrContractualWithItsRates()
         {
             string pdcLoc = Service.Key("L"), contractLoc = Service.Key("L");
-            Assert.True(master.AddEditPDCattachedvendor(Doc("<VendorCode>V0001</VendorCode><RateType>01</RateType>"), "admin", pdcLoc,
-                Rows("<FromKg>0</FromKg><ToKg>500</ToKg><Rate>12.5</Rate>")));
             Assert.True(master.AddEditContractualvendor(Doc("<VendorCode>V0001</VendorCode>"), "admin", contractLoc));
+            Assert.True(master.AddEditPDCattachedvendor(Doc("<VendorCode>V0001</VendorCode><RateType>01</RateType>"), "admin", pdcLoc,
+                Rows("<FromKg>0</FromKg><ToKg>500</ToKg><Rate>12.5</Rate>", "<FromKg>500.01</FromKg><ToKg>1000</ToKg><Rate>6</Rate>")));
             var pdc = master.GetPDCAttachedvendorDetails().Single(v => v.BRCD == pdcLoc);
             Assert.Equal("SPEED CARRIERS", pdc.VendorName);
-            Assert.Equal(12.5m, master.GETPDCAttachedVendorDetails(pdc.Id).Single().Rate);
+            Assert.Equal(new[] { 12.5m, 6m }, master.GETPDCAttachedVendorDetails(pdc.Id).Select(r => r.Rate));
             Assert.DoesNotContain(master.GetPDCAttachedvendorDetails(), v => v.BRCD == contractLoc);
             Assert.Contains(master.GetContractualdvendorDetails(), v => v.BRCD == contractLoc);
             Assert.Equal("SPEED CARRIERS", master.GetPDCAttachedvendorDetailsDatetable().Single(v => v.BRCD == pdcLoc).VendorName);
